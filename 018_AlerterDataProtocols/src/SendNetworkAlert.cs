@@ -1,0 +1,37 @@
+using System;
+using System.Collections.Generic;
+
+namespace AlerterDataProtocols
+{
+    [Serializable]
+    public class SendNetworkAlert
+    {
+        private string m_messageBody;
+        private List<Guid> m_usersIds;
+        private List<Guid> m_groupsIds;
+
+        /// <summary>
+        /// Both recipient lists start empty and have no setters, so callers add ids in place.
+        /// </summary>
+        public SendNetworkAlert()
+        {
+            m_usersIds = new List<Guid>();
+            m_groupsIds = new List<Guid>();
+        }
+        public string MessageBody
+        {
+            get { return m_messageBody; }
+            set { m_messageBody = value; }
+        }
+
+        public List<Guid> UsersIds
+        {
+            get { return m_usersIds; }
+        }
+
+        public List<Guid> GroupsIds
+        {
+            get { return m_groupsIds; }
+        }
+    }
+}

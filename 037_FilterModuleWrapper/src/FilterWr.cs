@@ -1,0 +1,103 @@
+using System.Collections;
+namespace FilterModuleWrapper
+{
+	/// <summary>
+	/// A class to wrap the native filter object.
+	/// </summary>
+	public class FilterWr:System.IDisposable 
+	{
+		private object m_tag;
+		unsafe IFilter* m_pIFilter;
+		private bool m_isCreated;
+        private ArrayList m_filterLines;
+		/// <summary>
+		/// Constructor
+		/// </summary>
+		public FilterWr()
+		{
+			m_isCreated = false;
+            m_filterLines = new ArrayList();
+		}
+		/// <summary>
+		/// remove created object
+		/// </summary>
+		private unsafe void destroy()
+		{
+			// The flag makes any later call do nothing, so the native filter is released at most
+			// once.
+			if (m_isCreated)
+			{
+				Module1.DestroyFilter(m_pIFilter);
+				m_isCreated = false;
+			}
+		}
+		private void dtor() 
+		{
+			destroy();
+		}
+
+
+		/// <summary>
+		/// Creates new filter
+		/// </summary>
+		public unsafe void CreateNewFilter()
+		{
+			//Create filter and get pointer on it
+			m_pIFilter = Module1.CreateFilter();
+			// Set only after CreateFilter returns, so a throwing create leaves nothing for destroy
+			// to release.
+			m_isCreated = true;
+		}
+
+		/// <summary>
+		/// User tag.
+		/// </summary>
+		public object Tag
+		{
+			get
+			{
+				object tag=m_tag;
+				return tag;
+			}
+			set	{m_tag = value;}
+		}
+
+		#region protected
+		/// <summary>
+		/// Allows an object to try to free resources and perform other cleanup 
+		/// operations before object is reclaimed by garbage collection.
+
+		/// </summary>
+		protected virtual void Dispose(bool disposing)
+		{
+			// Both branches end in destroy; disposing only says whether the call came through
+			// Dispose().
+			if (disposing==true)
+			{
+				// Release the managed resources you added in
+				// this derived class here.
+				dtor();
+			}
+			else 
+			{
+				//Release the native unmanaged resources you added in
+				// this derived class here.
+				destroy();
+			}
+		}
+		#endregion //protected
+		#region IDisposable Members
+		///<summary>
+		/// Delete wrapper object
+		///</summary>
+		public void Dispose() 
+		{
+			Dispose (true);
+			// This object will be cleaned up by the Dispose method. 
+			// Therefore, you should call GC.SupressFinalize to // take this object off the finalization queue 
+			// and prevent finalization code for this object // from executing a second time.
+			System.GC.SuppressFinalize(this);
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,12 @@
+namespace CalvaTro.UI
+{
+    /// <summary>
+    /// Border states for a field, with Simple as the default value.
+    /// </summary>
+    public enum BorderType
+    {
+        Simple,
+        Valid,
+        Error
+    }
+}

@@ -1,0 +1,21 @@
+#region Using Directives
+
+
+#endregion
+
+namespace LogicProcessorDP
+{
+    /// <summary>
+    /// The numbers are explicit and 4 is unused. Keep existing values stable, since serialized
+    /// messages carry them.
+    /// </summary>
+    public enum ProcessorType
+    {
+        Windows = 0,
+        Syslog = 1,
+        W3celff = 2,
+        MSSqlServer = 3,
+        SNMPTraps = 5,
+        Oracle = 6
+    }
+}

@@ -1,0 +1,13 @@
+namespace ScanningProfiles
+{
+    /// <summary>
+    /// Типы выбора значений параметров
+    /// </summary>
+    public enum ControlType
+    {
+        DatePicker,
+        TimePicker,
+        EditBox,
+        ComboBox
+    }
+}
