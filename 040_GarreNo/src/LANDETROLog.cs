@@ -94,7 +94,12 @@ namespace GarreNo
 	{
 		gfilogError,
 		gfilogWarning,
-		gfilogInformation
+		gfilogInformation,
+		// Names the other versions of the callers use, each on the level it means.
+		Error = gfilogError, error = gfilogError, errorLog = gfilogError, Exception = gfilogError,
+		eException = gfilogError, Fatal = gfilogError, gfe = gfilogError,
+		Warning = gfilogWarning,
+		Info = gfilogInformation, debug = gfilogInformation, debugging = gfilogInformation, None = gfilogInformation
 	}
 
 
@@ -308,6 +313,20 @@ namespace GarreNo
 				if ( useBufferWhenDebugIsDisabled )
 					AddLineToBuffer( LANDETROLogType.gfilogInformation, string.Format( message, param ) );
 			}
+		}
+
+		public static void LogException( Exception ex )
+		{
+			if ( !isDebugEnabled && useBufferWhenDebugIsDisabled )
+				FlushBuffer();
+			LogEntryEx( LANDETROLogType.gfilogError, "Exception: " + ex );
+		}
+		public static void LogExceptionAsWarning( Exception ex )
+		{
+			if ( isDebugEnabled )
+				LogEntryEx( LANDETROLogType.gfilogWarning, "Exception: " + ex );
+			else if ( useBufferWhenDebugIsDisabled )
+				AddLineToBuffer( LANDETROLogType.gfilogWarning, "Exception: " + ex );
 		}
 
 		private static void LogEntryEx( LANDETROLogType logType, string message )
