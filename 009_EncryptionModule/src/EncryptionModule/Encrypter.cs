@@ -9,5 +9,46 @@ namespace EncryptionModule
         private static void CheckCaller()
         {
         }      
+
+        // Key of the stored-password cipher (Module1).
+        private static readonly byte[] StoreKey = System.Text.Encoding.ASCII.GetBytes("EncryptionModule.Encrypter");
+
+        /// <summary>
+        /// Encrypts a stored password; the result is Base64. Null and empty are returned as given.
+        /// </summary>
+        public static unsafe string Encrypt(string plainText)
+        {
+            CheckCaller();
+            if (string.IsNullOrEmpty(plainText))
+                return plainText;
+            byte[] data = System.Text.Encoding.UTF8.GetBytes(plainText);
+            CipherContext context;
+            fixed (byte* key = StoreKey)
+            {
+                Module1.InitCipherContext(&context, key, (uint)StoreKey.Length);
+            }
+            for (int i = 0; i < data.Length; i++)
+                data[i] = Module1.TransformByteBack(&context, data[i]);
+            return System.Convert.ToBase64String(data);
+        }
+
+        /// <summary>
+        /// Decrypts what Encrypt gave. Null and empty are returned as given.
+        /// </summary>
+        public static unsafe string Decrypt(string cipherText)
+        {
+            CheckCaller();
+            if (string.IsNullOrEmpty(cipherText))
+                return cipherText;
+            byte[] data = System.Convert.FromBase64String(cipherText);
+            CipherContext context;
+            fixed (byte* key = StoreKey)
+            {
+                Module1.InitCipherContext(&context, key, (uint)StoreKey.Length);
+            }
+            for (int i = 0; i < data.Length; i++)
+                data[i] = Module1.TransformByte(&context, data[i]);
+            return System.Text.Encoding.UTF8.GetString(data);
+        }
     }
 }

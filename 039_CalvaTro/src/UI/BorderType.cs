@@ -7,6 +7,9 @@ namespace CalvaTro.UI
     {
         Simple,
         Valid,
-        Error
+        Error,
+        None,
+        Black = Simple,
+        Red = Error
     }
 }

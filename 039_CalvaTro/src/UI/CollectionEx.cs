@@ -18,6 +18,15 @@ namespace CalvaTro.UI
 
 		public event EventHandler Change;
 
+		/// <summary>
+		/// Adds the items in order (designers fill ActionsList with it).
+		/// </summary>
+		public void AddRange(T[] items)
+		{
+			foreach (T item in items)
+				this.Add(item);
+		}
+
 
 		protected override void InsertItem(int index, T item)
 		{

@@ -1,0 +1,345 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using System.Xml;
+using selmcrmi.ESMSettings.Data;
+
+namespace selmcrmi
+{
+	/// <summary>
+	/// The settings tree. Roots are "ESM Settings", "General Settings" (and "Service State" for the
+	/// service's own counters). Each object right below a root is kept in its own file
+	/// DataFolder\toolcfg_&lt;name in lower case without spaces&gt;.xml (General Settings.Licensing
+	/// is toolcfg_licensing.xml). The files are read on first use, FlushSettings writes the ones
+	/// that changed, RefreshSettings rereads the ones another process changed.
+	/// </summary>
+	public static class ConfigMgr
+	{
+		private const string FileElement = "ConfigObject";
+		internal const string ServiceStateRoot = "Service State";
+		private const string UIActivityFile = "crmi_uiactivity.dat";
+		private const string ServiceActivityFile = "crmi_serviceactivity.dat";
+
+		private class Unit
+		{
+			public string File;
+			public string SavedText;
+			public DateTime FileTime;
+		}
+
+		private static readonly object sync = new object();
+		private static Dictionary<string, DObj> roots;
+		// key: "<root>.<name>"
+		private static Dictionary<string, Unit> units = new Dictionary<string, Unit>();
+		private static SafeMutex cfgMutex;
+
+		/// <summary>Local path form of a "\"-joined path (Mono on Linux wants "/").</summary>
+		internal static string LocalPath(string path)
+		{
+			return Path.DirectorySeparatorChar == '/' ? path.Replace('\\', '/') : path;
+		}
+
+		private static string DataDir
+		{
+			get { return LocalPath(Config.DataFolder); }
+		}
+
+		/// <summary>The lock that the configuration writers share across processes.</summary>
+		public static SafeMutex CfgMutex
+		{
+			get
+			{
+				lock (sync)
+				{
+					if (cfgMutex == null)
+						cfgMutex = new SafeMutex("selmcrmi_ConfigMgr");
+					return cfgMutex;
+				}
+			}
+		}
+
+		/// <summary>The object at "A.B.C" (or "A/B/C"), made on demand.</summary>
+		public static DObj LocObj(string path)
+		{
+			lock (sync)
+			{
+				EnsureLoaded();
+				string[] parts = path.IndexOf('/') >= 0 ? path.Split('/') : path.Split('.');
+				DObj cur = GetRoot(parts[0]);
+				for (int i = 1; i < parts.Length; i++)
+					cur = cur.LookupOrCreateTLObjectByName(parts[i]);
+				return cur;
+			}
+		}
+
+		/// <summary>Writes every kept object that changed since it was read or last written.</summary>
+		public static void FlushSettings()
+		{
+			lock (sync)
+			{
+				if (roots == null)
+					return;
+				bool uiChange = false;
+				HashSet<string> present = new HashSet<string>();
+				foreach (DObj root in roots.Values)
+				{
+					foreach (DObj obj in new List<DObj>(root.Objs.Values))
+					{
+						string key = root.Name + "." + obj.Name;
+						present.Add(key);
+						string text = Serialize(root.Name, obj);
+						Unit unit;
+						if (!units.TryGetValue(key, out unit))
+						{
+							if (IsEmpty(obj))
+								continue;
+							unit = new Unit();
+							unit.File = FileFor(root.Name, obj.Name);
+							units[key] = unit;
+						}
+						if (unit.SavedText == text)
+							continue;
+						try
+						{
+							Directory.CreateDirectory(DataDir);
+							File.WriteAllText(unit.File, text, Encoding.UTF8);
+							unit.SavedText = text;
+							unit.FileTime = File.GetLastWriteTimeUtc(unit.File);
+							if (root.Name != ServiceStateRoot)
+								uiChange = true;
+						}
+						catch (Exception ex)
+						{
+							LANDETROLog.LogError("Cannot write {0}: {1}", unit.File, ex.Message);
+						}
+					}
+				}
+				// Objects removed from their root lose their file.
+				foreach (string key in new List<string>(units.Keys))
+				{
+					if (present.Contains(key))
+						continue;
+					try { File.Delete(units[key].File); }
+					catch (Exception) { }
+					units.Remove(key);
+					uiChange = true;
+				}
+				if (uiChange)
+					WriteTimestamp(UIActivityFile, DateTime.Now);
+			}
+		}
+
+		/// <summary>Rereads the files that another process changed (objects with unsaved changes here are kept).</summary>
+		public static void RefreshSettings()
+		{
+			lock (sync)
+			{
+				if (roots == null)
+				{
+					EnsureLoaded();
+					return;
+				}
+				if (!Directory.Exists(DataDir))
+					return;
+				foreach (string file in Directory.GetFiles(DataDir, "toolcfg_*.xml"))
+				{
+					Unit known = null;
+					foreach (Unit u in units.Values)
+					{
+						if (string.Equals(u.File, file, StringComparison.OrdinalIgnoreCase))
+						{
+							known = u;
+							break;
+						}
+					}
+					if (known != null && known.FileTime == File.GetLastWriteTimeUtc(file))
+						continue;
+					LoadFile(file);
+				}
+			}
+		}
+
+		/// <summary>When settings were last changed by the console (or any tool writing settings).</summary>
+		public static DateTime LastUIActivity
+		{
+			get { return ReadTimestamp(UIActivityFile); }
+		}
+
+		/// <summary>When the service last ran; kept for the other processes.</summary>
+		public static DateTime LastServiceActivity
+		{
+			get { return ReadTimestamp(ServiceActivityFile); }
+			set { WriteTimestamp(ServiceActivityFile, value); }
+		}
+
+		private static DObj GetRoot(string name)
+		{
+			DObj root;
+			if (!roots.TryGetValue(name, out root))
+			{
+				root = new DObj(name);
+				roots[name] = root;
+			}
+			return root;
+		}
+
+		private static void EnsureLoaded()
+		{
+			if (roots != null)
+				return;
+			roots = new Dictionary<string, DObj>();
+			try
+			{
+				if (!Directory.Exists(DataDir))
+					return;
+				foreach (string file in Directory.GetFiles(DataDir, "toolcfg_*.xml"))
+					LoadFile(file);
+			}
+			catch (Exception ex)
+			{
+				LANDETROLog.LogError("Cannot read the settings: {0}", ex.Message);
+			}
+		}
+
+		/// <summary>
+		/// Reads one settings file; other toolcfg_ files (help topics, ...) are skipped. An object
+		/// already in memory is filled again in place, so references to it stay good.
+		/// </summary>
+		private static void LoadFile(string file)
+		{
+			try
+			{
+				if (!IsSettingsFile(file))
+					return;
+				XmlDocument doc = new XmlDocument();
+				doc.Load(file);
+				string rootName = doc.DocumentElement.GetAttribute("Root");
+				XmlElement objElem = doc.DocumentElement[DObj.XmlElementName];
+				if (string.IsNullOrEmpty(rootName) || objElem == null)
+					return;
+				DObj root = GetRoot(rootName);
+				DObj loaded = DObj.FromXmlElement(objElem, root);
+				string key = rootName + "." + loaded.Name;
+				Unit unit;
+				DObj existing;
+				if (root.Objs.TryGetValue(loaded.Name, out existing))
+				{
+					if (units.TryGetValue(key, out unit) && Serialize(rootName, existing) != unit.SavedText)
+						return; // changed here and not yet written: keep ours
+					existing.Vals.Clear();
+					foreach (KeyValuePair<string, string> v in loaded.Vals)
+						existing.Vals[v.Key] = v.Value;
+					existing.Objs.Clear();
+					foreach (DObj child in loaded.Objs.Values)
+						existing.AddObj(child);
+					existing.Id = loaded.Id;
+					existing.LastModTime = loaded.LastModTime;
+					loaded = existing;
+				}
+				else
+				{
+					root.Objs[loaded.Name] = loaded;
+				}
+				if (!units.TryGetValue(key, out unit))
+				{
+					unit = new Unit();
+					units[key] = unit;
+				}
+				unit.File = file;
+				unit.SavedText = Serialize(rootName, loaded);
+				unit.FileTime = File.GetLastWriteTimeUtc(file);
+			}
+			catch (Exception ex)
+			{
+				LANDETROLog.LogError("Cannot read settings file {0}: {1}", file, ex.Message);
+			}
+		}
+
+		/// <summary>True when the file's document element is a ConfigObject.</summary>
+		private static bool IsSettingsFile(string file)
+		{
+			using (XmlReader r = XmlReader.Create(file, new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore }))
+			{
+				try
+				{
+					return r.MoveToContent() == XmlNodeType.Element && r.Name == FileElement;
+				}
+				catch (XmlException)
+				{
+					return false;
+				}
+			}
+		}
+
+		private static bool IsEmpty(DObj obj)
+		{
+			return obj.Vals.Count == 0 && obj.Objs.Count == 0;
+		}
+
+		internal static string Serialize(string rootName, DObj obj)
+		{
+			XmlDocument doc = new XmlDocument();
+			XmlElement top = doc.CreateElement(FileElement);
+			top.SetAttribute("Root", rootName);
+			top.AppendChild(obj.ToXmlElement(doc));
+			doc.AppendChild(top);
+			StringBuilder sb = new StringBuilder();
+			XmlWriterSettings ws = new XmlWriterSettings { Indent = true, Encoding = Encoding.UTF8 };
+			using (XmlWriter w = XmlWriter.Create(sb, ws))
+				doc.Save(w);
+			return sb.ToString();
+		}
+
+		/// <summary>DataFolder\toolcfg_&lt;name&gt;.xml; another root's object of the same name gets the root's name added.</summary>
+		private static string FileFor(string rootName, string name)
+		{
+			string file = Path.Combine(DataDir, "toolcfg_" + FileNamePart(name) + ".xml");
+			foreach (KeyValuePair<string, Unit> u in units)
+			{
+				if (string.Equals(u.Value.File, file, StringComparison.OrdinalIgnoreCase))
+					return Path.Combine(DataDir, "toolcfg_" + FileNamePart(rootName) + "_" + FileNamePart(name) + ".xml");
+			}
+			return file;
+		}
+
+		private static string FileNamePart(string name)
+		{
+			StringBuilder sb = new StringBuilder();
+			foreach (char c in name.ToLowerInvariant())
+			{
+				if (char.IsLetterOrDigit(c) || c == '_' || c == '-')
+					sb.Append(c);
+			}
+			return sb.ToString();
+		}
+
+		private static DateTime ReadTimestamp(string fileName)
+		{
+			try
+			{
+				string file = Path.Combine(DataDir, fileName);
+				if (File.Exists(file))
+					return new DateTime(long.Parse(File.ReadAllText(file).Trim(), CultureInfo.InvariantCulture));
+			}
+			catch (Exception)
+			{
+			}
+			return DateTime.MinValue;
+		}
+
+		private static void WriteTimestamp(string fileName, DateTime value)
+		{
+			try
+			{
+				Directory.CreateDirectory(DataDir);
+				File.WriteAllText(Path.Combine(DataDir, fileName), value.Ticks.ToString(CultureInfo.InvariantCulture));
+			}
+			catch (Exception ex)
+			{
+				LANDETROLog.LogError("Cannot write {0}: {1}", fileName, ex.Message);
+			}
+		}
+	}
+}
