@@ -194,6 +194,9 @@ public partial class TrusteeMgr
         m_MachinesPDC = Hashtable.Synchronized(new Hashtable());
 
         // retrieving processor ID
+        // WMI can be missing (Mono's System.Management throws NotImplementedException): the ID stays unset, logged.
+        try
+        {
         ManagementObjectSearcher mo = new System.Management.ManagementObjectSearcher("SELECT * FROM Win32_Processor");
         ManagementObjectCollection moc = mo.Get();
         if (moc.Count > 0)
@@ -211,6 +214,11 @@ public partial class TrusteeMgr
                 }
                 break;
             }
+        }
+        }
+        catch (Exception ex)
+        {
+            LANDETROLog.LogError("ERROR: could not read the processor ID through WMI: {0}", ex.Message);
         }
         LANDETROLog.LogInfo("Manager has been created");
     }

@@ -257,20 +257,41 @@ namespace DbMaintenanceDataProtocols
 		CannotCompactDatabase = 7,
 		CannotDetachDatabase = 8,
 		SourceDatabaseArleadyExists = 9,
-		SqlAuthLoginFailed = 10
+		SqlAuthLoginFailed = 10,
+		// Names the plug-in (007) and the console (012, 052) use for the same errors.
+		Connection = CannotConnectToServer,
+		ErrorConnection = CannotConnectToServer,
+		unableToConnect = CannotConnectToServer,
+		DatabaseNotExisting = DatabaseNotFound,
+		DatabaseCreationFailed = CannotCreateDatabase,
+		DatabaseStructureSetFailed = CannotCreateDatabaseStructure,
+		DatabaseUpdateFailed = CannotUpdateTable,
+		ErrorUpdatingDatabase = CannotUpdateTable,
+		CompactingFailed = CannotCompactDatabase
 	}
 
 	public enum AuthenticationType
 	{
 		None = 0,
 		SQLServer = 1,
-		Windows = 2
+		Windows = 2,
+		// Names the plug-in (007), 042, 052 and 060 use for the same two kinds.
+		SqlServer = SQLServer,
+		SqlServerAuthentication = SQLServer,
+		SQLAuthentication = SQLServer,
+		SQLAUTHENTICATION = SQLServer,
+		WindowsAuthentication = Windows,
+		WINDOWSAUTHENTICATION = Windows
 	}
 
 	[Serializable]
 	public enum DatabaseType
 	{
 		asciiDatabase = 0,
-		unicodeDatabase = 1
+		unicodeDatabase = 1,
+		UNICODE = unicodeDatabase,
+		Unicode = unicodeDatabase,
+		/// <summary>The plug-in's answer when the events table holds no Unicode ext_tags column.</summary>
+		INVALID = 2
 	}
 }

@@ -50,6 +50,25 @@ namespace FilterModuleWrapper
 		}
 
 		/// <summary>
+		/// Loads the lines of a filter (a rule's condition) into the filter created by
+		/// CreateNewFilter.
+		/// </summary>
+		public unsafe void InitFilter(selmcrmi.FiltersSettings.Filter filter)
+		{
+			m_filterLines.Clear();
+			m_filterLines.AddRange(filter.Lines.Lines);
+			Module1.Get(m_pIFilter).SetLines(filter.Lines.Lines);
+		}
+
+		/// <summary>
+		/// True when the row satisfies the filter's lines (see FilterEngine).
+		/// </summary>
+		public unsafe bool IsMatch(ODBCModuleWrapper.ODBCRowWr row)
+		{
+			return Module1.Get(m_pIFilter).IsMatch(row);
+		}
+
+		/// <summary>
 		/// User tag.
 		/// </summary>
 		public object Tag

@@ -16,6 +16,8 @@ namespace LogicProcessorDP
         W3celff = 2,
         MSSqlServer = 3,
         SNMPTraps = 5,
-        Oracle = 6
+        Oracle = 6,
+        /// <summary>The syslog collector's processor (075); it runs the syslog rules.</summary>
+        CORRELATION = 7
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Ipc;
+using System.Runtime.Remoting.Channels.Tcp;
 using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.Serialization.Formatters;
@@ -26,7 +27,7 @@ namespace monitorop
 		/// <summary>
 		/// This is the ipc channel on which we are broadcasting event info
 		/// </summary>
-		private static IpcChannel m_channel = null;
+		private static TcpChannel m_channel = null; // TCP: the console (069) connects tcp://localhost:port and takes callbacks on TCP
 
 		/// <summary>
 		/// Messages to be processed
@@ -73,7 +74,8 @@ namespace monitorop
 						// parameters for ipc channel
 						IDictionary parameters = new Hashtable();
 						parameters["name"] = "Server1";
-						parameters["portName"] = string.Format("localhost:{0}", MONITOR_DATA_PROVIDER_PORT);
+						parameters["port"] = MONITOR_DATA_PROVIDER_PORT;
+						parameters["rejectRemoteRequests"] = true;
 						parameters["includeVersions"] = false;
 						parameters["strictBinding"] = false;
 						parameters["secure"] = false;
@@ -82,7 +84,7 @@ namespace monitorop
 						
 						// register new channel
 						LANDETROLog.LogInfo("Registering channel");
-						m_channel = new IpcChannel(parameters, null, null);
+						m_channel = new TcpChannel(parameters, null, null);
 						ChannelServices.RegisterChannel(m_channel, false);
 
 						// Register the server object.

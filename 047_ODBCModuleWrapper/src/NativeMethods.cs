@@ -8,30 +8,16 @@ using System.Security;
 /// </summary>
 internal class NativeMethods
 {
-	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-	public static extern void StopDataPreserve();
+	// The native module is missing (PARTS 0.7): these point at its C# version (ODBCModule.DbAccess, the logger).
+	public static void StopDataPreserve() => ODBCModule.DbAccess.StopDataPreserve();
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe void ReleaseDbAccess(IDBAccess* p0);
+	public static unsafe void ReleaseDbAccess(IDBAccess* p0) => ODBCModule.DbAccess.Release(p0);
 
-	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public static extern unsafe IDBAccess* CreateDbAccess();
+	public static unsafe IDBAccess* CreateDbAccess() => ODBCModule.DbAccess.Create();
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public static extern unsafe void LogError(sbyte* p0, sbyte* p1, sbyte* p2);
+	public static unsafe void LogError(sbyte* p0, sbyte* p1, sbyte* p2) => GarreNo.LANDETROLog.LogError("{0} {1} {2}", new string(p0), new string(p1), new string(p2));
 
-	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public static extern unsafe void LogError(sbyte* p0, sbyte* p1, ushort* p2);
+	public static unsafe void LogError(sbyte* p0, sbyte* p1, ushort* p2) => GarreNo.LANDETROLog.LogError("{0} {1} {2}", new string(p0), new string(p1), new string((char*)p2));
 
 	/// <summary>
 	/// Zeroes only the four bytes at offset 12 and leaves the other fields as they are; returns the

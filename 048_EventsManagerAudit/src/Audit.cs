@@ -9,6 +9,15 @@ namespace EventsManagerAudit
 	/// </summary>
 	public class Audit
 	{
+		// Entry types the pages pass (the values of DBHelper.EventType).
+		public const int Create = (int)DBHelper.EventType.Create;
+		public const int Update = (int)DBHelper.EventType.Edit;
+
+		/// <summary>Areas named by the Computers page; the value is the entry type written.</summary>
+		public enum Categories
+		{
+			Computers = DBHelper.EventType.Edit
+		}
 
         private static StreamWriter streamWriter;
         private static DBHelper dbWriter;
@@ -78,6 +87,18 @@ namespace EventsManagerAudit
             }
         }
 
+
+        /// <summary>The pages' audit enums (ActionType, AuditAction ...) hold entry type values.</summary>
+        public static void LogInfoDB(Enum type, string info)
+        {
+            LogInfoDB(Convert.ToInt32(type), info);
+        }
+
+        /// <summary>A change in the queries or logs of a log type: written as an edit.</summary>
+        public static void LogInfoDB(selmcrmi.DbStructure.LogType logType, string info)
+        {
+            LogInfoDB((int)DBHelper.EventType.Edit, info);
+        }
 
         public static void ResetSqlConnection()
         {

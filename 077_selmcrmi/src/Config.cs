@@ -73,10 +73,10 @@ namespace selmcrmi
 			}
 		}
 
-		/// <summary>The same value as NSDbMaintenance.O_DbMaintenance.UnicodeDatabase ("1").</summary>
+		/// <summary>The same value as NSDbMaintenance.O_DbMaintenance.UnicodeDatabase (default "1").</summary>
 		public static bool UseUnicodeDb
 		{
-			get { return ConfigMgr.LocObj("ESM Settings.Advanced Settings.dbmaintenance")["UnicodeDatabase"] == "1"; }
+			get { return (ConfigMgr.LocObj("ESM Settings.Advanced Settings.dbmaintenance")["UnicodeDatabase"] ?? "1") == "1"; }
 		}
 
 		/// <summary>A value under Initialization in crmiini.xml (program folder); null when absent.</summary>

@@ -270,7 +270,8 @@ namespace SelmProcessor
 				LANDETROLog.LogInfo("null sp", serviceProvider);
 			}
 
-			this.currentMachineIsVista = true;
+			// Windows scan orders go as "ScanOrder": 004 (WinCollectorProxy), the only Windows collector, registers that name (PARTS 0.13).
+			this.currentMachineIsVista = false;
 
 			Thread t;
 

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using CalvaTro.UI;
-using CalvaTro.UI.ToolStrips.DisplayInformation;
+using static CalvaTro.UI.ToolStrips.DisplayInformation;
 using CalvaTro.Properties;
 using System.Collections.Generic;
 

@@ -1,6 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
-using CalvaTro.UI.ToolStrips.DisplayInformation;
+using static CalvaTro.UI.ToolStrips.DisplayInformation;
 
 namespace CalvaTro.UI
 {

@@ -63,13 +63,24 @@ namespace monitorop.MonitorData
         EnterpriseMaintenance,
         OracleAuditCollector,
         SqlServerAuditCollector,
-        SNMPTrapsServer
+        SNMPTrapsServer,
+        // names other parts use (PARTS 0.12); stored as ints, so new members stay at the end
+        Other,
+        Engine,
+        Oracle,
+        Scanner,
+        SystemEvent,
+        Database,
+        EventCollector,
+        Maintenance
 	}
 
 	public enum MessageType
 	{
 		Error,
 		Warning,
-		Information
+		Information,
+		Critical,
+		Info
 	}
 }

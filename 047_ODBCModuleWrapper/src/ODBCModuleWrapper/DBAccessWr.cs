@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace ODBCModuleWrapper
 {
-	public class DBAccessWr : IDisposable
+	public partial class DBAccessWr : IDisposable
 	{
 		public unsafe DBAccessWr()
 		{

@@ -21,6 +21,13 @@ namespace ODBCModuleWrapper
 
         ftNumber,
 
-        ftInt64
+        ftInt64,
+
+        // Names 046's DbWriter uses; same values as their ft* members.
+        Integer = ftInteger,
+
+        String = ftString,
+
+        DateTime = ftTimeStamp
     };
 }

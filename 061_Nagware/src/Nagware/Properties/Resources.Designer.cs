@@ -54,30 +54,45 @@ namespace Nagware.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized string similar to {0}?action={1}&amp;installid={2}&amp;prodcode={3}&amp;lang={4}&amp;ver={5}&amp;key={6}.
+        /// </summary>
         internal static string BuyNowLink {
             get {
                 return ResourceManager.GetString("BuyNowLink", resourceCulture);
             }
         }
         
+        /// <summary>
+        ///   Looks up a localized string similar to Buy Now.
+        /// </summary>
         internal static string BuyNowMessage {
             get {
                 return ResourceManager.GetString("BuyNowMessage", resourceCulture);
             }
         }
         
+        /// <summary>
+        ///   Looks up a localized string similar to click here.
+        /// </summary>
         internal static string ClickHereString {
             get {
                 return ResourceManager.GetString("ClickHereString", resourceCulture);
             }
         }
         
+        /// <summary>
+        ///   Looks up a localized string similar to {0} days left (the evaluation ends on {1}).
+        /// </summary>
         internal static string DaysLeftAboutToExpire {
             get {
                 return ResourceManager.GetString("DaysLeftAboutToExpire", resourceCulture);
             }
         }
         
+        /// <summary>
+        ///   Looks up a localized string similar to {0} days left (the evaluation ended on {1}).
+        /// </summary>
         internal static string DaysLeftLicExpired {
             get {
                 return ResourceManager.GetString("DaysLeftLicExpired", resourceCulture);
@@ -91,18 +106,27 @@ namespace Nagware.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized string similar to Event sources scanned: {0}.
+        /// </summary>
         internal static string EventSourceMessage {
             get {
                 return ResourceManager.GetString("EventSourceMessage", resourceCulture);
             }
         }
         
+        /// <summary>
+        ///   Looks up a localized string similar to Events: {0}.
+        /// </summary>
         internal static string EventsTotal {
             get {
                 return ResourceManager.GetString("EventsTotal", resourceCulture);
             }
         }
         
+        /// <summary>
+        ///   Looks up a localized string similar to Critical security events: {0}.
+        /// </summary>
         internal static string EventsTotalCritical {
             get {
                 return ResourceManager.GetString("EventsTotalCritical", resourceCulture);
@@ -116,24 +140,36 @@ namespace Nagware.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized string similar to {0}?action={1}&amp;installid={2}&amp;prodcode={3}&amp;lang={4}&amp;ver={5}.
+        /// </summary>
         internal static string ExtendEvalLink {
             get {
                 return ResourceManager.GetString("ExtendEvalLink", resourceCulture);
             }
         }
         
+        /// <summary>
+        ///   Looks up a localized string similar to Extend Evaluation.
+        /// </summary>
         internal static string ExtendEvaluationMessage {
             get {
                 return ResourceManager.GetString("ExtendEvaluationMessage", resourceCulture);
             }
         }
         
+        /// <summary>
+        ///   Looks up a localized string similar to here.
+        /// </summary>
         internal static string HereString {
             get {
                 return ResourceManager.GetString("HereString", resourceCulture);
             }
         }
         
+        /// <summary>
+        ///   Looks up a localized string similar to The licence key is not valid.
+        /// </summary>
         internal static string InvalidLicense {
             get {
                 return ResourceManager.GetString("InvalidLicense", resourceCulture);
@@ -147,78 +183,117 @@ namespace Nagware.Properties {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized string similar to Your evaluation is about to end. Click Extend Evaluation for a longer evaluation, or Buy Now to purchase a licence. To enter a licence key click here..
+        /// </summary>
         internal static string MessageLicAboutToExpireShort {
             get {
                 return ResourceManager.GetString("MessageLicAboutToExpireShort", resourceCulture);
             }
         }
         
+        /// <summary>
+        ///   Looks up a localized string similar to Your evaluation has ended. Click Extend Evaluation for a longer evaluation, or Buy Now to purchase a licence. To enter a licence key click here..
+        /// </summary>
         internal static string MessageLicExpiredShort {
             get {
                 return ResourceManager.GetString("MessageLicExpiredShort", resourceCulture);
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized string similar to Your extended evaluation is about to end. Click Buy Now to purchase a licence. To enter a licence key click here..
+        /// </summary>
         internal static string MessageLicExtendedAboutToExpire {
             get {
                 return ResourceManager.GetString("MessageLicExtendedAboutToExpire", resourceCulture);
             }
         }
         
+        /// <summary>
+        ///   Looks up a localized string similar to Your extended evaluation has ended. Click Buy Now to purchase a licence. To enter a licence key click here..
+        /// </summary>
         internal static string MessageLicExtendedExpired {
             get {
                 return ResourceManager.GetString("MessageLicExtendedExpired", resourceCulture);
             }
         }
         
+        /// <summary>
+        ///   Looks up a localized string similar to The licence key is not valid.{0}Click Buy Now to purchase a licence, or click here to enter a licence key.{0}{0}Note: enter the key exactly as you received it..
+        /// </summary>
         internal static string MessageLicInvalid {
             get {
                 return ResourceManager.GetString("MessageLicInvalid", resourceCulture);
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized string similar to The licence key is not valid..
+        /// </summary>
         internal static string MessageLicInvalidKey {
             get {
                 return ResourceManager.GetString("MessageLicInvalidKey", resourceCulture);
             }
         }
         
+        /// <summary>
+        ///   Looks up a localized string similar to Your reseller evaluation is about to end. Ask your reseller for a licence key; to enter it click here..
+        /// </summary>
         internal static string MessageLicResellerAboutToExpire {
             get {
                 return ResourceManager.GetString("MessageLicResellerAboutToExpire", resourceCulture);
             }
         }
         
+        /// <summary>
+        ///   Looks up a localized string similar to Your reseller evaluation has ended. Ask your reseller for a licence key; to enter it click here..
+        /// </summary>
         internal static string MessageLicResselerExpired {
             get {
                 return ResourceManager.GetString("MessageLicResselerExpired", resourceCulture);
             }
         }
         
+        /// <summary>
+        ///   Looks up a localized string similar to Note:.
+        /// </summary>
         internal static string NoteString {
             get {
                 return ResourceManager.GetString("NoteString", resourceCulture);
             }
         }
         
+        /// <summary>
+        ///   Looks up a localized string similar to Invalid licence key.
+        /// </summary>
         internal static string StatusInvalidKey {
             get {
                 return ResourceManager.GetString("StatusInvalidKey", resourceCulture);
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized string similar to Your evaluation ends in {0} days.
+        /// </summary>
         internal static string StatusLicAboutToExpire {
             get {
                 return ResourceManager.GetString("StatusLicAboutToExpire", resourceCulture);
             }
         }
         
+        /// <summary>
+        ///   Looks up a localized string similar to Your evaluation has ended.
+        /// </summary>
         internal static string StatusLicExpired {
             get {
                 return ResourceManager.GetString("StatusLicExpired", resourceCulture);
             }
         }
         
+        /// <summary>
+        ///   Looks up a localized string similar to Evaluation: {0} days left.
+        /// </summary>
         internal static string StatusShortEvaluation {
             get {
                 return ResourceManager.GetString("StatusShortEvaluation", resourceCulture);

@@ -97,8 +97,10 @@ namespace selmcrmi.ESMSettings.Data
 			DObj o;
 			if (!Objs.TryGetValue(name, out o))
 			{
+				// an empty object is no change yet: LastModTime stays
 				o = new DObj(name);
-				AddObj(o);
+				o.Parent = this;
+				Objs[name] = o;
 			}
 			return o;
 		}

@@ -1,0 +1,3 @@
+// Namespaces that ICompoundFile.cs names only in `using` lines.
+namespace CompoundFiles { }
+namespace Filter { }

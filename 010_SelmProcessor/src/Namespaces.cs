@@ -1,0 +1,2 @@
+// Namespaces named only in using lines (COMMON.md).
+namespace VistaDP { }

@@ -1,0 +1,2 @@
+// Namespace named only in using lines (COMMON.md).
+namespace CmdUtils { }

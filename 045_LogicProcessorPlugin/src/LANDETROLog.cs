@@ -1,0 +1,10 @@
+namespace LANDETROLog
+{
+	/// <summary>
+	/// The plug-in writes "using LANDETROLog;" and LANDETROLog.LANDETROLog.X: the logger (040)
+	/// reached under that name.
+	/// </summary>
+	internal class LANDETROLog : GarreNo.LANDETROLog
+	{
+	}
+}

@@ -1,0 +1,10 @@
+namespace EventsManagerAudit
+{
+	/// <summary>Audit entry types of the W3C browser (071); values of DBHelper.EventType.</summary>
+	public enum AuditAction
+	{
+		QUERY_CREATED = 3,
+		QUERY_DELETED = 4,
+		QUERY_CHANGED = 5
+	}
+}

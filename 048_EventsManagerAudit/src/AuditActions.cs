@@ -1,0 +1,9 @@
+namespace EventsManagerAudit
+{
+	/// <summary>Audit entry types for action profiles (066); values of DBHelper.EventType.</summary>
+	public enum AuditActions
+	{
+		ActionProfileCreated = 3,
+		ActionProfileUpdated = 5
+	}
+}

@@ -1,0 +1,12 @@
+namespace EventsManagerAudit
+{
+	/// <summary>Audit entry types of the event browsers (067); values of DBHelper.EventType.</summary>
+	public enum EventsManagerAuditType
+	{
+		QueryCreated = 3,
+		QueryDeleted = 4,
+		QueryChange = 5,
+		EventsDeleted = 4,
+		EventsBackup = 3
+	}
+}

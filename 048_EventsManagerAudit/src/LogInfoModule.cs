@@ -1,0 +1,8 @@
+namespace EventsManagerAudit
+{
+	/// <summary>Audit entry types by module (049: a computer added); values of DBHelper.EventType.</summary>
+	public enum LogInfoModule
+	{
+		Audit = 3
+	}
+}

@@ -1,0 +1,10 @@
+namespace selmcrmi.ESMSettings
+{
+	/// <summary>What an import does with a settings object that exists here already (060's confirmation).</summary>
+	public enum ActionType
+	{
+		Ignore,
+		Merge,
+		Overwrite
+	}
+}

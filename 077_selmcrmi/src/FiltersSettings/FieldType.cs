@@ -1,0 +1,55 @@
+namespace selmcrmi.FiltersSettings
+{
+	/// <summary>
+	/// Type of a filter field. One enum for every name the parts use; names that mean the same
+	/// type share a value (no switch in the tree lists two names of one value).
+	/// </summary>
+	public enum FieldType
+	{
+		String = 0,
+		Text = String,
+		TEXT = String,
+		tstring = String,
+		FIELD_TYPE_STRING = String,
+		FieldTypeString = String,
+		stringFieldType = String,
+		FilterFieldStringType = String,
+
+		Numeric = 1,
+		Number = Numeric,
+		number = Numeric,
+		INTEGER = Numeric,
+		FIELD_TYPE_INT = Numeric,
+		FieldTypeNumeric = Numeric,
+		integerFieldType = Numeric,
+
+		Date = 2,
+		DATE = Date,
+		datetime = Date,
+		FieldTypeDate = Date,
+
+		Time = 3,
+		TIME = Time,
+		time = Time,
+		FieldTypeTime = Time,
+		TimeOfDay = Time,
+
+		DateTime = 4,
+		DATETIME = DateTime,
+		longdatetime = DateTime,
+		FIELD_TYPE_DATETIME = DateTime,
+		FieldTypeTimeStamp = DateTime,
+
+		/// <summary>64-bit number (012 lists it beside FIELD_TYPE_INT).</summary>
+		FIELD_TYPE_LONG = 5,
+		FIELD_TYPE_DATETIME_REGISTRY = 6,
+		DateTimeBin = 7,
+		BOOL = 8,
+		YESNO = 9,
+		/// <summary>SNMP trap time as the database keeps it (066 lists it beside DateTime).</summary>
+		DBTime = 10,
+		Custom = 11,
+		SnmpTrap = 12,
+		Any = 13
+	}
+}

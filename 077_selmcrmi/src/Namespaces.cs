@@ -1,0 +1,14 @@
+// Namespaces that callers name only in using lines.
+namespace selmcrmi.MboxKey { internal class NamespaceMarker { } }
+namespace selmcrmi.PlannedDownTime { internal class NamespaceMarker { } }
+namespace selmcrmi.Log { internal class NamespaceMarker { } }
+namespace selmcrmi.Objects { internal class NamespaceMarker { } }
+namespace selmcrmi.DataAccess { internal class NamespaceMarker { } }
+namespace selmcrmi.SubjectSettings { internal class NamespaceMarker { } }
+namespace selmcrmi.ActionsSettings { internal class NamespaceMarker { } }
+namespace selmcrmi.ModulesConfigSettings { internal class NamespaceMarker { } }
+namespace selmcrmi.EventLogSourceStructure { internal class NamespaceMarker { } }
+namespace selmcrmi.DbQuery { internal class NamespaceMarker { } }
+namespace selmcrmi.ConfigSettings { internal class NamespaceMarker { } }
+namespace selmcrmi.ConfigSettings.Schedule { internal class NamespaceMarker { } }
+namespace selmcrmi.ProcessingActions.LogBufferActions.LogBufferActionsSettings { internal class NamespaceMarker { } }

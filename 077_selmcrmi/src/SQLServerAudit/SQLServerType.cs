@@ -1,0 +1,8 @@
+namespace selmcrmi.SQLServerAudit
+{
+	/// <summary>Stored as an int ("SqlServerType" of a group).</summary>
+	public enum SQLServerType
+	{
+		MSSQL = 0
+	}
+}

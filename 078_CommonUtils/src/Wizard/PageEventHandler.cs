@@ -1,0 +1,4 @@
+namespace CommonUtils.Wizard
+{
+	public delegate void PageEventHandler(object sender, PageEventArgs e);
+}

@@ -1,0 +1,9 @@
+// Stand-in for DevExpress.XtraCharts (third-party charting): the enums DevXChart (028) uses.
+namespace DevExpress.XtraCharts
+{
+    public enum ViewType { Point }
+    public enum ScaleType { Qualitative, Numerical, DateTime }
+    public enum NumericFormat { General, Number, FixedPoint }
+    public enum DateTimeMeasurementUnit { Minute, Hour, Day }
+    public enum DateTimeFormat { General, Custom }
+}
