@@ -1,4 +1,6 @@
 using selmcrmi;
+using DbStructure = selmcrmi.DbStructure;
+using FiltersSettings = selmcrmi.FiltersSettings;
 
 using System;
 using System.Collections.Generic;

@@ -29,7 +29,7 @@ namespace selmcrmi
 			public DateTime FileTime;
 		}
 
-		private static readonly object sync = new object();
+		private static readonly object sync = DObj.TreeLock;
 		private static Dictionary<string, DObj> roots;
 		// key: "<root>.<name>"
 		private static Dictionary<string, Unit> units = new Dictionary<string, Unit>();

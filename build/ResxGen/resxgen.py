@@ -984,7 +984,7 @@ def assembly_of(full):
                 if cs:
                     m = re.search(r'<AssemblyName>([^<]+)</AssemblyName>', open(cs[0]).read())
                     if m:
-                        return m.group(1) + ', Version=1.0.0.0, Culture=neutral, PublicKeyToken=null'
+                        return m.group(1) + ', Version=0.0.0.0, Culture=neutral, PublicKeyToken=null'   # no AssemblyVersion in the tree
     return None
 
 # ---------------------------------------------------------------- strongly typed resources

@@ -17,6 +17,7 @@ namespace SelmProcessor
 	using DLib;
 	using digester;
 	using monitorop.MonitorData;
+	using Message = monitorop.MonitorData.Message;
 	using selmcrmi;
 	using Synchronizer;
 	using logger;

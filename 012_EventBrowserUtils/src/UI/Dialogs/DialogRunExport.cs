@@ -11,6 +11,7 @@ using System.Windows.Forms;
 using CommonUtils;
 using selmcrmi;
 using selmcrmi.DbStructure;
+using FiltersSettings = selmcrmi.FiltersSettings;
 using EventBrowserUtils.Properties;
 using EventBrowserUtils.Settings;
 

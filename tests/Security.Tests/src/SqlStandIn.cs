@@ -1,0 +1,58 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Xunit;
+
+namespace Security.Tests
+{
+	/// <summary>Starts the SQL Server stand-in (stubs/SqlServer) on a free loopback port for the tests that need a database.</summary>
+	public sealed class SqlStandIn : IDisposable
+	{
+		public const string User = "sa", Password = "Test_pw1";
+		private readonly Process process;
+		public int Port { get; private set; }
+		public string DataFolder { get; private set; }
+		public string Server { get { return "127.0.0.1," + Port; } }
+
+		public SqlStandIn()
+		{
+			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			Port = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			DataFolder = Path.Combine(Path.GetTempPath(), "sqlstandin" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(DataFolder);
+			ProcessStartInfo psi = new ProcessStartInfo("mono",
+				string.Format("\"{0}\" --port {1} --data \"{2}\" --user {3} --password {4}",
+					Path.Combine(Programs.Folder, "SqlServerStandIn.exe"), Port, DataFolder, User, Password));
+			psi.UseShellExecute = false;
+			psi.RedirectStandardOutput = true;
+			process = Process.Start(psi);
+			string line;
+			while ((line = process.StandardOutput.ReadLine()) != null && !line.StartsWith("listening on"))
+			{
+			}
+			Assert.NotNull(line);
+			new Thread(() => process.StandardOutput.ReadToEnd()) { IsBackground = true }.Start();
+		}
+
+		public string ConnectionString(string database)
+		{
+			return string.Format("Data Source={0};Initial Catalog={1};User ID={2};Password={3}", Server, database, User, Password);
+		}
+
+		public void Dispose()
+		{
+			try { process.Kill(); process.WaitForExit(5000); } catch (InvalidOperationException) { }
+			try { Directory.Delete(DataFolder, true); } catch (IOException) { }
+		}
+	}
+
+	[CollectionDefinition("database")]
+	public class DatabaseCollection : ICollectionFixture<SqlStandIn>
+	{
+	}
+}
