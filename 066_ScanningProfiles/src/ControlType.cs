@@ -8,6 +8,12 @@ namespace ScanningProfiles
         DatePicker,
         TimePicker,
         EditBox,
-        ComboBox
+        ComboBox,
+        // Names DFilterCondition uses; this control has no date-and-time mode, so DateTime is the date picker.
+        String = EditBox,
+        Dates = DatePicker,
+        Times = TimePicker,
+        List = ComboBox,
+        DateTime = DatePicker
     }
 }

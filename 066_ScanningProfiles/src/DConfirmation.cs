@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using selmcrmi;
+using ProfilesSettings = selmcrmi.ProfilesSettings;
 
 namespace ScanningProfiles	
 {

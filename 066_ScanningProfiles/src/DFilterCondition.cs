@@ -1,6 +1,7 @@
 using CommonUtils;
 using CalvaTro.UI.ToolStrips;
 using selmcrmi;
+using FiltersSettings = selmcrmi.FiltersSettings;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -10,7 +10,7 @@ using selmcrmi.FiltersSettings;
 
 namespace ScanningProfiles
 {
-    public class DSNMPTrapsRuleProperties : ScanningProfiles.PropertyPages.DRulePropertiesBase
+    public partial class DSNMPTrapsRuleProperties : ScanningProfiles.PropertyPages.DRulePropertiesBase
     {
         private List<FilterLine> filterLines;
         /// <summary>

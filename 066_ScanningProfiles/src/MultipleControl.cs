@@ -212,6 +212,8 @@ namespace ScanningProfiles
 		}
 		
 		public ArrayList Items {
+			// DFilterCondition fills the list through Items.Clear()/Add(); the adapter writes through to the combo.
+			get { return ArrayList.Adapter(this.cbValue.Items); }
 			set {
 				// The list is only filled in ComboBox mode, so SelectedControl must be set first.
 				// A null list throws.

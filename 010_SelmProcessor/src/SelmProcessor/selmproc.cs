@@ -376,10 +376,18 @@ namespace SelmProcessor
 			LANDETROLog.LogInfo("License for {0} servers and {1} workstations", licenseValidator.ServersAllowed, licenseValidator.WorkstationsAllowed);
 
 			int waitTime = 10;
+			// kernel32 can be missing (Mono: EntryPointNotFoundException): no uptime wait, logged.
+			try
+			{
 			if(GetTickCount() < 60000)
 			{
 				System.Threading.Thread.Sleep(waitTime * 1000);
 				LANDETROLog.LogInfo("System reset. Waited a bit.. {0}", GetTickCount());
+			}
+			}
+			catch (Exception e)
+			{
+				LANDETROLog.LogWarning("Cannot read the system uptime: {0}", e.Message);
 			}
 		
 			if (licenseValidator.IsExpired || !licenseValidator.IsValid)
@@ -410,8 +418,16 @@ namespace SelmProcessor
 			if (deploy)
 			{
 				// ServiceNotification lets a service show this box on the active desktop.
+				// With no desktop (Mono without X) Windows Forms throws: logged, the service still stops.
+				try
+				{
 				MessageBox.Show("The license key is invalid or has expired. Service will stop. Please contact sales at www.vendor.example for a new license.", "EventsManager Processor Service", 
 					MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
+				}
+				catch (Exception e)
+				{
+					LANDETROLog.LogWarning("Cannot show the licence message: {0}", e.Message);
+				}
 				
 				LANDETROLog.LogError("License key {0} is invalid or has expired. Service will stop", license.LicenseKey);
 				Stop();

@@ -11,6 +11,8 @@ using CommonUtils.PropertyPage;
 using CalvaTro;
 using EventsManagerAudit;
 using selmcrmi;
+using RulesSettings = selmcrmi.RulesSettings;
+using ProfilesSettings = selmcrmi.ProfilesSettings;
 using selmcrmi.ProfilesSettings;
 using selmcrmi.RulesSettings;
 using ScanningProfiles.Properties;

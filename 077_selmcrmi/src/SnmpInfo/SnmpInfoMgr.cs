@@ -1,0 +1,67 @@
+using System;
+using selmcrmi.ESMSettings.Data;
+using System.IO;
+using System.Xml.Serialization;
+
+namespace selmcrmi.SnmpInfo
+{
+	/// <summary>Reads the MIB tree that alerts and the SNMP views name OIDs from (Data\snmpinfo.xml).</summary>
+	public static class SnmpInfoMgr
+	{
+		/// <summary>The root node of the tree (parents not yet linked); null when the file cannot be read.</summary>
+		public static SnmpOid LoadSnmpInfo()
+		{
+			string file = ConfigMgr.LocalPath(Config.DataFolder + "\\snmpinfo.xml");
+			try
+			{
+				using (FileStream stream = File.OpenRead(file))
+					return (SnmpOid)new XmlSerializer(typeof(SnmpOid)).Deserialize(stream);
+			}
+			catch (Exception ex)
+			{
+				LANDETROLog.LogError("Cannot read {0}: {1}", file, ex.Message);
+				return null;
+			}
+		}
+
+		/// <summary>The tree read by CacheSNMPInfo (parents linked); null until then.</summary>
+		public static SnmpOid CachedOids { get; private set; }
+
+		public static void CacheSNMPInfo()
+		{
+			SnmpOid root = LoadSnmpInfo();
+			if (root != null)
+				root.AdjustParents();
+			CachedOids = root;
+		}
+
+		/// <summary>
+		/// The specific trap types, kept in the settings under "ESM Settings.SNMP Info.Trap Types"
+		/// (one object per type; values TrapOid, Value, Name, Description).
+		/// </summary>
+		public static SnmpTrapTypes LoadSnmpTrapTypes()
+		{
+			SnmpTrapTypes types = new SnmpTrapTypes();
+			try
+			{
+				foreach (DObj obj in ConfigMgr.LocObj("ESM Settings.SNMP Info.Trap Types").Objs.Values)
+				{
+					int value;
+					if (string.IsNullOrEmpty(obj["TrapOid"]) || !int.TryParse(obj["Value"], out value))
+						continue;
+					SnmpTrapType t = new SnmpTrapType();
+					t.TrapOid = obj["TrapOid"];
+					t.Value = value;
+					t.Name = obj["Name"] ?? "";
+					t.Description = obj["Description"] ?? "";
+					types.AddTrapType(t);
+				}
+			}
+			catch (Exception ex)
+			{
+				LANDETROLog.LogError("Cannot read the SNMP trap types: {0}", ex.Message);
+			}
+			return types;
+		}
+	}
+}

@@ -1,0 +1,1 @@
+namespace Dundas.Charting.WinControl { internal class NamespaceMarker {} }
