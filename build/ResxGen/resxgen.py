@@ -238,18 +238,23 @@ def nrbf_imagelist(count, cx, cy):
 SDR = 'System.Drawing, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a'
 
 
-def nrbf_listviewitem(text):
-    """BinaryFormatter stream of a ListViewItem with the members Mono's ListViewItem reads."""
+def nrbf_listviewitem(text, subitems=0):
+    """BinaryFormatter stream of a ListViewItem with the members Mono's ListViewItem reads;
+    subitems > 0 adds that many empty sub-items (SubItemCount/SubItemN, as Mono writes them)."""
     out = bytearray(b'\x00' + struct.pack('<iiii', 1, -1, 1, 0))
     out += b'\x0c' + struct.pack('<i', 2) + lps(SWF) + b'\x0c' + struct.pack('<i', 3) + lps(SDR)
     names = ['Text', 'Font', 'ImageIndex', 'Checked', 'StateImageIndex', 'UseItemStyleForSubItems',
              'BackColor', 'ForeColor', 'ImageKey']
+    if subitems:
+        names += ['SubItemCount'] + ['SubItem%d' % (i + 1) for i in range(subitems)]
     out += b'\x05' + struct.pack('<i', 1) + lps('System.Windows.Forms.ListViewItem') + struct.pack('<i', len(names))
     for n in names:
         out += lps(n)
-    out += bytes([1, 4, 0, 0, 0, 0, 4, 4, 1])
+    out += bytes([1, 4, 0, 0, 0, 0, 4, 4, 1] + ([0] + [4] * subitems if subitems else []))
     out += lps('System.Drawing.Font') + struct.pack('<i', 3) + b'\x08' + b'\x01' + b'\x08' + b'\x01'
     out += lps('System.Drawing.Color') + struct.pack('<i', 3) + lps('System.Drawing.Color') + struct.pack('<i', 3)
+    if subitems:
+        out += b'\x08' + (lps(LVSI) + struct.pack('<i', 2)) * subitems
     out += struct.pack('<i', 2)
     out += b'\x06' + struct.pack('<i', 4) + lps(text)          # Text
     out += b'\x0a'                                            # Font: null (the list's font)
@@ -261,8 +266,35 @@ def nrbf_listviewitem(text):
     out += b'\x0a' + struct.pack('<qhh', 0, 24, 1)
     out += b'\x01' + struct.pack('<ii', -7, -6) + b'\x0a' + struct.pack('<qhh', 0, 26, 1)
     out += b'\x06' + struct.pack('<i', 8) + lps('')           # ImageKey
+    if subitems:
+        out += struct.pack('<i', subitems + 1)
+        out += b''.join(b'\x09' + struct.pack('<i', 20 + 10 * i) for i in range(subitems))
+        for i in range(subitems):
+            sid = 20 + 10 * i
+            # ListViewSubItem {text "", name, userData null, style {backColor, foreColor Empty, font null}}
+            out += b'\x05' + struct.pack('<i', sid) + lps(LVSI) + struct.pack('<i', 4)
+            out += lps('text') + lps('name') + lps('userData') + lps('style') + bytes([1, 1, 2, 4])
+            out += lps(LVSI + '+SubItemStyle') + struct.pack('<i', 2) + struct.pack('<i', 2)
+            out += b'\x06' + struct.pack('<i', sid + 1) + lps('') + b'\x0a\x0a' + b'\x09' + struct.pack('<i', sid + 2)
+            out += b'\x05' + struct.pack('<i', sid + 2) + lps(LVSI + '+SubItemStyle') + struct.pack('<i', 3)
+            out += lps('backColor') + lps('foreColor') + lps('font') + bytes([4, 4, 4])
+            out += (lps('System.Drawing.Color') + struct.pack('<i', 3)) * 2 + lps('System.Drawing.Font') + struct.pack('<i', 3)
+            out += struct.pack('<i', 2)
+            for c in (3, 4):
+                out += b'\x01' + struct.pack('<ii', -(sid + c), -6) + b'\x0a' + struct.pack('<qhh', 0, 0, 0)
+            out += b'\x0a'
     out += b'\x0b'
     return bytes(out)
+
+
+LVSI = 'System.Windows.Forms.ListViewItem+ListViewSubItem'
+
+
+def subitem_count(project, key):
+    """Sub-items that the code reads from designer ListViewItem 'lv.Items<N>' (lv.Items[..].SubItems[k])."""
+    lv = key.rpartition('.')[0]
+    pat = re.compile(r'\b' + re.escape(lv) + r'\.Items\[[^\]]*\]\.SubItems\[(\d+)\]')
+    return max([int(m.group(1)) for t in project.text.values() for m in pat.finditer(t)] or [0])
 
 
 def nrbf_treenode(text):
@@ -945,7 +977,7 @@ def designer_resx(d, resx, resx_dir, cls):
                 else:
                     print('  ! no assembly found for %s (%s)' % (elem, key))
         elif st == 'ListViewItem':
-            resx.binary(key, nrbf_listviewitem(item_text(d.project, key)))
+            resx.binary(key, nrbf_listviewitem(item_text(d.project, key), subitem_count(d.project, key)))
         elif st == 'TreeNode':
             resx.binary(key, nrbf_treenode(words(key.rsplit('.', 1)[0])))
         elif st in ('string', 'String', 'object'):
