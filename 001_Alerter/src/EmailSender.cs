@@ -350,7 +350,11 @@ namespace Alerter
                         MailMessage msg = MessageToMailMessage(message);
                         if (m_useInternalServer)
                         {
-                            m_emailSender.Send(msg);
+                            // MailSender reports a failed send by its result, not by throwing.
+                            if (!m_emailSender.Send(msg))
+                            {
+                                retval = (ulong)(uint.MaxValue);
+                            }
                         }
                         else
                         {

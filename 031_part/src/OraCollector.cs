@@ -150,7 +150,7 @@ public class OracleCollector : IPluginInterface
            foreach (SQLGroupInfo groupInfo in sqlSettings.Groups)
            {
                //if it's oracle and enabled (and has servers...)
-               if ((groupInfo.SqlServerType == ((int)selmcrmi.selmcrmiConstants.DBMS.Oracle)) && (groupInfo.Enabled))
+               if (((int)groupInfo.SqlServerType == ((int)selmcrmi.selmcrmiConstants.DBMS.Oracle)) && (groupInfo.Enabled))
                {
                    foreach ( SQLServerInfo serverInfo in groupInfo.Servers)
                    {

@@ -700,20 +700,20 @@ namespace Computers
             // This is null when DataObject is not a ComputerInfo.
             get { return DataObject as ComputerInfo; }
         }
-        private List<int> SelectedEvtLogs {
+        private List<Guid> SelectedEvtLogs {
             get {
-                // Every item must carry an int Tag. Both the setter and LoadLogsList store the log
+                // Every item must carry a Guid Tag. Both the setter and LoadLogsList store the log
                 // id there.
-                List<int> SelectedLogs = new List<int>();
+                List<Guid> SelectedLogs = new List<Guid>();
                 foreach (ListViewItem Item in lvEventLogs.Items)
-                    SelectedLogs.Add((int)Item.Tag);
+                    SelectedLogs.Add((Guid)Item.Tag);
                 return SelectedLogs;
             }	
             set 
             {
                 lvEventLogs.Items.Clear();
 
-                foreach (int LogId in value)
+                foreach (Guid LogId in value)
                 {
                     DbStructureInfo Info = new DbStructureInfo();
                     string sLogName = Info.GetLogDisplayNameFromId(LogId);

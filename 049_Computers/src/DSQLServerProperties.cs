@@ -8,6 +8,7 @@ using CommonUtils;
 using CommonUtils.PropertyPage;
 using CalvaTro;
 using selmcrmi;
+using ProfilesSettings = selmcrmi.ProfilesSettings;
 using Computers.Dialogs;
 
 namespace Computers
@@ -260,7 +261,7 @@ namespace Computers
                 this.tabProperties.TabPages.Remove(tabSQLStatements);
                 this.plOracleConnSett.Visible = false;
             }
-            else if (GroupInfo.SqlServerType == (int)SqlServerType.Oracle)
+            else if (GroupInfo.SqlServerType == SqlServerType.Oracle)
             {
                 this.plOracleConnSett.Visible = true;
                 this.tabProperties.TabPages.Remove(tabPageSettings);
@@ -678,7 +679,7 @@ namespace Computers
             foreach (string s in strStmts)
                 statementOperations.Add(s);
             // Combo index 0 is by access, and any other index is by session.
-            AuditTypes action = cbStmtByAccess.SelectedIndex == 0 ? AuditTypes.byAccess : AuditTypes.bySession;
+            AuditTypes action = cbStmtByAccess.SelectedIndex == 0 ? AuditTypes.BY_ACCESS : AuditTypes.BY_SESSION;
             // Index 0 is success, 1 is failure, and any other index means both.
             SuccessAuditoperations success = cbStmtBySuccess.SelectedIndex == 0 ?  SuccessAuditoperations.onSuccess:cbStmtBySuccess.SelectedIndex == 1 ? SuccessAuditoperations.onFailure : SuccessAuditoperations.onAll;
             string msgErr = "";
@@ -807,54 +808,54 @@ namespace Computers
                     // "ALL" is mapped to the combined action option. Tokens that are not listed
                     // are ignored.
                     case "ALL":
-                        objectOperations.Add(ObjectAuditOperations.action);
+                        objectOperations.Add(ObjectAuditOperations.ALL);
                         break;
                     case "ALTER":
-                        objectOperations.Add(ObjectAuditOperations.alter);
+                        objectOperations.Add(ObjectAuditOperations.ALTER);
                         break;
                     case "AUDIT":
-                        objectOperations.Add(ObjectAuditOperations.audit);
+                        objectOperations.Add(ObjectAuditOperations.AUDIT);
                         break;
                     case "COMMENT":
-                        objectOperations.Add(ObjectAuditOperations.comment);
+                        objectOperations.Add(ObjectAuditOperations.COMMENT);
                         break;
                     case "DELETE":
-                        objectOperations.Add(ObjectAuditOperations.delete);
+                        objectOperations.Add(ObjectAuditOperations.DELETE);
                         break;
                     case "EXECUTE":
-                    objectOperations.Add(ObjectAuditOperations.execute);
+                    objectOperations.Add(ObjectAuditOperations.EXECUTE);
                         break;
                     case "GRANT":
-                    objectOperations.Add(ObjectAuditOperations.grant);
+                    objectOperations.Add(ObjectAuditOperations.GRANT);
                         break;
                     case "INDEX":
-                    objectOperations.Add(ObjectAuditOperations.index);
+                    objectOperations.Add(ObjectAuditOperations.INDEX);
                         break;
                     case "INSERT":
-                    objectOperations.Add(ObjectAuditOperations.insert);
+                    objectOperations.Add(ObjectAuditOperations.INSERT);
                         break;
                     case "LOCK":
-                    objectOperations.Add(ObjectAuditOperations.locks);
+                    objectOperations.Add(ObjectAuditOperations.LOCK);
                         break;
                     case "READ":
-                    objectOperations.Add(ObjectAuditOperations.read);
+                    objectOperations.Add(ObjectAuditOperations.READ);
 
                         break;
                     case "RENAME":
-                    objectOperations.Add(ObjectAuditOperations.rename);
+                    objectOperations.Add(ObjectAuditOperations.RENAME);
 
                         break;
                     case "SELECT":
-                    objectOperations.Add(ObjectAuditOperations.select);
+                    objectOperations.Add(ObjectAuditOperations.SELECT);
 
                         break;
                     case "UPDATE":
-                    objectOperations.Add(ObjectAuditOperations.update);
+                    objectOperations.Add(ObjectAuditOperations.UPDATE);
                         break;
                     default:
                         break;
                 }
-            AuditTypes action = cbSchemaByAccess.SelectedIndex == 0 ? AuditTypes.byAccess : AuditTypes.bySession;
+            AuditTypes action = cbSchemaByAccess.SelectedIndex == 0 ? AuditTypes.BY_ACCESS : AuditTypes.BY_SESSION;
             // Index 0 is success, 1 is failure, and any other index means both.
             SuccessAuditoperations success = cbSchemaBySuccess.SelectedIndex == 0 ? SuccessAuditoperations.onSuccess : cbSchemaBySuccess.SelectedIndex == 1 ? SuccessAuditoperations.onFailure : SuccessAuditoperations.onAll;
             string msgErr = "";

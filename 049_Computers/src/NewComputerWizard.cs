@@ -39,8 +39,8 @@ namespace Computers
         private System.Windows.Forms.ImageList imageList;
 
         private selmcrmi.ComputersSettings.ComputersManager crmiComputersManager;
-        private int groupId;
-        private List<int> computersIds;
+        private Guid groupId;
+        private List<Guid> computersIds;
         private bool validationError = false;
         
         public NewComputerWizard()
@@ -357,7 +357,7 @@ namespace Computers
                     computerInfo.SyslogInheritSettings = true;
                     computerInfo.SyslogArchiveAll = true;
                     computerInfo.SyslogProcessEvents = true;
-                    computerInfo.Profiles=new List<int>();
+                    computerInfo.Profiles=new List<Guid>();
                     computerInfo.GroupId=GroupId;
 
                     listNewComputers.Add(computerInfo);
@@ -496,7 +496,7 @@ namespace Computers
                 return computers;
             }
         }
-        public List<int> Profiles
+        public List<Guid> Profiles
         {
             get
             {
@@ -508,17 +508,17 @@ namespace Computers
             get { return crmiComputersManager; }
             set { crmiComputersManager = value; }
         }
-        public int GroupId
+        public Guid GroupId
         {
             get { return groupId; }
             set { groupId = value; }
         }
-        public List<int> ComputersIds
+        public List<Guid> ComputersIds
         {
             get
             {
                 if (computersIds == null)
-                    computersIds = new List<int>();
+                    computersIds = new List<Guid>();
                 return computersIds;
             }
             set { computersIds = value; }

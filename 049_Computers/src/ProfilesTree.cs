@@ -74,14 +74,14 @@ namespace Computers
         /// Only second-level nodes with the checked image are returned; folder states are ignored.
         /// Child Tags are expected to hold a Profile. Returns null in design mode.
         /// </summary>
-        public List<int> ProfilesList
+        public List<Guid> ProfilesList
         {
             get
             {
                 if (DesignMode)
                     return null;
 
-                List<int> profiles = new List<int>();
+                List<Guid> profiles = new List<Guid>();
                 foreach (TreeNode parentNode in Nodes)
                 {
                     foreach (TreeNode childNode in parentNode.Nodes)
@@ -108,7 +108,7 @@ namespace Computers
                     {
                         // Membership is a linear search of value for each child, so cost grows
                         // with profiles times ids.
-                        int profileId = (childNode.Tag as ProfilesSettings.Profile).Id;
+                        Guid profileId = (childNode.Tag as ProfilesSettings.Profile).Id;
                         if (value.IndexOf(profileId) >= 0)
                         {
                             childNode.StateImageIndex = checkedImageIndex;

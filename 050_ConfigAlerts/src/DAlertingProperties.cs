@@ -239,14 +239,14 @@ namespace ConfigAlerts
 			return control;
 		}
 
-		private TextBox Text(TabPage page, string label, int y, int width, EventHandler changed)
+		private TextBox AddText(TabPage page, string label, int y, int width, EventHandler changed)
 		{
 			TextBox t = Row(page, label, new TextBox(), y, width);
 			t.TextChanged += changed;
 			return t;
 		}
 
-		private CheckBox Check(TabPage page, string text, int y, EventHandler changed)
+		private CheckBox AddCheck(TabPage page, string text, int y, EventHandler changed)
 		{
 			CheckBox c = Row(page, null, new CheckBox(), y, 340);
 			c.Text = text;
@@ -278,34 +278,34 @@ namespace ConfigAlerts
 			this.btnRemoveServer.Left = 300;
 			this.btnRemoveServer.Text = "&Remove";
 			this.btnRemoveServer.Click += new EventHandler(this.btnRemoveServer_Click);
-			this.edServer = Text(tabEmail, "Server:", 76, 150, server);
-			this.edPort = Text(tabEmail, "Port:", 102, 60, server);
-			this.edSenderEmail = Text(tabEmail, "Sender e-mail:", 128, 200, server);
-			this.edSenderName = Text(tabEmail, "Sender display name:", 154, 200, server);
-			this.chkLogon = Check(tabEmail, "Server requires &logon", 180, server);
-			this.edUsername = Text(tabEmail, "Username:", 204, 150, server);
-			this.edPassword = Text(tabEmail, "Password:", 230, 150, server);
+			this.edServer = AddText(tabEmail, "Server:", 76, 150, server);
+			this.edPort = AddText(tabEmail, "Port:", 102, 60, server);
+			this.edSenderEmail = AddText(tabEmail, "Sender e-mail:", 128, 200, server);
+			this.edSenderName = AddText(tabEmail, "Sender display name:", 154, 200, server);
+			this.chkLogon = AddCheck(tabEmail, "Server requires &logon", 180, server);
+			this.edUsername = AddText(tabEmail, "Username:", 204, 150, server);
+			this.edPassword = AddText(tabEmail, "Password:", 230, 150, server);
 			this.edPassword.UseSystemPasswordChar = true;
-			this.chkInternalServer = Check(tabEmail, "Use the internal mail sender", 262, change);
-			this.chkUnicode = Check(tabEmail, "Send e-mail as Unicode", 286, change);
+			this.chkInternalServer = AddCheck(tabEmail, "Use the internal mail sender", 262, change);
+			this.chkUnicode = AddCheck(tabEmail, "Send e-mail as Unicode", 286, change);
 
-			this.edEmailSubject = Text(tabMessages, "E-mail subject:", 8, 220, change);
-			this.edEmailMessage = Text(tabMessages, "E-mail message:", 34, 220, change);
+			this.edEmailSubject = AddText(tabMessages, "E-mail subject:", 8, 220, change);
+			this.edEmailMessage = AddText(tabMessages, "E-mail message:", 34, 220, change);
 			this.edEmailMessage.Multiline = true;
 			this.edEmailMessage.Height = 80;
-			this.chkHtml = Check(tabMessages, "E-mail in &HTML format", 120, change);
-			this.edNetMessage = Text(tabMessages, "Network message:", 146, 220, change);
+			this.chkHtml = AddCheck(tabMessages, "E-mail in &HTML format", 120, change);
+			this.edNetMessage = AddText(tabMessages, "Network message:", 146, 220, change);
 			this.edNetMessage.Multiline = true;
 			this.edNetMessage.Height = 60;
-			this.edSmsMessage = Text(tabMessages, "SMS message:", 212, 220, change);
+			this.edSmsMessage = AddText(tabMessages, "SMS message:", 212, 220, change);
 			this.edSmsMessage.Multiline = true;
 			this.edSmsMessage.Height = 60;
 
-			this.edSnmpIP = Text(tabSnmp, "Destination host:", 8, 150, change);
-			this.chkSendUdp = Check(tabSnmp, "Send over &UDP", 36, change);
-			this.edUdpPort = Text(tabSnmp, "UDP port:", 60, 60, change);
-			this.chkSendTcp = Check(tabSnmp, "Send over &TCP", 88, change);
-			this.edTcpPort = Text(tabSnmp, "TCP port:", 112, 60, change);
+			this.edSnmpIP = AddText(tabSnmp, "Destination host:", 8, 150, change);
+			this.chkSendUdp = AddCheck(tabSnmp, "Send over &UDP", 36, change);
+			this.edUdpPort = AddText(tabSnmp, "UDP port:", 60, 60, change);
+			this.chkSendTcp = AddCheck(tabSnmp, "Send over &TCP", 88, change);
+			this.edTcpPort = AddText(tabSnmp, "TCP port:", 112, 60, change);
 			this.cbSnmpVersion = Row(tabSnmp, "SNMP version:", new ComboBox(), 140, 80);
 			this.cbSnmpVersion.DropDownStyle = ComboBoxStyle.DropDownList;
 			this.cbSnmpVersion.Items.AddRange(new object[] { "1", "2c", "3" });

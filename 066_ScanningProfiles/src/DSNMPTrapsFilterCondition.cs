@@ -221,7 +221,7 @@ namespace ScanningProfiles
             if (treeView.SelectedNode != null)
             {
                     // Trap conditions are always entered as free text.
-                    multipleControl.SelectedControl = ControlType.TextBox;
+                    multipleControl.SelectedControl = CommonUtils.ControlType.TextBox;
             }
         }
 

@@ -14,6 +14,8 @@ using EventsManagerAudit;
 using LANDETROException;
 using selmcrmi;
 using selmcrmi.DbStructure;
+using RulesSettings = selmcrmi.RulesSettings;
+using FiltersSettings = selmcrmi.FiltersSettings;
 using ScanningProfiles.Properties;
 using ScanningProfiles.PropertyPages;
 

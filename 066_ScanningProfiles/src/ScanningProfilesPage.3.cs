@@ -14,6 +14,7 @@ using selmcrmi.RulesSettings;
 
 using EventsManagerAudit;
 using DomainObjects = selmcrmi.ProfilesSettings;
+using ActionType = EventsManagerAudit.ActionType;
 
 namespace ScanningProfiles
 {
@@ -840,9 +841,9 @@ namespace ScanningProfiles
 					case 0: return selmcrmi.ProfilesSettings.ProfileType.Windows;
 					case 1: return selmcrmi.ProfilesSettings.ProfileType.W3C;
 					case 2: return selmcrmi.ProfilesSettings.ProfileType.SysLog;
-					case 3: return selmcrmi.ProfilesSettings.ProfileType.Oracle;
+					case 3: return selmcrmi.ProfilesSettings.ProfileType.SNMPTraps;
 					case 4: return selmcrmi.ProfilesSettings.ProfileType.SQLServer;
-					case 5: return selmcrmi.ProfilesSettings.ProfileType.SNMPTraps;
+					case 5: return selmcrmi.ProfilesSettings.ProfileType.Oracle;
 					default:return selmcrmi.ProfilesSettings.ProfileType.Windows;
 				}
 			}

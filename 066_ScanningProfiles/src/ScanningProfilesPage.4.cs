@@ -17,6 +17,7 @@ using selmcrmi.ProcessingActions.LogBufferActions.LogBufferActionsSettings;
 using selmcrmi.ProfilesSettings;
 using selmcrmi.RulesSettings;
 using selmukPLEsmUi.Common;
+using Audit = EventsManagerAudit.Audit;
 
 namespace ScanningProfiles
 {

@@ -16,6 +16,7 @@ using GarreNo;
 using selmcrmi;
 using selmcrmi.ComputersSettings;
 using selmcrmi.DataAccess;
+using selmcrmi.DbStructure;
 
 using CalvaTro;
 
@@ -24,6 +25,7 @@ using monitorop.MonitorData;
 
 namespace EventsManagerStatus
 {
+    using Settings = selmcrmi.ResStrings;
     /// <summary>
     /// Page hosted by the framework. Live data from the monitoring service arrives through a
     /// remoting observer and is queued here. Panels are reached by name through SendRequest.

@@ -842,7 +842,7 @@ namespace W3CEventsBrowser
 
             try
             {
-                ((ISQLProvider)this).CommandText = "SELECT FIELD_ID, FIELD_NAME FROM W3CELF_EXTRA_FIELDS";
+                this.CommandText = "SELECT FIELD_ID, FIELD_NAME FROM W3CELF_EXTRA_FIELDS";
                 System.Data.DataTable dtExtFields = this.dataLayer.GetData();
                 if (dtExtFields != null)
                 {

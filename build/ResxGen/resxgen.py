@@ -901,7 +901,8 @@ def designer_resx(d, resx, resx_dir, cls):
     lay = Layout(d, resx, form)
     nominal = 460
     inherited = [m.group(1) for m in re.finditer(r'Controls\.SetChildIndex\(\s*(?:this\.)?(\w+)', d.body) if m.group(1) not in d.types]
-    lay.inherited_offset = (not form) and bool(inherited) and simple(base) not in ('UserControl', 'Control', 'Panel', 'Form', 'ContainerControl')
+    # 069's MonitorPanel base draws a header strip at the top: its panels' controls go below it too.
+    lay.inherited_offset = (not form) and (bool(inherited) or simple(base) == 'MonitorPanel') and simple(base) not in ('UserControl', 'Control', 'Panel', 'Form', 'ContainerControl')
     # texts
     visual = {}
     for p, kids in d.children.items():

@@ -31,6 +31,16 @@ namespace CalvaTro.UI
         }
 
         /// <summary>
+        /// Mono lays out children added under SuspendLayout without naming them as the affected
+        /// control, so a child is docked to the top as it is added as well.
+        /// </summary>
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            e.Control.Dock = DockStyle.Top;
+            base.OnControlAdded(e);
+        }
+
+        /// <summary>
         /// Docks every child to the top at once, not just the one a layout pass reports.
         /// </summary>
         public void AutoArangeControls()

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using selmcrmi;
+using RulesSettings = selmcrmi.RulesSettings;
 
 // Module Interfaces
 using ODBCModuleWrapper;

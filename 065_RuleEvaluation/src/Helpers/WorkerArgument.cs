@@ -1,5 +1,6 @@
 using System;
 using selmcrmi;
+using ProfilesSettings = selmcrmi.ProfilesSettings;
 using ODBCModuleWrapper;
 
 namespace RuleEvaluation.Helpers

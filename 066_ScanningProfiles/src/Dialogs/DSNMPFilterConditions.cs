@@ -16,6 +16,7 @@ using ScanningProfiles.Properties;
 
 namespace ScanningProfiles.Dialogs
 {
+    using ControlType = CommonUtils.ControlType;
     /// <summary>
     /// Dialog to add or edit filter conditions for SNMP traps
     /// </summary>

@@ -8,6 +8,7 @@ using EventsManagerStatus.Charts;
 using EventsManagerStatus.Properties;
 using GarreNo;
 using monitorop.MonitorData;
+using MonitorData = monitorop.MonitorData;
 
 namespace EventsManagerStatus.MonitorPanels
 {

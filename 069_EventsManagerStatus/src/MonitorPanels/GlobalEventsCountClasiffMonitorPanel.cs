@@ -10,6 +10,7 @@ using EventsManagerStatus.Properties;
 using EventsManagerStatus.DatabaseModel;
 using selmcrmi.DbStructure;
 using selmcrmi;
+using MonitorData = monitorop.MonitorData;
 
 namespace EventsManagerStatus.MonitorPanels
 {

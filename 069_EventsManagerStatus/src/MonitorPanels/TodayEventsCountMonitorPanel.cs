@@ -12,6 +12,7 @@ using EventsManagerStatus.Properties;
 using monitorop;
 using System.Globalization;
 using System.Data.SqlClient;
+using MonitorData = monitorop.MonitorData;
 
 namespace EventsManagerStatus.MonitorPanels
 {

@@ -8,6 +8,7 @@ using monitorop;
 using EventsManagerStatus.Properties;
 using selmcrmi.DbStructure;
 using selmcrmi;
+using MonitorData = monitorop.MonitorData;
 
 namespace EventsManagerStatus.MonitorPanels
 {

@@ -57,11 +57,11 @@ namespace EventsManagerStatus.Observer
                 OnJobInfoReceived(jobInfo);
             }
         }
-        public override void OnSyslogMessagesInfo(SyslogMessagesInfo syslogMessagesInfo)
+        public override void OnSyslogMessagesInfo(ServerMessageInfo syslogMessagesInfo)
         {
             if (OnSyslogMessagesInfoReceived != null)
             {
-                OnSyslogMessagesInfoReceived(syslogMessagesInfo);
+                OnSyslogMessagesInfoReceived(new SyslogMessagesInfo { TimeStamp = syslogMessagesInfo.TimeStamp, Machine = syslogMessagesInfo.Machine, MessagesRejected = syslogMessagesInfo.MessagesRejected, MessagesCount = syslogMessagesInfo.MessagesCount, ArchivedMessagesCount = syslogMessagesInfo.ArchivedMessagesCount });
             }
         }
         public override void OnResetMonitorData(string machine)

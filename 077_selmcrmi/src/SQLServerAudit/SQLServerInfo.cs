@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace selmcrmi.SQLServerAudit
 {
@@ -6,5 +7,24 @@ namespace selmcrmi.SQLServerAudit
 	{
 		public Guid Id;
 		public string Name;
+		public bool Enabled;
+		public int Port;
+		public bool IsSID;
+		public string OracleSIDorServiceName;
+		public string UserName;
+		public string Password;
+		public bool SQLServerAuth;
+		public bool InheritCredentials;
+		public bool InheritProcessing;
+		public bool AutoArchive;
+		public bool ArchiveAll;
+		// 049 DSQLServerProperties / NewSQLServerWizard
+		public bool InheritSettings = true;
+		public bool ProcessAllEvents = true;
+		public bool ProcessSecurityEventsOnly;
+		public bool ProcessSelectedDatabasesEventsOnly;
+		public List<SQLDatabaseInfo> Databases = new List<SQLDatabaseInfo>();
+		/// <summary>Ids of the rule sets applied when the server does not inherit the group's settings.</summary>
+		public List<Guid> ProfilesList = new List<Guid>();
 	}
 }

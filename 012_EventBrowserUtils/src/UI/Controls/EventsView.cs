@@ -255,10 +255,12 @@ namespace EventBrowserUtils.UI.Controls
             menuCreateRule.Visible = false;
         }
 
+        /// <summary>Raises SelectionChanged for the selected row; nothing when no row is selected.</summary>
         public void NotifySelectionChange()
         {
-            if (SelectionChanged != null)
-                SelectionChanged(SelectedDataRow);
+            DataRow row = SelectedDataRow;
+            if (SelectionChanged != null && row != null)
+                SelectionChanged(row);
         }
 
         #endregion

@@ -8,9 +8,9 @@ namespace EventBrowserUtils.UI.Controls
     /// <summary>
     /// Page navigation strip under an events list: first / previous / next / last page, the rows
     /// shown ("1 - 1000 of 5230"), a Stop button for the running query and the auto-refresh
-    /// interval. Position is the 1-based number of the first row of the page (0 when there are no
-    /// rows); setting Position, Count or SetPosition raises nothing, only the user's clicks raise
-    /// PositionChanged.
+    /// interval. Position is the 1-based page number that the pages pass to PAGING_CURSOR /
+    /// PAGING_ASC_DESC (0 when there are no rows); setting Position, Count or SetPosition raises
+    /// nothing, only the user's clicks raise PositionChanged.
     /// </summary>
     public class NavigationBar : UserControl
     {
@@ -70,9 +70,9 @@ namespace EventBrowserUtils.UI.Controls
             cmbAutorefresh.SelectedIndexChanged += new EventHandler(cmbAutorefresh_SelectedIndexChanged);
 
             btnFirst.Click += delegate { MoveTo(1); };
-            btnPrevious.Click += delegate { MoveTo(position - pageSize); };
-            btnNext.Click += delegate { MoveTo(position + pageSize); };
-            btnLast.Click += delegate { MoveTo(LastPagePosition()); };
+            btnPrevious.Click += delegate { MoveTo(position - 1); };
+            btnNext.Click += delegate { MoveTo(position + 1); };
+            btnLast.Click += delegate { MoveTo(LastPage()); };
             btnStop.Click += delegate { if (StopQuery != null) StopQuery(this, EventArgs.Empty); };
 
             FlowLayoutPanel flow = new FlowLayoutPanel();
@@ -161,11 +161,9 @@ namespace EventBrowserUtils.UI.Controls
 
         #endregion
 
-        private int LastPagePosition()
+        private int LastPage()
         {
-            if (count <= 0)
-                return 0;
-            return ((count - 1) / pageSize) * pageSize + 1;
+            return count <= 0 ? 0 : (count - 1) / pageSize + 1;
         }
 
         private void MoveTo(int newPosition)
@@ -176,8 +174,8 @@ namespace EventBrowserUtils.UI.Controls
                 return;
             if (newPosition < 1)
                 newPosition = 1;
-            if (newPosition > count)
-                newPosition = LastPagePosition();
+            if (newPosition > LastPage())
+                newPosition = LastPage();
             if (newPosition == position)
                 return;
             position = newPosition;
@@ -190,10 +188,11 @@ namespace EventBrowserUtils.UI.Controls
         {
             if (lblPosition == null)
                 return;
-            int last = position <= 0 ? 0 : Math.Min(position + pageSize - 1, count);
-            lblPosition.Text = string.Format("{0} - {1} of {2}", position, last, count);
+            int first = position <= 0 ? 0 : (position - 1) * pageSize + 1;
+            int last = position <= 0 ? 0 : Math.Min(position * pageSize, count);
+            lblPosition.Text = string.Format("{0} - {1} of {2}", first, last, count);
             bool canBack = isEnabled && position > 1;
-            bool canForward = isEnabled && position > 0 && position + pageSize <= count;
+            bool canForward = isEnabled && position > 0 && position < LastPage();
             btnFirst.Enabled = canBack;
             btnPrevious.Enabled = canBack;
             btnNext.Enabled = canForward;

@@ -60,6 +60,10 @@ namespace VelnoBex.SELMCRM.SqlServerUtilities
 	{
 		SUCCESS,
 		FAILURE,
-		BOTH
+		BOTH,
+		// names 049 uses for the same values
+		onSuccess = SUCCESS,
+		onFailure = FAILURE,
+		onAll = BOTH
 	};
 }

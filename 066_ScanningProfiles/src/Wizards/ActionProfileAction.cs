@@ -1,0 +1,9 @@
+namespace ScanningProfiles.Wizards
+{
+	/// <summary>Audit event types NewRuleWizardBase logs for action profiles (as 048's AuditActions).</summary>
+	public enum ActionProfileAction
+	{
+		aaAdd = EventsManagerAudit.AuditActions.ActionProfileCreated,
+		aaEdit = EventsManagerAudit.AuditActions.ActionProfileUpdated
+	}
+}

@@ -1,0 +1,8 @@
+namespace selmcrmi.ChangeTracking
+{
+	/// <summary>Kinds of recorded changes.</summary>
+	public enum ChangeType
+	{
+		Stopped,
+	}
+}
