@@ -90,31 +90,34 @@ public class WinCollectorEngine
 
 	#region EvtExtractor.dll
 
-	[DllImport("EvtExtractor.dll", CharSet = CharSet.Unicode, SetLastError = true)]
-	private static extern int GetStringValues(ref IntPtr p_strValueName, [MarshalAs(UnmanagedType.LPWStr)]  string p_strValue);
+	// EvtExtractor.dll and EvtLogic.dll are the product's own modules, written in C# (EvtExtractor.cs,
+	// EvtLogic.cs; DESIGN §2): these lines call them in place of the native imports.
 
-	[DllImport("EvtExtractor.dll", CharSet = CharSet.Unicode, SetLastError = true,CallingConvention=CallingConvention.StdCall)]
-	private static extern int SetExtractorState([MarshalAs(UnmanagedType.LPWStr)]  string p_strParams, int p_dwDebugEnabled,int p_dwMemoryLimit, int p_dwDelay);
+	//[DllImport("EvtExtractor.dll", CharSet = CharSet.Unicode, SetLastError = true)]
+	private static int GetStringValues(ref IntPtr p_strValueName, [MarshalAs(UnmanagedType.LPWStr)]  string p_strValue) { return EvtExtractor.GetStringValues(ref p_strValueName, p_strValue); }
 
-	[DllImport("EvtExtractor.dll", CharSet = CharSet.Unicode, SetLastError = true)]
-	private static extern void LMLocalFree(IntPtr p_pPointer);
+	//[DllImport("EvtExtractor.dll", CharSet = CharSet.Unicode, SetLastError = true,CallingConvention=CallingConvention.StdCall)]
+	private static int SetExtractorState([MarshalAs(UnmanagedType.LPWStr)]  string p_strParams, int p_dwDebugEnabled,int p_dwMemoryLimit, int p_dwDelay) { return EvtExtractor.SetExtractorState(p_strParams, p_dwDebugEnabled, p_dwMemoryLimit, p_dwDelay); }
 
-	[DllImport("EvtExtractor.dll", CharSet= CharSet.Unicode, SetLastError= true)]
-	private static extern uint InitScanMachine([MarshalAs(UnmanagedType.LPWStr)] string p_strInitParams,ref uint p_dwOSType);
+	//[DllImport("EvtExtractor.dll", CharSet = CharSet.Unicode, SetLastError = true)]
+	private static void LMLocalFree(IntPtr p_pPointer) { EvtExtractor.LMLocalFree(p_pPointer); }
 
-	[DllImport("EvtExtractor.dll", CharSet= CharSet.Unicode, SetLastError= true)]
-	private static extern void UnInitScanMachine([MarshalAs(UnmanagedType.LPWStr)] string p_strInitParams);
+	//[DllImport("EvtExtractor.dll", CharSet= CharSet.Unicode, SetLastError= true)]
+	private static uint InitScanMachine([MarshalAs(UnmanagedType.LPWStr)] string p_strInitParams,ref uint p_dwOSType) { return EvtExtractor.InitScanMachine(p_strInitParams, ref p_dwOSType); }
 
-	[DllImport("EvtExtractor.dll", CharSet = CharSet.Unicode, SetLastError= true)]
-	private static extern IntPtr GetScannedEvents(uint p_dwScanKey, uint p_dwEventsCount,ref IntPtr p_pstrNotificationMessage);
+	//[DllImport("EvtExtractor.dll", CharSet= CharSet.Unicode, SetLastError= true)]
+	private static void UnInitScanMachine([MarshalAs(UnmanagedType.LPWStr)] string p_strInitParams) { EvtExtractor.UnInitScanMachine(p_strInitParams); }
+
+	//[DllImport("EvtExtractor.dll", CharSet = CharSet.Unicode, SetLastError= true)]
+	private static IntPtr GetScannedEvents(uint p_dwScanKey, uint p_dwEventsCount,ref IntPtr p_pstrNotificationMessage) { return EvtExtractor.GetScannedEvents(p_dwScanKey, p_dwEventsCount, ref p_pstrNotificationMessage); }
 
 	#endregion
 
 
 	#region EvtLogic.dll
 
-	[DllImport("EvtLogic.dll", CharSet= CharSet.Unicode, SetLastError= true)]
-	private static extern void LMLocalLogicFree(IntPtr p_pPointer);
+	//[DllImport("EvtLogic.dll", CharSet= CharSet.Unicode, SetLastError= true)]
+	private static void LMLocalLogicFree(IntPtr p_pPointer) { EvtLogic.LMLocalLogicFree(p_pPointer); }
 
 	#endregion
 

@@ -9,6 +9,7 @@ namespace SyslogCollectorWr
         {
             
             m_pSyslogCollector = Module1.CreateSyslogCollector();
+            Module1.Get(m_pSyslogCollector).EsmInstanceId = esmInstanceId;
         }
         private void Destroy()
         {

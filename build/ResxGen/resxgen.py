@@ -90,6 +90,12 @@ def classes_in(text):
     return res
 
 
+def unspaced(code):
+    """'Foo ( a, b )' -> 'Foo(a, b)' outside strings: the spaced designer style reads like the plain one."""
+    return re.sub(r'"(?:[^"\\\n]|\\.)*"|[ \t]*\([ \t]*|[ \t]+\)',
+                  lambda m: m.group(0) if m.group(0).startswith('"') else m.group(0).strip(), code)
+
+
 def method_body(text, start):
     """Body of the method whose text contains offset start (from its '{' to the matching '}')."""
     s = strip_code(text)
@@ -491,6 +497,8 @@ CONTAINERS = {'Panel', 'GroupBox', 'FlowLayoutPanel', 'TableLayoutPanel', 'UserC
               'SplitContainer', 'SplitterPanel', 'TabPage', 'BorderedPanel'}
 
 
+DIALOG_BUTTONS = re.compile(r'OK|Ok|Cancel|Close|Apply|Help|Yes|No|Finish|Next|Back|Previous')
+ANON = re.compile(r'(label|lbl|lb)\d*', re.I)
 LINE = re.compile(r'(separat|line$|Line[A-Z0-9]|Line$|placeholder)', re.I)
 
 
@@ -518,7 +526,7 @@ def kind(t, name=''):
         return 'check'
     if s in INPUTS:
         return 'input'
-    if s.endswith('TextBox') or s.endswith('ComboBox') or s.endswith('Box') and 'List' not in s and 'Rich' not in s and 'Group' not in s and 'Picture' not in s:
+    if s.endswith('TextBox') and 'Rich' not in s or s.endswith('ComboBox') or s.endswith('Box') and 'List' not in s and 'Rich' not in s and 'Group' not in s and 'Picture' not in s:
         return 'input'
     if s.endswith('Button'):
         return 'button'
@@ -534,7 +542,7 @@ class Designer:
     def __init__(self, project, path, text, cls_expr, offset):
         self.project = project
         self.path = path
-        self.body = method_body(text, offset)
+        self.body = unspaced(method_body(text, offset))
         self.cls_expr = cls_expr
         self.types = {}        # name -> type
         self.props = {}        # name -> set of props set in code
@@ -546,6 +554,8 @@ class Designer:
         self.getobj = []       # [(key, type)]
         self.getstr = []
         self.items = set()     # names that are items/columns of something
+        self.blank = set()     # labels left without text (a short row)
+        self.nodes = {}        # tree or tree node -> [child nodes] (Nodes.AddRange, new TreeNode(.., new TreeNode[] {..}))
         self.parse()
 
     @staticmethod
@@ -589,6 +599,16 @@ class Designer:
                 self.getobj.append((m.group(1), 'object'))
         for m in re.finditer(r'resources\.GetString\(\s*"([^"]*)"', b):
             self.getstr.append(m.group(1))
+        for m in re.finditer(r'(?:this\.)?(\w+)\.Nodes\.AddRange\(\s*new\s+[\w.]+\s*\[\s*\]\s*\{([^}]*)\}', b):
+            self.nodes[m.group(1)] = [self.norm(c) for c in m.group(2).split(',') if c.strip()]
+        for m in re.finditer(r'(\w+)\s*=\s*new\s+(?:System\.Windows\.Forms\.)?TreeNode\([^;{]*?new\s+[\w.]+\s*\[\s*\]\s*\{([^}]*)\}', b):
+            self.nodes[m.group(1)] = [self.norm(c) for c in m.group(2).split(',') if c.strip()]
+
+    def rows(self, name, depth=0):
+        """Tree nodes that the designer puts in tree name, children counted too."""
+        if depth > 20:
+            return 0
+        return sum(1 + self.rows(c, depth + 1) for c in self.nodes.get(name, []))
 
     def add_child(self, parent, child):
         p = self.norm(parent) if parent and parent.strip('.') not in ('', 'this') else '$this'
@@ -608,7 +628,12 @@ class Designer:
         return t
 
     def kind_of(self, name):
-        return kind(self.type_of(name), name)
+        k = kind(self.type_of(name), name)
+        if k == 'label' and ANON.fullmatch(name.split('.')[-1]) and self.sets(name, 'BorderStyle') and not self.sets(name, 'Text'):
+            return 'line'      # a text-less label with a border: an etched line
+        if k == 'input' and self.sets(name, 'Multiline'):
+            return 'big'
+        return k
 
     def sets(self, name, *props):
         p = self.props.get(name, set())
@@ -667,7 +692,9 @@ class Layout:
             extra = 20 if simple(self.d.type_of(name)) in ('GroupBox',) else (30 if simple(self.d.type_of(name)) == 'TabControl' else 0)
             return max(60, inner + extra)
         if k == 'line':
-            return 8 if 'placeholder' in name.lower() else 1
+            return 8 if 'placeholder' in name.lower() else (2 if simple(self.d.type_of(name)) == 'Label' else 1)
+        if k == 'big' and self.d.rows(name):
+            return max(150, 60 + 24 * self.d.rows(name))   # a title and every node in view
         return {'label': 20, 'check': 24, 'input': 21, 'button': 23, 'header': 56, 'note': 40, 'bottom': 24}.get(k, 150)
 
     def content_height(self, parent, w):
@@ -686,11 +713,13 @@ class Layout:
                     self.layout(c, w - 8)
             return 0
         if ptype == 'NavigationControl':
-            # NavigationControl docks its children to the top itself; give them a height.
+            # NavigationControl stacks its children at the top; under Mono only docked ones stack
+            # (else the last one covers the others): Dock=Top and a height each.
             total = 0
             for c in kids:
                 h = self.height_of(c, w)
                 if not dry:
+                    self.put(c, 'Dock', 'Dock', 'Top')
                     self.put(c, 'Size', 'Size', '%d, %d' % (w, h))
                     if c in self.d.children:
                         self.layout(c, w)
@@ -791,6 +820,10 @@ class Layout:
     def flow_layout(self, kids, kinds, w, dry):
         y = MARGIN
         order = list(reversed(kids))   # visual (tab) order
+        # a form's own OK/Cancel/... buttons: one row at the bottom right
+        closing = [c for c in order if kinds[c] == 'button' and self.is_form and self.d.parent.get(c) == '$this'
+                   and (self.d.sets(c, 'DialogResult') or DIALOG_BUTTONS.fullmatch(words(c)))]
+        order = [c for c in order if c not in closing]
         i = 0
         last_button_row = None
         while i < len(order):
@@ -833,6 +866,12 @@ class Layout:
                 y += h + ROW
                 i += 1
                 continue
+            if c in self.d.blank:
+                if not dry:
+                    self.place(c, MARGIN, y, w - 2 * MARGIN, 8)
+                y += 8
+                i += 1
+                continue
             if k in ('label', 'check'):
                 if not dry:
                     if simple(self.d.type_of(c)) == 'PictureBox':
@@ -849,20 +888,61 @@ class Layout:
                     self.layout(c, w - 2 * MARGIN)
             y += h + ROW
             i += 1
+        if closing:
+            y += ROW
+            for j, b in enumerate(reversed(closing)):
+                if not dry:
+                    self.place(b, w - MARGIN - 75 - j * 81, y, 75, 23, 'Bottom, Right')
+            y += 23 + ROW
         return y + MARGIN - ROW
 
 # ---------------------------------------------------------------- texts
 
+def code_text(project, name, first=()):
+    """Text that the code gives name at run time (name.Text = "..." or = [String.Format(]Resources.X...),
+    the first one that is a plain string; else None."""
+    pat = re.compile(r'\b' + re.escape(name.split('.')[-1]) + r'\.Text\s*=(?!=)\s*([^;]+);')
+    for f in list(first) + sorted(f for f in project.text if f not in first):
+        for m in pat.finditer(project.text[f]):
+            e = m.group(1).strip()
+            lit = re.fullmatch(r'"((?:[^"\\]|\\.)+)"', e)
+            if lit:
+                return lit.group(1).replace('\\n', '\n').replace('\\"', '"').replace('\\\\', '\\')
+            res = re.match(r'(?:[Ss]tring\.Format\(\s*)?(?:[\w.]*\.)?Resources\.(\w+)\s*[,)]?', e)
+            if res and (res.group(0).endswith((',', ')')) or res.end() == len(e)):
+                v = resource_text(project, res.group(1))
+                if v:
+                    return v
+    return None
+
+
+def resource_text(project, prop):
+    """String of property prop of the project's Resources class, from its doc comment."""
+    for f, t in project.text.items():
+        if not f.endswith('Resources.Designer.cs'):
+            continue
+        m = re.search(r'((?:[ \t]*///[^\n]*\n)+)\s*(?:internal|public)\s+static\s+string\s+' + re.escape(prop) + r'\b', t)
+        if m:
+            return doc_text(m.group(1).split('\n'))
+    return None
+
+
 def text_for(d, name, kids_visual):
     t = simple(d.type_of(name))
     k = d.kind_of(name)
-    if re.fullmatch(r'(label|lbl|lb)\d*', name.split('.')[-1], re.I) and kids_visual:
+    if k == 'line':
+        return ''
+    ct = code_text(d.project, name, [f for f in d.project.files if os.path.basename(f).split('.')[0] == os.path.basename(d.path).split('.')[0]])
+    if ct:
+        return ct
+    if ANON.fullmatch(name.split('.')[-1]) and kids_visual:
         idx = kids_visual.index(name) if name in kids_visual else -1
         if 0 <= idx < len(kids_visual) - 1:
             nxt = kids_visual[idx + 1]
             if d.kind_of(nxt) in ('input', 'big'):
                 return words(nxt) + ':'
-        return 'Label'
+        d.blank.add(name)      # nothing names it: no text, and a short row
+        return ''
     if re.fullmatch(r'(columnHeader|column|col|ch)\d*', name, re.I):
         return 'Column'
     if k == 'label' and t != 'ActionLinkLabel' and not t.endswith('LinkLabel'):
@@ -927,7 +1007,7 @@ def designer_resx(d, resx, resx_dir, cls):
             resx.string(key + '.HeaderText', words(name))
         if k == 'label' and not d.sets(name, 'AutoSize'):
             pass
-        if simple(t) in ('CheckBox', 'RadioButton', 'Label', 'LinkLabel', 'ActionLinkLabel') and not d.sets(name, 'AutoSize'):
+        if simple(t) in ('CheckBox', 'RadioButton', 'Label', 'LinkLabel', 'ActionLinkLabel') and not d.sets(name, 'AutoSize') and k != 'line':
             lay.put(name, 'AutoSize', 'bool', 'True')
     # layout of everything placed in this InitializeComponent
     roots = [p for p in d.children if p not in d.parent]
@@ -1091,7 +1171,7 @@ def run_project(folder, force):
             path = os.path.join(os.path.dirname(f), name + '.resx')
             r = wanted.setdefault(path, (Resx(), m.group(1)))[0]
             properties_resx(t, r, os.path.dirname(path))
-        for m2 in re.finditer(r'ComponentResourceManager\(\s*typeof\(\s*([\w.]+)\s*\)\s*\)', t):
+        for m2 in re.finditer(r'ComponentResourceManager\s*\(\s*typeof\s*\(\s*([\w.]+)\s*\)\s*\)', t):
             expr = m2.group(1)
             cls = None
             for full, off in classes_in(t):

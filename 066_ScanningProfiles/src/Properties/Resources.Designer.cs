@@ -186,7 +186,7 @@ namespace ScanningProfiles.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Create Action Profile: {0} Name: {1}.
+        ///   Looks up a localized string similar to Create Action Profile: {0}.
         /// </summary>
         internal static string AuditCreateActionProfile {
             get {
@@ -195,7 +195,7 @@ namespace ScanningProfiles.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Create DB Profile {0} Name: {1}.
+        ///   Looks up a localized string similar to Create DB Profile {0}.
         /// </summary>
         internal static string AuditCreateCustomLog {
             get {
@@ -339,7 +339,7 @@ namespace ScanningProfiles.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Updated Action Profile: {0} Name: {1}.
+        ///   Looks up a localized string similar to Updated Action Profile: {0}.
         /// </summary>
         internal static string AuditUpdateActionProfile {
             get {

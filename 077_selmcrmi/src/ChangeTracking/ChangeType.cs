@@ -4,5 +4,6 @@ namespace selmcrmi.ChangeTracking
 	public enum ChangeType
 	{
 		Stopped,
+		UPDATED_TOOL_DATA,
 	}
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using EventBrowserUtils.Formatting;
 using EventBrowserUtils.Settings;
@@ -43,7 +44,7 @@ namespace EventBrowserUtils.UI.Controls
         private TabControl tabDescription;
         private TabPage tabGeneral;
         private TabPage tabXml;
-        private TextBox txtDescription;
+        private RichTextBox txtDescription;
         private TextBox txtXml;
         private ContextMenuStrip contextMenu;
         private ToolStripMenuItem menuRefresh;
@@ -65,7 +66,7 @@ namespace EventBrowserUtils.UI.Controls
             tabDescription = new TabControl();
             tabGeneral = new TabPage();
             tabXml = new TabPage();
-            txtDescription = new TextBox();
+            txtDescription = new RichTextBox();
             txtXml = new TextBox();
             contextMenu = new ContextMenuStrip();
             menuRefresh = new ToolStripMenuItem();
@@ -96,9 +97,7 @@ namespace EventBrowserUtils.UI.Controls
             listView.ColumnWidthChanged += new ColumnWidthChangedEventHandler(listView_ColumnWidthChanged);
             listView.MouseDown += new MouseEventHandler(listView_MouseDown);
 
-            txtDescription.Multiline = true;
             txtDescription.ReadOnly = true;
-            txtDescription.ScrollBars = ScrollBars.Both;
             txtDescription.WordWrap = true;
             txtDescription.BackColor = SystemColors.Window;
             txtDescription.Dock = DockStyle.Fill;
@@ -245,7 +244,7 @@ namespace EventBrowserUtils.UI.Controls
                     LANDETROLog.LogError("Exception: {0}", ex.Message);
                 }
             }
-            txtDescription.Text = (text ?? "").Replace("\r\n", "\n").Replace("\n", Environment.NewLine);
+            ShowMarkedText(txtDescription, (text ?? "").Replace("\r\n", "\n"));
             txtXml.Text = (xml ?? "").Replace("\r\n", "\n").Replace("\n", Environment.NewLine);
         }
 
@@ -291,6 +290,47 @@ namespace EventBrowserUtils.UI.Controls
                 panelDescription.Dock = DockStyle.Bottom;
                 splitter.Dock = DockStyle.Bottom;
                 panelDescription.Height = Math.Max(100, Height / 3);
+            }
+        }
+
+        private static readonly Regex colorMark = new Regex(@"@(\w+)color@(.*?)~\1color~", RegexOptions.Singleline);
+
+        /// <summary>
+        /// Shows a description; the formatters mark the alert-level line as
+        /// "@&lt;name&gt;color@text~&lt;name&gt;color~" (white, green, yellow, orange, red, grey),
+        /// shown here as bold text of that colour.
+        /// </summary>
+        private static void ShowMarkedText(RichTextBox box, string text)
+        {
+            box.Clear();
+            int pos = 0;
+            foreach (Match m in colorMark.Matches(text))
+            {
+                box.AppendText(text.Substring(pos, m.Index - pos));
+                int start = box.TextLength;
+                box.AppendText(m.Groups[2].Value);
+                box.Select(start, box.TextLength - start);
+                box.SelectionColor = MarkColor(m.Groups[1].Value);
+                box.SelectionFont = new Font(box.Font, FontStyle.Bold);
+                box.Select(box.TextLength, 0);
+                box.SelectionColor = SystemColors.WindowText;
+                box.SelectionFont = box.Font;
+                pos = m.Index + m.Length;
+            }
+            box.AppendText(text.Substring(pos));
+            box.Select(0, 0);
+        }
+
+        private static Color MarkColor(string name)
+        {
+            switch (name)
+            {
+                case "green": return Color.Green;
+                case "yellow": return Color.DarkGoldenrod;
+                case "orange": return Color.DarkOrange;
+                case "red": return Color.Red;
+                case "grey": return Color.Gray;
+                default: return SystemColors.WindowText;
             }
         }
 

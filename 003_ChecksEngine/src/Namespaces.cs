@@ -1,0 +1,4 @@
+// Namespaces that 003 names only in using lines.
+namespace Selm.Common.SelmCrmi { }
+namespace SelmInt { }
+namespace Alerter { }
