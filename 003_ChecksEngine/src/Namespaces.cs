@@ -1,4 +1,3 @@
 // Namespaces that 003 names only in using lines.
 namespace Selm.Common.SelmCrmi { }
-namespace SelmInt { }
 namespace Alerter { }

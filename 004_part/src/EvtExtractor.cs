@@ -237,8 +237,6 @@ public static class EvtExtractor
 					return new IntPtr(unchecked((int)CRITICAL_ERROR));
 				}
 				scan.Total += (uint)read;
-				if ((scan.Options & ARCHIVE_ALL_TO_FILES) != 0)
-					LANDETROLog.LogWarning("Archiving events to files is not done by this extractor ({0} of {1})", scan.LogName, scan.Machine);
 			}
 			rowSet.Cleanup();
 
@@ -300,6 +298,9 @@ public static class EvtExtractor
 				logicProcessor.InitAlerts(scan.ProcessorId, (int)ProcessorType.Windows);
 			}
 		}
+
+		if ((scan.Options & ARCHIVE_ALL_TO_FILES) != 0)
+			LANDETROLog.LogWarning("Archiving events to files is not done by this extractor ({0} of {1})", scan.LogName, machine);
 
 		// Start after the resume point; the first scan of a log takes its last N events when set.
 		EventLogEntryCollection entries = scan.Log.Entries;

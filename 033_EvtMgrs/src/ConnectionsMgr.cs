@@ -25,6 +25,12 @@ namespace EvtMgrs
         public static int ERROR_SESSION_CREDENTIAL_CONFLICT = 1219;
         public static int E_FAIL = -1;
 
+        /// <summary>OpenConnection's result codes as 003's checks name them.</summary>
+        public static class ErrorCodes
+        {
+            public const int eccSuccess = 0;
+        }
+
         /// <summary>
         /// Compared against minutes since a connection's last reference; a session is only
         /// considered idle once that gap is 60 minutes or more.

@@ -898,13 +898,13 @@ class Layout:
 
 # ---------------------------------------------------------------- texts
 
-def code_text(project, name, first=()):
-    """Text that the code gives name at run time (name.Text = "..." or = [String.Format(]Resources.X...),
-    the first one that is a plain string; else None."""
+def code_text(project, name, files):
+    """Text that the code of the class (its files) gives name at run time (name.Text = "..." or
+    = [String.Format(]Resources.X...), the first one that is a plain string; else None."""
     pat = re.compile(r'\b' + re.escape(name.split('.')[-1]) + r'\.Text\s*=(?!=)\s*([^;]+);')
-    for f in list(first) + sorted(f for f in project.text if f not in first):
+    for f in files:
         for m in pat.finditer(project.text[f]):
-            e = m.group(1).strip()
+            e = unspaced(m.group(1).strip())
             lit = re.fullmatch(r'"((?:[^"\\]|\\.)+)"', e)
             if lit:
                 return lit.group(1).replace('\\n', '\n').replace('\\"', '"').replace('\\\\', '\\')
@@ -932,7 +932,8 @@ def text_for(d, name, kids_visual):
     k = d.kind_of(name)
     if k == 'line':
         return ''
-    ct = code_text(d.project, name, [f for f in d.project.files if os.path.basename(f).split('.')[0] == os.path.basename(d.path).split('.')[0]])
+    short = d.cls_expr.split('.')[-1]
+    ct = code_text(d.project, name, sorted({f for c, fs in d.project.class_files.items() if c.split('.')[-1] == short for f in fs}))
     if ct:
         return ct
     if ANON.fullmatch(name.split('.')[-1]) and kids_visual:

@@ -15,9 +15,10 @@ namespace ODBCModuleWrapper
 			return this.Access.Connect();
 		}
 
+		/// <summary>False once released (a finalizer, e.g. 033 GraphicsCacheMgr's, may ask after this one's ran).</summary>
 		public bool IsConnected()
 		{
-			return this.Access.IsConnected();
+			return this.Access != null && this.Access.IsConnected();
 		}
 
 		public void Disconnect()
