@@ -159,10 +159,9 @@ namespace Alerter
                         selmcrmi.NormalOpTimeEncoder nopTimeEnc = new selmcrmi.NormalOpTimeEncoder(user.WorkingHours);
                         DateTime dt = DateTime.Now;
                         int dayofWeek = (int)dt.DayOfWeek;
-                        // DayOfWeek counts Sunday as 0, so this shifts the index by two with
-                        // wraparound: Tuesday (2) becomes 0, Sunday (0) becomes 5 and Monday (1)
-                        // becomes 6.
-                        dayofWeek = dayofWeek - 2;
+                        // DayOfWeek counts Sunday as 0; the working hours count Monday as day 0
+                        // (NormalOpTimeEncoder), so Monday (1) becomes 0 and Sunday (0) becomes 6.
+                        dayofWeek = dayofWeek - 1;
                         if (dayofWeek < 0)
                             dayofWeek = 7 + dayofWeek;
                         LANDETROLog.LogInfo("Testing normal operational time for {0}", new object []

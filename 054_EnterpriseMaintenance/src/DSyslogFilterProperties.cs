@@ -11,6 +11,7 @@ using ScanningProfiles;
 
 using selmcrmi;
 using selmcrmi.ImportExportSettings;
+using selmcrmi.DbStructure; // GetLogTablesInfo on an instance (the ArrayList extension)
 using SipConditions = System.Collections.Generic.List<ScanningProfiles.RuleCondition>;
 
 namespace EnterpriseMaintenance

@@ -252,6 +252,15 @@ namespace selmcrmi
 			FlushSettings();
 		}
 
+		/// <summary>
+		/// 060, after factory settings: the SNMP OID tree is read again from its data file
+		/// (Data\snmpinfo.xml, SnmpInfoMgr), so the cached OIDs are those of the restored install.
+		/// </summary>
+		public static void RestoreSNMPOids()
+		{
+			SnmpInfo.SnmpInfoMgr.CacheSNMPInfo();
+		}
+
 		private static void MergeInto(DObj target, DObj source)
 		{
 			if (target == source)

@@ -118,7 +118,7 @@ PREFIXES = ['toolStripMenuItem', 'toolStripButton', 'toolStripLabel', 'toolStrip
             'mnu', 'menu', 'columnHeader', 'column', 'col', 'ch', 'tabPage', 'tab', 'tp',
             'groupBox', 'grp', 'gb', 'checkBox', 'check', 'chk', 'cb', 'radioButton', 'radio', 'rb',
             'comboBox', 'combo', 'cmb', 'cbo', 'textBox', 'txt', 'tb', 'edit', 'ed', 'button', 'btn',
-            'bt', 'linkLabel', 'actionLink', 'action', 'link', 'lnk', 'label', 'lbl', 'lb', 'nav',
+            'bt', 'linklbl', 'linkLabel', 'actionLink', 'action', 'link', 'lnk', 'label', 'lbl', 'lb', 'nav',
             'panel', 'pnl', 'pictureBox', 'pic', 'listView', 'lv', 'treeView', 'tv', 'numericUpDown',
             'num', 'nud', 'dtp', 'list', 'lst']
 
@@ -629,7 +629,7 @@ class Designer:
 
     def kind_of(self, name):
         k = kind(self.type_of(name), name)
-        if k == 'label' and ANON.fullmatch(name.split('.')[-1]) and self.sets(name, 'BorderStyle') and not self.sets(name, 'Text'):
+        if k == 'label' and (ANON.fullmatch(name.split('.')[-1]) or words(name).split(' ')[0] in ('Sep', 'Separator')) and self.sets(name, 'BorderStyle') and not self.sets(name, 'Text'):
             return 'line'      # a text-less label with a border: an etched line
         if k == 'input' and self.sets(name, 'Multiline'):
             return 'big'
@@ -824,6 +824,16 @@ class Layout:
         closing = [c for c in order if kinds[c] == 'button' and self.is_form and self.d.parent.get(c) == '$this'
                    and (self.d.sets(c, 'DialogResult') or DIALOG_BUTTONS.fullmatch(words(c)))]
         order = [c for c in order if c not in closing]
+        # pictures beside text: a column of their own at the left
+        pics = [c for c in order if simple(self.d.type_of(c)) == 'PictureBox']
+        X, py = MARGIN, MARGIN
+        if pics and len(pics) < len(order) and not any(kinds[c] in ('header', 'strip', 'bottom') for c in order):
+            order = [c for c in order if c not in pics]
+            for c in pics:
+                if not dry:
+                    self.place(c, MARGIN, py, 32, 32)
+                py += 32 + ROW
+            X = 2 * MARGIN + 32
         i = 0
         last_button_row = None
         while i < len(order):
@@ -842,10 +852,10 @@ class Layout:
                 continue
             if k == 'label' and i + 1 < len(order) and kinds[order[i + 1]] == 'input':
                 if not dry:
-                    lw = min(150, (w - 3 * MARGIN) // 3)
-                    self.place(c, MARGIN, y + 3, lw, 17)
+                    lw = min(150, (w - 2 * MARGIN - X) // 3)
+                    self.place(c, X, y + 3, lw, 17)
                     self.put(c, 'AutoSize', 'bool', 'False')
-                    self.place(order[i + 1], 2 * MARGIN + lw, y, w - 3 * MARGIN - lw, 21, 'Top, Left, Right')
+                    self.place(order[i + 1], X + MARGIN + lw, y, w - 2 * MARGIN - X - lw, 21, 'Top, Left, Right')
                 y += 21 + ROW
                 i += 2
                 continue
@@ -855,39 +865,40 @@ class Layout:
                     row.append(order[i + len(row)])
                 if not dry:
                     for j, b in enumerate(row):
-                        self.place(b, MARGIN + j * 81, y, 75, 23)
+                        self.place(b, X + j * 81, y, 75, 23)
                 y += 23 + ROW
                 i += len(row)
                 continue
             if k == 'line':
                 h = self.height_of(c, w)
                 if not dry:
-                    self.place(c, MARGIN, y, w - 2 * MARGIN, h, 'Top, Left, Right')
+                    self.place(c, X, y, w - MARGIN - X, h, 'Top, Left, Right')
                 y += h + ROW
                 i += 1
                 continue
             if c in self.d.blank:
                 if not dry:
-                    self.place(c, MARGIN, y, w - 2 * MARGIN, 8)
+                    self.place(c, X, y, w - MARGIN - X, 8)
                 y += 8
                 i += 1
                 continue
             if k in ('label', 'check'):
                 if not dry:
                     if simple(self.d.type_of(c)) == 'PictureBox':
-                        self.place(c, MARGIN, y, 32, 32)
+                        self.place(c, X, y, 32, 32)
                     else:
-                        self.place(c, MARGIN, y, w - 2 * MARGIN, 17 if k == 'label' else 20, 'Top, Left, Right')
+                        self.place(c, X, y, w - MARGIN - X, 17 if k == 'label' else 20, 'Top, Left, Right')
                 y += (32 if simple(self.d.type_of(c)) == 'PictureBox' else 20) + ROW
                 i += 1
                 continue
-            h = self.height_of(c, w - 2 * MARGIN)
+            h = self.height_of(c, w - MARGIN - X)
             if not dry:
-                self.place(c, MARGIN, y, w - 2 * MARGIN, h, 'Top, Left, Right')
+                self.place(c, X, y, w - MARGIN - X, h, 'Top, Left, Right')
                 if c in self.d.children:
-                    self.layout(c, w - 2 * MARGIN)
+                    self.layout(c, w - MARGIN - X)
             y += h + ROW
             i += 1
+        y = max(y, py)
         if closing:
             y += ROW
             for j, b in enumerate(reversed(closing)):

@@ -42,6 +42,11 @@ namespace selmcrmi.ImportExportSettings
 		public static bool ImportExportEnabled
 		{
 			get { return StoreUtil.GetBool(Root, "Enabled", false); }
+			set
+			{
+				Root["Enabled"] = StoreUtil.Bool(value);
+				ConfigMgr.FlushSettings();
+			}
 		}
 
 		public static Schedule Schedule
@@ -55,6 +60,14 @@ namespace selmcrmi.ImportExportSettings
 				schedule.Interval = StoreUtil.GetInt(root, "Interval", 24);
 				schedule.TimeFrame = root["TimeFrame"] ?? "";
 				return schedule;
+			}
+			set
+			{
+				DObj root = Root;
+				root["StartDate"] = value.StartDate.ToString("s", CultureInfo.InvariantCulture);
+				root["Interval"] = value.Interval.ToString(CultureInfo.InvariantCulture);
+				root["TimeFrame"] = value.TimeFrame ?? "";
+				ConfigMgr.FlushSettings();
 			}
 		}
 
@@ -75,6 +88,20 @@ namespace selmcrmi.ImportExportSettings
 			}
 			jobs.Sort(delegate(ImpExpJob a, ImpExpJob b) { return a.Priority.CompareTo(b.Priority); });
 			return jobs;
+		}
+
+		/// <summary>Adds the job or replaces the stored one of the same Id (054's page).</summary>
+		public static void SaveJob(ImpExpJob job)
+		{
+			job.Save(ConfigMgr.LocObj(RootPath + ".Jobs." + job.Id.ToString()));
+			ConfigMgr.FlushSettings();
+		}
+
+		/// <summary>Removes the job of that Id (054's page).</summary>
+		public static void DeleteJob(Guid id)
+		{
+			ConfigMgr.LocObj(RootPath + ".Jobs").RemoveObj(id.ToString());
+			ConfigMgr.FlushSettings();
 		}
 
 		public static int GetMaxPriority()

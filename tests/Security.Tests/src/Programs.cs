@@ -17,6 +17,9 @@ namespace Security.Tests
 		{
 			string home = Path.Combine(Path.GetTempPath(), "install" + Guid.NewGuid().ToString("N"));
 			CopyTree(Folder, home);
+			// The settings as shipped (deploy/Data), not those that earlier runs left in the build's folder.
+			Directory.Delete(Path.Combine(home, "Data"), true);
+			CopyTree(Path.Combine(Folder, "..", "deploy", "Data"), Path.Combine(home, "Data"));
 			return home;
 		}
 
@@ -24,7 +27,7 @@ namespace Security.Tests
 		{
 			Directory.CreateDirectory(to);
 			foreach (string f in Directory.GetFiles(from))
-				if (Array.IndexOf(new[] { ".dll", ".exe", ".config", ".xml", ".html", ".dep", ".dat", ".gif" }, Path.GetExtension(f)) >= 0)
+				if (Array.IndexOf(new[] { ".dll", ".exe", ".config", ".xml", ".html", ".dep", ".dat", ".gif", ".mht" }, Path.GetExtension(f)) >= 0)
 					File.Copy(f, Path.Combine(to, Path.GetFileName(f)));
 			foreach (string d in Directory.GetDirectories(from))
 				if (Path.GetFileName(d) != "DebugLogs")

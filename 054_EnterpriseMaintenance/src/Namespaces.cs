@@ -1,0 +1,2 @@
+// Named only in `using` lines (DNewJobWizard); garreno comes from 040.
+namespace calvatro { }
