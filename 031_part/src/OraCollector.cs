@@ -435,6 +435,7 @@ public class OracleCollector : IPluginInterface
 
     public UInt64 UnInitialize(object uninitializeObject)
     {
+        isStopped = true;
         try
         {
             if (connection != null && connection.IsConnected())

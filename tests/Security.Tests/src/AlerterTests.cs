@@ -30,6 +30,14 @@ namespace Security.Tests
 						return line.Substring(name.Length + 2);
 				return null;
 			}
+			public string Body
+			{
+				get
+				{
+					string body = Text.Substring(Text.IndexOf("\r\n\r\n") + 4);
+					return Header("Content-Transfer-Encoding") == "base64" ? Encoding.UTF8.GetString(Convert.FromBase64String(body)) : body;
+				}
+			}
 		}
 
 		private readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
@@ -198,7 +206,6 @@ namespace Security.Tests
 			using (SmtpListener smtp = new SmtpListener())
 			using (UdpClient traps = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
 			{
-				Directory.CreateDirectory(Path.Combine(installed.Home, "DebugLogs"));
 				AlerterRunner runner = installed.Create<AlerterRunner>();
 				runner.AddUser(inside, "inside", insideHours);
 				runner.AddUser(outside, "outside", outsideHours);
@@ -216,7 +223,6 @@ namespace Security.Tests
 					"<field><name>message</name><value>disk full</value></field>" +
 					"<field><name>facility</name><value>kern</value></field></fields>" +
 					"<logType>syslog</logType></alert>");
-				Thread.Sleep(3000); System.Diagnostics.Process.Start("cp", "-r " + installed.Home + " /tmp/alt2dbg").WaitForExit();
 				traps.Client.ReceiveTimeout = 5000;
 				IPEndPoint from = null;
 				return new Outcome { Mails = smtp.WaitFor(1, 5000), RefusedSessions = refusing.Sessions, Trap = traps.Receive(ref from) };
@@ -232,7 +238,7 @@ namespace Security.Tests
 			Assert.Equal(new[] { "inside@example.test" }, mail.To.ToArray());
 			Assert.Equal("alerter:s3cret", mail.Login);
 			Assert.Equal("ESM alert: host1 error", mail.Header("Subject"));
-			Assert.Contains("Rule \"Syslog errors\" matched on host1.", mail.Text);
+			Assert.Equal("Rule \"Syslog errors\" matched on host1.", mail.Body.TrimEnd());
 		}
 
 		private static byte[] Tlv(byte[] b, ref int pos, out int tag)
