@@ -322,8 +322,9 @@ namespace Computers
                 _objectsSortOrder = -1;
                 ListViewUtils.ClearHeaderImages(this.lvObjects);
                 ListViewUtils.ClearHeaderImages(this.lvStatements);
-                lvObjects.ListViewItemSorter = new MyListViewSorter(0, 0);
-                lvStatements.ListViewItemSorter = new MyListViewSorter(0, 0);
+                // Both lists are virtual: .NET only keeps the sorter there, Mono's setter sorts and throws.
+                if (!lvObjects.VirtualMode) lvObjects.ListViewItemSorter = new MyListViewSorter(0, 0);
+                if (!lvStatements.VirtualMode) lvStatements.ListViewItemSorter = new MyListViewSorter(0, 0);
                 this.cbSchemaByAccess.SelectedIndex = 0;
                 this.cbSchemaBySuccess.SelectedIndex = 0;
                 this.cbStmtByAccess.SelectedIndex = 0;

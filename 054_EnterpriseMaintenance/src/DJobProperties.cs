@@ -98,7 +98,9 @@ namespace EnterpriseMaintenance
 
         void UpdatePages()
         {
-            foreach (TabPage page in tabProperties.TabPages)
+            // A copy of the list: Mono's TabPageCollection enumerates live, so removing while
+            // enumerating it would skip every other page.
+            foreach (TabPage page in new System.Collections.ArrayList(tabProperties.TabPages))
                 tabProperties.TabPages.Remove(page);
 
             switch (Job.JobType)

@@ -119,13 +119,26 @@ namespace EnterpriseMaintenance
             lvJobs.Items.Clear();
             foreach (ImpExpJob job in ImpExpSettingsMgr.GetJobs())
             {
-                ListViewItem item = new ListViewItem(job.JobType.ToString());
+                ListViewItem item = new ListViewItem(JobName(job.JobType));
                 item.SubItems.Add(Describe(job));
                 item.SubItems.Add(job.Enabled ? "Yes" : "No");
                 item.Tag = job;
                 lvJobs.Items.Add(item);
             }
             UpdateState();
+        }
+
+        /// <summary>The job kinds as the wizard names them.</summary>
+        private static string JobName(JobType type)
+        {
+            switch (type)
+            {
+                case JobType.MoveToDatabase: return "Move to database";
+                case JobType.ExportToFolder: return "Export to file";
+                case JobType.ImportFromFolder: return "Import from file";
+                case JobType.DeleteData: return "Delete data";
+            }
+            return type.ToString();
         }
 
         private static string Describe(ImpExpJob job)

@@ -118,7 +118,7 @@ PREFIXES = ['toolStripMenuItem', 'toolStripButton', 'toolStripLabel', 'toolStrip
             'mnu', 'menu', 'columnHeader', 'column', 'col', 'ch', 'tabPage', 'tab', 'tp',
             'groupBox', 'grp', 'gb', 'checkBox', 'check', 'chk', 'cb', 'radioButton', 'radio', 'rb',
             'comboBox', 'combo', 'cmb', 'cbo', 'textBox', 'txt', 'tb', 'edit', 'ed', 'button', 'btn',
-            'bt', 'linklbl', 'linkLabel', 'actionLink', 'action', 'link', 'lnk', 'label', 'lbl', 'lb', 'nav',
+            'bt', 'tbtn', 'tlbl', 'tck', 'ck', 'linklbl', 'linkLabel', 'actionLink', 'action', 'link', 'lnk', 'label', 'lbl', 'lb', 'nav',
             'panel', 'pnl', 'pictureBox', 'pic', 'listView', 'lv', 'treeView', 'tv', 'numericUpDown',
             'num', 'nud', 'dtp', 'list', 'lst']
 
@@ -378,6 +378,8 @@ TYPES = {
     'Anchor': 'System.Windows.Forms.AnchorStyles, System.Windows.Forms',
     'bool': 'System.Boolean, mscorlib',
     'int': 'System.Int32, mscorlib',
+    'AutoSizeMode': 'System.Windows.Forms.AutoSizeMode, System.Windows.Forms',
+    'Padding': 'System.Windows.Forms.Padding, System.Windows.Forms',
 }
 
 
@@ -732,7 +734,7 @@ class Layout:
             return self.below_inherited(kids, kinds, w, dry)
         if 'splitter' in kinds.values() or (kids and not smalls):
             return self.dock_layout(kids, kinds, w, dry)
-        return self.flow_layout(kids, kinds, w, dry)
+        return self.flow_layout(kids, kinds, w, dry, parent)
 
     def dock_layout(self, kids, kinds, w, dry):
         # Controls.Add order: the last added docks first.
@@ -817,16 +819,21 @@ class Layout:
         elif k == 'bottom':
             self.dock(c, 'Bottom', w, 24)
 
-    def flow_layout(self, kids, kinds, w, dry):
-        y = MARGIN
+    def flow_layout(self, kids, kinds, w, dry, parent=None):
+        # a panel with a Title (NavigationPanel) draws it at its top: its controls go below it
+        y = INHERITED_TOP if parent not in (None, '$this') and self.d.sets(parent, 'Title') else MARGIN
         order = list(reversed(kids))   # visual (tab) order
         # a form's own OK/Cancel/... buttons: one row at the bottom right
         closing = [c for c in order if kinds[c] == 'button' and self.is_form and self.d.parent.get(c) == '$this'
                    and (self.d.sets(c, 'DialogResult') or DIALOG_BUTTONS.fullmatch(words(c)))]
         order = [c for c in order if c not in closing]
+        # a TableLayoutPanel left empty here (code fills it at run time): below the rest, docked at
+        # the top under the parent's top padding, as tall as its content (the parent scrolls)
+        filled = [c for c in order if simple(self.d.type_of(c)) == 'TableLayoutPanel' and not re.search(r'\b%s\.Controls\.Add' % re.escape(c), self.d.body)]
+        order = [c for c in order if c not in filled]
         # pictures beside text: a column of their own at the left
         pics = [c for c in order if simple(self.d.type_of(c)) == 'PictureBox']
-        X, py = MARGIN, MARGIN
+        X, py = MARGIN, y
         if pics and len(pics) < len(order) and not any(kinds[c] in ('header', 'strip', 'bottom') for c in order):
             order = [c for c in order if c not in pics]
             for c in pics:
@@ -899,6 +906,14 @@ class Layout:
             y += h + ROW
             i += 1
         y = max(y, py)
+        for c in filled:
+            if not dry:
+                self.dock(c, 'Top', w, 150)
+                self.put(c, 'AutoSize', 'bool', 'True')
+                self.put(c, 'AutoSizeMode', 'AutoSizeMode', 'GrowAndShrink')
+                self.put(self.d.parent.get(c), 'Padding', 'Padding', '0, %d, 0, 0' % y)
+                self.put(self.d.parent.get(c), 'AutoScroll', 'bool', 'True')
+            y += 150 + ROW
         if closing:
             y += ROW
             for j, b in enumerate(reversed(closing)):
@@ -1114,7 +1129,31 @@ def assembly_of(full):
 
 # ---------------------------------------------------------------- strongly typed resources
 
-def properties_resx(text, resx, resx_dir):
+def format_args(project):
+    """{property: most arguments that a call Format(Resources.X, a, b ...) passes after it} in the
+    project, so a text made from the name gets the placeholders {0} {1} ... its callers fill."""
+    counts = {}
+    for t in project.text.values():
+        s = strip_code(t)
+        for m in re.finditer(r'\bFormat\(\s*(?:[\w.]+\.)?Resources\.(\w+)\s*([,)])', s):
+            n, depth, i = 0, 0, m.end() - 1
+            if m.group(2) == ',':
+                while i < len(s):
+                    c = s[i]
+                    if c in '([{':
+                        depth += 1
+                    elif c in ')]}':
+                        if depth == 0:
+                            break
+                        depth -= 1
+                    elif c == ',' and depth == 0:
+                        n += 1
+                    i += 1
+            counts[m.group(1)] = max(n, counts.get(m.group(1), 0))
+    return counts
+
+
+def properties_resx(text, resx, resx_dir, fmt={}):
     lines = text.split('\n')
     comment = []
     for i, ln in enumerate(lines):
@@ -1131,7 +1170,13 @@ def properties_resx(text, resx, resx_dir):
             key = km.group(1) if km else prop
             if typ in ('string', 'String', 'System.String'):
                 t = doc_text(comment)
-                resx.string(key, t if t is not None else words(prop))
+                if t is not None and prop in fmt and any(int(x) >= fmt[prop] for x in re.findall(r'(?<!\{)\{(\d+)', t)):
+                    # another version's text: it wants more arguments than this code passes (FormatException)
+                    print('  ! %s: recorded text wants more arguments than its Format calls pass; text from the name' % prop)
+                    t = None
+                if t is None:
+                    t = words(prop) + (': ' + ' '.join('{%d}' % j for j in range(fmt[prop])) if fmt.get(prop) else '')
+                resx.string(key, t)
             elif simple(typ) in ('Bitmap', 'Image'):
                 resx.image(key, resx_dir)
             elif simple(typ) == 'Icon':
@@ -1182,7 +1227,7 @@ def run_project(folder, force):
             name = base[:-len('.Designer.cs')] if base.endswith('.Designer.cs') else base[:-3]
             path = os.path.join(os.path.dirname(f), name + '.resx')
             r = wanted.setdefault(path, (Resx(), m.group(1)))[0]
-            properties_resx(t, r, os.path.dirname(path))
+            properties_resx(t, r, os.path.dirname(path), format_args(p))
         for m2 in re.finditer(r'ComponentResourceManager\s*\(\s*typeof\s*\(\s*([\w.]+)\s*\)\s*\)', t):
             expr = m2.group(1)
             cls = None

@@ -233,7 +233,7 @@ namespace EventsManagerStatus.MonitorPanels
             rowHeadersCellStyle.WrapMode = System.Windows.Forms.DataGridViewTriState.True;
             this.dataGridView.RowHeadersDefaultCellStyle = rowHeadersCellStyle;
             this.dataGridView.RowHeadersVisible = false;
-            this.dataGridView.RowTemplate.Height = 16;
+            this.dataGridView.RowTemplate.Height = 18;
             this.dataGridView.RowTemplate.Resizable = System.Windows.Forms.DataGridViewTriState.False;
             this.dataGridView.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.dataGridView.StandardTab = true;
@@ -563,7 +563,7 @@ namespace EventsManagerStatus.MonitorPanels
                             e.Value = message.LogName;
                             break;
                         case (6):
-                            // Rows have a fixed height of 16 and do not wrap, so line breaks and
+                            // Rows have a fixed height of 18 and do not wrap, so line breaks and
                             // tabs are flattened to spaces. A null MessageText throws here and the
                             // catch shows blank text.
                             string replacedmsg = message.MessageText.Replace("\n", " ");

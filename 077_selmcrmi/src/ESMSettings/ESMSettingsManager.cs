@@ -20,7 +20,7 @@ namespace selmcrmi.ESMSettings
 		public static string GetVersionFromDataFolder(string dataFolder)
 		{
 			string version = "8.2";
-			foreach (string key in LoadObjectsListFromFolder(dataFolder).Keys)
+			foreach (string key in (LoadObjectsListFromFolder(dataFolder) ?? new Dictionary<string, DObj>()).Keys)
 			{
 				if (key.StartsWith(DatabaseOperationsPrefix, StringComparison.Ordinal))
 				{
@@ -32,13 +32,16 @@ namespace selmcrmi.ESMSettings
 			return version;
 		}
 
-		/// <summary>The objects of the settings files (toolcfg_*.xml) of a data folder.</summary>
+		/// <summary>The objects of the settings files (toolcfg_*.xml) of a data folder; null when there is no such folder.</summary>
 		public static Dictionary<string, DObj> LoadObjectsListFromFolder(string folder)
 		{
 			Dictionary<string, DObj> objs = new Dictionary<string, DObj>();
 			string dir = ConfigMgr.LocalPath(folder);
 			if (!Directory.Exists(dir))
-				return objs;
+			{
+				LANDETROLog.LogError("Cannot read settings folder {0}: it does not exist", folder);
+				return null;
+			}
 			foreach (string file in Directory.GetFiles(dir, "toolcfg_*.xml"))
 			{
 				try
@@ -84,7 +87,8 @@ namespace selmcrmi.ESMSettings
 		public static string LoadLicenseKey(string folder)
 		{
 			DObj licensing;
-			if (LoadObjectsListFromFolder(folder).TryGetValue("General Settings.Licensing", out licensing))
+			Dictionary<string, DObj> objs = LoadObjectsListFromFolder(folder);
+			if (objs != null && objs.TryGetValue("General Settings.Licensing", out licensing))
 				return licensing["LicenseKey"] ?? "";
 			return "";
 		}

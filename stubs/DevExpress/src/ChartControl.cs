@@ -215,7 +215,9 @@ namespace DevExpress.XtraCharts
                         }
                     }
                 }
-                bmp.Save(filePath, format);
+                // through a managed stream: libgdiplus takes the path as given (MONO_IOMAP mends only managed file access)
+                using (System.IO.FileStream fs = System.IO.File.Create(filePath))
+                    bmp.Save(fs, format);
             }
         }
 

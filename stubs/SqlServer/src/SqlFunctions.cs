@@ -133,6 +133,39 @@ namespace SqlServerStandIn
         [SqliteFunction(Name = "tsql_now", Arguments = 0, FuncType = FunctionType.Scalar)]
         class FNow : SqliteFunction { public override object Invoke(object[] a) { return FormatDate(DateTime.Now); } }
 
+        /// <summary>A datetime operand's value as an offset from 1900-01-01 ('12:00:00' is 12 hours).</summary>
+        static TimeSpan Offset(object v)
+        {
+            TimeSpan ts;
+            string s = Convert.ToString(v, CI).Trim();
+            if (v is string && s.Contains(":") && !s.Contains("-") && !s.Contains("/") && TimeSpan.TryParse(s, CI, out ts)) return ts;
+            return AsDate(v) - Base;
+        }
+
+        static bool IsDate(object v) { return v is DateTime || (v is string && IsCanonicalDate((string)v)); }
+
+        [SqliteFunction(Name = "tsql_plus", Arguments = 2, FuncType = FunctionType.Scalar)]
+        class FPlus : SqliteFunction
+        {
+            public override object Invoke(object[] a)
+            {
+                if (Null(a[0]) || Null(a[1])) return DBNull.Value;
+                if (IsDate(a[0])) return FormatDate(AsDate(a[0]) + Offset(a[1]));
+                return Convert.ToString(a[0], CI) + Convert.ToString(a[1], CI);
+            }
+        }
+
+        [SqliteFunction(Name = "tsql_minus", Arguments = 2, FuncType = FunctionType.Scalar)]
+        class FMinus : SqliteFunction
+        {
+            public override object Invoke(object[] a)
+            {
+                if (Null(a[0]) || Null(a[1])) return DBNull.Value;
+                if (IsDate(a[0])) return FormatDate(AsDate(a[0]) - Offset(a[1]));
+                return (double)Num(a[0]) - (double)Num(a[1]);
+            }
+        }
+
         [SqliteFunction(Name = "tsql_newid", Arguments = 0, FuncType = FunctionType.Scalar)]
         class FNewId : SqliteFunction { public override object Invoke(object[] a) { return Guid.NewGuid().ToString().ToUpperInvariant(); } }
 

@@ -181,7 +181,7 @@ namespace SqlServerStandIn
         {
             List<string> o = new List<string>();
             string limit = null;
-            bool lastStr = false, concat = false;
+            bool lastStr = false, concat = false, dateSum = false;
             for (int i = a; i < b; i++)
             {
                 Token x = t[i];
@@ -192,6 +192,23 @@ namespace SqlServerStandIn
                     int j = Match(t, i);
                     str = Stringy(t, i + 1, j);
                     piece = "(" + Tr(t, i + 1, j) + ")"; i = j;
+                }
+                else if (x.IsOp("+") && !lastStr && o.Count > 0 && i - 1 >= a && (t[i - 1].Kind == TK.Ident || (t[i - 1].Kind == TK.Word && !IsKeyword(t[i - 1].Text)))
+                         && (i - 2 < a || !t[i - 2].IsOp(".")) && Stringy(t, i + 1, b))
+                {
+                    // column + string: date arithmetic when the column holds a datetime (SQL Server's type
+                    // precedence), else concatenation; decided per value (028: [event_date] + convert(varchar, event_time, 8))
+                    int end = t[i + 1].IsOp("(") ? Match(t, i + 1) + 1 : t[i + 1].Kind == TK.Word && i + 2 < b && t[i + 2].IsOp("(") ? Match(t, i + 2) + 1 : i + 2;
+                    o[o.Count - 1] = "tsql_plus(" + o[o.Count - 1] + ", " + Tr(t, i + 1, end) + ")";
+                    i = end - 1; lastStr = true; dateSum = true;
+                    continue;
+                }
+                else if (x.IsOp("-") && dateSum && i + 1 < b && t[i + 1].Kind == TK.Str)
+                {
+                    // datetime - 'hh:mm:ss' (028: ... - '12:00:00')
+                    o[o.Count - 1] = "tsql_minus(" + o[o.Count - 1] + ", " + Q(t[i + 1].Text) + ")";
+                    i++; lastStr = false; dateSum = false;
+                    continue;
                 }
                 else if (x.IsOp("+"))
                 {
@@ -217,6 +234,13 @@ namespace SqlServerStandIn
                     {
                         int end = FindTop(t, i + 3, b, y => y.IsOp(",") || y.Is("FROM"));
                         o.Add(Tr(t, i + 3, end) + " AS " + QI(t[i + 1].Text));
+                        // the list's further "alias = expr" items (028 DevXChart: sourceArg=..., extraArg=..., totals = ...)
+                        while (end + 3 < b && t[end].IsOp(",") && (t[end + 1].Kind == TK.Word || t[end + 1].Kind == TK.Ident) && t[end + 2].IsOp("="))
+                        {
+                            int next = FindTop(t, end + 3, b, y => y.IsOp(",") || y.Is("FROM"));
+                            o.Add(", " + Tr(t, end + 3, next) + " AS " + QI(t[end + 1].Text));
+                            end = next;
+                        }
                         i = end - 1;
                     }
                     lastStr = false;
@@ -237,6 +261,9 @@ namespace SqlServerStandIn
                     else { int comma = FindTop(t, i + 2, close, y => y.IsOp(",")); type = Text(t, i + 2, comma); exprA = comma + 1; exprB = FindTop(t, exprA, close, y => y.IsOp(",")); }
                     string kind = CastKind(type);
                     string inner = Tr(t, exprA, exprB);
+                    // CONVERT(varchar, x, 8 | 108): hh:mm:ss
+                    if (kind == "str" && x.Is("CONVERT") && exprB < close && (Text(t, exprB + 1, close) == "8" || Text(t, exprB + 1, close) == "108"))
+                        inner = "strftime('%H:%M:%S', tsql_dt(" + inner + "))";
                     piece = kind == "str" ? "tsql_str(" + inner + ")" : kind == "num" ? "tsql_num(" + inner + ")" :
                             kind == "dt" ? "tsql_dt(" + inner + ")" : kind == "int" ? "tsql_int(" + inner + ")" : "(" + inner + ")";
                     str = kind == "str";
