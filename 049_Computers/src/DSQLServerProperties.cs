@@ -288,7 +288,7 @@ namespace Computers
                     lvStatements.Columns.Add("Success");
                     lvStatements.Columns.Add("Failure");
                 }
-                this.lvStatements.AutoResizeColumns(ColumnHeaderAutoResizeStyle.HeaderSize);
+                if (!this.lvStatements.VirtualMode) this.lvStatements.AutoResizeColumns(ColumnHeaderAutoResizeStyle.HeaderSize); // Mono: sizing enumerates the items, which a virtual list refuses
                 if (lvObjects.Columns.Count == 0)
                 {
                     lvObjects.Columns.Add("Object name");
@@ -310,7 +310,7 @@ namespace Computers
 
                     
                 }
-                this.lvObjects.AutoResizeColumns(ColumnHeaderAutoResizeStyle.HeaderSize);
+                if (!this.lvObjects.VirtualMode) this.lvObjects.AutoResizeColumns(ColumnHeaderAutoResizeStyle.HeaderSize); // Mono: sizing enumerates the items, which a virtual list refuses
                 foreach (ColumnHeader ch in lvStatements.Columns)
                     ch.ImageIndex = 13;
                 foreach (ColumnHeader ch in lvObjects.Columns)
@@ -736,7 +736,7 @@ namespace Computers
                 dvStatements.Sort = "User name ASC";
                 lvStatements.VirtualListSize = dvStatements.Count;
             }
-            this.lvStatements.AutoResizeColumns(ColumnHeaderAutoResizeStyle.HeaderSize);
+            if (!this.lvStatements.VirtualMode) this.lvStatements.AutoResizeColumns(ColumnHeaderAutoResizeStyle.HeaderSize); // Mono: sizing enumerates the items, which a virtual list refuses
             lvStatements.Invalidate();
             foreach (ColumnHeader ch in lvStatements.Columns)
                 ch.ImageIndex = 13;
@@ -761,7 +761,7 @@ namespace Computers
                 dvObjects.Sort = "Object name ASC";
                 lvObjects.VirtualListSize = dvObjects.Count;
             }
-            this.lvObjects.AutoResizeColumns(ColumnHeaderAutoResizeStyle.HeaderSize);
+            if (!this.lvObjects.VirtualMode) this.lvObjects.AutoResizeColumns(ColumnHeaderAutoResizeStyle.HeaderSize); // Mono: sizing enumerates the items, which a virtual list refuses
             lvObjects.Invalidate();
             foreach (ColumnHeader ch in lvObjects.Columns)
                 ch.ImageIndex = 13;

@@ -37,7 +37,7 @@ namespace CalvaTro.UI
             // 
             this.navigationPanel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));
-            this.navigationPanel.Location = new System.Drawing.Point(12, 30);
+            this.navigationPanel.Location = new System.Drawing.Point(12, 44);
             this.navigationPanel.Name = "navigationPanel";
             this.navigationPanel.Size = new System.Drawing.Size(this.Width - 24, 20);
             // 
