@@ -536,12 +536,11 @@ namespace ConfigDatabase
 
 			bool engineWasStartedSucessfully = false;
 
-			//update status
-			serviceEngine.Refresh();
-
-
 			try
 			{
+				//update status
+				serviceEngine.Refresh();
+
 				// StartPending counts as running, so a service that is still starting is stopped
 				// too.
 				engineWasStartedSucessfully = serviceEngine.Status == ServiceControllerStatus.Running || serviceEngine.Status == ServiceControllerStatus.StartPending;

@@ -1135,7 +1135,7 @@ def format_args(project):
     counts = {}
     for t in project.text.values():
         s = strip_code(t)
-        for m in re.finditer(r'\bFormat\(\s*(?:[\w.]+\.)?Resources\.(\w+)\s*([,)])', s):
+        for m in re.finditer(r'\bFormat\(\s*(?:[\w.:]+\.)?Resources\.(\w+)\s*([,)])', s):
             n, depth, i = 0, 0, m.end() - 1
             if m.group(2) == ',':
                 while i < len(s):

@@ -226,7 +226,7 @@ namespace CommonUtils.PropertyPage
 			// PropertyPageBase
 			// 
 			this.AcceptButton = this.btnOK;
-			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+			// No AutoScaleDimensions here: the derived dialog sets it, and setting it twice scales the base's controls twice under Mono.
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.CancelButton = this.btnCancel;
 			this.ClientSize = new System.Drawing.Size(399, 408);

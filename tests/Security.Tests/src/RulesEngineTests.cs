@@ -218,5 +218,86 @@ namespace Security.Tests
 			lp.ReleaseProcessor(id);
 			lp.ShutDownLogicProcessor();
 		}
+
+		private static ODBCRowWr AddEvent(ODBCRowSetWr rs, int id, string source)
+		{
+			ODBCRowWr row = rs.AddRow();
+			row.SetIntField(id, "EVENTID");
+			row.SetStringField(source, "SOURCE");
+			row.SetStringField("HOST1", "COMPUTER");
+			return row;
+		}
+
+		/// <summary>A row set of the events table with no event in it yet.</summary>
+		private static ODBCRowSetWr EmptyEvents()
+		{
+			ODBCRowSetWr rs;
+			ODBCRowWr unused = EventRow(out rs);
+			unused.SetIntField(0, "EVENTID");
+			unused.SetStringField("", "SOURCE");
+			return rs;
+		}
+
+		private static string Process(ODBCRowSetWr rs)
+		{
+			LogicProcessorWr lp = new LogicProcessorWr();
+			lp.InitLogicProcessor();
+			int id = lp.CreateProcessor((int)LogicProcessorDP.ProcessorType.Windows, "HOST1");
+			lp.InitAlerts(id, (int)LogicProcessorDP.ProcessorType.Windows);
+			GCHandle h = GCHandle.Alloc(rs);
+			lp.ProcessEvents(id, GCHandle.ToIntPtr(h));
+			h.Free();
+			string alerts = lp.GetAlerts(id);
+			lp.ReleaseProcessor(id);
+			lp.ShutDownLogicProcessor();
+			return alerts;
+		}
+
+		[Fact]
+		public void TheFirstMatchingRuleByPriorityWinsAndAThresholdAlertsOnItsNthOccurrence()
+		{
+			string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+			ProfilesManager pm = new ProfilesManager();
+			RulesManager rm = new RulesManager();
+			ActionProfile mail = new ActionProfile { Name = "Prio " + tag, Archive = true, SendEmailNotification = true };
+			mail.EmailNotificationUsers.Add(adminUser);
+			pm.AddActionProfile(mail);
+			mail = pm.GetActionProfileByName("Prio " + tag);
+			pm.AddProfileFolder(new ProfileFolder { Name = "Prio " + tag, Type = ProfileType.Windows, Priority = pm.GetMaxPriorityForFolders(ProfileType.Windows) + 1 });
+			Profile set = AddRuleSet(pm, pm.GetFolderByName("Prio " + tag, ProfileType.Windows).Id, "Prio set " + tag);
+			RuleInfo first = AddRule(rm, set.Id, "High " + tag, mail, Line("SOURCE", FieldType.String, FieldOperator.Equal, tag));
+			RuleInfo second = AddRule(rm, set.Id, "Any " + tag, mail, Line("SOURCE", FieldType.String, FieldOperator.Equal, tag));
+
+			ODBCRowSetWr rs = EmptyEvents();
+			ODBCRowWr e = AddEvent(rs, 5555, tag);
+			Process(rs);
+			Assert.Equal("High " + tag, e.GetStringField("RULE_NAME"));
+
+			// Swapped priorities: the other rule classifies the event now.
+			first.Priority = second.Priority + 1;
+			rm.UpdateRule(first);
+			rs = EmptyEvents();
+			e = AddEvent(rs, 5555, tag);
+			Process(rs);
+			Assert.Equal("Any " + tag, e.GetStringField("RULE_NAME"));
+
+			// Three occurrences within a minute: one alert, on the third; a different event counts apart.
+			second.EnableThreshold = true;
+			second.ThresholdOccurrences = 3;
+			second.ThresholdInterval = 60;
+			second.ThresholdMode = 0;
+			rm.UpdateRule(second);
+			rs = EmptyEvents();
+			AddEvent(rs, 5555, tag);
+			AddEvent(rs, 5555, tag);
+			AddEvent(rs, 6666, tag);
+			Assert.DoesNotContain("<alert", Process(rs));
+			rs = EmptyEvents();
+			AddEvent(rs, 5555, tag);
+			AddEvent(rs, 5555, tag);
+			AddEvent(rs, 5555, tag);
+			string alerts = Process(rs);
+			Assert.Equal(2, alerts.Split(new[] { "<alert type=\"email\">" }, StringSplitOptions.None).Length);
+		}
 	}
 }
