@@ -7,7 +7,7 @@ dotnet build Security.sln -nologo -v q -clp:ErrorsOnly || exit 1
 RUNNER="$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 mkdir -p tests/TestResults
 cd bin
-MONO_IOMAP=all mono "$RUNNER" Security.Tests.dll -noshadow -xml ../tests/TestResults/results.xml | tee ../tests/TestResults/console.txt
+MONO_IOMAP=all timeout 2400 mono "$RUNNER" Security.Tests.dll -noshadow -xml ../tests/TestResults/results.xml | tee ../tests/TestResults/console.txt
 python3 - ../tests/TestResults/results.xml <<'PY'
 import sys, xml.etree.ElementTree as ET
 try:

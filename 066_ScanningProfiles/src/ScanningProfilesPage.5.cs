@@ -652,8 +652,8 @@ namespace ScanningProfiles
         /// </summary>
         private void navProfiles_TreeDragEnter(object sender, DragEventArgs e)
         {
-            // Left mouse button (1) with Ctrl (8) held copies, otherwise move
-            e.Effect = ((e.KeyState & 9) == 9 ? DragDropEffects.Copy : DragDropEffects.Move);
+            // Left mouse button (1) with Ctrl (8) held copies, otherwise move; Mono passes KeyState 0, so Ctrl is also read from ModifierKeys
+            e.Effect = ((e.KeyState & 9) == 9 || (Control.ModifierKeys & Keys.Control) != 0 ? DragDropEffects.Copy : DragDropEffects.Move);
         }
 
         /// <summary>
@@ -702,7 +702,7 @@ namespace ScanningProfiles
                             {
                                 // KeyState bit 1 is the left button and bit 8 is Ctrl; both set
                                 // means copy, as in TreeDragEnter.
-                                e.Effect = ((e.KeyState & 9) == 9 ? DragDropEffects.Copy : DragDropEffects.Move);
+                                e.Effect = ((e.KeyState & 9) == 9 || (Control.ModifierKeys & Keys.Control) != 0 ? DragDropEffects.Copy : DragDropEffects.Move);
                             }
                         }
 

@@ -373,6 +373,7 @@ HEADER = '''<?xml version="1.0" encoding="utf-8"?>
 
 TYPES = {
     'Point': 'System.Drawing.Point, System.Drawing',
+    'SizeF': 'System.Drawing.SizeF, System.Drawing',
     'Size': 'System.Drawing.Size, System.Drawing',
     'Dock': 'System.Windows.Forms.DockStyle, System.Windows.Forms',
     'Anchor': 'System.Windows.Forms.AnchorStyles, System.Windows.Forms',
@@ -477,6 +478,35 @@ def field_type(project, name):
         if m:
             return m.group(1)
     return ''
+
+BASES = None
+
+
+def base_of(cls):
+    """Base class (short name) that the tree's code declares for class cls (short name), else ''."""
+    global BASES
+    if BASES is None:
+        BASES = {}
+        for f in glob.glob(os.path.join(ROOT, '[0-9][0-9][0-9]_*', 'src', '**', '*.cs'), recursive=True):
+            for m in re.finditer(r'\bclass\s+(\w+)\s*:\s*([\w.]+)', open(f, encoding='utf-8-sig', errors='replace').read()):
+                BASES.setdefault(m.group(1), m.group(2).split('.')[-1])
+    return BASES.get(cls.split('.')[-1], '')
+
+
+def derives_from(cls, base):
+    c = cls.split('.')[-1]
+    for _ in range(20):
+        c = base_of(c)
+        if not c:
+            return False
+        if c == base:
+            return True
+    return False
+
+
+def has_subclass(cls):
+    base_of(cls)
+    return cls.split('.')[-1] in BASES.values()
 
 # ---------------------------------------------------------------- control kinds
 
@@ -1006,7 +1036,15 @@ def designer_resx(d, resx, resx_dir, cls):
     form, base = is_form_class(d.project, cls)
     inherited_form = form and simple(base) not in ('Form',)
     lay = Layout(d, resx, form)
-    nominal = 460
+    # PropertyPageBase's tab control is 381 wide (tab pages 373): its dialogs' pages are laid out at that width
+    nominal = 381 if derives_from(cls, 'PropertyPageBase') else 460
+    # A form that applies "$this" and sets AutoScaleMode = Font had $this.AutoScaleDimensions in its resx;
+    # so had PropertyPageBase's dialogs (the base leaves it to them). Only the last class of a chain:
+    # under Mono each level that sets it scales the controls of the levels before it again.
+    if form and ('$this', '$this') in d.applied and not d.sets('$this', 'AutoScaleDimensions') and not has_subclass(cls) and (
+            re.search(r'ApplyResources\(\s*this\s*,\s*"\$this"\s*\)\s*;\s*this\.AutoScaleMode\s*=\s*(?:[\w.]*\.)?AutoScaleMode\.Font', d.body)
+            or derives_from(cls, 'PropertyPageBase')):
+        resx.typed('$this.AutoScaleDimensions', 'SizeF', '6, 13')
     inherited = [m.group(1) for m in re.finditer(r'Controls\.SetChildIndex\(\s*(?:this\.)?(\w+)', d.body) if m.group(1) not in d.types]
     # 069's MonitorPanel base draws a header strip at the top: its panels' controls go below it too.
     lay.inherited_offset = (not form) and (bool(inherited) or simple(base) == 'MonitorPanel') and simple(base) not in ('UserControl', 'Control', 'Panel', 'Form', 'ContainerControl')

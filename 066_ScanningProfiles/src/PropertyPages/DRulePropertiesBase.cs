@@ -512,9 +512,9 @@ namespace ScanningProfiles.PropertyPages
 		            return false;
 		        }
 
-		        // This runs for existing rules too, so keeping a single rule's current name may be
-		        // reported as a duplicate, depending on what CheckIfRuleExists compares.
-		        if (this.RulesManager.CheckIfRuleExists(this.ruleType, edName.Text))
+		        // For an existing rule the check runs only when the name changed: CheckIfRuleExists also
+		        // finds the rule itself.
+		        if ((IsNew || !string.Equals(edName.Text, Rule.Name, StringComparison.OrdinalIgnoreCase)) && this.RulesManager.CheckIfRuleExists(this.ruleType, edName.Text))
 		        {
 		            this.tabProperties.SelectedTab = this.tabPageGeneral;
 		            MsgBox.Show(ScanningProfiles.Properties.Resources.RuleExists, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);

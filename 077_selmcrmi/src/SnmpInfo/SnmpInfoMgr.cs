@@ -24,6 +24,21 @@ namespace selmcrmi.SnmpInfo
 			}
 		}
 
+		/// <summary>024: writes the tree back to Data\snmpinfo.xml.</summary>
+		public static void SaveSnmpInfo(SnmpOid root)
+		{
+			string file = ConfigMgr.LocalPath(Config.DataFolder + "\\snmpinfo.xml");
+			try
+			{
+				using (FileStream stream = File.Create(file))
+					new XmlSerializer(typeof(SnmpOid)).Serialize(stream, root);
+			}
+			catch (Exception ex)
+			{
+				LANDETROLog.LogError("Cannot write {0}: {1}", file, ex.Message);
+			}
+		}
+
 		/// <summary>The tree read by CacheSNMPInfo (parents linked); null until then.</summary>
 		public static SnmpOid CachedOids { get; private set; }
 
@@ -62,6 +77,26 @@ namespace selmcrmi.SnmpInfo
 				LANDETROLog.LogError("Cannot read the SNMP trap types: {0}", ex.Message);
 			}
 			return types;
+		}
+
+		/// <summary>024: replaces the stored trap types with these ones and writes the settings.</summary>
+		public static void SaveSnmpTrapTypes(SnmpTrapTypes types)
+		{
+			DObj store = ConfigMgr.LocObj("ESM Settings.SNMP Info.Trap Types");
+			store.Objs.Clear();
+			foreach (var byValue in types.TrapTypes.Values)
+			{
+				foreach (SnmpTrapType t in byValue.Values)
+				{
+					DObj obj = new DObj(t.TrapOid + "." + t.Value);
+					obj["TrapOid"] = t.TrapOid;
+					obj["Value"] = t.Value.ToString();
+					obj["Name"] = t.Name ?? "";
+					obj["Description"] = t.Description ?? "";
+					store.AddObj(obj);
+				}
+			}
+			ConfigMgr.FlushSettings();
 		}
 	}
 }

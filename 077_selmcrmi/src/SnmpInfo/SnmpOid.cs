@@ -30,6 +30,13 @@ namespace selmcrmi.SnmpInfo
 		[XmlIgnore]
 		public SnmpOid ParentObj { get; set; }
 
+		/// <summary>024: the parent's dotted number (this Oid without its last arc; "" at the top).</summary>
+		[XmlIgnore]
+		public string ParentOid
+		{
+			get { return ParentObj != null ? ParentObj.Oid : (Oid.LastIndexOf('.') > 0 ? Oid.Substring(0, Oid.LastIndexOf('.')) : ""); }
+		}
+
 		/// <summary>The names from the root down, joined by ".".</summary>
 		[XmlIgnore]
 		public string FullName

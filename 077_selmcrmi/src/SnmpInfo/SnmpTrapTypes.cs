@@ -32,5 +32,13 @@ namespace selmcrmi.SnmpInfo
 				return trapType;
 			return null;
 		}
+
+		/// <summary>024: removes the type of that OID and number, if any.</summary>
+		public void RemoveTrapType(SnmpTrapType trapType)
+		{
+			Dictionary<int, SnmpTrapType> byValue;
+			if (trapType.TrapOid != null && TrapTypes.TryGetValue(trapType.TrapOid, out byValue))
+				byValue.Remove(trapType.Value);
+		}
 	}
 }

@@ -25,7 +25,15 @@ namespace Security.Tests
 
 		public void Dispose()
 		{
-			try { AppDomain.Unload(domain); } catch (CannotUnloadAppDomainException) { }
+			// Unloading runs the finalizers of the domain's objects; one that waits on the network
+			// must not hold the test run, so the unload gets a minute.
+			System.Threading.Thread unload = new System.Threading.Thread(() =>
+			{
+				try { AppDomain.Unload(domain); } catch (CannotUnloadAppDomainException) { }
+			});
+			unload.IsBackground = true;
+			unload.Start();
+			unload.Join(60000);
 			try { Directory.Delete(Home, true); } catch (IOException) { } catch (UnauthorizedAccessException) { }
 		}
 	}

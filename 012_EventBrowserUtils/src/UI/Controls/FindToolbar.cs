@@ -196,7 +196,7 @@ namespace EventBrowserUtils.UI.Controls
             List<FilterLine> fL = new List<FilterLine>();
             // The selected column decides the field names and the type used to split and check the
             // typed value.
-            ColumnHeaderItem columnHeaderItem = this.columnsList[this.cbColumn.SelectedIndex];
+            ColumnHeaderItem columnHeaderItem = this.columnsList.FindAll(c => c.Filtrable)[this.cbColumn.SelectedIndex];
 
             filterLine.FieldName = columnHeaderItem.FieldName;
             filterLine.SqlFieldName = columnHeaderItem.SqlFieldName;
@@ -240,7 +240,7 @@ namespace EventBrowserUtils.UI.Controls
         private List<FilterLine> UpdateStdExtRestriction(FilterLine filterLine)
         {
             List<FilterLine> fL = new List<FilterLine>();
-            ColumnHeaderItem columnHeaderItem = this.columnsList[this.cbColumn.SelectedIndex];
+            ColumnHeaderItem columnHeaderItem = this.columnsList.FindAll(c => c.Filtrable)[this.cbColumn.SelectedIndex];
 
             filterLine.IsExtended = true;
             filterLine.FieldName = columnHeaderItem.FieldName;
@@ -277,7 +277,7 @@ namespace EventBrowserUtils.UI.Controls
         private List<FilterLine> CreateFilterLine()
         {
             List<FilterLine> fL = new List<FilterLine>();
-            ColumnHeaderItem columnHeaderItem = this.columnsList[this.cbColumn.SelectedIndex];
+            ColumnHeaderItem columnHeaderItem = this.columnsList.FindAll(c => c.Filtrable)[this.cbColumn.SelectedIndex];
 
             FilterLine filterLine = new FilterLine();
             // The whole-word item is unchecked for non-string columns, so those start as
@@ -379,7 +379,7 @@ namespace EventBrowserUtils.UI.Controls
         private void cbColumn_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Setting SelectedIndex raises this handler, so ColumnsList must be set first.
-            ColumnHeaderItem columnHeaderItem = this.columnsList[this.cbColumn.SelectedIndex];
+            ColumnHeaderItem columnHeaderItem = this.columnsList.FindAll(c => c.Filtrable)[this.cbColumn.SelectedIndex];
             // Whole-word matching is offered only for string columns. A hidden checked state would
             // otherwise force Equal on the next column.
             this.mnuMatchWholeWord.Enabled = columnHeaderItem.FieldType == FieldType.String;

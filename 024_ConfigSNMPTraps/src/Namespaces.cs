@@ -1,0 +1,3 @@
+// Namespaces that DSNMPTrapsProperties names only in using lines.
+namespace foldersMgmtHelper { }
+namespace Utilities { }
