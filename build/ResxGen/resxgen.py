@@ -1093,6 +1093,10 @@ def designer_resx(d, resx, resx_dir, cls):
             pt = simple(d.type_of(p))
             if pt == 'TabControl':
                 for tp in d.children[p]:
+                    if nominal == 381:
+                        # the base's page size, set before the page's controls take their anchors
+                        # (else Mono anchors them to a default-sized page and they grow past its edge)
+                        lay.put(tp, 'Size', 'Size', '373, 335')
                     lay.layout(tp, nominal - 8)
             else:
                 lay.layout(p, nominal - 8 if pt == 'TabPage' else nominal)
