@@ -36,8 +36,21 @@ namespace Security.Tests
 		private static readonly Guid Admin = Guid.NewGuid();
 		private ServiceProvider sp;
 
-		public void Setup(string server, string user, string password, string database)
+		public void Setup(string server, string user, string password, string database, int smtpPort)
 		{
+			// The administrator the rule mails, always at work, and the alerting SMTP server.
+			new selmcrmi.UsersSettings.UsersManager().AddUser(new selmcrmi.UsersSettings.User
+			{
+				Id = Admin, Name = "admin", EmailAddress = "admin@example.test", WorkingHours = new string('1', 7 * 24),
+				SendEmailWorkingHours = true, SendEmailNotWorkingHours = true
+			});
+			NSGeneralSettings.NSAlertingOptions.NSEmail.NSServers.C_Server smtp = new NSGeneralSettings.NSAlertingOptions.NSEmail.NSServers.C_Server("127.0.0.1");
+			smtp.Port = smtpPort;
+			smtp.SenderEmail = "esm@example.test";
+			smtp.LogonRequired = true;
+			smtp.Username = "alerter";
+			smtp.Password = EncryptionModule.Encrypter.Encrypt("s3cret");
+
 			DbConnInfo main = DbConnsMgr.MainDatabaseConnection;
 			main.Server = server;
 			main.DbName = database;
@@ -73,7 +86,7 @@ namespace Security.Tests
 			EventLog.WriteEntry(Source, "Disk quota of user alice exceeded", EventLogEntryType.Warning, 4242, 3);
 			EventLog.WriteEntry(Source, "Service started", EventLogEntryType.Information, 7036);
 
-			System.IO.File.WriteAllLines(Config.DataFolder + "\\test.dep", new[] { "WinCollectorProxy.dll, WinCollectorProxy", "Security.Tests.dll, Security.Tests.AlertRecorder" });
+			System.IO.File.WriteAllLines(Config.DataFolder + "\\test.dep", new[] { "WinCollectorProxy.dll, WinCollectorProxy", "Alerter.dll, Alerter.AlerterPlugin", "Security.Tests.dll, Security.Tests.AlertRecorder" });
 			sp = new ServiceProvider();
 			sp.Initialize(Config.DataFolder + "\\test.dep");
 		}
@@ -158,9 +171,10 @@ namespace Security.Tests
 			};
 			new DbMaintenancePlugin.DbMaintenancePlugin().ProcessData("CreateDatabase", create, true, "test", false);
 			using (InstalledDomain installed = new InstalledDomain())
+			using (SmtpListener smtp = new SmtpListener())
 			{
 				CollectorRunner run = installed.Create<CollectorRunner>();
-				run.Setup(sql.Server, SqlStandIn.User, SqlStandIn.Password, "CollectorTest");
+				run.Setup(sql.Server, SqlStandIn.User, SqlStandIn.Password, "CollectorTest", smtp.Port);
 				Assert.True(run.Scan());
 				string[] rows = run.Rows();
 				Assert.Contains("4242 rule=Test 4242 level=3", rows);
@@ -169,6 +183,9 @@ namespace Security.Tests
 				Assert.Single(alerts);
 				Assert.Contains("<alert type=\"email\">", alerts[0]);
 				Assert.Contains(run.AdminId, alerts[0]);
+				// The Alerter mails the rule's alert to the administrator.
+				SmtpListener.Mail mail = Assert.Single(smtp.WaitFor(1, 20000));
+				Assert.Equal(new[] { "admin@example.test" }, mail.To.ToArray());
 
 				run.WriteEvent(1000);
 				Assert.True(run.Scan());
