@@ -44,6 +44,25 @@ namespace Security.Tests
 		}
 	}
 
+	/// <summary>Takes the syslog server's start and stop orders in place of the syslog collector.</summary>
+	public class SyslogRecorder : IPluginInterface
+	{
+		public static ArrayList Received = ArrayList.Synchronized(new ArrayList());
+		public string ImplementorName { get { return "SyslogRecorder"; } }
+		public ulong Initialize(object o)
+		{
+			((AlveLix.ConfigurationObject)o).DataProtocols.Add("SyslogStartServer");
+			((AlveLix.ConfigurationObject)o).DataProtocols.Add("SyslogStopServer");
+			return Globals.S_OK;
+		}
+		public ulong UnInitialize(object o) { return Globals.S_OK; }
+		public object ProcessData(string protocol, object input, bool expectResults, string sender, bool sync)
+		{
+			Received.Add(protocol);
+			return Globals.S_OK;
+		}
+	}
+
 	public class TestObserver : MonitorDataObserverBase
 	{
 		public static ArrayList Jobs = ArrayList.Synchronized(new ArrayList());
@@ -96,6 +115,27 @@ namespace Security.Tests
 			foreach (object r in RecordingPlugin.Received)
 				seen.Add("plug-in " + r);
 			return seen.ToArray();
+		}
+
+		/// <summary>Switches syslog on, then off, in the settings and lists what the settings check sent.</summary>
+		public string[] SyslogFollowsTheSettings()
+		{
+			SelmProc srv = new SelmProc();
+			ServiceProvider sp = new ServiceProvider();
+			sp.Initialize(WriteDependencies("Security.Tests.dll, Security.Tests.SyslogRecorder"));
+			ScanOrderManager manager = new ScanOrderManager(srv, sp);
+			NSESMSettings.NSAdvancedSettings.NSSyslogSettings.O_SyslogSettings.Enabled = "1";
+			for (int i = 0; i < 200 && !SyslogRecorder.Received.Contains("SyslogStartServer"); i++)
+				Thread.Sleep(100);
+			NSESMSettings.NSAdvancedSettings.NSSyslogSettings.O_SyslogSettings.Enabled = "0";
+			NSESMSettings.NSAdvancedSettings.NSSyslogSettings.O_SyslogSettings.TCPEnabled = false;
+			for (int i = 0; i < 200 && !SyslogRecorder.Received.Contains("SyslogStopServer"); i++)
+				Thread.Sleep(100);
+			manager.stopProcessingOrders = true;
+			manager.maintenenceTimer.Enabled = false;
+			sp.UnInitialize(null);
+			MonitorDataManager.StopRemotingServer();
+			return (string[])SyslogRecorder.Received.ToArray(typeof(string));
 		}
 
 		public string[] ScanLoop()
@@ -160,6 +200,16 @@ namespace Security.Tests
 				Assert.Contains("unknown null", seen);
 				Assert.Contains(seen, s => s.StartsWith("plug-in Echo queued"));
 				Assert.Contains("plug-in UnInitialize", seen);
+			}
+		}
+
+		[Fact]
+		public void SettingsCheckStartsAndStopsTheSyslogServerAsTheOptionsSay()
+		{
+			using (InstalledDomain installed = new InstalledDomain())
+			{
+				string[] sent = installed.Create<ServiceRunner>().SyslogFollowsTheSettings();
+				Assert.Equal(new[] { "SyslogStartServer", "SyslogStopServer" }, sent);
 			}
 		}
 
