@@ -78,6 +78,14 @@ namespace Security.Tests
 				c.Open();
 				Assert.Equal("tag-0 ünïcode", new SqlCommand("SELECT EXT_TAGS FROM events WHERE EVENTID = 4624", c).ExecuteScalar());
 			}
+
+			// Without a password the archive is only compressed: the rest of the events go and come back.
+			string plain = Path.Combine(home, "plain");
+			Directory.CreateDirectory(plain);
+			Programs.Run(home, "ExportData.exe", 120000, out exit, "/folder:" + plain, "/period:0", "/delete");
+			Assert.Equal(0, Count(main, "events"));
+			Programs.Run(home, "ImportData.exe", 120000, out exit, "/folder:" + plain, "/dbname:" + backup);
+			Assert.Equal(5, Count(backup, "events"));
 			Directory.Delete(home, true);
 		}
 	}
