@@ -570,8 +570,8 @@ namespace ScanningProfiles
 				try
 				{
 					// Any exception from the toggle is swallowed, and DataChanged is raised
-					// regardless.
-					info.Item.Checked = !info.Item.Checked;
+					// regardless. The state image is the tick (Mono does not tie it to Checked).
+					info.Item.StateImageIndex = info.Item.StateImageIndex == 1 ? 0 : 1;
 				}
 				catch {}
 				this.TriggerChange();
@@ -585,7 +585,7 @@ namespace ScanningProfiles
 				// MultiSelect is off, so at most one row can be toggled by Space.
 				if (this.lvActions.SelectedItems.Count == 1)
 				{
-					this.lvActions.SelectedItems[0].Checked = !this.lvActions.SelectedItems[0].Checked;
+					this.lvActions.SelectedItems[0].StateImageIndex = this.lvActions.SelectedItems[0].StateImageIndex == 1 ? 0 : 1;
 					this.TriggerChange();
 				}
 			}
