@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Reflection;
-using DbMaintenanceDataProtocols;
 using EventBrowserUtils;
 using EventBrowserUtils.Formatting;
 using EventBrowserUtils.Settings;
@@ -77,13 +76,7 @@ namespace Security.Tests
 		/// <summary>A new event database (schema, view and paging procedures) with the given rows in one table.</summary>
 		private string Database(string db, string insert, IEnumerable<object[]> rows)
 		{
-			CreateDatabase create = new CreateDatabase();
-			create.ServerName = sql.Server;
-			create.AuthenticationType = AuthenticationType.SqlServerAuthentication;
-			create.UserName = SqlStandIn.User;
-			create.Password = SqlStandIn.Password;
-			create.DatabaseName = db;
-			Assert.False(((CreateDatabaseReturn)new DbMaintenancePlugin.DbMaintenancePlugin().ProcessData("CreateDatabase", create, true, "test", false)).ErrorEncountered);
+			sql.CreateDatabase(db);
 			using (SqlConnection c = new SqlConnection(sql.ConnectionString(db)))
 			{
 				c.Open();

@@ -164,12 +164,7 @@ namespace Security.Tests
 		{
 			// Mono's own event-log store stands in for the Windows event log service; a new one for this scan.
 			Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", "local:" + System.IO.Path.Combine(System.IO.Path.GetTempPath(), "eventlog" + Guid.NewGuid().ToString("N")));
-			DbMaintenanceDataProtocols.CreateDatabase create = new DbMaintenanceDataProtocols.CreateDatabase
-			{
-				ServerName = sql.Server, AuthenticationType = DbMaintenanceDataProtocols.AuthenticationType.SqlServerAuthentication,
-				UserName = SqlStandIn.User, Password = SqlStandIn.Password, DatabaseName = "CollectorTest"
-			};
-			new DbMaintenancePlugin.DbMaintenancePlugin().ProcessData("CreateDatabase", create, true, "test", false);
+			sql.CreateDatabase("CollectorTest");
 			using (InstalledDomain installed = new InstalledDomain())
 			using (SmtpListener smtp = new SmtpListener())
 			{

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.IO;
 using DbImportExport;
-using DbMaintenanceDataProtocols;
 using selmcrmi.DbConnections;
 using selmcrmi.DbStructure;
 using selmcrmi.ImportExportSettings;
@@ -100,12 +99,7 @@ namespace Security.Tests
 		public void BackupTakesTheEventsOlderThanTheHoursCountedBackFromTheRunTime()
 		{
 			const string db = "JobSelectionTest";
-			CreateDatabase create = new CreateDatabase
-			{
-				ServerName = sql.Server, AuthenticationType = AuthenticationType.SqlServerAuthentication,
-				UserName = SqlStandIn.User, Password = SqlStandIn.Password, DatabaseName = db
-			};
-			new DbMaintenancePlugin.DbMaintenancePlugin().ProcessData("CreateDatabase", create, true, "test", false);
+			sql.CreateDatabase(db);
 
 			// Run at 15 March 12:00, 30 hours back: the limit is 14 March 06:00. The database picks
 			// the rows up to the end of that day; the time of day decides within it.

@@ -211,20 +211,10 @@ namespace Security.Tests
 			this.sql = sql;
 		}
 
-		private void CreateDatabase(string name)
-		{
-			DbMaintenanceDataProtocols.CreateDatabase create = new DbMaintenanceDataProtocols.CreateDatabase
-			{
-				ServerName = sql.Server, AuthenticationType = DbMaintenanceDataProtocols.AuthenticationType.SqlServerAuthentication,
-				UserName = SqlStandIn.User, Password = SqlStandIn.Password, DatabaseName = name
-			};
-			new DbMaintenancePlugin.DbMaintenancePlugin().ProcessData("CreateDatabase", create, true, "test", false);
-		}
-
 		[Fact]
 		public void OracleScanArchivesTheAuditRowsAlertsByTheRuleAndResumesAfterTheLastRow()
 		{
-			CreateDatabase("OracleTest");
+			sql.CreateDatabase("OracleTest");
 			using (InstalledDomain installed = new InstalledDomain())
 			{
 				OracleRunner run = installed.Create<OracleRunner>();
@@ -259,7 +249,7 @@ namespace Security.Tests
 		[Fact]
 		public void DigestGoesOncePerDayToTheUsersWhoseSendTimeHasPassed()
 		{
-			CreateDatabase("DigestTest");
+			sql.CreateDatabase("DigestTest");
 			using (InstalledDomain installed = new InstalledDomain())
 			{
 				DigestRunner run = installed.Create<DigestRunner>();

@@ -21,14 +21,7 @@ namespace Security.Tests
 
 		public RulesEngineTests(SqlStandIn sql)
 		{
-			DbMaintenanceDataProtocols.CreateDatabase create = new DbMaintenanceDataProtocols.CreateDatabase();
-			create.ServerName = sql.Server;
-			create.AuthenticationType = DbMaintenanceDataProtocols.AuthenticationType.SqlServerAuthentication;
-			create.UserName = SqlStandIn.User;
-			create.Password = SqlStandIn.Password;
-			create.DatabaseName = "RulesTest";
-			new DbMaintenancePlugin.DbMaintenancePlugin().ProcessData("CheckDatabase", create, true, "test", false);
-			new DbMaintenancePlugin.DbMaintenancePlugin().ProcessData("CreateDatabase", create, true, "test", false);
+			sql.CreateDatabase("RulesTest");
 			DbConnInfo main = DbConnsMgr.MainDatabaseConnection;
 			main.Server = sql.Server;
 			main.DbName = "RulesTest";

@@ -44,6 +44,24 @@ namespace Security.Tests
 			return string.Format("Data Source={0};Initial Catalog={1};User ID={2};Password={3}", Server, database, User, Password);
 		}
 
+		/// <summary>An event database made through the maintenance plug-in, as the console makes it; once per name.</summary>
+		public void CreateDatabase(string database)
+		{
+			DbMaintenanceDataProtocols.CheckDatabase check = new DbMaintenanceDataProtocols.CheckDatabase();
+			DbMaintenanceDataProtocols.CreateDatabase create = new DbMaintenanceDataProtocols.CreateDatabase();
+			foreach (DbMaintenanceDataProtocols.MaintenanceDPBase request in new DbMaintenanceDataProtocols.MaintenanceDPBase[] { check, create })
+			{
+				request.ServerName = Server;
+				request.AuthenticationType = DbMaintenanceDataProtocols.AuthenticationType.SqlServerAuthentication;
+				request.UserName = User;
+				request.Password = Password;
+				request.DatabaseName = database;
+			}
+			DbMaintenancePlugin.DbMaintenancePlugin plugin = new DbMaintenancePlugin.DbMaintenancePlugin();
+			if (!((DbMaintenanceDataProtocols.CheckDatabaseReturn)plugin.ProcessData("CheckDatabase", check, true, "test", false)).DatabaseExists)
+				Assert.False(((DbMaintenanceDataProtocols.CreateDatabaseReturn)plugin.ProcessData("CreateDatabase", create, true, "test", false)).ErrorEncountered);
+		}
+
 		public void Dispose()
 		{
 			try { process.Kill(); process.WaitForExit(5000); } catch (InvalidOperationException) { }

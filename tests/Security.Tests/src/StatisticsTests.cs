@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Globalization;
 using System.Reflection;
-using DbMaintenanceDataProtocols;
 using Xunit;
 
 namespace Security.Tests
@@ -22,16 +21,7 @@ namespace Security.Tests
 		public StatisticsTests(SqlStandIn sql)
 		{
 			this.sql = sql;
-			CreateDatabase request = new CreateDatabase();
-			request.ServerName = sql.Server;
-			request.AuthenticationType = AuthenticationType.SqlServerAuthentication;
-			request.UserName = SqlStandIn.User;
-			request.Password = SqlStandIn.Password;
-			request.DatabaseName = Db;
-			CheckDatabase check = new CheckDatabase { ServerName = request.ServerName, AuthenticationType = request.AuthenticationType, UserName = request.UserName, Password = request.Password, DatabaseName = Db };
-			DbMaintenancePlugin.DbMaintenancePlugin plugin = new DbMaintenancePlugin.DbMaintenancePlugin();
-			if (!((CheckDatabaseReturn)plugin.ProcessData("CheckDatabase", check, true, "test", false)).DatabaseExists)
-				Assert.False(((CreateDatabaseReturn)plugin.ProcessData("CreateDatabase", request, true, "test", false)).ErrorEncountered);
+			sql.CreateDatabase(Db);
 		}
 
 		private static string Query(Type panel)

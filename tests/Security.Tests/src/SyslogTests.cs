@@ -133,12 +133,7 @@ namespace Security.Tests
 
 		private SyslogRunner Runner(InstalledDomain installed, string database)
 		{
-			DbMaintenanceDataProtocols.CreateDatabase create = new DbMaintenanceDataProtocols.CreateDatabase
-			{
-				ServerName = sql.Server, AuthenticationType = DbMaintenanceDataProtocols.AuthenticationType.SqlServerAuthentication,
-				UserName = SqlStandIn.User, Password = SqlStandIn.Password, DatabaseName = database
-			};
-			new DbMaintenancePlugin.DbMaintenancePlugin().ProcessData("CreateDatabase", create, true, "test", false);
+			sql.CreateDatabase(database);
 			SyslogRunner runner = installed.Create<SyslogRunner>();
 			runner.UseDatabase(sql.Server, database);
 			return runner;
