@@ -55,6 +55,10 @@ namespace Configurations
 			TreeNode treeNode8 = new TreeNode("WAN Connector");
 			TreeNode treeNode9 = new TreeNode("Database Operations", 0, 0);
 			TreeNode treeNode10 = new TreeNode("Custom Event Logs", 0, 0);
+			TreeNode treeNode11 = new TreeNode("SNMP Traps Server Options", 0, 0);
+			TreeNode treeNode12 = new TreeNode("Audit", 0, 0);
+			TreeNode treeNode13 = new TreeNode("Security Options", 0, 0);
+			TreeNode treeNode14 = new TreeNode("Auto-discovery Credentials", 0, 0);
 			this.navConfigurations = new CalvaTro.UI.TreeNavigationPanel();
 			this.imageList = new System.Windows.Forms.ImageList(this.components);
 			this.navigationControl.SuspendLayout();
@@ -117,14 +121,26 @@ namespace Configurations
 			resources.ApplyResources(treeNode10, "treeNode10");
 			treeNode10.Name = "Node0";
 			treeNode10.Tag = "idConfigCustomLogs";
+			treeNode11.Name = "nodeSNMPTraps";
+			treeNode11.Tag = "idConfigSNMPTraps";
+			treeNode12.Name = "nodeAudit";
+			treeNode12.Tag = "idConfigAudit";
+			treeNode13.Name = "nodeSecurityOptions";
+			treeNode13.Tag = "idConfigSecurityOptions";
+			treeNode14.Name = "nodeAutoDiscoveryCredentials";
+			treeNode14.Tag = "idConfigAutoDiscoveryCredentials";
 			this.navConfigurations.Nodes.AddRange(new TreeNode[] {
             treeNode2,
             treeNode1,
             treeNode5,
             treeNode6,
+            treeNode11,
             treeNode7,
             treeNode8,
             treeNode9,
+            treeNode12,
+            treeNode13,
+            treeNode14,
             treeNode10});
 			this.navConfigurations.NodeSorter = null;
 			this.navConfigurations.SelectedNode = null;
