@@ -5,8 +5,9 @@ set -o pipefail
 cd "$(dirname "$0")/.."
 dotnet build Security.sln -nologo -v q -clp:ErrorsOnly || exit 1
 RUNNER="$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
-mkdir -p tests/TestResults
-cd bin
+# The tests run on a copy of bin/, so that the settings they write stay out of the program's own.
+mkdir -p tests/TestResults && rm -rf bin.test && cp -a bin bin.test
+cd bin.test
 MONO_IOMAP=all timeout 2400 mono "$RUNNER" Security.Tests.dll -noshadow -xml ../tests/TestResults/results.xml | tee ../tests/TestResults/console.txt
 python3 - ../tests/TestResults/results.xml <<'PY'
 import sys, xml.etree.ElementTree as ET

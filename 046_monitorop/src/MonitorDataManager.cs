@@ -216,6 +216,7 @@ namespace monitorop
 		private static void DataProcessingThread()
 		{
 			XMLStatisticsWriter xmlWriter = new XMLStatisticsWriter(true);
+			DbWriter dbWriter = new DbWriter(); // the console (069) reads MESSAGES, LOG_STATS and LOG_STATS_RT, which DbWriter keeps
 			MessageSender sender;
 			bool continueWork = true;
 			sender = new MessageSender(m_sp);
@@ -247,6 +248,7 @@ namespace monitorop
 					{
 						LANDETROLog.LogInfo("Reseting machine stats for '{0}'", messageObject);
 						xmlWriter.ResetMachineStats((string) messageObject);
+						dbWriter.ResetMachineStats((string) messageObject);
 						removedMachines.Add((string) messageObject);
 					}
 					else
@@ -293,6 +295,7 @@ namespace monitorop
 
 						MonitorDataProvider.NotifyMessageRecevied(message);
 						xmlWriter.AddMessage(messageObject);
+						dbWriter.AddMessage(messageObject);
                         if(message.Type == MonitorData.MessageType.Error && (message.Source ==			MonitorData.MessageSource.DatabaseModule || message.Source == MonitorData.MessageSource.EnterpriseMaintenance))
 						{
 							LANDETROLog.LogInfo("Error message queued for sending by email ...");
@@ -319,6 +322,7 @@ namespace monitorop
 							(monitorop.MonitorData.MachineStats) messageObject;
 						MonitorDataProvider.NotifyMachineStatsReceived(stats);
 						xmlWriter.AddMessage(messageObject);
+						dbWriter.AddMessage(messageObject);
 					}
 					else if(messageObject is monitorop.MonitorData.ServerMessageInfo)
 					{
@@ -337,6 +341,7 @@ namespace monitorop
 						{
 							m_flushData= false;
 							xmlWriter.FlushData();
+							dbWriter.FlushData();
 						}
 					}
 				}
@@ -344,6 +349,7 @@ namespace monitorop
 			MonitorDataProvider.NotifyStopMonitor();
 			LANDETROLog.LogInfo("Shutting down db writter.");
 			xmlWriter.ShutDown();
+			dbWriter.ShutDown();
 		}
 
 

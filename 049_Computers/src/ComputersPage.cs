@@ -306,6 +306,9 @@ namespace Computers
 			this.lnkAlertingNotification.LinkClicked += (s, e) => Framework.SendRequest("idComputers", "idConfigAlerts", "select", true, "properties");
 
 			this.split.Dock = DockStyle.Fill;
+			// The group tree keeps its 200 pixels when the page is sized (the list gets the rest).
+			this.split.Size = new Size(800, 600);
+			this.split.FixedPanel = FixedPanel.Panel1;
 			this.split.SplitterDistance = 200;
 			this.tvGroups.Dock = DockStyle.Fill;
 			this.tvGroups.HideSelection = false;

@@ -69,7 +69,9 @@ namespace ConfigAutoDiscoveryCredentials
         {
             // The username is stored as typed, untrimmed, so surrounding spaces are kept.
             AuthenticationSettings.AutoDiscoveryUser = txtBoxUsername.Text;
-            AuthenticationSettings.AutoDiscoveryPass = txtBoxPass.Text;
+            // The field shows the placeholder until a new password is typed; the stored one is kept.
+            if (txtBoxPass.Text != pass)
+                AuthenticationSettings.AutoDiscoveryPass = txtBoxPass.Text;
         }
         #endregion
 

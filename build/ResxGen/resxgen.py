@@ -202,13 +202,60 @@ def rle(data):
     return bytes(out)
 
 
-def imagelist_data(count, cx, cy):
-    """ImageListStreamer 'Data': 'MSFt' + RLE of (IL header + bitmap + mask), as Mono reads it."""
+def state_box(x, y, i, cx, cy):
+    """What pixel (x, y from the top) of state image i shows: None (transparent), 'w', 'k' or 'g'.
+    0 an empty check box, 1 a ticked one, 2 (and more) a grey-filled one."""
+    lo, hi = 2, min(cx, cy) - 3
+    if not (lo <= x <= hi and lo <= y <= hi):
+        return None
+    if x in (lo, hi) or y in (lo, hi):
+        return 'k'
+    if i == 1:
+        m = (lo + hi) // 2
+        # short arm down to (m - 1, m + 2), long arm up to (hi - 2, lo + 3); two pixels thick
+        for d in (0, 1):
+            if (lo + 3 <= x <= m - 1 and y == x + 3 + d) or (m - 1 <= x <= hi - 2 and y == 2 * m + 1 - x + d):
+                return 'k'
+    if i >= 2 and lo + 2 <= x <= hi - 2 and lo + 2 <= y <= hi - 2:
+        return 'g'
+    return 'w'
+
+
+def state_bmps(count, grow, cx, cy, rows):
+    """Image and mask BMPs of a state image list (check boxes), same layout as blank_bmp/mask_bmp."""
+    w, h = cx * grow, cy * rows
+    colour = {'w': b'\xff\xff\xff', 'k': b'\x40\x40\x40', 'g': b'\xa0\xa0\xa0', None: b'\xff\xff\xff'}
+    row3, row1 = (w * 3 + 3) & ~3, ((w + 31) // 32) * 4
+    pixels, mask = bytearray(), bytearray()
+    for by in range(h - 1, -1, -1):
+        line, bits = bytearray(), bytearray(row1)
+        for bx in range(w):
+            i = (by // cy) * grow + bx // cx
+            v = state_box(bx % cx, by % cy, i, cx, cy) if i < count else None
+            line += colour[v]
+            if v is None:
+                bits[bx // 8] |= 0x80 >> (bx % 8)
+        pixels += line + b'\x00' * (row3 - w * 3)
+        mask += bits
+    image = (b'BM' + struct.pack('<IHHI', 54 + len(pixels), 0, 0, 54) +
+             struct.pack('<IiiHHIIiiII', 40, w, h, 1, 24, 0, 0, 2835, 2835, 0, 0) + bytes(pixels))
+    maskbmp = (b'BM' + struct.pack('<IHHI', 62 + len(mask), 0, 0, 62) +
+               struct.pack('<IiiHHIIiiII', 40, w, h, 1, 1, 0, 0, 2835, 2835, 2, 2) +
+               b'\x00\x00\x00\x00\xff\xff\xff\x00' + bytes(mask))
+    return image + maskbmp
+
+
+def imagelist_data(count, cx, cy, states=False):
+    """ImageListStreamer 'Data': 'MSFt' + RLE of (IL header + bitmap + mask), as Mono reads it.
+    A list that the code uses as a StateImageList gets drawn check boxes instead of blank images."""
     grow = 4
     rows = max(1, (count + grow - 1) // grow)
     head = b'IL' + struct.pack('<H', 0x0101) + struct.pack('<HHHHH', count, count, grow, cx, cy)
     head += struct.pack('<I', 0xFFFFFFFF) + struct.pack('<H', 0x0021) + struct.pack('<hhhh', -1, -1, -1, -1)
-    body = head + blank_bmp(cx * grow, cy * rows) + mask_bmp(cx * grow, cy * rows)
+    if states:
+        body = head + state_bmps(count, grow, cx, cy, rows)
+    else:
+        body = head + blank_bmp(cx * grow, cy * rows) + mask_bmp(cx * grow, cy * rows)
     return b'MSFt' + rle(body)
 
 
@@ -228,9 +275,9 @@ def lps(s):
 SWF = 'System.Windows.Forms, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089'
 
 
-def nrbf_imagelist(count, cx, cy):
+def nrbf_imagelist(count, cx, cy, states=False):
     """BinaryFormatter stream of an ImageListStreamer (one member 'Data', byte[])."""
-    data = imagelist_data(count, cx, cy)
+    data = imagelist_data(count, cx, cy, states)
     out = bytearray(b'\x00' + struct.pack('<iiii', 1, -1, 1, 0))           # header
     out += b'\x0c' + struct.pack('<i', 2) + lps(SWF)                          # library
     out += b'\x05' + struct.pack('<i', 1) + lps('System.Windows.Forms.ImageListStreamer')
@@ -588,6 +635,7 @@ class Designer:
         self.items = set()     # names that are items/columns of something
         self.blank = set()     # labels left without text (a short row)
         self.nodes = {}        # tree or tree node -> [child nodes] (Nodes.AddRange, new TreeNode(.., new TreeNode[] {..}))
+        self.cells = []        # controls a TableLayoutPanel puts in its cells (Controls.Add(c, column, row))
         self.parse()
 
     @staticmethod
@@ -610,6 +658,11 @@ class Designer:
                 self.props.setdefault('$this', set()).add(m.group(1))
         for m in re.finditer(r'((?:this\.)?[\w.]*?)\.?Controls\.Add\(\s*((?:this\.)?[\w.]+)\s*\)', b):
             self.add_child(m.group(1), m.group(2))
+        for m in re.finditer(r'((?:this\.)?[\w.]+?)\.Controls\.Add\(\s*((?:this\.)?[\w.]+)\s*,\s*\d+\s*,\s*\d+\s*\)', b):
+            c = self.norm(m.group(2))
+            if c not in self.parent:
+                self.parent[c] = self.norm(m.group(1))
+                self.cells.append(c)
         for m in re.finditer(r'((?:this\.)?[\w.]*?)\.?Controls\.AddRange\(\s*new\s+[\w.]+\s*\[\s*\]\s*\{([^}]*)\}', b):
             for c in m.group(2).split(','):
                 if c.strip():
@@ -622,6 +675,7 @@ class Designer:
             self.applied.append((self.norm(m.group(1)), m.group(2)))
         for m in re.finditer(r'(?:this\.)?(\w+)\.Images\.SetKeyName\(\s*(\d+)', b):
             self.keycount[m.group(1)] = max(self.keycount.get(m.group(1), 0), int(m.group(2)) + 1)
+        self.states = set(re.findall(r'\.StateImageList\s*=\s*(?:this\.)?(\w+)', b))
         for m in re.finditer(r'(?:this\.)?(\w+)\.ImageSize\s*=\s*new\s+System\.Drawing\.Size\(\s*(\d+)\s*,\s*(\d+)', b):
             self.imgsize[m.group(1)] = (int(m.group(2)), int(m.group(3)))
         for m in re.finditer(r'\(\s*\(?\s*([\w.<>, ]+?)\s*\)\s*\(?\s*resources\.GetObject\(\s*"([^"]*)"', b):
@@ -848,6 +902,30 @@ class Layout:
             self.dock(c, 'Top', w, self.height_of(c, w))
         elif k == 'bottom':
             self.dock(c, 'Bottom', w, 24)
+
+    def cell_size(self, c):
+        """Size of a control in a TableLayoutPanel cell: the table places it, so no Location, and
+        small enough that a row of cells fits the table (a container: its controls in one row)."""
+        if c in self.d.children:
+            x, h = 0, 23
+            for k in reversed(self.d.children[c]):
+                if k in self.d.blank:
+                    self.place(k, 0, 0, 8, 8)
+                    continue
+                kw, kh = self.cell_size(k)
+                self.place(k, x, 0, kw, kh)
+                x, h = x + kw, max(h, kh)
+            return x, h
+        if simple(self.d.type_of(c)) == 'PictureBox':
+            return 16, 16
+        return {'input': (90, 21), 'button': (75, 23)}.get(self.d.kind_of(c), (120, 23))
+
+    def cell_layout(self):
+        for c in self.d.cells:
+            if self.d.kind_of(c) == 'label' or self.d.sets(c, 'Size', 'Dock') or re.search(r'List|Tree|Grid', simple(self.d.type_of(c))):
+                continue   # labels size themselves; lists keep their own size
+            w, h = self.cell_size(c)
+            self.put(c, 'Size', 'Size', '%d, %d' % (w, h))
 
     def flow_layout(self, kids, kinds, w, dry, parent=None):
         # a panel with a Title (NavigationPanel) draws it at its top: its controls go below it
@@ -1100,6 +1178,7 @@ def designer_resx(d, resx, resx_dir, cls):
                     lay.layout(tp, nominal - 8)
             else:
                 lay.layout(p, nominal - 8 if pt == 'TabPage' else nominal)
+    lay.cell_layout()
     # controls that are ApplyResources'd, created here, without a parent here: inherited container
     for name, key in d.applied:
         if name != '$this' and name not in d.parent and name not in d.children and name not in d.items:
@@ -1110,7 +1189,7 @@ def designer_resx(d, resx, resx_dir, cls):
         if st == 'ImageListStreamer':
             il = key.rsplit('.', 1)[0]
             cx, cy = d.imgsize.get(il, (16, 16))
-            resx.binary(key, nrbf_imagelist(d.keycount.get(il, 0), cx, cy))
+            resx.binary(key, nrbf_imagelist(d.keycount.get(il, 0), cx, cy, il in d.states))
         elif st in ('Image', 'Bitmap'):
             resx.image(key, resx_dir)
         elif st == 'Icon':

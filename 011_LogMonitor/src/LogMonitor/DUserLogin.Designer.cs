@@ -87,7 +87,9 @@ namespace LogMonitor
             // 
             // btnOK
             // 
-            this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
+            // None: Mono closes a dialog as soon as the button sets DialogResult, before btnOK_Click
+            // validates; btnOK_Click sets OK once the login is valid.
+            this.btnOK.DialogResult = System.Windows.Forms.DialogResult.None;
             resources.ApplyResources(this.btnOK, "btnOK");
             this.btnOK.Name = "btnOK";
             this.btnOK.UseVisualStyleBackColor = true;

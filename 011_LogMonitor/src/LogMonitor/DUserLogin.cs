@@ -180,9 +180,11 @@ namespace LogMonitor
 
         private void btnOK_Click(object sender, EventArgs e)
         {            
-            if (canClose = ValidateData())
+            // canClose stays true: the dialog closes only through the DialogResult set here.
+            if (ValidateData())
             {                
                 SaveData();
+                DialogResult = DialogResult.OK;
             }
         }
 

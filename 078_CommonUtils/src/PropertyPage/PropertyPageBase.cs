@@ -151,7 +151,9 @@ namespace CommonUtils.PropertyPage
 			BeginInvoke((MethodInvoker)delegate
 			{
 				DialogResult = result;
-				if (!Modal)
+				// A modal dialog that the Cancel button (the form's CancelButton) already ended is
+				// hidden here; closing it would dispose a dialog that its page shows again.
+				if (!Modal && Visible)
 					Close();
 			});
 		}

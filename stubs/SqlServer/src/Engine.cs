@@ -253,7 +253,8 @@ namespace SqlServerStandIn
             {
                 case "SELECT": Select(t, a, b); return;
                 case "INSERT": Insert(t, a, b); return;
-                case "UPDATE": case "DELETE": Count(NonQuery(Tr(t, a, b))); return;
+                case "UPDATE": NumbersToDates(t, a, b); Count(NonQuery(Tr(t, a, b))); return;
+                case "DELETE": Count(NonQuery(Tr(t, a, b))); return;
                 case "CREATE": Create(t, a, b, src); return;
                 case "ALTER": Alter(t, a, b, src); return;
                 case "DROP": Drop(t, a, b); return;
@@ -287,6 +288,19 @@ namespace SqlServerStandIn
         }
 
         void Count(long n) { rowCount = n; if (!nocount) sink.SendCount(n); }
+
+        /// <summary>SQL Server converts a number assigned to a datetime column to a date (days from 1900-01-01), e.g. 046's
+        /// "UPDATE LOG_STATS SET ... TIME_STAMP = 46367.58": such a literal goes to tsql_dt, so the column keeps a date.</summary>
+        void NumbersToDates(List<Token> t, int a, int b)
+        {
+            HashSet<string> dates = null;
+            for (int i = a + 2; i + 2 < b; i++)
+                if ((t[i].Kind == TK.Word || t[i].Kind == TK.Ident) && t[i + 1].IsOp("=") && t[i + 2].Kind == TK.Num && !t[i + 2].Text.StartsWith("tsql_dt("))
+                {
+                    if (dates == null) dates = new HashSet<string>(Query("SELECT name FROM pragma_table_info(" + Q(Name(t, a + 1)) + ") WHERE lower(type) LIKE '%datetime'", null).Rows.Select(r => Convert.ToString(r[0])), StringComparer.OrdinalIgnoreCase);
+                    if (dates.Contains(t[i].Text)) t[i + 2].Text = "tsql_dt(" + t[i + 2].Text + ")";
+                }
+        }
 
         static string Name(List<Token> t, int i)
         {

@@ -51,13 +51,7 @@ namespace Security.Tests
 			smtp.Username = "alerter";
 			smtp.Password = EncryptionModule.Encrypter.Encrypt("s3cret");
 
-			DbConnInfo main = DbConnsMgr.MainDatabaseConnection;
-			main.Server = server;
-			main.DbName = database;
-			main.UseWinAuth = false;
-			main.UserName = user;
-			main.Password = password;
-			DbConnsMgr.MainDatabaseConnection = main;
+			SqlStandIn.UseDatabase(server, database);
 
 			ComputersManager cm = new ComputersManager();
 			ComputerGroupInfo g = new ComputerGroupInfo { Name = "Test Group", ScanFrequency = 60, WindowsArchiveAllEvents = false, AutoArchive = 0 };

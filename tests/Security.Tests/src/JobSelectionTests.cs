@@ -15,13 +15,7 @@ namespace Security.Tests
 	{
 		public void Setup(string server, string user, string password, string database)
 		{
-			DbConnInfo main = DbConnsMgr.MainDatabaseConnection;
-			main.Server = server;
-			main.DbName = database;
-			main.UseWinAuth = false;
-			main.UserName = user;
-			main.Password = password;
-			DbConnsMgr.MainDatabaseConnection = main;
+			SqlStandIn.UseDatabase(server, database);
 		}
 
 		/// <summary>Saves a backup job (export to folder, purge the source) as 054's page does, then runs the stored copy at now.</summary>

@@ -27,13 +27,7 @@ namespace Security.Tests
 
 		public void Setup(string server, string user, string password, string database)
 		{
-			DbConnInfo main = DbConnsMgr.MainDatabaseConnection;
-			main.Server = server;
-			main.DbName = database;
-			main.UseWinAuth = false;
-			main.UserName = user;
-			main.Password = password;
-			DbConnsMgr.MainDatabaseConnection = main;
+			SqlStandIn.UseDatabase(server, database);
 
 			// The Oracle stand-in keeps the audited database in a file: the server's service name is its path.
 			oraFile = Path.Combine(Path.GetTempPath(), "orastandin" + Guid.NewGuid().ToString("N") + ".db");
@@ -68,6 +62,28 @@ namespace Security.Tests
 			File.WriteAllLines(Config.DataFolder + "\\oracle.dep", new[] { "OracleCollector.dll, OracleCollector", "Security.Tests.dll, Security.Tests.AlertRecorder" });
 			sp = new ServiceProvider();
 			sp.Initialize(Config.DataFolder + "\\oracle.dep");
+			monitorop.MonitorDataManager.StartRemotingServer(sp);
+		}
+
+		/// <summary>The monitor's messages from the Oracle collector, where the console's operational history reads them.</summary>
+		public string[] OracleMessages()
+		{
+			List<string> result = new List<string>();
+			for (int i = 0; i < 100 && result.Count == 0; i++)
+			{
+				Thread.Sleep(200);
+				DBAccessWr db = new DBAccessWr();
+				db.Connect();
+				ODBCRecordSetWr rs = db.CreateReadOnlyRecordSet("SELECT * FROM MESSAGES WHERE SOURCE = " + (int)monitorop.MonitorData.MessageSource.Oracle);
+				int count = rs.GetRecordCount();
+				ODBCRowSetWr rows = rs.CreateRowSet();
+				if (count > 0)
+					rs.Fetch(rows, 0, count - 1);
+				for (int r = 0; r < rows.RowCount(); r++)
+					result.Add(rows.GetRowAt(r).GetStringField("MACHINE") + " " + rows.GetRowAt(r).GetStringField("MESSAGE"));
+				db.Disconnect();
+			}
+			return result.ToArray();
 		}
 
 		public void AddAuditRow(int session, int entry, DateTime time, int action)
@@ -140,6 +156,7 @@ namespace Security.Tests
 		{
 			sp.ProcessData("StopScan", null, false, "test", true);
 			sp.UnInitialize(null);
+			monitorop.MonitorDataManager.StopRemotingServer();
 			try { File.Delete(oraFile); } catch (IOException) { }
 		}
 	}
@@ -163,13 +180,7 @@ namespace Security.Tests
 
 		public void Setup(string server, string user, string password, string database)
 		{
-			DbConnInfo main = DbConnsMgr.MainDatabaseConnection;
-			main.Server = server;
-			main.DbName = database;
-			main.UseWinAuth = false;
-			main.UserName = user;
-			main.Password = password;
-			DbConnsMgr.MainDatabaseConnection = main;
+			SqlStandIn.UseDatabase(server, database);
 
 			UsersManager um = new UsersManager();
 			um.AddUser(MakeUser(Early, "early", true, DateTime.Today));                        // 00:00:00: passed
@@ -229,6 +240,7 @@ namespace Security.Tests
 					Assert.Contains("<alert type=\"email\">", alerts[0]);
 					Assert.Contains(run.DbaId, alerts[0]);
 					Assert.Contains("ACTION_NAME: DELETE", alerts[0]);
+					Assert.Contains(run.OracleMessages(), m => m.StartsWith("127.0.0.1 ") && m.Contains("server 127.0.0.1"));
 
 					// A new audit row: the next scan takes it alone and moves the resume point to it.
 					DateTime t = DateTime.Now.AddMinutes(-1);

@@ -22,13 +22,7 @@ namespace Security.Tests
 		public RulesEngineTests(SqlStandIn sql)
 		{
 			sql.CreateDatabase("RulesTest");
-			DbConnInfo main = DbConnsMgr.MainDatabaseConnection;
-			main.Server = sql.Server;
-			main.DbName = "RulesTest";
-			main.UseWinAuth = false;
-			main.UserName = SqlStandIn.User;
-			main.Password = SqlStandIn.Password;
-			DbConnsMgr.MainDatabaseConnection = main;
+			SqlStandIn.UseDatabase(sql.Server, "RulesTest");
 		}
 
 		private static FilterLine Line(string field, FieldType type, FieldOperator op, string value, bool not = false,

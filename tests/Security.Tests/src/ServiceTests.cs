@@ -90,6 +90,11 @@ namespace Security.Tests
 	/// <summary>Runs inside the installed copy's AppDomain.</summary>
 	public class ServiceRunner : MarshalByRefObject
 	{
+		public void UseDatabase(string server, string database)
+		{
+			SqlStandIn.UseDatabase(server, database);
+		}
+
 		private static string WriteDependencies(params string[] lines)
 		{
 			string dep = Path.Combine(Path.GetDirectoryName(typeof(ServiceRunner).Assembly.Location), "Data", "test.dep");
@@ -186,8 +191,17 @@ namespace Security.Tests
 		}
 	}
 
+	[Collection("database")]
 	public class ServiceTests
 	{
+		private readonly SqlStandIn sql;
+
+		public ServiceTests(SqlStandIn sql)
+		{
+			this.sql = sql;
+			sql.CreateDatabase("ServiceTest");
+		}
+
 		[Fact]
 		public void HostLoadsListedPluginsRoutesTheirProtocolsAndQueuesAsyncCalls()
 		{
@@ -208,7 +222,10 @@ namespace Security.Tests
 		{
 			using (InstalledDomain installed = new InstalledDomain())
 			{
-				string[] sent = installed.Create<ServiceRunner>().SyslogFollowsTheSettings();
+				ServiceRunner run = installed.Create<ServiceRunner>();
+				// the service's monitor keeps its messages and statistics in the main database
+				run.UseDatabase(sql.Server, "ServiceTest");
+				string[] sent = run.SyslogFollowsTheSettings();
 				Assert.Equal(new[] { "SyslogStartServer", "SyslogStopServer" }, sent);
 			}
 		}
@@ -218,7 +235,10 @@ namespace Security.Tests
 		{
 			using (InstalledDomain installed = new InstalledDomain())
 			{
-				string[] seen = installed.Create<ServiceRunner>().ScanLoop();
+				ServiceRunner run = installed.Create<ServiceRunner>();
+				// the service's monitor keeps its messages and statistics in the main database
+				run.UseDatabase(sql.Server, "ServiceTest");
+				string[] seen = run.ScanLoop();
 				// The loop gives each pass its own job id; the monitor reports the job of the order sent.
 				string order = Array.Find(seen, s => s.StartsWith("plug-in ScanOrder WS01 "));
 				Assert.NotNull(order);

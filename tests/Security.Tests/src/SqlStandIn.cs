@@ -62,6 +62,18 @@ namespace Security.Tests
 				Assert.False(((DbMaintenanceDataProtocols.CreateDatabaseReturn)plugin.ProcessData("CreateDatabase", create, true, "test", false)).ErrorEncountered);
 		}
 
+		/// <summary>Points the main database connection of the settings of the AppDomain that calls it at a stand-in database.</summary>
+		public static void UseDatabase(string server, string database)
+		{
+			selmcrmi.DbConnections.DbConnInfo main = selmcrmi.DbConnections.DbConnsMgr.MainDatabaseConnection;
+			main.Server = server;
+			main.DbName = database;
+			main.UseWinAuth = false;
+			main.UserName = User;
+			main.Password = Password;
+			selmcrmi.DbConnections.DbConnsMgr.MainDatabaseConnection = main;
+		}
+
 		public void Dispose()
 		{
 			try { process.Kill(); process.WaitForExit(5000); } catch (InvalidOperationException) { }

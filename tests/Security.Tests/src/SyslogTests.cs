@@ -29,13 +29,7 @@ namespace Security.Tests
 
 		public void UseDatabase(string server, string database)
 		{
-			DbConnInfo main = DbConnsMgr.MainDatabaseConnection;
-			main.Server = server;
-			main.DbName = database;
-			main.UseWinAuth = false;
-			main.UserName = SqlStandIn.User;
-			main.Password = SqlStandIn.Password;
-			DbConnsMgr.MainDatabaseConnection = main;
+			SqlStandIn.UseDatabase(server, database);
 		}
 
 		public void StartCollector(int port)

@@ -140,7 +140,8 @@ namespace EventBrowserUtils.UI.Controls
 
         public void SetPosition(int newPosition)
         {
-            Position = newPosition;
+            // Position 0 means no rows: while rows are counted, a reset goes to the first page.
+            Position = (newPosition < 1 && count > 0) ? 1 : newPosition;
         }
 
         public void EnableStopButton()
