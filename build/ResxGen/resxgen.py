@@ -1061,6 +1061,182 @@ def resource_text(project, prop):
     return None
 
 
+# ---------------------------------------------------------------- page parts: what a task opens
+
+FRAMEWORK_XML = os.path.join(ROOT, 'deploy', 'Data', 'toolcfg_frameworkConfig.xml')
+MODULES = None
+
+
+def modules():
+    """[(id, caption without '&', dll)] of the <Module> entries of toolcfg_frameworkConfig.xml."""
+    global MODULES
+    if MODULES is None:
+        import xml.etree.ElementTree as ET
+        try:
+            MODULES = [(m.get('id'), (m.get('caption') or '').replace('&', ''), m.get('dll') or '')
+                       for m in ET.parse(FRAMEWORK_XML).iter('Module')]
+        except (OSError, ET.ParseError):
+            MODULES = []
+    return MODULES
+
+
+def class_files_of(project, short):
+    return sorted({f for c, fs in project.class_files.items() if c.split('.')[-1] == short for f in fs})
+
+
+def is_page_part(d):
+    short = d.cls_expr.split('.')[-1]
+    return any(re.search(r'\[\s*(?:CalvaTro\.)?PagePart(?:Attribute)?\b[^\]]*\]\s*(?:public\s+|internal\s+)?(?:partial\s+)?class\s+'
+                         + re.escape(short) + r'\b', d.project.text[f]) for f in class_files_of(d.project, short))
+
+
+def part_caption(d):
+    """The part's caption in the Configurations tree: its <Module> in toolcfg_frameworkConfig.xml
+    (dll = this assembly), else the designer's own Caption."""
+    m = d.project.csproj and re.search(r'<AssemblyName>([^<]+)</AssemblyName>', open(d.project.csproj, encoding='utf-8').read())
+    for _, caption, dll in modules():
+        if m and dll.lower() == m.group(1).lower() + '.dll' and caption:
+            return caption
+    c = re.search(r'\bthis\.Caption\s*=\s*"([^"]+)"', d.body)
+    return c.group(1).replace('&', '') if c else None
+
+
+def method_text(project, files, method):
+    """(text, stripped text) of the body of method 'void method(' in files, else None."""
+    for f in files:
+        t = project.text[f]
+        s = strip_code(t)
+        m = re.search(r'\bvoid\s+' + re.escape(method) + r'\s*\(', s)
+        if not m:
+            continue
+        b = s.find('{', m.end())
+        depth = 0
+        for j in range(b, len(s)):
+            depth += {'{': 1, '}': -1}.get(s[j], 0)
+            if depth == 0:
+                return t[b + 1:j], s[b + 1:j]
+    return None
+
+
+def opened_by(project, files, method, seen=None):
+    """What method opens, following the calls it makes to methods of its class:
+    ('dialog', class) for X.ShowDialog() / new X().ShowDialog(), ('page', id) for a plain
+    SendRequest(.., id, "select", bool[, null]) (a request with parameters asks the page for
+    something else), else None."""
+    seen = seen if seen is not None else set()
+    if method in seen or len(seen) > 8:
+        return None
+    seen.add(method)
+    body = method_text(project, files, method)
+    if body is None:
+        return None
+    text, s = body
+    m = re.search(r'new\s+([\w.]+)\s*\(\s*\)\s*\)?\s*\.ShowDialog\s*\(', s)
+    if m:
+        return 'dialog', m.group(1).split('.')[-1]
+    m = re.search(r'\b(\w+)\s*\.ShowDialog\s*\(', s)
+    if m:
+        var = m.group(1)
+        decl = re.search(r'([\w.]+)\s+' + re.escape(var) + r'\s*=', s)
+        if not decl or decl.group(1) in ('return', 'new'):
+            decl = None
+            for f in files:
+                decl = re.search(r'(?:private|protected|internal|public)\s+(?:static\s+|readonly\s+)*([\w.]+)\s+'
+                                 + re.escape(var) + r'\s*[;{=]', strip_code(project.text[f]))
+                if decl:
+                    break
+        if decl and decl.group(1) not in ('var', 'Form'):
+            return 'dialog', decl.group(1).split('.')[-1]
+    for m in re.finditer(r'SendRequest\s*\(\s*"[^"]*"\s*,\s*"(\w+)"\s*,\s*"select"\s*,\s*\w+\s*(?:,\s*null\s*)?\)', text):
+        if s[m.start():m.start() + 11] == 'SendRequest':
+            return 'page', m.group(1)
+    for m in re.finditer(r'\b(\w+)\s*\(', s):
+        if m.group(1) not in ('if', 'while', 'for', 'foreach', 'switch', 'catch', 'using', 'lock', 'return', 'new'):
+            r = opened_by(project, files, m.group(1), seen)
+            if r:
+                return r
+    return None
+
+
+def dialog_files(project, short):
+    fs = class_files_of(project, short)
+    if fs:
+        return [(f, project.text[f]) for f in fs]
+    out = []
+    for f in glob.glob(os.path.join(ROOT, '[0-9][0-9][0-9]_*', 'src', '**', '*.cs'), recursive=True):
+        t = open(f, encoding='utf-8-sig', errors='replace').read()
+        if re.search(r'\bclass\s+' + re.escape(short) + r'\b', t):
+            out.append((f, t))
+    return out
+
+
+def dialog_caption(project, short):
+    """Caption of dialog class short: a literal this.Text in its code, else $this.Text of its .resx,
+    else the words of its name (what this tool writes as $this.Text)."""
+    files = dialog_files(project, short)
+    for _, t in files:
+        m = re.search(r'\bthis\.Text\s*=\s*"((?:[^"\\]|\\.)+)"', t)
+        if m:
+            return m.group(1)
+    for f, _ in files:
+        r = re.sub(r'(\.Designer)?\.cs$', '.resx', f)
+        if os.path.exists(r):
+            m = re.search(r'<data name="\$this\.Text"[^>]*>\s*<value>([^<]*)</value>', open(r, encoding='utf-8', errors='replace').read())
+            if m and m.group(1).strip():
+                v = m.group(1)
+                for a, b in (('&lt;', '<'), ('&gt;', '>'), ('&quot;', '"'), ('&apos;', "'"), ('&amp;', '&')):
+                    v = v.replace(a, b)
+                return v
+    return words(re.sub(r'^(D|Dlg|Frm|Form|Dialog)(?=[A-Z])', '', short))
+
+
+def dialog_header(project, short):
+    """The sentence a dialog's PropertyPageHeader shows, when its code sets one as a literal."""
+    t = '\n'.join(t for _, t in dialog_files(project, short))   # the field and its Title may be in two files
+    for h in re.findall(r'PropertyPageHeader\s+(\w+)\s*;', t):
+        m = re.search(r'\b' + re.escape(h) + r'\.(?:Description|Title)\s*=\s*"((?:[^"\\]|\\.)+)"', t)
+        if m:
+            return m.group(1)
+    return None
+
+
+def task_target(d, name):
+    """(caption, is_dialog, dialog class) of what a click on control name opens in a page part, else None."""
+    short = d.cls_expr.split('.')[-1]
+    for h in re.findall(r'\b' + re.escape(name.split('.')[-1]) + r'\.(?:Clicked|Click|LinkClicked)\s*\+=\s*new\s+[\w.]+\(\s*(?:this\.)?(\w+)\s*\)', d.body):
+        r = opened_by(d.project, class_files_of(d.project, short), h)
+        if r and r[0] == 'dialog':
+            return dialog_caption(d.project, r[1]), True, r[1]
+        if r:
+            cap = [c for i, c, _ in modules() if i == r[1] and c]
+            if cap:
+                return cap[0], False, None
+    return None
+
+
+def significant(text):
+    return {w.lower().rstrip('s') for w in re.findall(r'[A-Za-z]{3,}', text)} - {'edit', 'open', 'show', 'the', 'and', 'for'}
+
+
+def page_part_texts(d, resx):
+    """A page part's task pad: header titles = the part's caption; a TaskPadItem's title = what its
+    click opens (a dialog's caption + '...', or the page selected), its description the sentence
+    the dialog's header shows in code, else empty; a PageHeader's description empty."""
+    cap = part_caption(d)
+    for name, key in d.applied:
+        t = simple(d.type_of(name))
+        if t in ('TaskPadHeaderNoLine', 'TaskPadHeader', 'PageHeader') and cap and not d.sets(name, 'Title'):
+            resx.string(key + '.Title', cap)
+        if t == 'PageHeader' and not d.sets(name, 'Description'):
+            resx.string(key + '.Description', '')
+        if t == 'TaskPadItem':
+            tgt = task_target(d, name)
+            if not d.sets(name, 'Title') and (tgt or cap):
+                resx.string(key + '.Title', tgt[0] + ('...' if tgt[1] else '') if tgt else cap)
+            if not d.sets(name, 'Description'):
+                resx.string(key + '.Description', (tgt and tgt[2] and dialog_header(d.project, tgt[2])) or '')
+
+
 def text_for(d, name, kids_visual):
     t = simple(d.type_of(name))
     k = d.kind_of(name)
@@ -1070,6 +1246,11 @@ def text_for(d, name, kids_visual):
     ct = code_text(d.project, name, sorted({f for c, fs in d.project.class_files.items() if c.split('.')[-1] == short for f in fs}))
     if ct:
         return ct
+    if (t.endswith('LinkLabel') or t == 'ToolStripMenuItem') and is_page_part(d):
+        # a task link or menu item whose name does not name what it opens: that dialog or page
+        tgt = task_target(d, name)
+        if tgt and not significant(words(name)) & significant(tgt[0]):
+            return tgt[0] + ('...' if tgt[1] else '')
     if ANON.fullmatch(name.split('.')[-1]) and kids_visual:
         idx = kids_visual.index(name) if name in kids_visual else -1
         if 0 <= idx < len(kids_visual) - 1:
@@ -1152,6 +1333,8 @@ def designer_resx(d, resx, resx_dir, cls):
             pass
         if simple(t) in ('CheckBox', 'RadioButton', 'Label', 'LinkLabel', 'ActionLinkLabel') and not d.sets(name, 'AutoSize') and k != 'line':
             lay.put(name, 'AutoSize', 'bool', 'True')
+    if is_page_part(d):
+        page_part_texts(d, resx)
     # layout of everything placed in this InitializeComponent
     roots = [p for p in d.children if p not in d.parent]
     for p in roots:
