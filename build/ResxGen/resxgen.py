@@ -115,7 +115,7 @@ def method_body(text, start):
 
 PREFIXES = ['toolStripMenuItem', 'toolStripButton', 'toolStripLabel', 'toolStripSplitButton',
             'toolStripDropDownButton', 'toolStripStatusLabel', 'toolStrip', 'menuItem', 'tsmi', 'tsb',
-            'mnu', 'menu', 'columnHeader', 'column', 'col', 'ch', 'tabPage', 'tab', 'tp',
+            'mnu', 'menu', 'columnHeader', 'colHeader', 'column', 'col', 'ch', 'tabPage', 'tab', 'tp',
             'groupBox', 'grp', 'gb', 'checkBox', 'check', 'chk', 'cb', 'radioButton', 'radio', 'rb',
             'comboBox', 'combo', 'cmb', 'cbo', 'textBox', 'txt', 'tb', 'edit', 'ed', 'button', 'btn',
             'bt', 'tbtn', 'tlbl', 'tck', 'ck', 'linklbl', 'linkLabel', 'actionLink', 'action', 'link', 'lnk', 'label', 'lbl', 'lb', 'nav',
@@ -146,7 +146,7 @@ def words(name, keep_case=False):
             out.append(p[:1].upper() + p[1:])
         else:
             out.append(p if keep_case else p.lower())
-    return ' '.join(out)
+    return re.sub(r'\b([Ww]) 3 [Cc]\b', 'W3C', ' '.join(out))   # 'chkInheritW3CLogs' -> 'Inherit W3C logs'
 
 
 def doc_text(comment_lines):
