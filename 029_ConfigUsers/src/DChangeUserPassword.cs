@@ -102,14 +102,14 @@ namespace ConfigUsers
 			this.lblUser.Location = new Point(12, 16);
 			this.lblUser.Size = new Size(340, 30);
 			this.lblPassword.Location = new Point(12, 58);
-			this.lblPassword.Size = new Size(110, 13);
+			this.lblPassword.Size = new Size(110, 17);
 			this.lblPassword.Text = "&New password:";
 			this.edPassword.Location = new Point(128, 55);
 			this.edPassword.Size = new Size(200, 20);
 			this.edPassword.UseSystemPasswordChar = true;
 			this.edPassword.TextChanged += new EventHandler(this.OnChange);
 			this.lblConfirm.Location = new Point(12, 86);
-			this.lblConfirm.Size = new Size(110, 13);
+			this.lblConfirm.Size = new Size(110, 17);
 			this.lblConfirm.Text = "&Confirm password:";
 			this.edConfirm.Location = new Point(128, 83);
 			this.edConfirm.Size = new Size(200, 20);
