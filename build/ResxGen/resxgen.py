@@ -115,7 +115,7 @@ def method_body(text, start):
 
 PREFIXES = ['toolStripMenuItem', 'toolStripButton', 'toolStripLabel', 'toolStripSplitButton',
             'toolStripDropDownButton', 'toolStripStatusLabel', 'toolStrip', 'menuItem', 'tsmi', 'tsb',
-            'mnu', 'menu', 'columnHeader', 'colHeader', 'column', 'col', 'ch', 'tabPage', 'tab', 'tp',
+            'mnu', 'menu', 'columnHeader', 'colHeader', 'column', 'Column', 'col', 'ch', 'tabPage', 'tab', 'tp',
             'groupBox', 'grp', 'gb', 'checkBox', 'check', 'chk', 'cb', 'radioButton', 'radio', 'rb',
             'comboBox', 'combo', 'cmb', 'cbo', 'textBox', 'txt', 'tb', 'edit', 'ed', 'button', 'btn',
             'bt', 'tbtn', 'tlbl', 'tck', 'ck', 'linklbl', 'linkLabel', 'actionLink', 'action', 'link', 'lnk', 'label', 'lbl', 'lb', 'nav',
@@ -127,10 +127,11 @@ def words(name, keep_case=False):
     """'btnSelectAll' -> 'Select all'; 'rbReadOnlyRights' -> 'Read only rights'."""
     base = name.split('.')[-1].lstrip('_$')
     for p in PREFIXES:
-        if base.startswith(p) and len(base) > len(p) and (base[len(p)].isupper() or base[len(p)].isdigit() or base[len(p)] == '_'):
+        if base.startswith(p) and len(base) > len(p) and (base[len(p)].isupper() or base[len(p)].isdigit() or base[len(p)] == '_') \
+                and not (p == 'Column' and base[len(p):].isdigit()):
             base = base[len(p):]
             break
-    for suf in ['ToolStripMenuItem', 'MenuItem', 'ToolStripButton', 'Button', 'Label', 'CheckBox',
+    for suf in ['ToolStripMenuItem', 'MenuItem', 'ToolStripButton', 'Button', 'Label', 'CheckBox', 'Column',
                 'RadioButton', 'TabPage', 'GroupBox', 'LinkLabel', 'Link', 'Btn', 'Lbl']:
         if base.endswith(suf) and len(base) > len(suf):
             base = base[:-len(suf)]
