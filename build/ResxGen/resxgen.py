@@ -128,7 +128,8 @@ def words(name, keep_case=False):
     base = name.split('.')[-1].lstrip('_$')
     for p in PREFIXES:
         if base.startswith(p) and len(base) > len(p) and (base[len(p)].isupper() or base[len(p)].isdigit() or base[len(p)] == '_') \
-                and not (p == 'Column' and base[len(p):].isdigit()):
+                and not (p == 'Column' and base[len(p):].isdigit()) \
+                and base[len(p):] not in ('ToolStripMenuItem', 'MenuItem', 'ToolStripButton', 'Button'):
             base = base[len(p):]
             break
     for suf in ['ToolStripMenuItem', 'MenuItem', 'ToolStripButton', 'Button', 'Label', 'CheckBox', 'Column',
