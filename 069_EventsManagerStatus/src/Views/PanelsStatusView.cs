@@ -1,9 +1,4 @@
-using System;
 using System.Windows.Forms;
-using GarreNo;
-using System.Collections.Generic;
-using selmcrmi;
-using selmcrmi.PannelSettings;
 
 namespace EventsManagerStatus.Views
 {
@@ -14,7 +9,6 @@ namespace EventsManagerStatus.Views
     public abstract class PanelsStatusView : StatusView
     {
         #region Private Fields
-        private PannelManager panelsManager = new PannelManager();
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel;
         #endregion
 
@@ -28,87 +22,7 @@ namespace EventsManagerStatus.Views
 
             this.panelsCreator = panelsCreator;
 
-            AddPanels(viewName);
-        }
-        #endregion
-
-        #region Private Methods
-        private void SetRowAndColumns(int columnCount, int rowCount)
-        {
-            try
-            {
-                this.tableLayoutPanel.ColumnCount = columnCount;
-                this.tableLayoutPanel.RowCount = rowCount;
-
-                this.tableLayoutPanel.ColumnStyles.Clear();
-                for (int i = 0; i < columnCount; i++)
-                {
-                    this.tableLayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
-                }
-
-                this.tableLayoutPanel.RowStyles.Clear();
-                for (int i = 0; i < rowCount; i++)
-                {
-                    this.tableLayoutPanel.RowStyles.Add(new RowStyle(SizeType.AutoSize));
-                }
-            }
-            catch (Exception ex)
-            {
-                LANDETROLog.LogEntry(LANDETROLogType.Exception, "Exception: {0}", ex.Message);
-            }
-        }
-
-        private void InsertMonitorPanel(EventsManagerStatus.MonitorPanels.MonitorPanel monitorPanel, int column, int row, int columnSpan, int rowSpan)
-        {
-            try
-            {
-                monitorPanel.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right)));
-                this.tableLayoutPanel.Controls.Add(monitorPanel, column, row);
-                this.tableLayoutPanel.SetColumnSpan(monitorPanel, columnSpan);
-                this.tableLayoutPanel.SetRowSpan(monitorPanel, rowSpan);
-            }
-            catch (Exception ex)
-            {
-                LANDETROLog.LogEntry(LANDETROLogType.Exception, "Exception: {0}", ex.Message);
-            }
-        }
-
-        private void AddPanels(string viewName)
-        {
-            try
-            {
-                ViewInfo viewInfo = panelsManager.GetViewInfo(viewName);
-                SetRowAndColumns(viewInfo.Cols, viewInfo.Rows);
-                List<PannelInfo> pannelInfos = panelsManager.GetPannelInfosForView(viewInfo.Id);
-                for (int i = 0; i < pannelInfos.Count; i++)
-                {
-                    PannelInfo pannelInfo = pannelInfos[i];
-                    try
-                    {
-                        // A panel whose class is not found is skipped and logged.
-                        EventsManagerStatus.MonitorPanels.MonitorPanel monitorPanel =
-                                       (EventsManagerStatus.MonitorPanels.MonitorPanel)Activator.CreateInstance(
-                                           Type.GetType("EventsManagerStatus.MonitorPanels." + pannelInfo.Name));
-
-                        monitorPanel.PanelsCreator = panelsCreator;
-                        monitorPanel.Tag = pannelInfo;
-                        monitorPanel.Expanded = pannelInfo.Status.Equals("1") ? true : false;
-                        monitorPanel.Height = pannelInfo.Height;
-                        monitorPanel.TabStop = false;
-
-                        InsertMonitorPanel(monitorPanel, pannelInfo.Column, pannelInfo.Row, pannelInfo.ColumnSpan, pannelInfo.RowSpan);
-                        panelsList.Add(monitorPanel);
-                    }
-                    catch (Exception ex)
-                    {
-                        LANDETROLog.LogEntry(LANDETROLogType.Exception, "Exception: {0}", ex.Message);
-                    }
-                }
-            }
-            catch (Exception ex)
-            {
-                LANDETROLog.LogEntry(LANDETROLogType.Exception, "Exception: {0}", ex.Message);
-            }
+            AddPanels(tableLayoutPanel, viewName);
         }
         #endregion
 

@@ -18,7 +18,6 @@ namespace EventsManagerStatus.Views
         public delegate void ComputerChanged(string computerName);
         public event ComputerChanged OnComputerChanged;
 
-        private PannelManager panelsManager = new PannelManager();
         private List<string> computersList = new List<string>();
 
         /// <summary>
@@ -40,7 +39,7 @@ namespace EventsManagerStatus.Views
 
             this.panelsCreator = panelsCreator;
 
-            AddPanels();
+            AddPanels(tableLayoutPanel, "Statistics");
 
             // Tag is a flag: while false, SelectedIndexChanged is ignored, so changes made by code
             // do not start a computer switch.
@@ -53,93 +52,6 @@ namespace EventsManagerStatus.Views
         #endregion
 
         #region Private Methods
-        private void SetRowAndColumns(int columnCount, int rowCount)
-        {
-            try
-            {
-                this.tableLayoutPanel.ColumnCount = columnCount;
-                this.tableLayoutPanel.RowCount = rowCount;
-
-                this.tableLayoutPanel.ColumnStyles.Clear();
-                for (int i = 0; i < columnCount; i++)
-                {
-                    this.tableLayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
-                }
-
-                this.tableLayoutPanel.RowStyles.Clear();
-                for (int i = 0; i < rowCount; i++)
-                {
-                    this.tableLayoutPanel.RowStyles.Add(new RowStyle(SizeType.AutoSize));
-                }
-            }
-            catch (Exception ex)
-            {
-                LANDETROLog.LogEntry(LANDETROLogType.Exception, "Exception: {0}", ex.Message);
-            }
-        }
-
-        private void InsertMonitorPanel(EventsManagerStatus.MonitorPanels.MonitorPanel monitorPanel, int column, int row, int columnSpan, int rowSpan)
-        {
-            try
-            {
-                monitorPanel.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right)));
-                this.tableLayoutPanel.Controls.Add(monitorPanel, column, row);
-                this.tableLayoutPanel.SetColumnSpan(monitorPanel, columnSpan);
-                this.tableLayoutPanel.SetRowSpan(monitorPanel, rowSpan);
-            }
-            catch (Exception ex)
-            {
-                LANDETROLog.LogEntry(LANDETROLogType.Exception, "Exception: {0}", ex.Message);
-            }
-        }
-
-        private void AddPanels()
-        {
-            try
-            {
-                //Get the panels for the view
-                ViewInfo viewInfo = panelsManager.GetViewInfo("Statistics");
-                //set the necessary rows and columns in the table layout
-                SetRowAndColumns(viewInfo.Cols, viewInfo.Rows);
-                //get the pannels for the selected view
-                List<PannelInfo> pannelInfos = panelsManager.GetPannelInfosForView(viewInfo.Id);
-                //create tha pannel and add it to the view
-                for (int i = 0; i < pannelInfos.Count; i++)
-                {
-                    PannelInfo pannelInfo = pannelInfos[i];
-                    try
-                    {
-                        // The type is looked up by name under this namespace. If it is not found,
-                        // CreateInstance throws, and only this panel is skipped and logged.
-                        EventsManagerStatus.MonitorPanels.MonitorPanel monitorPanel =
-                                       (EventsManagerStatus.MonitorPanels.MonitorPanel)Activator.CreateInstance(
-                                           Type.GetType("EventsManagerStatus.MonitorPanels." + pannelInfo.Name));
-
-                        monitorPanel.PanelsCreator = panelsCreator;
-                        monitorPanel.Tag = pannelInfo;
-
-                        // Status "1" means expanded; any other value means collapsed.
-                        monitorPanel.Expanded = pannelInfo.Status.Equals("1") ? true : false;
-
-                        monitorPanel.Height = pannelInfo.Height;
-                        monitorPanel.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right)));
-                        monitorPanel.TabStop = false;
-
-                        InsertMonitorPanel(monitorPanel, pannelInfo.Column, pannelInfo.Row, pannelInfo.ColumnSpan, pannelInfo.RowSpan);
-                        panelsList.Add(monitorPanel);
-                    }
-                    catch (Exception ex)
-                    {
-                        LANDETROLog.LogEntry(LANDETROLogType.Exception, "Exception: {0}", ex.Message);
-                    }
-                }
-            }
-            catch (Exception ex)
-            {
-                LANDETROLog.LogEntry(LANDETROLogType.Exception, "Exception: {0}", ex.Message);
-            }
-        }
-
         private bool Exists(List<string> list, string value)
         {
             if (list != null)
