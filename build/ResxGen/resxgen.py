@@ -173,23 +173,28 @@ def doc_text(comment_lines):
 
 # ---------------------------------------------------------------- binary blobs
 
+def bmp24(w, h, pixels):
+    """24-bit BMP of bottom-up rows, biSizeImage 0 (Mono's ImageListStreamer adds it to bfSize)."""
+    return (b'BM' + struct.pack('<IHHI', 14 + 40 + len(pixels), 0, 0, 54) +
+            struct.pack('<IiiHHIIiiII', 40, w, h, 1, 24, 0, 0, 2835, 2835, 0, 0) + bytes(pixels))
+
+
+def bmp1(w, h, bits):
+    """1-bit BMP (the image list's mask: a set bit is a transparent pixel)."""
+    return (b'BM' + struct.pack('<IHHI', 14 + 40 + 8 + len(bits), 0, 0, 62) +
+            struct.pack('<IiiHHIIiiII', 40, w, h, 1, 1, 0, 0, 2835, 2835, 2, 2) +
+            b'\x00\x00\x00\x00\xff\xff\xff\x00' + bytes(bits))
+
+
 def blank_bmp(w, h):
-    """24-bit BMP, white, biSizeImage 0 (Mono's ImageListStreamer adds it to bfSize)."""
+    """White."""
     row = (w * 3 + 3) & ~3
-    pixels = (b'\xff' * (w * 3) + b'\x00' * (row - w * 3)) * h
-    size = 14 + 40 + len(pixels)
-    return (b'BM' + struct.pack('<IHHI', size, 0, 0, 54) +
-            struct.pack('<IiiHHIIiiII', 40, w, h, 1, 24, 0, 0, 2835, 2835, 0, 0) + pixels)
+    return bmp24(w, h, (b'\xff' * (w * 3) + b'\x00' * (row - w * 3)) * h)
 
 
 def mask_bmp(w, h):
-    """1-bit BMP, every pixel set: Mono makes every image pixel transparent."""
-    row = ((w + 31) // 32) * 4
-    pixels = b'\xff' * row * h
-    size = 14 + 40 + 8 + len(pixels)
-    return (b'BM' + struct.pack('<IHHI', size, 0, 0, 62) +
-            struct.pack('<IiiHHIIiiII', 40, w, h, 1, 1, 0, 0, 2835, 2835, 2, 2) +
-            b'\x00\x00\x00\x00\xff\xff\xff\x00' + pixels)
+    """Every pixel set: Mono makes every image pixel transparent."""
+    return bmp1(w, h, b'\xff' * (((w + 31) // 32) * 4) * h)
 
 
 def rle(data):
@@ -239,12 +244,7 @@ def state_bmps(count, grow, cx, cy, rows):
                 bits[bx // 8] |= 0x80 >> (bx % 8)
         pixels += line + b'\x00' * (row3 - w * 3)
         mask += bits
-    image = (b'BM' + struct.pack('<IHHI', 54 + len(pixels), 0, 0, 54) +
-             struct.pack('<IiiHHIIiiII', 40, w, h, 1, 24, 0, 0, 2835, 2835, 0, 0) + bytes(pixels))
-    maskbmp = (b'BM' + struct.pack('<IHHI', 62 + len(mask), 0, 0, 62) +
-               struct.pack('<IiiHHIIiiII', 40, w, h, 1, 1, 0, 0, 2835, 2835, 2, 2) +
-               b'\x00\x00\x00\x00\xff\xff\xff\x00' + bytes(mask))
-    return image + maskbmp
+    return bmp24(w, h, pixels) + bmp1(w, h, mask)
 
 
 def imagelist_data(count, cx, cy, states=False):
