@@ -2,12 +2,11 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-namespace CommonUtils
+namespace EventBrowserUtils.UI.Controls
 {
     /// <summary>
-    /// Represents a control that can be different type depending on selected control type.
-    /// Adapted from 012's EventBrowserUtils.UI.Controls.MultipleControl, with the date and time
-    /// picker, the check box and the empty input that CommonUtils.ControlType names.
+    /// Represents a control that can be different type depending on selected control type
+    /// <para>/^ru Компонент, который может отображаться как различые элементы управления в зависимости от выбранного типа */</para>
     /// </summary>
     public class MultipleControl : UserControl
     {
@@ -19,6 +18,7 @@ namespace CommonUtils
 
         /// <summary>
         /// Selected control type
+        /// <para>/^ru Тип отображаемого компонента */</para>
         /// </summary>
         public ControlType SelectedControl
         {
@@ -36,10 +36,10 @@ namespace CommonUtils
 
                 switch (selectedControl)
                 {
-                    case ControlType.crmDateTimePicker:
+                    case ControlType.DatePicker:
                         dtDate.TabStop = true;
-                        // All panels are docked Fill at the same place, so BringToFront decides
-                        // which one is seen.
+                        // Panels shown earlier are not hidden. All are docked Fill at the same
+                        // place, so BringToFront decides which one is seen.
                         panelDatePicker.Show();
                         panelDatePicker.BringToFront();
                         // Re-reads the value from the control now on top, so Value matches what is
@@ -47,53 +47,34 @@ namespace CommonUtils
                         controlValue = dtDate.Value.ToShortDateString();
                         break;
 
-                    case ControlType.crmTimerPicker:
+                    case ControlType.TimePicker:
                         dtTime.TabStop = true;
                         panelTimePicker.Show();
                         panelTimePicker.BringToFront();
                         controlValue = dtTime.Value.ToLongTimeString();
                         break;
 
-                    case ControlType.DateTimePicker:
-                        dtDateTime.TabStop = true;
-                        panelDateTimePicker.Show();
-                        panelDateTimePicker.BringToFront();
-                        controlValue = dtDateTime.Value.ToString();
-                        break;
-
                     case ControlType.ComboBox:
                         cbValue.TabStop = true;
                         panelComboBox.Show();
                         panelComboBox.BringToFront();
-                        // Null when nothing is selected.
+                        // Null when nothing is selected. An item that is not a string throws
+                        // InvalidCastException.
                         controlValue = (String)cbValue.SelectedItem;
                         break;
 
-                    case ControlType.TextBox:
+                    case ControlType.EditBox:
                         edValue.TabStop = true;
                         panelEditBox.Show();
                         panelEditBox.BringToFront();
                         controlValue = edValue.Text;
                         break;
 
-                    case ControlType.ComboBoxEx:
+                    case ControlType.EditComboBox:
                         cbEditValue.TabStop = true;
                         panelEditComboBox.Show();
                         panelEditComboBox.BringToFront();
                         controlValue = cbEditValue.Text;
-                        break;
-
-                    case ControlType.CHECKED:
-                        chkValue.TabStop = true;
-                        panelCheckBox.Show();
-                        panelCheckBox.BringToFront();
-                        controlValue = chkValue.Checked ? "1" : "0";
-                        break;
-
-                    case ControlType.NONE:
-                        panelNone.Show();
-                        panelNone.BringToFront();
-                        controlValue = "";
                         break;
                 }
             }
@@ -101,6 +82,7 @@ namespace CommonUtils
 
         /// <summary>
         /// Control value
+        /// <para>/^ru Значение компонента */</para>
         /// </summary>
         public String Value
         {
@@ -115,27 +97,25 @@ namespace CommonUtils
 
                 switch (selectedControl)
                 {
-                    // Setting the picker raises ValueChanged, which replaces controlValue with the
-                    // picker's text. Null resets to now.
-                    case ControlType.crmDateTimePicker:
+                    // Setting dtDate.Value raises ValueChanged, which overwrites controlValue with
+                    // the short date text, so any time part is dropped. If the parsed value equals
+                    // the current one, no event fires and the raw text stays. DateTime.Parse uses
+                    // the current culture and throws FormatException on unparseable text; null
+                    // resets to now.
+                    case ControlType.DatePicker:
                         if (controlValue != null)
                             dtDate.Value = DateTime.Parse(controlValue);
                         else
                             dtDate.Value = DateTime.Now;
                         break;
 
-                    case ControlType.crmTimerPicker:
+                    case ControlType.TimePicker:
+                        // As with the date, ValueChanged replaces controlValue with the long time
+                        // text when the value changes.
                         if (controlValue != null)
                             dtTime.Value = DateTime.Parse(controlValue);
                         else
                             dtTime.Value = DateTime.Now;
-                        break;
-
-                    case ControlType.DateTimePicker:
-                        if (controlValue != null)
-                            dtDateTime.Value = DateTime.Parse(controlValue);
-                        else
-                            dtDateTime.Value = DateTime.Now;
                         break;
 
                     case ControlType.ComboBox:
@@ -144,34 +124,33 @@ namespace CommonUtils
                         cbValue.SelectedItem = controlValue;
                         break;
 
-                    case ControlType.ComboBoxEx:
+                    case ControlType.EditComboBox:
                         cbEditValue.Text = controlValue;
                         break;
 
-                    case ControlType.TextBox:
+                    case ControlType.EditBox:
                         edValue.Text = controlValue;
-                        break;
-
-                    case ControlType.CHECKED:
-                        chkValue.Checked = controlValue == "1" || string.Compare(controlValue, "true", true) == 0;
                         break;
                 }
             }
         }
 
         /// <summary>
-        /// List of items of the list modes; null in the other modes.
+        /// List of items that have combo box controls
+        /// <para>/^ru Список параметров, если компонент отображается как ComboBox или EditComboBox */</para>
         /// </summary>
         public ComboBox.ObjectCollection Items
         {
             get
             {
+                // Null in date, time and edit box modes, so callers must check before adding
+                // items.
                 if (selectedControl == ControlType.ComboBox)
                 {
                     return cbValue.Items;
                 }
                 else
-                    if (selectedControl == ControlType.ComboBoxEx)
+                    if (selectedControl == ControlType.EditComboBox)
                     {
                         return cbEditValue.Items;
                     }
@@ -182,18 +161,21 @@ namespace CommonUtils
         }
 
         /// <summary>
-        /// Gets or sets currently selected index of the list modes (-1 in the other modes).
+        /// Gets or sets currently selected index from combo box controks
+        /// <para>/^ru Позиция выбранного параметра из списка, если компонент отображается как ComboBox или EditComboBox */</para>
         /// </summary>
         public int SelectedIndex
         {
             get
             {
+
+                // -1 is the ComboBox convention for no selection, also returned in non-list modes.
                 if (selectedControl == ControlType.ComboBox)
                 {
                     return cbValue.SelectedIndex;
                 }
                 else
-                    if (selectedControl == ControlType.ComboBoxEx)
+                    if (selectedControl == ControlType.EditComboBox)
                     {
                         return cbEditValue.SelectedIndex;
                     }
@@ -204,12 +186,14 @@ namespace CommonUtils
             {
                 if (selectedControl == ControlType.ComboBox)
                 {
-                    // An index at or past Count is ignored.
+                    // Only the upper bound is checked, so an index at or past Count is ignored. -1
+                    // clears the selection; lower values make ComboBox throw
+                    // ArgumentOutOfRangeException.
                     if (cbValue.Items.Count > value)
                         cbValue.SelectedIndex = value;
                 }
                 else
-                    if (selectedControl == ControlType.ComboBoxEx)
+                    if (selectedControl == ControlType.EditComboBox)
                         if (cbEditValue.Items.Count > value)
                             cbEditValue.SelectedIndex = value;
             }
@@ -222,11 +206,9 @@ namespace CommonUtils
         {
             dtDate.TabStop = value;
             dtTime.TabStop = value;
-            dtDateTime.TabStop = value;
             cbValue.TabStop = value;
             cbEditValue.TabStop = value;
             edValue.TabStop = value;
-            chkValue.TabStop = value;
         }
 
         /// <summary>
@@ -243,7 +225,7 @@ namespace CommonUtils
         void MultipleControl_Load(object sender, EventArgs e)
         {
             // Re-runs the setter so a panel is shown and Value is read even if SelectedControl was
-            // never assigned.
+            // never assigned. The field then keeps its enum default.
             SelectedControl = selectedControl;
         }
 
@@ -252,42 +234,41 @@ namespace CommonUtils
         /// </summary>
         private void OnSelectedTextChanged(object sender, EventArgs e)
         {
-            // Shared handler for all inner controls. It always reads the control of the current
-            // mode, whichever control raised the event.
+            // Shared handler for all five inner controls. It always reads the control of the
+            // current mode, whichever control raised the event.
             switch (selectedControl)
             {
-                case ControlType.crmDateTimePicker:
+                case ControlType.DatePicker:
                     controlValue = dtDate.Value.ToShortDateString();
                     break;
 
-                case ControlType.crmTimerPicker:
+                case ControlType.TimePicker:
                     controlValue = dtTime.Value.ToLongTimeString();
-                    break;
-
-                case ControlType.DateTimePicker:
-                    controlValue = dtDateTime.Value.ToString();
                     break;
 
                 case ControlType.ComboBox:
                     controlValue = (String)cbValue.SelectedItem;
                     break;
 
-                case ControlType.TextBox:
+                case ControlType.EditBox:
                     controlValue = edValue.Text;
                     break;
 
-                case ControlType.ComboBoxEx:
+                case ControlType.EditComboBox:
                     controlValue = cbEditValue.Text;
-                    break;
-
-                case ControlType.CHECKED:
-                    controlValue = chkValue.Checked ? "1" : "0";
                     break;
             }
         }
 
+        /// <summary>
+        /// <para>Releases unmanaged and optionally managed resources.</para>
+        /// <para>- ru - Освобождает неуправляемые и — по желанию — управляемые ресурсы, занятые MultipleControl.</para>
+        /// </summary>
+        /// <param name="disposing"><para>true to release both managed and unmanaged resources; false to release only unmanaged resources.</para>
+        /// <para>- ru - Значение true освобождает управляемые и неуправляемые ресурсы; а значение false — только неуправляемые ресурсы. </para></param>
         protected override void Dispose(bool disposing)
         {
+            // Child controls are disposed by the base class through the Controls collection.
             if (disposing && (components != null))
             {
                 components.Dispose();
@@ -298,6 +279,10 @@ namespace CommonUtils
 
         #region Windows Form Designer generated code
 
+        /// <summary>
+        /// <para>Required method for Designer support - do not modify the contents of this method with the code editor.</para>
+        /// <para>- ru - Требуемый метод для поддержки Конструктора - не изменяйте содержимое этого метода с помощью редактора кода.</para>
+        /// </summary>
         private void InitializeComponent()
         {
             this.panelEditBox = new System.Windows.Forms.Panel();
@@ -306,22 +291,15 @@ namespace CommonUtils
             this.panelDatePicker = new System.Windows.Forms.Panel();
             this.panelTimePicker = new System.Windows.Forms.Panel();
             this.dtTime = new System.Windows.Forms.DateTimePicker();
-            this.panelDateTimePicker = new System.Windows.Forms.Panel();
-            this.dtDateTime = new System.Windows.Forms.DateTimePicker();
             this.panelComboBox = new System.Windows.Forms.Panel();
             this.cbValue = new System.Windows.Forms.ComboBox();
             this.panelEditComboBox = new System.Windows.Forms.Panel();
             this.cbEditValue = new System.Windows.Forms.ComboBox();
-            this.panelCheckBox = new System.Windows.Forms.Panel();
-            this.chkValue = new System.Windows.Forms.CheckBox();
-            this.panelNone = new System.Windows.Forms.Panel();
             this.panelEditBox.SuspendLayout();
             this.panelDatePicker.SuspendLayout();
             this.panelTimePicker.SuspendLayout();
-            this.panelDateTimePicker.SuspendLayout();
             this.panelComboBox.SuspendLayout();
             this.panelEditComboBox.SuspendLayout();
-            this.panelCheckBox.SuspendLayout();
             this.SuspendLayout();
             // 
             // panelEditBox
@@ -384,27 +362,6 @@ namespace CommonUtils
             this.dtTime.TabIndex = 0;
             this.dtTime.ValueChanged += new System.EventHandler(this.OnSelectedTextChanged);
             // 
-            // panelDateTimePicker
-            // 
-            this.panelDateTimePicker.Controls.Add(this.dtDateTime);
-            this.panelDateTimePicker.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.panelDateTimePicker.Location = new System.Drawing.Point(0, 0);
-            this.panelDateTimePicker.Name = "panelDateTimePicker";
-            this.panelDateTimePicker.Size = new System.Drawing.Size(346, 21);
-            this.panelDateTimePicker.TabIndex = 0;
-            this.panelDateTimePicker.Visible = false;
-            // 
-            // dtDateTime
-            // 
-            this.dtDateTime.CustomFormat = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern + " " + System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.LongTimePattern;
-            this.dtDateTime.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.dtDateTime.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
-            this.dtDateTime.Location = new System.Drawing.Point(0, 0);
-            this.dtDateTime.Name = "dtDateTime";
-            this.dtDateTime.Size = new System.Drawing.Size(346, 20);
-            this.dtDateTime.TabIndex = 0;
-            this.dtDateTime.ValueChanged += new System.EventHandler(this.OnSelectedTextChanged);
-            // 
             // panelComboBox
             // 
             this.panelComboBox.Controls.Add(this.cbValue);
@@ -448,44 +405,12 @@ namespace CommonUtils
             this.cbEditValue.TabIndex = 0;
             this.cbEditValue.TextChanged += new System.EventHandler(this.OnSelectedTextChanged);
             // 
-            // panelCheckBox
-            // 
-            this.panelCheckBox.Controls.Add(this.chkValue);
-            this.panelCheckBox.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.panelCheckBox.Location = new System.Drawing.Point(0, 0);
-            this.panelCheckBox.Name = "panelCheckBox";
-            this.panelCheckBox.Size = new System.Drawing.Size(346, 21);
-            this.panelCheckBox.TabIndex = 0;
-            this.panelCheckBox.Visible = false;
-            // 
-            // chkValue
-            // 
-            this.chkValue.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.chkValue.Location = new System.Drawing.Point(0, 0);
-            this.chkValue.Name = "chkValue";
-            this.chkValue.Size = new System.Drawing.Size(346, 21);
-            this.chkValue.TabIndex = 0;
-            this.chkValue.UseVisualStyleBackColor = true;
-            this.chkValue.CheckedChanged += new System.EventHandler(this.OnSelectedTextChanged);
-            // 
-            // panelNone
-            // 
-            this.panelNone.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.panelNone.Location = new System.Drawing.Point(0, 0);
-            this.panelNone.Name = "panelNone";
-            this.panelNone.Size = new System.Drawing.Size(346, 21);
-            this.panelNone.TabIndex = 0;
-            this.panelNone.Visible = false;
-            // 
             // MultipleControl
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add(this.panelNone);
-            this.Controls.Add(this.panelCheckBox);
             this.Controls.Add(this.panelEditComboBox);
             this.Controls.Add(this.panelComboBox);
-            this.Controls.Add(this.panelDateTimePicker);
             this.Controls.Add(this.panelTimePicker);
             this.Controls.Add(this.panelDatePicker);
             this.Controls.Add(this.panelEditBox);
@@ -496,31 +421,24 @@ namespace CommonUtils
             this.panelEditBox.PerformLayout();
             this.panelDatePicker.ResumeLayout(false);
             this.panelTimePicker.ResumeLayout(false);
-            this.panelDateTimePicker.ResumeLayout(false);
             this.panelComboBox.ResumeLayout(false);
             this.panelEditComboBox.ResumeLayout(false);
-            this.panelCheckBox.ResumeLayout(false);
             this.ResumeLayout(false);
 
         }
 
         #endregion
 
-        private IContainer components = null;
+        private IContainer components;
         private Panel panelEditBox;
         private TextBox edValue;
         private DateTimePicker dtDate;
         private Panel panelDatePicker;
         private Panel panelTimePicker;
         private DateTimePicker dtTime;
-        private Panel panelDateTimePicker;
-        private DateTimePicker dtDateTime;
         private Panel panelComboBox;
         private ComboBox cbValue;
         private Panel panelEditComboBox;
         private ComboBox cbEditValue;
-        private Panel panelCheckBox;
-        private CheckBox chkValue;
-        private Panel panelNone;
     }
 }
