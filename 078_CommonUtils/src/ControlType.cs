@@ -11,6 +11,7 @@ namespace CommonUtils
 		TEXT = TextBox,
 		TextControl = TextBox,
 		crmNumericEditBox = TextBox,
+		EditBox = TextBox,
 
 		/// <summary>Read-only list.</summary>
 		ComboBox = 1,
@@ -21,14 +22,17 @@ namespace CommonUtils
 		ComboBoxEx = 2,
 		crmComboBoxEditable = ComboBoxEx,
 		ComboBoxEditControl = ComboBoxEx,
+		EditComboBox = ComboBoxEx,
 
 		/// <summary>Date picker.</summary>
 		crmDateTimePicker = 3,
 		DateControl = crmDateTimePicker,
+		DatePicker = crmDateTimePicker,
 
 		/// <summary>Time picker.</summary>
 		crmTimerPicker = 4,
 		DateTimeTextControl = crmTimerPicker,
+		TimePicker = crmTimerPicker,
 
 		/// <summary>Date and time picker.</summary>
 		DateTimePicker = 5,

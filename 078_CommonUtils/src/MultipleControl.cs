@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-namespace EventBrowserUtils.UI.Controls
+namespace CommonUtils
 {
     /// <summary>
     /// Represents a control that can be different type depending on selected control type
@@ -54,6 +54,13 @@ namespace EventBrowserUtils.UI.Controls
                         controlValue = dtTime.Value.ToLongTimeString();
                         break;
 
+                    case ControlType.DateTimePicker:
+                        dtDateTime.TabStop = true;
+                        panelDateTimePicker.Show();
+                        panelDateTimePicker.BringToFront();
+                        controlValue = dtDateTime.Value.ToString();
+                        break;
+
                     case ControlType.ComboBox:
                         cbValue.TabStop = true;
                         panelComboBox.Show();
@@ -75,6 +82,19 @@ namespace EventBrowserUtils.UI.Controls
                         panelEditComboBox.Show();
                         panelEditComboBox.BringToFront();
                         controlValue = cbEditValue.Text;
+                        break;
+
+                    case ControlType.CHECKED:
+                        chkValue.TabStop = true;
+                        panelCheckBox.Show();
+                        panelCheckBox.BringToFront();
+                        controlValue = chkValue.Checked ? "1" : "0";
+                        break;
+
+                    case ControlType.NONE:
+                        panelNone.Show();
+                        panelNone.BringToFront();
+                        controlValue = "";
                         break;
                 }
             }
@@ -118,6 +138,13 @@ namespace EventBrowserUtils.UI.Controls
                             dtTime.Value = DateTime.Now;
                         break;
 
+                    case ControlType.DateTimePicker:
+                        if (controlValue != null)
+                            dtDateTime.Value = DateTime.Parse(controlValue);
+                        else
+                            dtDateTime.Value = DateTime.Now;
+                        break;
+
                     case ControlType.ComboBox:
                         // SelectedIndexChanged re-reads controlValue from SelectedItem, so Value
                         // ends up matching the list selection.
@@ -131,6 +158,10 @@ namespace EventBrowserUtils.UI.Controls
                     case ControlType.EditBox:
                         edValue.Text = controlValue;
                         break;
+
+                    case ControlType.CHECKED:
+                        chkValue.Checked = controlValue == "1" || string.Compare(controlValue, "true", true) == 0;
+                        break;
                 }
             }
         }
@@ -143,7 +174,7 @@ namespace EventBrowserUtils.UI.Controls
         {
             get
             {
-                // Null in date, time and edit box modes, so callers must check before adding
+                // Null outside the two list modes, so callers must check before adding
                 // items.
                 if (selectedControl == ControlType.ComboBox)
                 {
@@ -206,9 +237,11 @@ namespace EventBrowserUtils.UI.Controls
         {
             dtDate.TabStop = value;
             dtTime.TabStop = value;
+            dtDateTime.TabStop = value;
             cbValue.TabStop = value;
             cbEditValue.TabStop = value;
             edValue.TabStop = value;
+            chkValue.TabStop = value;
         }
 
         /// <summary>
@@ -234,7 +267,7 @@ namespace EventBrowserUtils.UI.Controls
         /// </summary>
         private void OnSelectedTextChanged(object sender, EventArgs e)
         {
-            // Shared handler for all five inner controls. It always reads the control of the
+            // Shared handler for all inner controls. It always reads the control of the
             // current mode, whichever control raised the event.
             switch (selectedControl)
             {
@@ -244,6 +277,10 @@ namespace EventBrowserUtils.UI.Controls
 
                 case ControlType.TimePicker:
                     controlValue = dtTime.Value.ToLongTimeString();
+                    break;
+
+                case ControlType.DateTimePicker:
+                    controlValue = dtDateTime.Value.ToString();
                     break;
 
                 case ControlType.ComboBox:
@@ -256,6 +293,10 @@ namespace EventBrowserUtils.UI.Controls
 
                 case ControlType.EditComboBox:
                     controlValue = cbEditValue.Text;
+                    break;
+
+                case ControlType.CHECKED:
+                    controlValue = chkValue.Checked ? "1" : "0";
                     break;
             }
         }
@@ -291,15 +332,22 @@ namespace EventBrowserUtils.UI.Controls
             this.panelDatePicker = new System.Windows.Forms.Panel();
             this.panelTimePicker = new System.Windows.Forms.Panel();
             this.dtTime = new System.Windows.Forms.DateTimePicker();
+            this.panelDateTimePicker = new System.Windows.Forms.Panel();
+            this.dtDateTime = new System.Windows.Forms.DateTimePicker();
             this.panelComboBox = new System.Windows.Forms.Panel();
             this.cbValue = new System.Windows.Forms.ComboBox();
             this.panelEditComboBox = new System.Windows.Forms.Panel();
             this.cbEditValue = new System.Windows.Forms.ComboBox();
+            this.panelCheckBox = new System.Windows.Forms.Panel();
+            this.chkValue = new System.Windows.Forms.CheckBox();
+            this.panelNone = new System.Windows.Forms.Panel();
             this.panelEditBox.SuspendLayout();
             this.panelDatePicker.SuspendLayout();
             this.panelTimePicker.SuspendLayout();
+            this.panelDateTimePicker.SuspendLayout();
             this.panelComboBox.SuspendLayout();
             this.panelEditComboBox.SuspendLayout();
+            this.panelCheckBox.SuspendLayout();
             this.SuspendLayout();
             // 
             // panelEditBox
@@ -362,6 +410,27 @@ namespace EventBrowserUtils.UI.Controls
             this.dtTime.TabIndex = 0;
             this.dtTime.ValueChanged += new System.EventHandler(this.OnSelectedTextChanged);
             // 
+            // panelDateTimePicker
+            // 
+            this.panelDateTimePicker.Controls.Add(this.dtDateTime);
+            this.panelDateTimePicker.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panelDateTimePicker.Location = new System.Drawing.Point(0, 0);
+            this.panelDateTimePicker.Name = "panelDateTimePicker";
+            this.panelDateTimePicker.Size = new System.Drawing.Size(346, 21);
+            this.panelDateTimePicker.TabIndex = 0;
+            this.panelDateTimePicker.Visible = false;
+            // 
+            // dtDateTime
+            // 
+            this.dtDateTime.CustomFormat = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern + " " + System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.LongTimePattern;
+            this.dtDateTime.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.dtDateTime.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.dtDateTime.Location = new System.Drawing.Point(0, 0);
+            this.dtDateTime.Name = "dtDateTime";
+            this.dtDateTime.Size = new System.Drawing.Size(346, 20);
+            this.dtDateTime.TabIndex = 0;
+            this.dtDateTime.ValueChanged += new System.EventHandler(this.OnSelectedTextChanged);
+            // 
             // panelComboBox
             // 
             this.panelComboBox.Controls.Add(this.cbValue);
@@ -405,13 +474,45 @@ namespace EventBrowserUtils.UI.Controls
             this.cbEditValue.TabIndex = 0;
             this.cbEditValue.TextChanged += new System.EventHandler(this.OnSelectedTextChanged);
             // 
+            // panelCheckBox
+            // 
+            this.panelCheckBox.Controls.Add(this.chkValue);
+            this.panelCheckBox.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panelCheckBox.Location = new System.Drawing.Point(0, 0);
+            this.panelCheckBox.Name = "panelCheckBox";
+            this.panelCheckBox.Size = new System.Drawing.Size(346, 21);
+            this.panelCheckBox.TabIndex = 0;
+            this.panelCheckBox.Visible = false;
+            // 
+            // chkValue
+            // 
+            this.chkValue.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.chkValue.Location = new System.Drawing.Point(0, 0);
+            this.chkValue.Name = "chkValue";
+            this.chkValue.Size = new System.Drawing.Size(346, 21);
+            this.chkValue.TabIndex = 0;
+            this.chkValue.UseVisualStyleBackColor = true;
+            this.chkValue.CheckedChanged += new System.EventHandler(this.OnSelectedTextChanged);
+            // 
+            // panelNone
+            // 
+            this.panelNone.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panelNone.Location = new System.Drawing.Point(0, 0);
+            this.panelNone.Name = "panelNone";
+            this.panelNone.Size = new System.Drawing.Size(346, 21);
+            this.panelNone.TabIndex = 0;
+            this.panelNone.Visible = false;
+            // 
             // MultipleControl
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Controls.Add(this.panelNone);
+            this.Controls.Add(this.panelCheckBox);
             this.Controls.Add(this.panelEditComboBox);
             this.Controls.Add(this.panelComboBox);
             this.Controls.Add(this.panelTimePicker);
+            this.Controls.Add(this.panelDateTimePicker);
             this.Controls.Add(this.panelDatePicker);
             this.Controls.Add(this.panelEditBox);
             this.Name = "MultipleControl";
@@ -421,8 +522,10 @@ namespace EventBrowserUtils.UI.Controls
             this.panelEditBox.PerformLayout();
             this.panelDatePicker.ResumeLayout(false);
             this.panelTimePicker.ResumeLayout(false);
+            this.panelDateTimePicker.ResumeLayout(false);
             this.panelComboBox.ResumeLayout(false);
             this.panelEditComboBox.ResumeLayout(false);
+            this.panelCheckBox.ResumeLayout(false);
             this.ResumeLayout(false);
 
         }
@@ -436,9 +539,14 @@ namespace EventBrowserUtils.UI.Controls
         private Panel panelDatePicker;
         private Panel panelTimePicker;
         private DateTimePicker dtTime;
+        private Panel panelDateTimePicker;
+        private DateTimePicker dtDateTime;
         private Panel panelComboBox;
         private ComboBox cbValue;
         private Panel panelEditComboBox;
         private ComboBox cbEditValue;
+        private Panel panelCheckBox;
+        private CheckBox chkValue;
+        private Panel panelNone;
     }
 }
