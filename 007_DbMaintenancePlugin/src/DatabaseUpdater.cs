@@ -778,6 +778,34 @@ namespace DbMaintenancePlugin
     }
 
     /// <summary>
+    /// Fills the tags table with the extended tags of DataFolder\extended_tags.xml, one row per tag id.
+    /// </summary>
+    void FillTags()
+    {
+      try
+      {
+        System.Xml.XmlDocument document = new System.Xml.XmlDocument();
+        document.Load(selmcrmi.Config.DataFolder + "\\extended_tags.xml");
+        Dictionary<int, string> tags = new Dictionary<int, string>();
+        foreach (System.Xml.XmlElement entry in document.SelectNodes("/TagList/entries/TagEntry"))
+        {
+          tags[int.Parse(entry["tagID"].InnerText, CultureInfo.InvariantCulture)] = entry["tagName"].InnerText;
+        }
+        foreach (KeyValuePair<int, string> tag in tags)
+        {
+          SqlCommand command = new SqlCommand("INSERT INTO tags (TAG_ID, NAME) VALUES (@id, @name)", m_connection);
+          command.Parameters.AddWithValue("@id", tag.Key);
+          command.Parameters.AddWithValue("@name", tag.Value);
+          command.ExecuteNonQuery();
+        }
+      }
+      catch (Exception exception)
+      {
+        LANDETROLog.LogError("Error filling the tags table : {0}.", exception.Message);
+      }
+    }
+
+    /// <summary>
     /// Checks if the view with the specified name exists.
     /// </summary>
     /// <returns>True when exists, otherwise false.</returns>
@@ -1162,6 +1190,8 @@ namespace DbMaintenancePlugin
           // returned code.
           CreateTable(tableDefinition);
         }
+        //fill the extended tags dictionary
+        FillTags();
 
         //create stored procedures for paging
         CreateSp(SP_NAME_BROWSE);

@@ -5,7 +5,7 @@ namespace selmcrmi.FiltersSettings
 {
 	/// <summary>
 	/// One condition of a filter: [NOT] field operator value, with the brackets opened before it and
-	/// closed after it, and the link to the next line.
+	/// closed after it, and the link to the next line (a new line links with And).
 	/// </summary>
 	public class FilterLine
 	{
@@ -34,6 +34,7 @@ namespace selmcrmi.FiltersSettings
 			ExtendedFieldName = "";
 			Value = "";
 			DisplayValue = "";
+			LineLinkOperator = LineLinkOperator.And;
 		}
 
 		internal void Save(DObj o)

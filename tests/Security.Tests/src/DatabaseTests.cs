@@ -81,10 +81,13 @@ namespace Security.Tests
 			Assert.True(check.DatabaseExists);
 			Assert.True(check.StructureOk);
 
-			// A column dropped from a table makes the structure fail the check; the update adds it back.
 			using (SqlConnection c = new SqlConnection(sql.ConnectionString(db)))
 			{
 				c.Open();
+				// Rule Evaluation evaluates only when the new database's tags and W3C extra fields are filled.
+				foreach (string table in new[] { "tags", "w3celf_extra_fields" })
+					Assert.NotEqual(0, Convert.ToInt32(new SqlCommand("SELECT COUNT(0) FROM " + table, c).ExecuteScalar()));
+				// A column dropped from a table makes the structure fail the check; the update adds it back.
 				new SqlCommand("DROP VIEW ALL_WINDOWS_EVENTS", c).ExecuteNonQuery();
 			}
 			Assert.False(Run<CheckDatabaseReturn>(new CheckDatabase(), db).StructureOk);
@@ -132,8 +135,9 @@ namespace Security.Tests
 					string where = DbEngineBase.SqlHelper.ConvertFilterLines(col, '%');
 					return Convert.ToInt32(new SqlCommand("SELECT COUNT(0) FROM events WHERE " + where, c).ExecuteScalar());
 				};
+				// two lines as the query builder adds them (a new line links with AND)
 				Assert.Equal(1, rows(new[] {
-					new FilterLine { SqlFieldName = "EVENTID", FieldType = FieldType.Number, FieldOperator = FieldOperator.Greater, Value = "4624", LineLinkOperator = LineLinkOperator.And },
+					new FilterLine { SqlFieldName = "EVENTID", FieldType = FieldType.Number, FieldOperator = FieldOperator.Greater, Value = "4624" },
 					new FilterLine { SqlFieldName = "COMPUTER", FieldType = FieldType.String, FieldOperator = FieldOperator.BeginsWith, Value = "PC*" } }));
 				Assert.Equal(1, rows(new[] { new FilterLine { SqlFieldName = "USERNAME", FieldType = FieldType.String, FieldOperator = FieldOperator.Contains, Value = "o", NotOperator = true } }));
 				Assert.Equal(1, rows(new[] {

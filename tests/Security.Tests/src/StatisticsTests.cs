@@ -3,10 +3,31 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Globalization;
 using System.Reflection;
+using System.Runtime.Serialization;
 using Xunit;
 
 namespace Security.Tests
 {
+	/// <summary>
+	/// In an installed copy's AppDomain: the "Windows Events Count By Event Log" panel's own RefreshData (with its
+	/// GetLogNames over the shipped log tables) on an object made without its constructor, which needs a display.
+	/// </summary>
+	public class WinLogChartRunner : MarshalByRefObject
+	{
+		public double[] Bars(string[] logs, int[] counts)
+		{
+			Type panel = typeof(EventsManagerStatus.MonitorPanels.WinEvtCountByEvtLog);
+			object chart = FormatterServices.GetUninitializedObject(panel);
+			FieldInfo yval = panel.GetField("yval", BindingFlags.NonPublic | BindingFlags.Instance);
+			yval.SetValue(chart, new double[7]);
+			List<monitorop.MonitorData.MachineStats> stats = new List<monitorop.MonitorData.MachineStats>();
+			for (int i = 0; i < logs.Length; i++)
+				stats.Add(new monitorop.MonitorData.MachineStats { Machine = "WS01", LogName = logs[i], ScannedMessages = counts[i] });
+			panel.GetMethod("RefreshData", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(chart, new object[] { stats });
+			return (double[])yval.GetValue(chart);
+		}
+	}
+
 	/// <summary>
 	/// The status page's (069) statistics: its own queries over LOG_STATS and LOG_STATS_RT, read from the
 	/// panels' constants (no control is made, so no display is needed), run against the stand-in database
@@ -114,6 +135,15 @@ namespace Security.Tests
 				Assert.Equal("30,3,6,0,0,21,0 02:00", rows["WS01/Application"]);
 				Assert.Equal("20,2,4,0,0,14,0 04:00", rows["SRV01/W3C"]);
 			}
+		}
+
+		[Fact]
+		public void WindowsEventsByLogChartPutsEachLogsCountOnItsOwnBar()
+		{
+			using (InstalledDomain installed = new InstalledDomain())
+				// the bars in the order of the chart's labels: security, application, system, directory, DNS, file replication, others
+				Assert.Equal(new double[] { 3, 7, 30, 0, 0, 0, 0 },
+					installed.Create<WinLogChartRunner>().Bars(new[] { "Security", "System", "Application" }, new[] { 3, 30, 7 }));
 		}
 
 		[Fact]
