@@ -19,8 +19,14 @@ namespace SyncComputers
         public static bool IsProcessRunning(string name) {
             return
                 Process.GetProcesses().Any(
-                    process =>
-                    process.ProcessName.ToLower(CultureInfo.InvariantCulture).Contains(name.ToLower(CultureInfo.InvariantCulture)));
+                    process => {
+                        try {
+                            return process.ProcessName.ToLower(CultureInfo.InvariantCulture).Contains(name.ToLower(CultureInfo.InvariantCulture));
+                        } catch (InvalidOperationException) {
+                            // Ended after the listing: Mono reads the name only now (Windows with the list).
+                            return false;
+                        }
+                    });
         }
 
         private static void Main(string[] args) {

@@ -8,7 +8,8 @@ namespace ODBCModule
 {
 	/// <summary>
 	/// C# version of the missing native ODBC module's database access object (PARTS 0.7): one
-	/// SqlClient connection to DbConnsMgr.MainDatabaseConnection.
+	/// SqlClient connection to DbConnsMgr.MainDatabaseConnection. Callers share one object between
+	/// threads (031's scans), so each use of the connection holds the object's lock.
 	/// </summary>
 	internal class DbAccess
 	{
@@ -55,18 +56,21 @@ namespace ODBCModule
 
 		public bool Connect()
 		{
-			try
+			lock (this)
 			{
-				Disconnect();
-				connection = new SqlConnection(ConnectionString());
-				connection.Open();
-				return true;
-			}
-			catch (Exception e)
-			{
-				LANDETROLog.LogError("Cannot connect to the main database: {0}", e.Message);
-				connection = null;
-				return false;
+				try
+				{
+					Disconnect();
+					connection = new SqlConnection(ConnectionString());
+					connection.Open();
+					return true;
+				}
+				catch (Exception e)
+				{
+					LANDETROLog.LogError("Cannot connect to the main database: {0}", e.Message);
+					connection = null;
+					return false;
+				}
 			}
 		}
 
@@ -77,10 +81,13 @@ namespace ODBCModule
 
 		public void Disconnect()
 		{
-			if (connection != null)
+			lock (this)
 			{
-				connection.Close();
-				connection = null;
+				if (connection != null)
+				{
+					connection.Close();
+					connection = null;
+				}
 			}
 		}
 
@@ -99,6 +106,7 @@ namespace ODBCModule
 		{
 			try
 			{
+				lock (this)
 				using (SqlCommand command = Command(sql))
 				{
 					command.ExecuteNonQuery();
@@ -117,6 +125,7 @@ namespace ODBCModule
 		{
 			try
 			{
+				lock (this)
 				using (SqlCommand command = Command(sql))
 				{
 					object result = command.ExecuteScalar();
@@ -140,6 +149,7 @@ namespace ODBCModule
 			try
 			{
 				RecordSet recordSet = new RecordSet(this, sql, readOnly);
+				lock (this)
 				using (SqlCommand command = Command(sql))
 				using (SqlDataReader reader = command.ExecuteReader())
 				{

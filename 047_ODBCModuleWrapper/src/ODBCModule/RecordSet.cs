@@ -33,6 +33,7 @@ namespace ODBCModule
 				if (rows == null)
 				{
 					List<object[]> read = new List<object[]>();
+					lock (access)
 					using (SqlCommand command = access.Command(sql))
 					using (SqlDataReader reader = command.ExecuteReader())
 					{
@@ -111,6 +112,7 @@ namespace ODBCModule
 				{
 					StringBuilder names = new StringBuilder();
 					StringBuilder values = new StringBuilder();
+					lock (access)
 					using (SqlCommand command = access.Command(""))
 					{
 						for (int i = 0; i < Columns.Count; i++)

@@ -56,6 +56,8 @@ namespace Security.Tests
 				NormalOperationTime = new string('1', 7 * 24) };
 			group.Servers.Add(new SQLServerInfo { Name = "127.0.0.1", Enabled = true, Port = 1521, IsSID = false, OracleSIDorServiceName = oraFile,
 				InheritCredentials = true, InheritProcessing = true });
+			// A second server of the group that cannot be reached: its scans fail beside the good one's.
+			group.Servers.Add(new SQLServerInfo { Name = "oracle2.invalid", Enabled = true, Port = 1521, OracleSIDorServiceName = oraFile, InheritCredentials = true, InheritProcessing = true });
 			settings.Groups.Add(group);
 			SQLServerAuditSettingsMgr.SaveSettings(settings);
 
@@ -241,6 +243,7 @@ namespace Security.Tests
 					Assert.Contains(run.DbaId, alerts[0]);
 					Assert.Contains("ACTION_NAME: DELETE", alerts[0]);
 					Assert.Contains(run.OracleMessages(), m => m.StartsWith("127.0.0.1 ") && m.Contains("server 127.0.0.1"));
+					Assert.Contains(run.OracleMessages(), m => m == "oracle2.invalid Cannot initialize scanning on server oracle2.invalid");
 
 					// A new audit row: the next scan takes it alone and moves the resume point to it.
 					DateTime t = DateTime.Now.AddMinutes(-1);
