@@ -345,6 +345,8 @@ public class WinCollectorEngine
 		{
 			this.isInstanceClosing = true;
 			SetExtractorState(null,0,0,0);
+			// The graphics cache's thread would keep the process alive (a reset keeps it running).
+			EvtMgrs.EvtManagers.GetGraphicsCacheMgr().StopCache();
 		
 		}
 		catch(Exception e)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Security;
 using System.Text;
+using EvtMgrs;
 using FilterModuleWrapper;
 using LogicProcessorDP;
 using ODBCModuleWrapper;
@@ -181,11 +182,31 @@ namespace LogicProcessorWrapper
 					byId.TryGetValue(rule.ActionProfileId, out ap);
 					break;
 			}
-			if (ap == null)
-				return true;
-			if (ThresholdReached(rule, row))
+			if (ap != null && ThresholdReached(rule, row))
 				AddAlerts(ap, rule, row);
-			return ap.Archive;
+			bool archive = ap == null || ap.Archive;
+			// Archived events of high or critical importance go to the graphics cache that the digest reads.
+			if (archive && (rule.Importance == 3 || rule.Importance == 4))
+				EvtManagers.GetGraphicsCacheMgr().AddImportantEvent(Field(row, "EVENTID").Length > 0 ? row.GetIntField("EVENTID") : 0, EventTime(row),
+					Source(row), rule.Name, type.ToString(), rule.Importance);
+			return archive;
+		}
+
+		/// <summary>The event's computer: COMPUTER, else SOURCE_COMPUTER, else the processor's computer.</summary>
+		private string Source(ODBCRowWr row)
+		{
+			string source = Field(row, "COMPUTER");
+			if (source.Length == 0)
+				source = Field(row, "SOURCE_COMPUTER");
+			return source.Length > 0 ? source : computer;
+		}
+
+		/// <summary>The event's date and time: EVENT_DATE and EVENT_TIME, else DATE and TIME.</summary>
+		private static DateTime EventTime(ODBCRowWr row)
+		{
+			string prefix = row.ColNameToIndex("EVENT_DATE") >= 0 ? "EVENT_" : "";
+			object date = row.GetFieldObject(prefix + "DATE", FieldTypeWr.ftDate), time = row.GetFieldObject(prefix + "TIME", FieldTypeWr.ftTime);
+			return date == null ? DateTime.Now : ((DateTime)date).Date + (time == null ? TimeSpan.Zero : ((DateTime)time).TimeOfDay);
 		}
 
 		/// <summary>Normal operation time: work time needs IN_WORK_HOURS 1, non-work time 0.</summary>
@@ -235,11 +256,7 @@ namespace LogicProcessorWrapper
 		private void AddAlerts(ActionProfile ap, RuleInfo rule, ODBCRowWr row)
 		{
 			Dictionary<string, string> fields = Fields(row);
-			string source = Field(row, "COMPUTER");
-			if (source.Length == 0)
-				source = Field(row, "SOURCE_COMPUTER");
-			if (source.Length == 0)
-				source = computer;
+			string source = Source(row);
 			string summary = string.Format("{0} event from {1} (rule \"{2}\")", LevelName(rule.Importance), source, rule.Name);
 
 			if (ap.SendEmailNotification)

@@ -62,6 +62,11 @@ namespace ODBCModuleWrapper
 				ts.minute = (ushort)value.Minute;
 				ts.second = (ushort)value.Second;
 			}
+			else
+			{
+				// A date is kept at noon, where its readers look for it (005's date filters, 028's digest).
+				ts.hour = 12;
+			}
 			this.FixTimestamp(&ts);
 			return new DateTime(ts.year, ts.month, ts.day, ts.hour, ts.minute, ts.second).AddMilliseconds(withTime ? value.Millisecond : 0);
 		}

@@ -72,7 +72,7 @@ namespace Security.Tests
 			Filter f = new Filter { IsRule = true };
 			f.Lines.Add(new FilterLine { FieldName = "EVENTID", SqlFieldName = "EVENTID", FieldType = FieldType.Numeric, FieldOperator = FieldOperator.Equal, Value = "4242" });
 			f.Lines.Add(new FilterLine { FieldName = "SOURCE", SqlFieldName = "SOURCE", FieldType = FieldType.String, FieldOperator = FieldOperator.Equal, Value = Source });
-			new RulesManager().AddRule(new RuleInfo { Name = "Test 4242", ProfileId = set.Id, Type = RuleType.Windows, Importance = 3, Priority = 1,
+			new RulesManager().AddRule(new RuleInfo { Name = "Test 4242", ProfileId = set.Id, Type = RuleType.Windows, Importance = 4, Priority = 1,
 				ActionType = (int)RuleInfo.ActionTypes.UseProfileAction, ActionProfileId = mail.Id, Filter = f, Enabled = true });
 
 			if (!EventLog.SourceExists(Source))
@@ -137,6 +137,21 @@ namespace Security.Tests
 
 		public string AdminId { get { return Admin.ToString(); } }
 
+		/// <summary>The critical events of the table the daily digest counts (the graphics cache saves its rows every 30 s).</summary>
+		public long CriticalEvents()
+		{
+			long count = 0;
+			for (int i = 0; i < 80 && count == 0; i++)
+			{
+				Thread.Sleep(500);
+				DBAccessWr db = new DBAccessWr();
+				db.Connect();
+				count = db.ExecuteScalarQuery("SELECT COUNT(0) FROM cache_critical_events WHERE PC_ALERT_LEVEL = 4");
+				db.Disconnect();
+			}
+			return count;
+		}
+
 		public void Stop()
 		{
 			sp.UnInitialize(null);
@@ -166,7 +181,7 @@ namespace Security.Tests
 				run.Setup(sql.Server, SqlStandIn.User, SqlStandIn.Password, "CollectorTest", smtp.Port);
 				Assert.True(run.Scan());
 				string[] rows = run.Rows();
-				Assert.Contains("4242 rule=Test 4242 level=3", rows);
+				Assert.Contains("4242 rule=Test 4242 level=4", rows);
 				Assert.Contains("7036 rule= level=0", rows);
 				string[] alerts = run.Alerts();
 				Assert.Single(alerts);
@@ -182,6 +197,8 @@ namespace Security.Tests
 				Assert.Equal(3, rows.Length);
 				Assert.Single(Array.FindAll(rows, r => r.StartsWith("4242 ")));
 				Assert.Single(run.Alerts());
+				// The archived critical event is counted in the daily digest.
+				Assert.Equal(1L, run.CriticalEvents());
 				run.Stop();
 			}
 		}
