@@ -337,7 +337,9 @@ namespace WindowsEventsBrowser
                 }
                 else if (string.Compare(method, "refreshCustomLogs", true) == 0)
                 {
-                    RefreshFiltersTree(false);
+                    // The rebuilt tree selects its first log: with no node selected, the page would
+                    // show the rows of the log selected before under whichever node gets selected.
+                    RefreshFiltersTree();
                     Framework.SetStatusBar("", -1, false);
                 }
                 else if (string.Compare(method, "fullRefresh", true) == 0)
@@ -1156,6 +1158,9 @@ namespace WindowsEventsBrowser
         {
             try
             {
+                // Mono selects the next node when the selected one is removed (an AfterSelect for
+                // each log while clearing); .NET raises none: clear the selection first.
+                navQueries.SelectedNode = null;
                 navQueries.Nodes.Clear();
 
                 List<LogTableInfo> eventsModels = DbStructureInfo.GetLogTablesInfo(allEvents);
