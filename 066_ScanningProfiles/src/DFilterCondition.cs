@@ -319,10 +319,6 @@ namespace ScanningProfiles
                             this.Initialize();
                             break;
                         }
-                    case selmcrmi.DbStructure.LogType.W3C:
-                        {
-                            break;
-                        }
                     case selmcrmi.DbStructure.LogType.OracleAuditTrail:
                         {
                             LANDETROLog.LogInfo("Loading Oracle Audit fields...", new object[0]);

@@ -349,7 +349,7 @@ namespace ScanningProfiles
         /// </summary>
         private void btnAdd_Click(object sender, EventArgs e)
         {
-            DFilterCondition fcondition = new DFilterCondition(LogType.IIS);
+            DFilterCondition fcondition = new DFilterCondition(LogType.DBConsoleLog);
             if (fcondition.ShowDialog() == DialogResult.OK)
             {
                 // The condition is added only when the dialog returns OK. Cancelling leaves the
@@ -374,7 +374,7 @@ namespace ScanningProfiles
             // itself, not a copy made here.
             if (lvRestrictions.SelectedIndices.Count > 0)
             {
-                DFilterCondition fcondition = new DFilterCondition(LogType.IIS);
+                DFilterCondition fcondition = new DFilterCondition(LogType.DBConsoleLog);
                 fcondition.FilterLine = filterLines[lvRestrictions.SelectedIndices[0]];
 
                 if (fcondition.ShowDialog() == DialogResult.OK)

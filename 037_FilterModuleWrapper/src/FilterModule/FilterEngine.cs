@@ -226,7 +226,6 @@ namespace FilterModuleWrapper
 				case FieldType.DateTime:
 				case FieldType.FIELD_TYPE_DATETIME_REGISTRY:
 				case FieldType.DateTimeBin:
-				case FieldType.DBTime:
 					DateTime? d = FieldDate(row, index, text);
 					DateTime v;
 					if (d.HasValue && ParseDate(type == FieldType.Time ? "1/1/1980 " + value : value, out v))

@@ -160,7 +160,9 @@ namespace ScanningProfiles.Dialogs
             // btnOk
             // 
             resources.ApplyResources(this.btnOk, "btnOk");
-            this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
+            // None: Mono closes a dialog as soon as the button sets DialogResult, before btnOk_Click
+            // validates; btnOk_Click sets OK once the condition is valid.
+            this.btnOk.DialogResult = System.Windows.Forms.DialogResult.None;
             this.btnOk.Name = "btnOk";
             this.btnOk.UseVisualStyleBackColor = true;
             this.btnOk.Click += new System.EventHandler(this.btnOk_Click);

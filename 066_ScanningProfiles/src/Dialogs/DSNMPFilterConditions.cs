@@ -922,9 +922,9 @@ namespace ScanningProfiles.Dialogs
 
         private void DSNMPFilterConditions_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // The OK button carries DialogResult.OK, so the form tries to close after every OK
-            // click; btnOk_Click leaves canClose false when validation fails, which cancels that
-            // close. The flag is reset at once so a later Cancel or close box is never blocked.
+            // btnOk_Click closes the dialog by setting DialogResult once the condition is valid
+            // and leaves canClose true. The flag is reset at once so a later Cancel or close box
+            // is never blocked.
             e.Cancel = !canClose;
             canClose = true;
         }
@@ -954,6 +954,9 @@ namespace ScanningProfiles.Dialogs
                     snmpOid = null;
                 }
             }
+            if (canClose)
+                DialogResult = DialogResult.OK;
+            canClose = true;
         }
 
         private void treeView_AfterSelect(object sender, TreeViewEventArgs e)

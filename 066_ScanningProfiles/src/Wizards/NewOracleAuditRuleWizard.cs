@@ -309,7 +309,7 @@ namespace ScanningProfiles.Wizards
 		{
 			if (lvRestrictions.SelectedIndices.Count > 0)
 			{
-				DFilterCondition dialog = new DFilterCondition(LogType.W3C);
+				DFilterCondition dialog = new DFilterCondition(LogType.OracleAudit);
 				dialog.FilterLine = filterLines[lvRestrictions.SelectedIndices[0]];
 				if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 				{

@@ -163,7 +163,7 @@ namespace ScanningProfiles.Wizards
         {
             // New filter
             ListViewItem ret = new ListViewItem(GetOpenBrackets(filter) + filter.FieldName);
-            ret.SubItems.Add(DW3CRuleProperties.FieldOperatorToString(filter.FieldOperator, filter.NotOperator));
+            ret.SubItems.Add(DSQLRuleProperties.FieldOperatorToString(filter.FieldOperator, filter.NotOperator));
             ret.SubItems.Add(filter.DisplayValue + GetCloseBrackets(filter));
             ret.SubItems.Add(LinkOpToString(filter.LineLinkOperator));
             ret.ImageIndex = 0; // Icon

@@ -30,6 +30,8 @@ namespace selmcrmi.DbStructure
 		/// <summary>W3C extended log files (w3celf_entries).</summary>
 		W3C = 1,
 		VIRTUAL_TEXT_LOG = W3C,
+		/// <summary>066's condition dialog: the W3C fields (its W3C callers pass W3C).</summary>
+		W3CLogFile = W3C,
 
 		/// <summary>Syslog messages (syslog_messages).</summary>
 		Syslog = 2,
@@ -72,8 +74,7 @@ namespace selmcrmi.DbStructure
 		sqlserver_erroros = 11,
 		sqlserver_erroros_el = 12,
 
-		/// <summary>066 tells these apart from W3C in one switch, so they keep their own values.</summary>
-		W3CLogFile = 13,
+		/// <summary>066 tells it apart from W3C in one switch, so it keeps its own value.</summary>
 		W3CEvents = 14,
 
 		ltUnknown = -1,

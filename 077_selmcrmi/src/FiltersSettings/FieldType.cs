@@ -27,12 +27,16 @@ namespace selmcrmi.FiltersSettings
 		DATE = Date,
 		datetime = Date,
 		FieldTypeDate = Date,
+		/// <summary>066's SNMP conditions: a date (date picker, "occurred" periods).</summary>
+		Custom = Date,
 
 		Time = 3,
 		TIME = Time,
 		time = Time,
 		FieldTypeTime = Time,
 		TimeOfDay = Time,
+		/// <summary>066's SNMP conditions: a time of day (time picker).</summary>
+		DBTime = Time,
 
 		DateTime = 4,
 		DATETIME = DateTime,
@@ -46,9 +50,6 @@ namespace selmcrmi.FiltersSettings
 		DateTimeBin = 7,
 		BOOL = 8,
 		YESNO = 9,
-		/// <summary>SNMP trap time as the database keeps it (066 lists it beside DateTime).</summary>
-		DBTime = 10,
-		Custom = 11,
 		SnmpTrap = 12,
 		Any = 13
 	}

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using FilterModuleWrapper;
+using ODBCModuleWrapper;
 using ScanningProfiles;
 using selmcrmi.FiltersSettings;
 using selmcrmi.RulesSettings;
@@ -274,6 +276,41 @@ namespace Security.Tests
 
 			Assert.Null(RuleCondition.Deserialize("", typeof(WindowsRuleCondition)));
 			Assert.Null(RuleCondition.Deserialize(null, typeof(SyslogCondition)));
+		}
+	}
+
+	/// <summary>A condition on the SNMP fields of the shipped rule columns, as the SNMP dialog makes it, against a trap row.</summary>
+	[Collection("database")]
+	public class SnmpRuleConditionTests
+	{
+		public SnmpRuleConditionTests(SqlStandIn sql)
+		{
+			sql.CreateDatabase("SnmpRuleTest");
+			SqlStandIn.UseDatabase(sql.Server, "SnmpRuleTest");
+		}
+
+		[Fact]
+		public void DateAndTimeFieldsMatchTheTrap()
+		{
+			DBAccessWr db = new DBAccessWr();
+			Assert.True(db.Connect());
+			ODBCRowWr row = db.CreateRecordSet("SELECT * FROM snmp_traps").CreateRowSet().AddRow();
+			DateTime at = new DateTime(2024, 3, 5, 14, 30, 0);
+			row.SetDateField(at, "DATE");
+			row.SetTimeField(at, "TIME");
+			// The dialog's date and time pickers give ToShortDateString and ToLongTimeString.
+			Filter filter = new Filter { IsRule = true };
+			foreach (RuleColumnInfo c in RulesConfigMgr.GetColumnsInfo(RuleType.snmpTraps))
+			{
+				if (c.SqlFieldName == "DATE" || c.SqlFieldName == "TIME")
+					filter.Lines.Add(new FilterLine { SqlFieldName = c.SqlFieldName, FieldType = c.FieldType, FieldOperator = FieldOperator.Equal,
+						Value = c.SqlFieldName == "DATE" ? at.ToShortDateString() : at.ToLongTimeString() });
+			}
+			Assert.Equal(2, filter.Lines.Count);
+			FilterWr f = new FilterWr();
+			f.CreateNewFilter();
+			f.InitFilter(filter);
+			Assert.True(f.IsMatch(row));
 		}
 	}
 }

@@ -352,12 +352,11 @@ namespace EventBrowserUtils.UI.Dialogs
 
         private void btnOk_Click(object sender, EventArgs e)
         {
-            // The OK button has DialogResult.OK, so the form starts closing after this handler
-            // returns. The validation result stored in canClose is what lets FormClosing allow or
-            // cancel that close.
-            if((this.canClose = this.ValidateFilter()))
+            // canClose stays true: the dialog closes only through the DialogResult set here.
+            if (this.ValidateFilter())
             {
                 UpdateFilter();
+                this.DialogResult = DialogResult.OK;
             }
         }
 
@@ -456,7 +455,9 @@ namespace EventBrowserUtils.UI.Dialogs
             // btnOk
             // 
             resources.ApplyResources(this.btnOk, "btnOk");
-            this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
+            // None: Mono closes a dialog as soon as the button sets DialogResult, before btnOk_Click
+            // validates; btnOk_Click sets OK once the filter is valid.
+            this.btnOk.DialogResult = System.Windows.Forms.DialogResult.None;
             this.btnOk.Name = "btnOk";
             this.btnOk.Click += new System.EventHandler(this.btnOk_Click);
             // 
