@@ -163,6 +163,19 @@ namespace CommonUtils.PropertyPage
 			ApplyChanges();
 		}
 
+		/// <summary>
+		/// A dialog shown again still has as its active control the control of a page that had the
+		/// focus (Escape leaves it there). Mono moves the focus while the derived dialog's Load
+		/// removes that page, before the tab control's selected index follows, and fails: the
+		/// focus goes to the tab control first.
+		/// </summary>
+		protected override void OnLoad(EventArgs e)
+		{
+			if (tabProperties.Contains(ActiveControl))
+				ActiveControl = tabProperties;
+			base.OnLoad(e);
+		}
+
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing && (components != null))
