@@ -254,6 +254,9 @@ namespace ScanningProfiles
     /// </summary>
     private void LoadProfilesTree()
     {
+      // Mono keeps a selected rule set node (a child) as SelectedNode after the clear; new rule
+      // sets would then go into that node's folder of another log type. Clear the selection first.
+      navProfiles.SelectedNode = null;
       navProfiles.Nodes.Clear();
       List<ProfileFolder> lstFolders = crmiProfilesManager.GetProfileFoldersByType(SelectedType);
       TreeNode nodeFolder;
