@@ -3,7 +3,8 @@
 
 Run from anywhere:  python3 build/ResxGen/resxgen.py [part folder ...]
 (no argument = every NNN_* part). Only missing .resx files are written; --force rewrites
-the ones this tool wrote before (they carry the marker comment below).
+the ones this tool wrote before (they carry the marker comment below), keeping the entries
+written there by hand (<comment>by hand</comment>).
 
 What it writes, beside the class that asks for it:
 - Properties/Resources.resx (or <file>.resx beside any strongly-typed resources class):
@@ -24,7 +25,7 @@ import os
 import re
 import struct
 import sys
-from xml.sax.saxutils import escape
+from xml.sax.saxutils import escape, unescape
 
 ROOT = os.path.abspath(os.path.join(os.path.dirname(__file__), '..', '..'))
 TOOL = os.path.dirname(os.path.abspath(__file__))
@@ -134,9 +135,12 @@ def words(name, keep_case=False):
             break
     for suf in ['ToolStripMenuItem', 'MenuItem', 'ToolStripButton', 'Button', 'Label', 'CheckBox', 'Column',
                 'RadioButton', 'TabPage', 'GroupBox', 'LinkLabel', 'Link', 'Btn', 'Lbl']:
-        if base.endswith(suf) and len(base) > len(suf):
-            base = base[:-len(suf)]
+        m = re.fullmatch(r'(.+?)' + suf + (r'\d*' if 'Item' in suf else ''), base)   # 'findToolStripMenuItem1' too
+        if m:
+            base = m.group(1)
             break
+    if len(base) > 1 and base[0].islower() and base[1:].isupper():
+        return base.upper()            # 'aNDToolStripMenuItem' -> 'AND' (an upper-case word, first letter lowered)
     parts = re.findall(r'[A-Z]+(?=[A-Z][a-z]|\d|\b|_)|[A-Z]?[a-z]+|[A-Z]+|\d+', base.replace('_', ' '))
     if not parts:
         return name
@@ -148,7 +152,11 @@ def words(name, keep_case=False):
             out.append(p[:1].upper() + p[1:])
         else:
             out.append(p if keep_case else p.lower())
+    out = [p.upper() if p.upper() in ACRONYMS else p for p in out]          # 'btnOk' -> 'OK', 'Faq' -> 'FAQ'
     return re.sub(r'\b([Ww]) 3 [Cc]\b', 'W3C', ' '.join(out))   # 'chkInheritW3CLogs' -> 'Inherit W3C logs'
+
+
+ACRONYMS = {'OK', 'FAQ', 'ID', 'OID', 'SQL', 'IP', 'DNS', 'SMTP', 'SNMP', 'UDP', 'TCP', 'HTML', 'CSV', 'XML', 'ISA', 'SID', 'MIB'}
 
 
 def doc_text(comment_lines):
@@ -169,7 +177,7 @@ def doc_text(comment_lines):
     t = '\n'.join(lines)
     for a, b in (('&lt;', '<'), ('&gt;', '>'), ('&quot;', '"'), ('&apos;', "'"), ('&amp;', '&')):
         t = t.replace(a, b)
-    return t
+    return t.replace('\\n', '\n')     # a recorded '\n' is a line break of the text
 
 # ---------------------------------------------------------------- binary blobs
 
@@ -430,6 +438,7 @@ TYPES = {
     'int': 'System.Int32, mscorlib',
     'AutoSizeMode': 'System.Windows.Forms.AutoSizeMode, System.Windows.Forms',
     'Padding': 'System.Windows.Forms.Padding, System.Windows.Forms',
+    'Align': 'System.Drawing.ContentAlignment, System.Drawing',
 }
 
 
@@ -557,6 +566,27 @@ def has_subclass(cls):
     base_of(cls)
     return cls.split('.')[-1] in BASES.values()
 
+OWN_HEIGHTS = None
+
+
+def own_height(t):
+    """Height that class t (a control of the tree) gives itself: Size = new Size(w, h) in its code,
+    else $this.Size of its .resx; None for other classes."""
+    global OWN_HEIGHTS
+    if OWN_HEIGHTS is None:
+        OWN_HEIGHTS = {}
+        pat = re.compile(r'(?:^|[\s;{])(?:this\.)?Size\s*=\s*new\s+(?:System\.Drawing\.)?Size\s*\(\s*\d+\s*,\s*(\d+)\s*\)', re.M)
+        for f in sorted(glob.glob(os.path.join(ROOT, '[0-9][0-9][0-9]_*', 'src', '**', '*.cs'), recursive=True)):
+            text = open(f, encoding='utf-8-sig', errors='replace').read()
+            c = re.search(r'\bclass\s+(\w+)', strip_code(text))
+            m = pat.search(text)
+            r = re.sub(r'(\.Designer)?\.cs$', '.resx', f)
+            if not m and os.path.exists(r):
+                m = re.search(r'<data name="\$this\.Size"[^>]*>\s*<value>\d+, (\d+)</value>', open(r, encoding='utf-8', errors='replace').read())
+            if c and m:
+                OWN_HEIGHTS.setdefault(c.group(1), int(m.group(1)))
+    return OWN_HEIGHTS.get(simple(t))
+
 # ---------------------------------------------------------------- control kinds
 
 def simple(t):
@@ -673,19 +703,19 @@ class Designer:
             for c in (m.group(1) or m.group(2)).split(','):
                 if c.strip():
                     self.items.add(self.norm(c))
-        for m in re.finditer(r'resources\.ApplyResources\(\s*([\w.]+)\s*,\s*"([^"]*)"\s*\)', b):
+        for m in re.finditer(r'(?:resources|componentResourceManager)\.ApplyResources\(\s*([\w.]+)\s*,\s*"([^"]*)"\s*\)', b):
             self.applied.append((self.norm(m.group(1)), m.group(2)))
         for m in re.finditer(r'(?:this\.)?(\w+)\.Images\.SetKeyName\(\s*(\d+)', b):
             self.keycount[m.group(1)] = max(self.keycount.get(m.group(1), 0), int(m.group(2)) + 1)
         self.states = set(re.findall(r'\.StateImageList\s*=\s*(?:this\.)?(\w+)', b))
         for m in re.finditer(r'(?:this\.)?(\w+)\.ImageSize\s*=\s*new\s+System\.Drawing\.Size\(\s*(\d+)\s*,\s*(\d+)', b):
             self.imgsize[m.group(1)] = (int(m.group(2)), int(m.group(3)))
-        for m in re.finditer(r'\(\s*\(?\s*([\w.<>, ]+?)\s*\)\s*\(?\s*resources\.GetObject\(\s*"([^"]*)"', b):
+        for m in re.finditer(r'\(\s*\(?\s*([\w.<>, ]+?)\s*\)\s*\(?\s*(?:resources|componentResourceManager)\.GetObject\(\s*"([^"]*)"', b):
             self.getobj.append((m.group(2), m.group(1).replace(' ', '')))
-        for m in re.finditer(r'resources\.GetObject\(\s*"([^"]*)"', b):
+        for m in re.finditer(r'(?:resources|componentResourceManager)\.GetObject\(\s*"([^"]*)"', b):
             if not any(k == m.group(1) for k, _ in self.getobj):
                 self.getobj.append((m.group(1), 'object'))
-        for m in re.finditer(r'resources\.GetString\(\s*"([^"]*)"', b):
+        for m in re.finditer(r'(?:resources|componentResourceManager)\.GetString\(\s*"([^"]*)"', b):
             self.getstr.append(m.group(1))
         for m in re.finditer(r'(?:this\.)?(\w+)\.Nodes\.AddRange\(\s*new\s+[\w.]+\s*\[\s*\]\s*\{([^}]*)\}', b):
             self.nodes[m.group(1)] = [self.norm(c) for c in m.group(2).split(',') if c.strip()]
@@ -769,7 +799,9 @@ class Layout:
         if self.d.sets(name, 'Dock', 'Location'):
             return
         self.put(name, 'Dock', 'Dock', dock)
-        if dock != 'Fill':
+        if dock != 'Fill' or name in self.d.children:
+            # a filling container too: under Mono its controls take their anchors from its size
+            # before it fills its parent
             self.put(name, 'Size', 'Size', '%d, %d' % (w, h))
 
     def height_of(self, name, w):
@@ -783,7 +815,9 @@ class Layout:
             return 8 if 'placeholder' in name.lower() else (2 if simple(self.d.type_of(name)) == 'Label' else 1)
         if k == 'big' and self.d.rows(name):
             return max(150, 60 + 24 * self.d.rows(name))   # a title and every node in view
-        return {'label': 20, 'check': 24, 'input': 21, 'button': 23, 'header': 56, 'note': 40, 'bottom': 24}.get(k, 150)
+        h = {'label': 20, 'check': 24, 'input': 21, 'button': 23, 'header': 56, 'note': 40, 'bottom': 24}.get(k, 150)
+        own = own_height(self.d.type_of(name)) if k in ('big', 'header') else None
+        return own if own and own < h else h      # a control of the tree no taller than it makes itself
 
     def content_height(self, parent, w):
         kids = self.d.children.get(parent, [])
@@ -800,6 +834,13 @@ class Layout:
                 if not dry:
                     self.layout(c, w - 8)
             return 0
+        if ptype in ('Wizard', 'OverlappedControl'):
+            # one page (panel) shown at a time, each filling it
+            for c in kids if not dry else []:
+                self.dock(c, 'Fill', w, 400)
+                if c in self.d.children:
+                    self.layout(c, w)
+            return 400
         if ptype == 'NavigationControl':
             # NavigationControl stacks its children at the top; under Mono only docked ones stack
             # (else the last one covers the others): Dock=Top and a height each.
@@ -889,11 +930,28 @@ class Layout:
     def below_inherited(self, kids, kinds, w, dry):
         # The base class's own controls (a title) take the top: own controls go below them.
         y = INHERITED_TOP
+        bigs = [c for c in kids if kinds[c] == 'big']
+        if len(bigs) == 1 and len(kids) > 1 and all(kinds[c] == 'label' for c in kids if c not in bigs):
+            # one list (or chart) and the labels the code shows in its place (loading, empty): over it
+            for c in kids if not dry else []:
+                if c in bigs:
+                    self.place(c, MARGIN, y, w - 2 * MARGIN, 100, 'Top, Bottom, Left, Right')
+                    if c in self.d.children:
+                        self.layout(c, w - 2 * MARGIN)
+                    continue
+                if self.key(c):
+                    self.r.entries.pop(self.key(c) + '.AutoSize', None)
+                self.put(c, 'AutoSize', 'bool', 'False')
+                self.put(c, 'TextAlign', 'Align', 'MiddleCenter')
+                self.place(c, MARGIN, y + 28, w - 2 * MARGIN, 22, 'Top, Left, Right')
+            return y + 100 + ROW
         for c in reversed(kids):
             h = 100 if kinds[c] == 'big' else self.height_of(c, w - 2 * MARGIN)
             if not dry:
                 if kinds[c] == 'big':
                     self.place(c, MARGIN, y, w - 2 * MARGIN, h, 'Top, Bottom, Left, Right')
+                    if c in self.d.children:
+                        self.layout(c, w - 2 * MARGIN)     # its own controls, else all at 0, 0
                 else:
                     self.place(c, MARGIN, y, min(w - 2 * MARGIN, 32) if simple(self.d.type_of(c)) == 'PictureBox' else w - 2 * MARGIN, min(h, 32), 'Top, Left, Right')
             y += h + ROW
@@ -951,6 +1009,20 @@ class Layout:
                     self.place(c, MARGIN, py, 32, 32)
                 py += 32 + ROW
             X = 2 * MARGIN + 32
+        # an InfoPage (a wizard's welcome or last page) fills the page: the page's own controls go
+        # in its text column (left of it its picture), below its title and text
+        infos = [c for c in order if simple(self.d.type_of(c)) == 'InfoPage']
+        if infos:
+            order = [c for c in order if c not in infos]
+            for c in infos if not dry else []:
+                self.dock(c, 'Fill', w, 400)
+            X, y = 176, max(y, 150)
+        # headers dock at the top whatever their place in the order: the rest goes below them
+        for c in [c for c in order if kinds[c] == 'header']:
+            if not dry:
+                self.edge(c, 'header', w)
+            y += self.height_of(c, w)
+        order = [c for c in order if kinds[c] != 'header']
         i = 0
         last_button_row = None
         while i < len(order):
@@ -1263,6 +1335,10 @@ def text_for(d, name, kids_visual):
         return ''
     if re.fullmatch(r'(columnHeader|column|col|ch)\d*', name, re.I):
         return 'Column'
+    if re.fullmatch(r'\d+', words(name)):
+        # groupBox1, tabPage2, toolStripLabel1: a number is no text; blank unless written by hand
+        print('  ! %s: no text from its name (blank unless written by hand)' % name)
+        return ''
     if k == 'label' and t != 'ActionLinkLabel' and not t.endswith('LinkLabel'):
         return words(name) + ':' if name.lower().endswith(('name', 'path', 'server', 'user', 'password')) else words(name)
     return words(name)
@@ -1330,7 +1406,9 @@ def designer_resx(d, resx, resx_dir, cls):
         if simple(t) == 'ColumnHeader' and not d.sets(name, 'Width'):
             resx.typed(key + '.Width', 'int', '150')
         if simple(t).startswith('DataGridView') and simple(t).endswith('Column') and not d.sets(name, 'HeaderText'):
-            resx.string(key + '.HeaderText', words(name))
+            # an image column and an unnamed one (Column1) show no header text
+            anon = simple(t) == 'DataGridViewImageColumn' or re.fullmatch(r'[Cc]olumn\d*', name.split('.')[-1])
+            resx.string(key + '.HeaderText', '' if anon else words(name))
         if k == 'label' and not d.sets(name, 'AutoSize'):
             pass
         if simple(t) in ('CheckBox', 'RadioButton', 'Label', 'LinkLabel', 'ActionLinkLabel') and not d.sets(name, 'AutoSize') and k != 'line':
@@ -1345,7 +1423,11 @@ def designer_resx(d, resx, resx_dir, cls):
             if not form:
                 h = lay.layout('$this', 300 if False else nominal)
                 if not d.sets('$this', 'Size', 'ClientSize') and '$this' in lay.keys:
-                    resx.typed('$this.Size', 'Size', '%d, %d' % (nominal, h if lay.bar else max(h, 150)))
+                    # only a strip (a tool bar), and its code adds no controls later (pages): a strip's height
+                    added = sum(len(re.findall(r'Controls\.Add\(|\.Parent\s*=\s*this\b', d.project.text[f]))
+                                for f in class_files_of(d.project, cls.split('.')[-1]))
+                    strips = all(d.kind_of(c) == 'strip' for c in d.children.get('$this', [])) and added == d.body.count('Controls.Add(')
+                    resx.typed('$this.Size', 'Size', '%d, %d' % (nominal, 25 if strips else h if lay.bar else max(h, 150)))
             else:
                 kids = [c for c in d.children.get('$this', []) if d.kind_of(c) not in ('none', 'tsitem')]
                 docked = kids and not any(d.kind_of(c) in ('label', 'check', 'input', 'button') for c in kids)
@@ -1395,11 +1477,20 @@ def designer_resx(d, resx, resx_dir, cls):
         elif st == 'TreeNode':
             resx.binary(key, nrbf_treenode(words(key.rsplit('.', 1)[0])))
         elif st in ('string', 'String', 'object'):
-            resx.string(key, words(key.split('.')[-1]) if '.' in key else key)
+            resx.string(key, string_text(key))
         else:
             print('  ! GetObject(%r) of type %s left out' % (key, typ))
     for key in d.getstr:
-        resx.string(key, words(key.split('.')[-1]))
+        resx.string(key, string_text(key))
+
+
+def string_text(key):
+    """Designer string key: a list item (x.Items, x.Items1 ...) is what the code's use of the list
+    gives, known only by reading it: blank unless written by hand; else the words of the key."""
+    if re.search(r'\.Items\d*$', key):
+        print('  ! %s: list item blank unless written by hand' % key)
+        return ''
+    return words(key.split('.')[-1]) if '.' in key else key
 
 
 def item_text(project, key):
@@ -1441,7 +1532,7 @@ def format_args(project):
     counts = {}
     for t in project.text.values():
         s = strip_code(t)
-        for m in re.finditer(r'\bFormat\(\s*(?:[\w.:]+\.)?Resources\.(\w+)\s*([,)])', s):
+        for m in re.finditer(r'\b(?:Append)?Format\(\s*(?:[\w.:]+\.)?Resources\.(\w+)\s*([,)])', s):
             n, depth, i = 0, 0, m.end() - 1
             if m.group(2) == ',':
                 while i < len(s):
@@ -1459,7 +1550,7 @@ def format_args(project):
     return counts
 
 
-def properties_resx(text, resx, resx_dir, fmt={}):
+def properties_resx(text, resx, resx_dir, fmt={}, tokens=set()):
     lines = text.split('\n')
     comment = []
     for i, ln in enumerate(lines):
@@ -1479,6 +1570,10 @@ def properties_resx(text, resx, resx_dir, fmt={}):
                 if t is not None and prop in fmt and any(int(x) >= fmt[prop] for x in re.findall(r'(?<!\{)\{(\d+)', t)):
                     # another version's text: it wants more arguments than this code passes (FormatException)
                     print('  ! %s: recorded text wants more arguments than its Format calls pass; text from the name' % prop)
+                    t = None
+                if t is not None and not set(re.findall(r'%[A-Z_]+%', t)) <= tokens:
+                    # another version's text: its %NAME% tokens are filled by no code of this part
+                    print('  ! %s: recorded text has %%NAME%% tokens that no code fills; text from the name' % prop)
                     t = None
                 if t is None:
                     t = words(prop) + (': ' + ' '.join('{%d}' % j for j in range(fmt[prop])) if fmt.get(prop) else '')
@@ -1516,6 +1611,14 @@ def write(path, resx, force):
         old = open(path, encoding='utf-8', errors='replace').read()
         if MARKER not in old or not force:
             return False
+        # an entry written by hand (<comment>by hand</comment>) stays as it is; a Dock written by
+        # hand drops the written Anchor, and the other way round (setting one resets the other)
+        for m in re.finditer(r'  <data name="([^"]*)"(?:(?!</data>).)*?<comment>by hand</comment>\s*</data>\n', old, re.S):
+            name = unescape(m.group(1), {'&quot;': '"'})
+            resx.entries[name] = m.group(0)
+            other = {'.Dock': '.Anchor', '.Anchor': '.Dock'}.get(name[name.rfind('.'):])
+            if other and '<comment>by hand' not in resx.entries.get(name[:name.rfind('.')] + other, '<comment>by hand'):
+                del resx.entries[name[:name.rfind('.')] + other]
     with open(path, 'w', encoding='utf-8', newline='\n') as fh:
         fh.write(resx.text())
     return True
@@ -1533,8 +1636,9 @@ def run_project(folder, force):
             name = base[:-len('.Designer.cs')] if base.endswith('.Designer.cs') else base[:-3]
             path = os.path.join(os.path.dirname(f), name + '.resx')
             r = wanted.setdefault(path, (Resx(), m.group(1)))[0]
-            properties_resx(t, r, os.path.dirname(path), format_args(p))
-        for m2 in re.finditer(r'ComponentResourceManager\s*\(\s*typeof\s*\(\s*([\w.]+)\s*\)\s*\)', t):
+            properties_resx(t, r, os.path.dirname(path), format_args(p),
+                            {k for f2, t2 in p.text.items() if not f2.endswith('.Designer.cs') for k in re.findall(r'%[A-Z_]+%', t2)})
+        for m2 in re.finditer(r'ComponentResourceManager\s*\(\s*typeof\s*\(\s*(?:global::)?([\w.]+)\s*\)\s*\)', t):
             expr = m2.group(1)
             cls = None
             for full, off in classes_in(t):

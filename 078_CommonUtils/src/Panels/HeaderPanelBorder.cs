@@ -73,13 +73,12 @@ namespace CommonUtils.Panels
 			// 
 			this.linkQLConsole.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
 			this.linkQLConsole.LinkBehavior = System.Windows.Forms.LinkBehavior.HoverUnderline;
-			this.linkQLConsole.Location = new System.Drawing.Point(220, 7);
+			this.linkQLConsole.Location = new System.Drawing.Point(185, 7);
 			this.linkQLConsole.Name = "linkQLConsole";
-			this.linkQLConsole.Size = new System.Drawing.Size(125, 15);
+			this.linkQLConsole.Size = new System.Drawing.Size(160, 15);
 			this.linkQLConsole.TabIndex = 0;
 			this.linkQLConsole.TabStop = true;
 			this.linkQLConsole.Text = "Quick Launch Console";
-			this.linkQLConsole.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
 			this.linkQLConsole.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkQLConsole_LinkClicked);
 			// 
 			// linkHelp
@@ -92,7 +91,6 @@ namespace CommonUtils.Panels
 			this.linkHelp.TabIndex = 1;
 			this.linkHelp.TabStop = true;
 			this.linkHelp.Text = "Help";
-			this.linkHelp.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
 			this.linkHelp.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkHelp_LinkClicked);
 			// 
 			// HeaderPanelBorder
