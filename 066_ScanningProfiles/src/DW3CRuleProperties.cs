@@ -363,18 +363,21 @@ namespace ScanningProfiles
                     if (!not) return Properties.Resources.OperatorEqual;
                     return Properties.Resources.OperatorNotEqual;
 
-                case FieldOperator.GreaterThanEqual:
+                case FieldOperator.GreaterThan:
                     return Properties.Resources.GreaterThan;
 
-                case FieldOperator.LessThanEqual:
+                case FieldOperator.LessThan:
                     return Properties.Resources.LessThan;
 
-                case FieldOperator.Like:
+                case FieldOperator.Contains:
                     if (!not) return Properties.Resources.OperatorContains;
                     return Properties.Resources.OperatorNotContains;
 
-                case FieldOperator.StrictLike:
+                case FieldOperator.Like:
                     return Properties.Resources.OperatorLike;
+
+                case FieldOperator.Occured:
+                    return Properties.Resources.OperatorOccured;
 
                 case FieldOperator.InSet:
                     if (!not) return Properties.Resources.ValueInSet;

@@ -161,7 +161,7 @@ namespace ScanningProfiles
             // "x )".
             ListViewItem item = new ListViewItem(GetOpenBrackets(filter) + filter.FieldName);
 
-            item.SubItems.Add(FieldOperatorToString(filter.FieldOperator, filter.NotOperator));
+            item.SubItems.Add(DW3CRuleProperties.FieldOperatorToString(filter.FieldOperator, filter.NotOperator));
             item.SubItems.Add(filter.DisplayValue + GetCloseBrackets(filter));
             item.SubItems.Add(LinkOpToString(filter.LineLinkOperator));
             item.ImageIndex = 0;

@@ -65,7 +65,7 @@ namespace ScanningProfiles.PropertyPages
             // operator, value (with closing brackets), link operator. RetrieveVirtualItem blanks
             // sub-item 3 by position.
             ListViewItem item = new ListViewItem(GetOpenBrackets(filter) + filter.FieldName);
-            item.SubItems.Add(DSQLRuleProperties.FieldOperatorToString(filter.FieldOperator, filter.NotOperator));
+            item.SubItems.Add(DW3CRuleProperties.FieldOperatorToString(filter.FieldOperator, filter.NotOperator));
             item.SubItems.Add(filter.DisplayValue + GetCloseBrackets(filter));
             item.SubItems.Add(LinkOpToString(filter.LineLinkOperator));
             item.ImageIndex = 0;

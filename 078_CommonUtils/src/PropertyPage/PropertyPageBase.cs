@@ -173,6 +173,10 @@ namespace CommonUtils.PropertyPage
 		{
 			if (tabProperties.Contains(ActiveControl))
 				ActiveControl = tabProperties;
+			// OK's own handler goes after the derived dialog's: a message box of its validation
+			// would otherwise run the queued close before the dialog's flag could refuse it.
+			btnOK.Click -= btnOK_Click;
+			btnOK.Click += btnOK_Click;
 			base.OnLoad(e);
 		}
 

@@ -255,6 +255,16 @@ namespace Security.Tests
 		}
 
 		[Fact]
+		public void ConditionListsShowTheOperatorTheConditionDialogStores()
+		{
+			// DFilterCondition stores GreaterThan, Contains and Like; the W3C, SQL Server, Oracle and
+			// Windows condition lists show each through this function.
+			Assert.Equal(">", DW3CRuleProperties.FieldOperatorToString(FieldOperator.GreaterThan, false));
+			Assert.Equal("CONTAINS", DW3CRuleProperties.FieldOperatorToString(FieldOperator.Contains, false));
+			Assert.Equal("IS LIKE", DW3CRuleProperties.FieldOperatorToString(FieldOperator.Like, false));
+		}
+
+		[Fact]
 		public void SyslogConditionRoundTripsAndEmptyTagIsNull()
 		{
 			SyslogCondition condition = new SyslogCondition();

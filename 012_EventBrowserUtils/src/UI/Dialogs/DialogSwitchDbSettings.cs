@@ -515,9 +515,10 @@ namespace EventBrowserUtils.UI.Dialogs
             }
 
             // DialogResult is set to OK even when the check failed. In that case canClose is
-            // false, so this Close is refused and the dialog stays open.
+            // false, so this close is refused and the dialog stays open. Setting it is the one
+            // close attempt: under Mono a Close() after it was a second one, which the flipped
+            // flag let through.
             DialogResult = DialogResult.OK;
-            this.Close();
         }
 
         /// <summary>
