@@ -418,8 +418,10 @@ namespace SNMPTrapsEventsBrowser
                 count = dataLayer.GetCount();
                 LANDETROLog.LogInfo("Count: " + count);
                 // Updates the title and navigation bar as soon as the count is known, before the
-                // slower data query finishes.
-                Invoke(new OnSetCountDelegate(OnSetCount), count);
+                // slower data query finishes. Posted, not run here: under Mono, Invoke from the
+                // refresh that the page starts while it loads runs at once on this thread, before
+                // OnSelect marks the page selected, and its count never reaches the status bar.
+                BeginInvoke(new OnSetCountDelegate(OnSetCount), count);
             }
             catch (Exception ex)
             {

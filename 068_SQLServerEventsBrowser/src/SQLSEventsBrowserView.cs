@@ -530,7 +530,9 @@ namespace SQLServerEventsBrowser
 
                 // The count is shown on the UI thread before the data query starts. The header and
                 // paging update while the page is still loading.
-                Invoke(new OnSetCountDelegate(OnSetCount), count);
+                // Posted: under Mono, Invoke from the refresh started while the page loads runs
+                // at once on this thread, before OnSelect, and the count never reaches the status bar.
+                BeginInvoke(new OnSetCountDelegate(OnSetCount), count);
             }
             catch (Exception ex)
             {

@@ -546,7 +546,9 @@ namespace SyslogEventsBrowser
                 count = dataLayer.GetCount();
                 LANDETROLog.LogInfo("Count: " + count);
                 // Shows the total as soon as it is known, before the page itself has arrived.
-                Invoke(new OnSetCountDelegate(OnSetCount), count);
+                // Posted: under Mono, Invoke from the refresh started while the page loads runs
+                // at once on this thread, before OnSelect, and the count never reaches the status bar.
+                BeginInvoke(new OnSetCountDelegate(OnSetCount), count);
             }
             catch (Exception ex)
             {

@@ -547,7 +547,9 @@ namespace W3CEventsBrowser
             {
                 count = this.dataLayer.GetCount();
                 LANDETROLog.LogInfo("Count: " + count);
-                this.Invoke(new OnSetCountDelegate(OnSetCount), count);
+                // Posted: under Mono, Invoke from the refresh started while the page loads runs
+                // at once on this thread, before OnSelect, and the count never reaches the status bar.
+                this.BeginInvoke(new OnSetCountDelegate(OnSetCount), count);
             }
             catch (Exception ex)
             {

@@ -305,7 +305,12 @@ namespace EventsManagerStatus.MonitorPanels
 
         private void backgroundWorkerRefreshData_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            dataGridView.Invoke(delegateSetNewData);
+            // The first refresh comes before the Job Activity view is shown: the grid has no window
+            // to Invoke on yet, and the "Loading..." label would stay.
+            if (dataGridView.IsHandleCreated)
+                dataGridView.Invoke(delegateSetNewData);
+            else
+                SetNewData();
         }
 
         private void dataGridView_CellValueNeeded(object sender, DataGridViewCellValueEventArgs e)
