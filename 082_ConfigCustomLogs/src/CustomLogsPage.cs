@@ -17,9 +17,6 @@ namespace ConfigCustomLogs
     [PagePart]
     public class CustomLogsPage : PageControl
     {
-        // Custom logs share one index range with this log type (as in DWindowsRuleProperties).
-        private const int extendedLogsType = 8;
-
         private UserRightsPolicy userRights = null;
         private ActionsNavigationPanel navCommonTasks = new ActionsNavigationPanel();
         private ActionLinkLabel actionNewLog = new ActionLinkLabel();
@@ -70,19 +67,9 @@ namespace ConfigCustomLogs
 
         private void actionNewLog_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            DNewCustomLog dlg = new DNewCustomLog();
-            if (dlg.ShowDialog() == DialogResult.OK)
+            LogTableInfo info = DNewCustomLog.AddLog();
+            if (info != null)
             {
-                LogTableInfo info = new LogTableInfo();
-                info.DisplayString = "";
-                info.LogName = dlg.LogName;
-                info.Type = LogType.custom;
-                info.TableName = "CUSTOM_LOGS";
-                info.Index = Math.Max(
-                    DbStructureInfo.GetMaxIndexForType(info.Type),
-                    DbStructureInfo.GetMaxIndexForType((LogType)extendedLogsType)) + 1;
-                DbStructureInfo.AddLogTableInfo(info);
-                CustomLogsFilters.AddCustomLogFilter(info.LogName);
                 AuditOperation.LogInfo("Custom Event Logs : New custom log", info.LogName);
                 LoadLogs();
             }

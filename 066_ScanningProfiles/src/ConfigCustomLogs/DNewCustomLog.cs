@@ -60,6 +60,27 @@ namespace ConfigCustomLogs
 			set { this.edLogName.Text = value; }
 		}
 
+		/// <summary>
+		/// Asks for a name and files the new custom log as DWindowsRuleProperties.btnAddCustom_Click
+		/// does: its index follows the highest of the custom logs and of log type 8, which share one
+		/// range. Null when the dialog is cancelled.
+		/// </summary>
+		public static LogTableInfo AddLog()
+		{
+			DNewCustomLog dlg = new DNewCustomLog();
+			if (dlg.ShowDialog() != DialogResult.OK)
+				return null;
+			LogTableInfo info = new LogTableInfo();
+			info.DisplayString = "";
+			info.LogName = dlg.LogName;
+			info.Type = LogType.custom;
+			info.TableName = "CUSTOM_LOGS";
+			info.Index = Math.Max(DbStructureInfo.GetMaxIndexForType(info.Type), DbStructureInfo.GetMaxIndexForType((LogType)8)) + 1;
+			DbStructureInfo.AddLogTableInfo(info);
+			CustomLogsFilters.AddCustomLogFilter(info.LogName);
+			return info;
+		}
+
 		private void btnOK_Click(object sender, EventArgs e)
 		{
 			if (LogName.Length == 0)

@@ -20,8 +20,6 @@ namespace ScanningProfiles.Wizards
     /// </summary>
     public class NewWindowsRuleWizard : NewRuleWizardBase
     {
-        // Same value as DWindowsRuleProperties.extendedLogsType: custom and extended logs share one index range.
-        private const int extendedLogsType = 8;
 
         private WizardPage wizardPageConditions;
         private WizardPage wizardPageLogs;
@@ -269,22 +267,12 @@ namespace ScanningProfiles.Wizards
             }
         }
 
-        /// <summary>Adds a custom log the way DWindowsRuleProperties.btnAddCustom_Click does.</summary>
+        /// <summary>Adds a custom log through DNewCustomLog.AddLog.</summary>
         private void btnAddCustom_Click(object sender, EventArgs e)
         {
-            DNewCustomLog dlg = new DNewCustomLog();
-            if (dlg.ShowDialog() == DialogResult.OK)
+            LogTableInfo info = DNewCustomLog.AddLog();
+            if (info != null)
             {
-                LogTableInfo info = new LogTableInfo();
-                info.DisplayString = "";
-                info.LogName = dlg.LogName;
-                info.Type = LogType.custom;
-                info.TableName = "CUSTOM_LOGS";
-                info.Index = Math.Max(
-                    DbStructureInfo.GetMaxIndexForType(info.Type),
-                    DbStructureInfo.GetMaxIndexForType((LogType)extendedLogsType)) + 1;
-                DbStructureInfo.AddLogTableInfo(info);
-                CustomLogsFilters.AddCustomLogFilter(info.LogName);
                 logsCheckTreeView.RefreshTree();
                 customLogAdded = true;
                 Audit.LogInfoDB(AuditAreaType.Profiles_Direct, String.Format(Resources.AuditCreateCustomLog, info.LogName));
