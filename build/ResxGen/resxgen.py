@@ -513,25 +513,30 @@ class Project:
                 self.class_files.setdefault(full, []).append(f)
 
 
-ALL_FIELDS = None
+TREE_SOURCES = None
+
+
+def tree_sources():
+    """[(path, text)] of every .cs file of the parts' src folders, read once."""
+    global TREE_SOURCES
+    if TREE_SOURCES is None:
+        TREE_SOURCES = []
+        for f in glob.glob(os.path.join(ROOT, '[0-9][0-9][0-9]_*', 'src', '**', '*.cs'), recursive=True):
+            try:
+                TREE_SOURCES.append((f, open(f, encoding='utf-8-sig', errors='replace').read()))
+            except OSError:
+                pass
+    return TREE_SOURCES
 
 
 def field_type(project, name):
     """Declared type of a field named name (this project first, then the whole tree)."""
-    global ALL_FIELDS
     pat = re.compile(r'(?:^|[\s;{])(?:(?:private|protected|internal|public|readonly)\s+)+([\w.<>]+)\s+' + re.escape(name) + r'\s*;', re.M)
     for t in project.text.values():
         m = pat.search(t)
         if m:
             return m.group(1)
-    if ALL_FIELDS is None:
-        ALL_FIELDS = []
-        for f in glob.glob(os.path.join(ROOT, '[0-9][0-9][0-9]_*', 'src', '**', '*.cs'), recursive=True):
-            try:
-                ALL_FIELDS.append(open(f, encoding='utf-8-sig', errors='replace').read())
-            except OSError:
-                pass
-    for t in ALL_FIELDS:
+    for _, t in tree_sources():
         m = pat.search(t)
         if m:
             return m.group(1)
@@ -545,8 +550,8 @@ def base_of(cls):
     global BASES
     if BASES is None:
         BASES = {}
-        for f in glob.glob(os.path.join(ROOT, '[0-9][0-9][0-9]_*', 'src', '**', '*.cs'), recursive=True):
-            for m in re.finditer(r'\bclass\s+(\w+)\s*:\s*([\w.]+)', open(f, encoding='utf-8-sig', errors='replace').read()):
+        for _, text in tree_sources():
+            for m in re.finditer(r'\bclass\s+(\w+)\s*:\s*([\w.]+)', text):
                 BASES.setdefault(m.group(1), m.group(2).split('.')[-1])
     return BASES.get(cls.split('.')[-1], '')
 
@@ -576,8 +581,7 @@ def own_height(t):
     if OWN_HEIGHTS is None:
         OWN_HEIGHTS = {}
         pat = re.compile(r'(?:^|[\s;{])(?:this\.)?Size\s*=\s*new\s+(?:System\.Drawing\.)?Size\s*\(\s*\d+\s*,\s*(\d+)\s*\)', re.M)
-        for f in sorted(glob.glob(os.path.join(ROOT, '[0-9][0-9][0-9]_*', 'src', '**', '*.cs'), recursive=True)):
-            text = open(f, encoding='utf-8-sig', errors='replace').read()
+        for f, text in sorted(tree_sources()):
             c = re.search(r'\bclass\s+(\w+)', strip_code(text))
             m = pat.search(text)
             r = re.sub(r'(\.Designer)?\.cs$', '.resx', f)
@@ -1236,12 +1240,7 @@ def dialog_files(project, short):
     fs = class_files_of(project, short)
     if fs:
         return [(f, project.text[f]) for f in fs]
-    out = []
-    for f in glob.glob(os.path.join(ROOT, '[0-9][0-9][0-9]_*', 'src', '**', '*.cs'), recursive=True):
-        t = open(f, encoding='utf-8-sig', errors='replace').read()
-        if re.search(r'\bclass\s+' + re.escape(short) + r'\b', t):
-            out.append((f, t))
-    return out
+    return [(f, t) for f, t in tree_sources() if re.search(r'\bclass\s+' + re.escape(short) + r'\b', t)]
 
 
 def dialog_caption(project, short):
