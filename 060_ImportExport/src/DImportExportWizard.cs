@@ -1165,9 +1165,9 @@ namespace ImportExport {
         /// </summary>
         public void StopService() {
             LANDETROLog.LogInfo("Stopping service (if started)...");
-            serviceEngine.Refresh();
             try
             {
+                serviceEngine.Refresh();
                 // Stop engine service
                 bool stopEngine = serviceEngine.Status == ServiceControllerStatus.Running || serviceEngine.Status == ServiceControllerStatus.StartPending;
                 if( stopEngine )
@@ -1262,9 +1262,9 @@ namespace ImportExport {
                 e.Page = wizardPageSelectLocation;
             }
             else if(rbImportFactorySettings.Checked) {
-                headerSelectLocation.Title = Properties.Resources.ImportFromFacorySettingsTitle;
-                headerSelectLocation.Description = Properties.Resources.ImportFromFacorySettingsStatusDescriptions;
-                headerSelectLocation.Image = Properties.Resources.Import1;
+                headerStatus.Title = Properties.Resources.ImportFromFacorySettingsTitle;
+                headerStatus.Description = Properties.Resources.ImportFromFacorySettingsStatusDescriptions;
+                headerStatus.Image = Properties.Resources.Import1;
 
                 e.Page = wizardPageStatus;
             }
