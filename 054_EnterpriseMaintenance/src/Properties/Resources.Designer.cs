@@ -180,7 +180,7 @@ namespace EnterpriseMaintenance.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Not available with the current licence.
+        ///   Looks up a localized string similar to Not available with the current license.
         /// </summary>
         internal static string LicenseRestricted {
             get {

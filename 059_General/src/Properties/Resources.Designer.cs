@@ -48,7 +48,7 @@ namespace General.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Licence key updated.
+        ///   Looks up a localized string similar to License key updated.
         /// </summary>
         internal static string AuditUpdateLicenceKey {
             get {
@@ -57,7 +57,7 @@ namespace General.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Your evaluation expires in {0} days. Click here to enter a licence key..
+        ///   Looks up a localized string similar to Your evaluation expires in {0} days. Click here to enter a license key..
         /// </summary>
         internal static string BottomNoteAboutToExpire {
             get {
@@ -66,7 +66,7 @@ namespace General.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Your licence has expired. Click here to enter a licence key..
+        ///   Looks up a localized string similar to Your license has expired. Click here to enter a license key..
         /// </summary>
         internal static string BottomNoteExpired {
             get {
@@ -75,7 +75,7 @@ namespace General.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The licence key is not valid. Click here to enter a licence key..
+        ///   Looks up a localized string similar to The license key is not valid. Click here to enter a license key..
         /// </summary>
         internal static string BottomNoteInvalid {
             get {
@@ -181,7 +181,7 @@ namespace General.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Your evaluation has expired. Click here to enter a licence key..
+        ///   Looks up a localized string similar to Your evaluation has expired. Click here to enter a license key..
         /// </summary>
         internal static string EvaluationExpiredWarning {
             get {
@@ -251,7 +251,7 @@ namespace General.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Invalid licence key.
+        ///   Looks up a localized string similar to Invalid license key.
         /// </summary>
         internal static string InvalidKey {
             get {
@@ -260,7 +260,7 @@ namespace General.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The licence key is not valid..
+        ///   Looks up a localized string similar to The license key is not valid..
         /// </summary>
         internal static string InvalidLicenseMsg {
             get {
@@ -276,7 +276,7 @@ namespace General.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The licence allows {0} servers and {1} workstations: {2} configured computers are over the limit..
+        ///   Looks up a localized string similar to The license allows {0} servers and {1} workstations: {2} configured computers are over the limit..
         /// </summary>
         internal static string LicenseCompExceed {
             get {
@@ -285,7 +285,7 @@ namespace General.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The configured servers are {0} over the licence limit..
+        ///   Looks up a localized string similar to The configured servers are {0} over the license limit..
         /// </summary>
         internal static string LicenseServersExceed {
             get {
@@ -330,7 +330,7 @@ namespace General.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to {0} workstations are over the licence limit. Count them as servers?.
+        ///   Looks up a localized string similar to {0} workstations are over the license limit. Count them as servers?.
         /// </summary>
         internal static string LicenseWksExceed {
             get {
@@ -339,7 +339,7 @@ namespace General.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The licence key is not valid.{0}Click Buy Now to purchase a licence, or click here to enter a licence key.{0}{0}Note: enter the key exactly as you received it..
+        ///   Looks up a localized string similar to The license key is not valid.{0}Click Buy Now to purchase a license, or click here to enter a license key.{0}{0}Note: enter the key exactly as you received it..
         /// </summary>
         internal static string MessageInvalidLicKey {
             get {
@@ -348,7 +348,7 @@ namespace General.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Your evaluation is about to expire. Click Buy Now to purchase a licence. To enter a licence key click here..
+        ///   Looks up a localized string similar to Your evaluation is about to expire. Click Buy Now to purchase a license. To enter a license key click here..
         /// </summary>
         internal static string MessageLicExtAboutToExpire {
             get {
@@ -357,7 +357,7 @@ namespace General.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Your evaluation has expired. Click Buy Now to purchase a licence. To enter a licence key click here..
+        ///   Looks up a localized string similar to Your evaluation has expired. Click Buy Now to purchase a license. To enter a license key click here..
         /// </summary>
         internal static string MessageLicExtExpired {
             get {
@@ -366,7 +366,7 @@ namespace General.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Your evaluation is about to expire. Click Extend Evaluation for a longer evaluation, or Buy Now to purchase a licence. To enter a licence key click here..
+        ///   Looks up a localized string similar to Your evaluation is about to expire. Click Extend Evaluation for a longer evaluation, or Buy Now to purchase a license. To enter a license key click here..
         /// </summary>
         internal static string MessageLicShortAboutToExpire {
             get {
@@ -375,7 +375,7 @@ namespace General.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Your evaluation has expired. Click Extend Evaluation for a longer evaluation, or Buy Now to purchase a licence. To enter a licence key click here..
+        ///   Looks up a localized string similar to Your evaluation has expired. Click Extend Evaluation for a longer evaluation, or Buy Now to purchase a license. To enter a license key click here..
         /// </summary>
         internal static string MessageLicShortExpired {
             get {
@@ -384,7 +384,7 @@ namespace General.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Your reseller evaluation is about to expire. Ask your reseller for a licence key; to enter it click here..
+        ///   Looks up a localized string similar to Your reseller evaluation is about to expire. Ask your reseller for a license key; to enter it click here..
         /// </summary>
         internal static string MessageResellerAboutToExpire {
             get {
@@ -393,7 +393,7 @@ namespace General.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Your reseller evaluation has expired. Ask your reseller for a licence key; to enter it click here..
+        ///   Looks up a localized string similar to Your reseller evaluation has expired. Ask your reseller for a license key; to enter it click here..
         /// </summary>
         internal static string MessageResellerExpired {
             get {
@@ -447,7 +447,7 @@ namespace General.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to You do not have the rights to change the licence key..
+        ///   Looks up a localized string similar to You do not have the rights to change the license key..
         /// </summary>
         internal static string NotEnoughRights {
             get {

@@ -150,7 +150,7 @@ namespace EventsManagerStatus.MonitorPanels
             this.lblNotAvailable.Location = new System.Drawing.Point(3, 55);
             this.lblNotAvailable.Name = "lblNotAvailable";
             this.lblNotAvailable.Size = new System.Drawing.Size(373, 22);
-            this.lblNotAvailable.Text = "The syslog feature is not available with the current licence.";
+            this.lblNotAvailable.Text = "The syslog feature is not available with the current license.";
             this.lblNotAvailable.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.lblNotAvailable.Visible = false;
             // 

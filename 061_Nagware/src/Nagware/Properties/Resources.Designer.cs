@@ -168,7 +168,7 @@ namespace Nagware.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The licence key is not valid.
+        ///   Looks up a localized string similar to The license key is not valid.
         /// </summary>
         internal static string InvalidLicense {
             get {
@@ -184,7 +184,7 @@ namespace Nagware.Properties {
         }
 
         /// <summary>
-        ///   Looks up a localized string similar to Your evaluation is about to end. Click Extend Evaluation for a longer evaluation, or Buy Now to purchase a licence. To enter a licence key click here..
+        ///   Looks up a localized string similar to Your evaluation is about to end. Click Extend Evaluation for a longer evaluation, or Buy Now to purchase a license. To enter a license key click here..
         /// </summary>
         internal static string MessageLicAboutToExpireShort {
             get {
@@ -193,7 +193,7 @@ namespace Nagware.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Your evaluation has ended. Click Extend Evaluation for a longer evaluation, or Buy Now to purchase a licence. To enter a licence key click here..
+        ///   Looks up a localized string similar to Your evaluation has ended. Click Extend Evaluation for a longer evaluation, or Buy Now to purchase a license. To enter a license key click here..
         /// </summary>
         internal static string MessageLicExpiredShort {
             get {
@@ -202,7 +202,7 @@ namespace Nagware.Properties {
         }
 
         /// <summary>
-        ///   Looks up a localized string similar to Your extended evaluation is about to end. Click Buy Now to purchase a licence. To enter a licence key click here..
+        ///   Looks up a localized string similar to Your extended evaluation is about to end. Click Buy Now to purchase a license. To enter a license key click here..
         /// </summary>
         internal static string MessageLicExtendedAboutToExpire {
             get {
@@ -211,7 +211,7 @@ namespace Nagware.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Your extended evaluation has ended. Click Buy Now to purchase a licence. To enter a licence key click here..
+        ///   Looks up a localized string similar to Your extended evaluation has ended. Click Buy Now to purchase a license. To enter a license key click here..
         /// </summary>
         internal static string MessageLicExtendedExpired {
             get {
@@ -220,7 +220,7 @@ namespace Nagware.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The licence key is not valid.{0}Click Buy Now to purchase a licence, or click here to enter a licence key.{0}{0}Note: enter the key exactly as you received it..
+        ///   Looks up a localized string similar to The license key is not valid.{0}Click Buy Now to purchase a license, or click here to enter a license key.{0}{0}Note: enter the key exactly as you received it..
         /// </summary>
         internal static string MessageLicInvalid {
             get {
@@ -229,7 +229,7 @@ namespace Nagware.Properties {
         }
 
         /// <summary>
-        ///   Looks up a localized string similar to The licence key is not valid..
+        ///   Looks up a localized string similar to The license key is not valid..
         /// </summary>
         internal static string MessageLicInvalidKey {
             get {
@@ -238,7 +238,7 @@ namespace Nagware.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Your reseller evaluation is about to end. Ask your reseller for a licence key; to enter it click here..
+        ///   Looks up a localized string similar to Your reseller evaluation is about to end. Ask your reseller for a license key; to enter it click here..
         /// </summary>
         internal static string MessageLicResellerAboutToExpire {
             get {
@@ -247,7 +247,7 @@ namespace Nagware.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Your reseller evaluation has ended. Ask your reseller for a licence key; to enter it click here..
+        ///   Looks up a localized string similar to Your reseller evaluation has ended. Ask your reseller for a license key; to enter it click here..
         /// </summary>
         internal static string MessageLicResselerExpired {
             get {
@@ -265,7 +265,7 @@ namespace Nagware.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Invalid licence key.
+        ///   Looks up a localized string similar to Invalid license key.
         /// </summary>
         internal static string StatusInvalidKey {
             get {
