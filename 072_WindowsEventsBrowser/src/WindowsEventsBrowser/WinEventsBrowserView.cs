@@ -592,7 +592,10 @@ namespace WindowsEventsBrowser
                 count = dataLayer.GetCount();
                 LANDETROLog.LogInfo("Count: " + count);
 
-                Invoke(new OnSetCountDelegate(OnSetCount), count);
+                // Posted, not run here: under Mono, Invoke from the refresh that the page starts
+                // while it loads runs at once on this thread, before OnSelect marks the page
+                // selected, and its count never reaches the status bar.
+                BeginInvoke(new OnSetCountDelegate(OnSetCount), count);
             }
             catch (Exception ex)
             {
