@@ -484,7 +484,8 @@ namespace Computers
         {
             selmcrmi.Licensing crmiLicensing = new selmcrmi.Licensing();
             General.LicenseValidator licenseValidator = new General.LicenseValidator(crmiLicensing.LicenseKey);
-            return licenseValidator.ComputersAllowed;
+            // A negative licence figure (no valid key) is reported as zero, as in the SQL Server wizard.
+            return Math.Max(licenseValidator.ComputersAllowed, 0);
         }
         #endregion
 

@@ -161,6 +161,8 @@ namespace Computers.Dialogs
 			{
 				Application.DoEvents();
 			}
+			// Mono does not close a disabled form: enabled again, Close ends the dialog.
+			Enabled = true;
 			Close();
 		}
 

@@ -69,6 +69,9 @@ namespace Computers.Wizards
         private List<string> compExclusion;
 
         private General.LicenseValidator licProvider;
+        // A negative licence figure (no valid key) counts as zero, as in the SQL Server wizard.
+        private int ServersAllowed { get { return Math.Max(licProvider.ServersAllowed, 0); } }
+        private int WorkstationsAllowed { get { return Math.Max(licProvider.WorkstationsAllowed, 0); } }
         private int noWksToSvr;
 
         public Guid GroupId
@@ -269,17 +272,17 @@ namespace Computers.Wizards
 
             
                 //check service first
-                if ((licProvider.ServersAllowed - ComputerTypes.ServersCount - GetNoServers()) < 0)
+                if ((ServersAllowed - ComputerTypes.ServersCount - GetNoServers()) < 0)
                 {
-                    noteControl.Title = String.Format(Properties.Resources.LicenseStatusExceedServers, (-(licProvider.ServersAllowed - ComputerTypes.ServersCount - GetNoServers())).ToString());
+                    noteControl.Title = String.Format(Properties.Resources.LicenseStatusExceedServers, (-(ServersAllowed - ComputerTypes.ServersCount - GetNoServers())).ToString());
                 }
-                else if ((licProvider.WorkstationsAllowed - ComputerTypes.WorkstationsCount - GetNoWorkstations()) < 0)
+                else if ((WorkstationsAllowed - ComputerTypes.WorkstationsCount - GetNoWorkstations()) < 0)
                 {
-                    noteControl.Title = String.Format(Properties.Resources.LicenseStatusExceedWks, (-(licProvider.WorkstationsAllowed - ComputerTypes.WorkstationsCount - GetNoWorkstations())).ToString());
+                    noteControl.Title = String.Format(Properties.Resources.LicenseStatusExceedWks, (-(WorkstationsAllowed - ComputerTypes.WorkstationsCount - GetNoWorkstations())).ToString());
                 }
                 else
                 {
-                    noteControl.Title = String.Format(Properties.Resources.LicenseType, licProvider.ServersAllowed.ToString(), (licProvider.ServersAllowed - ComputerTypes.ServersCount - GetNoServers()).ToString(), licProvider.WorkstationsAllowed.ToString(), (licProvider.WorkstationsAllowed - ComputerTypes.WorkstationsCount - GetNoWorkstations()).ToString());
+                    noteControl.Title = String.Format(Properties.Resources.LicenseType, ServersAllowed.ToString(), (ServersAllowed - ComputerTypes.ServersCount - GetNoServers()).ToString(), WorkstationsAllowed.ToString(), (WorkstationsAllowed - ComputerTypes.WorkstationsCount - GetNoWorkstations()).ToString());
                 }
             
         }
@@ -1063,9 +1066,9 @@ namespace Computers.Wizards
             int totalWks = GetNoWorkstations();
 
             //check service first
-            if ((licProvider.ServersAllowed - ComputerTypes.ServersCount - totalSvr) < 0)
+            if ((ServersAllowed - ComputerTypes.ServersCount - totalSvr) < 0)
             {
-                MsgBox.Show(String.Format(Properties.Resources.LicenseWizardSvrExceed, (totalSvr + ComputerTypes.ServersCount - licProvider.ServersAllowed).ToString()), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MsgBox.Show(String.Format(Properties.Resources.LicenseWizardSvrExceed, (totalSvr + ComputerTypes.ServersCount - ServersAllowed).ToString()), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 LANDETROLog.LogInfo("Server license is exceed ");
                 return false;
             }
@@ -1075,21 +1078,21 @@ namespace Computers.Wizards
                 int wksExceed;
                 int svrExceed;
                 DialogResult res;
-                if ((licProvider.WorkstationsAllowed - ComputerTypes.WorkstationsCount - totalWks) < 0)
+                if ((WorkstationsAllowed - ComputerTypes.WorkstationsCount - totalWks) < 0)
                 {
                     // Workstations over the limit must fit in the spare server licences. Example:
                     // ServersAllowed 10, ServersCount 5, totalSvr 3, WorkstationsAllowed 50,
                     // WorkstationsCount 45, totalWks 8 gives wksExceed 3, and 3 + 5 + 3 = 11 > 10,
                     // so svrExceed 1 and the save is refused. With totalWks 7, wksExceed is 2, 2 +
                     // 5 + 3 = 10 is allowed, and the user is asked.
-                    wksExceed = (totalWks + ComputerTypes.WorkstationsCount - licProvider.WorkstationsAllowed);
+                    wksExceed = (totalWks + ComputerTypes.WorkstationsCount - WorkstationsAllowed);
 
                     //check total license
-                    if (((wksExceed + ComputerTypes.ServersCount + totalSvr) > licProvider.ServersAllowed))
+                    if (((wksExceed + ComputerTypes.ServersCount + totalSvr) > ServersAllowed))
                     {
-                        svrExceed = (wksExceed + ComputerTypes.ServersCount + totalSvr - licProvider.ServersAllowed);
+                        svrExceed = (wksExceed + ComputerTypes.ServersCount + totalSvr - ServersAllowed);
                         LANDETROLog.LogInfo("Total machines license is exceed.");
-                        MsgBox.Show(String.Format(Properties.Resources.LicenseTotalLimitExceed, licProvider.ServersAllowed.ToString(), licProvider.WorkstationsAllowed.ToString(), svrExceed.ToString()), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MsgBox.Show(String.Format(Properties.Resources.LicenseTotalLimitExceed, ServersAllowed.ToString(), WorkstationsAllowed.ToString(), svrExceed.ToString()), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return false;
                     }
                     res = MsgBox.Show(String.Format(Properties.Resources.LicenseWizardWksExceed, wksExceed), MessageBoxButtons.YesNo, MessageBoxIcon.Warning);

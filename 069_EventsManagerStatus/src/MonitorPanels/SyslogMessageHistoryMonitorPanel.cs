@@ -122,15 +122,15 @@ namespace EventsManagerStatus.MonitorPanels
             this.listView.Size = new System.Drawing.Size(373, 79);
             this.listView.View = System.Windows.Forms.View.Details;
             this.columnTime.Text = "Time";
-            this.columnTime.Width = 120;
+            this.columnTime.Width = 115;
             this.columnMachine.Text = "Machine";
-            this.columnMachine.Width = 90;
+            this.columnMachine.Width = 75;
             this.columnMessages.Text = "Messages";
-            this.columnMessages.Width = 60;
+            this.columnMessages.Width = 68;
             this.columnArchived.Text = "Archived";
-            this.columnArchived.Width = 55;
+            this.columnArchived.Width = 62;
             this.columnRejected.Text = "Rejected";
-            this.columnRejected.Width = 55;
+            this.columnRejected.Width = 62;
             // 
             // lblEmptyList
             // 

@@ -101,11 +101,11 @@ namespace selmcrmi.DbStructure
 			return Guid.Empty;
 		}
 
-		/// <summary>The log's display text; "" for an unknown id.</summary>
+		/// <summary>The log's display text, its name where it has none (custom logs); "" for an unknown id.</summary>
 		public string GetLogDisplayNameFromId(Guid id)
 		{
 			LogTableInfo info = Find(id);
-			return info != null ? info.DisplayString : "";
+			return info == null ? "" : !string.IsNullOrEmpty(info.DisplayString) ? info.DisplayString : info.LogName;
 		}
 
 		/// <summary>

@@ -255,6 +255,14 @@ namespace Security.Tests
 				selmcrmi.ServiceState.ComputersInfo.GetIsDisabled(c1.Id), selmcrmi.ServiceState.ComputersInfo.GetIsDisabled(c3.Id),
 				ComputerTypes.ServersCount - selmcrmi.ServiceState.ComputersInfo.DisabledMachinesCount);
 		}
+
+		/// <summary>049 NewComputerWizard without a valid key: the licensed count its limit message shows is 0, not the validator's -2.</summary>
+		public string LicensedComputersWithoutKey()
+		{
+			Type wizard = Type.GetType("Computers.NewComputerWizard, Computers", true);
+			object w = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(wizard);
+			return wizard.GetMethod("GetLicensedComputersCount", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(w, null).ToString();
+		}
 	}
 
 	public class UsersAndComputersTests
@@ -311,6 +319,12 @@ namespace Security.Tests
 		public void OnlyMachinesMarkedDisabledAreCounted()
 		{
 			Assert.Equal("0 2 True False 1", Run(r => r.DisabledCount()));
+		}
+
+		[Fact]
+		public void ComputerWizardShowsNoNegativeLicenceCount()
+		{
+			Assert.Equal("0", Run(r => r.LicensedComputersWithoutKey()));
 		}
 	}
 }
