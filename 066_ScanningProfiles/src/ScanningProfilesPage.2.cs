@@ -1005,7 +1005,9 @@ namespace ScanningProfiles
 
                 TreeNode newFolderNode = AddFolderToTree(newFolder);
                 // Starts in-place rename right away, so the generated name is only a placeholder
-                // the user can overwrite.
+                // the user can overwrite. The node is selected first, as Windows does for a label
+                // edit (Mono's tree view does not).
+                navProfiles.SelectedNode = newFolderNode;
                 newFolderNode.BeginEdit();
 
                 //audit

@@ -602,6 +602,7 @@ namespace ScanningProfiles
                         this.CreateOracleAuditRule(profile);
                         break;
                 }
+                this.UpdateStatusBar();
             }
         }
         

@@ -770,7 +770,7 @@ namespace ScanningProfiles.Wizards
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.ClientSize = new System.Drawing.Size(506, 355);
 			this.Name = "NewOracleAuditRuleWizard";
-			this.Text = "NewOracleAuditRuleWizard";
+			this.Text = "New Oracle Audit Rule Wizard";
 			this.Load += new System.EventHandler(this.NewOracleAuditRuleWizard_Load);
 			this.Controls.SetChildIndex(this.wizard, 0);
 			this.wizard.ResumeLayout(false);
