@@ -362,7 +362,8 @@ namespace SNMPTrapsEventsBrowser
         }
 
         /// <summary>
-        /// Runs on the worker thread. All UI updates go through Invoke, and the count is pushed to
+        /// Runs on the worker thread. All UI updates are posted (under Mono, Invoke before the page
+        /// has its handle runs on this thread), and the count is pushed to
         /// the UI before the data arrives.
         /// </summary>
         private void RefreshDataThread(bool refreshCount)
@@ -398,11 +399,11 @@ namespace SNMPTrapsEventsBrowser
             // A failed or skipped data query shows a count of 0, so the header and navigation bar
             // do not keep stale totals.
             if (data == null)
-                Invoke(new OnSetCountDelegate(OnSetCount), 0);
+                BeginInvoke(new OnSetCountDelegate(OnSetCount), 0);
 
             // OnData is always invoked, even with null data, because it re-enables the controls
             // that DisableForLoading switched off.
-            Invoke(new OnDataDelegate(OnData), data);
+            BeginInvoke(new OnDataDelegate(OnData), data);
 
             LANDETROLog.LogInfo("<<");
         }

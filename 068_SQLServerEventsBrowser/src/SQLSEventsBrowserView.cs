@@ -511,9 +511,9 @@ namespace SQLServerEventsBrowser
             // On failure, or when there are no rows, the count is reset to 0 and the grid gets a
             // null table, so the previous page is cleared.
             if (data == null)
-                Invoke(new OnSetCountDelegate(OnSetCount), 0);
+                BeginInvoke(new OnSetCountDelegate(OnSetCount), 0);
 
-            Invoke(new OnDataDelegate(OnData), data);
+            BeginInvoke(new OnDataDelegate(OnData), data);
 
             LANDETROLog.LogInfo("<<");
         }

@@ -525,11 +525,11 @@ namespace SyslogEventsBrowser
             // show 0 events.
             if (data == null)
             {
-                Invoke(new OnSetCountDelegate(OnSetCount), 0);
+                BeginInvoke(new OnSetCountDelegate(OnSetCount), 0);
             }
             
             // ejecuta el dibujado de la lista
-            Invoke(new OnDataDelegate(OnData), data);
+            BeginInvoke(new OnDataDelegate(OnData), data);
 
             LANDETROLog.LogInfo("<<");
         }

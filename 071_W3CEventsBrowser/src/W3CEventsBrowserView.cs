@@ -530,8 +530,8 @@ namespace W3CEventsBrowser
             // A failed or skipped fetch shows a count of 0. OnData is then called with null, which
             // leaves the controls enabled again.
             if (data == null)
-                this.Invoke(new OnSetCountDelegate(OnSetCount), 0);
-            this.Invoke(new OnDataDelegate(OnData), data);
+                this.BeginInvoke(new OnSetCountDelegate(OnSetCount), 0);
+            this.BeginInvoke(new OnDataDelegate(OnData), data);
 
             LANDETROLog.LogInfo("<<");
         }

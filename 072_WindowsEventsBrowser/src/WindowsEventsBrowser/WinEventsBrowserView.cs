@@ -569,10 +569,10 @@ namespace WindowsEventsBrowser
             // are re-enabled.
             if (data == null)
             {
-                Invoke(new OnSetCountDelegate(OnSetCount), 0);
+                BeginInvoke(new OnSetCountDelegate(OnSetCount), 0);
             }
 
-            Invoke(new OnDataDelegate(OnData), data);
+            BeginInvoke(new OnDataDelegate(OnData), data);
 
             LANDETROLog.LogInfo("<<");
         }

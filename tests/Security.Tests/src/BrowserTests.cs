@@ -61,6 +61,13 @@ namespace Security.Tests
 			formatter.GetType().GetProperty("DefaultValues").SetValue(formatter, new FieldDefaultValues(logType));
 			return formatter.FormatData(row, columnId);
 		}
+
+		/// <summary>The stored values that the find bar searches for a display value typed in one column of the page.</summary>
+		public string FindValues(LogType logType, string columnId, string displayValue)
+		{
+			ColumnHeaderItem column = ColumnsConfiguration.LoadColumns(logType).Find(c => c.Id == columnId);
+			return string.Join(",", new FieldDefaultValues(logType).GetValues(column.Id, displayValue, column.FieldType, FieldOperator.Equal));
+		}
 	}
 
 	[Collection("database")]
@@ -112,6 +119,13 @@ namespace Security.Tests
 				Assert.Equal("Audit Failure", runner.Format("WindowsEventsBrowser.DataFormatter, WindowsEventsBrowser", LogType.WindowsLogs,
 					new[] { "TYPE", "EVENTID" }, new object[] { 16, 4625 }, "TYPE"));
 			}
+		}
+
+		[Fact]
+		public void FindInCodedColumnSearchesTheStoredValueOfTheDisplayedText()
+		{
+			using (InstalledDomain installed = new InstalledDomain())
+				Assert.Equal("16", installed.Create<BrowserRunner>().FindValues(LogType.WindowsEvents, "TYPE", "Audit Failure"));
 		}
 
 		[Fact]

@@ -103,8 +103,9 @@ namespace EventBrowserUtils.UI.Controls
             txtDescription.Dock = DockStyle.Fill;
             txtXml.Multiline = true;
             txtXml.ReadOnly = true;
-            txtXml.ScrollBars = ScrollBars.Both;
-            txtXml.WordWrap = false;
+            // The formatters compose the event's XML on one line: it wraps to the pane.
+            txtXml.ScrollBars = ScrollBars.Vertical;
+            txtXml.WordWrap = true;
             txtXml.BackColor = SystemColors.Window;
             txtXml.Dock = DockStyle.Fill;
             tabGeneral.Text = "Description";
@@ -316,6 +317,9 @@ namespace EventBrowserUtils.UI.Controls
                 box.SelectionColor = SystemColors.WindowText;
                 box.SelectionFont = box.Font;
                 pos = m.Index + m.Length;
+                // The formatters follow the mark with the next heading at once: the mark is a line.
+                if (pos < text.Length && text[pos] != '\n')
+                    box.AppendText("\n");
             }
             box.AppendText(text.Substring(pos));
             box.Select(0, 0);

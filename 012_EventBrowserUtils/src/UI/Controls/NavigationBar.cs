@@ -79,6 +79,9 @@ namespace EventBrowserUtils.UI.Controls
             flow.Dock = DockStyle.Fill;
             flow.WrapContents = false;
             flow.Controls.AddRange(new Control[] { btnFirst, btnPrevious, lblPosition, btnNext, btnLast, btnStop, lblAutorefresh, cmbAutorefresh });
+            // No top margin: the pages give the bar the 23 pixels of a button.
+            foreach (Control c in flow.Controls)
+                c.Margin = new Padding(3, 0, 3, 0);
 
             Controls.Add(flow);
             Name = "NavigationBar";

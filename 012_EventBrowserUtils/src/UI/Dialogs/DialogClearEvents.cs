@@ -12,10 +12,12 @@ namespace EventBrowserUtils.UI.Dialogs
     {
         public enum Action
         {
-            /// <summary>Clear the events.</summary>
+            /// <summary>Clear the events (without a backup).</summary>
             Clear,
-            /// <summary>Back up the events, then clear them.</summary>
-            ClearEvents
+            /// <summary>The name some browsers give Clear.</summary>
+            ClearEvents = Clear,
+            /// <summary>Back up the events, then clear them (no browser names it: their other branch).</summary>
+            Backup
         }
 
         private RadioButton rbClear;
@@ -76,7 +78,7 @@ namespace EventBrowserUtils.UI.Dialogs
 
         public Action Result
         {
-            get { return rbClear.Checked ? Action.Clear : Action.ClearEvents; }
+            get { return rbClear.Checked ? Action.Clear : Action.Backup; }
         }
     }
 }

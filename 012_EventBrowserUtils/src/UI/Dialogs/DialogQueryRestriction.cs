@@ -960,7 +960,12 @@ namespace EventBrowserUtils.UI.Dialogs
                 // BuildTree returns an unnamed holder node whose only child is the real root, and
                 // only that child is shown. If DoWork threw, reading e.Result throws first, so the
                 // catch logs it and the loading label stays visible.
-                treeView.Nodes.Add( node.Nodes[ 0 ] );
+                TreeNode root = node.Nodes[ 0 ];
+                treeView.Nodes.Add( root );
+                // Under Mono, Expand on a node outside a tree raises no BeforeExpand, so the root
+                // shows its placeholder: expanding it again in the tree fills the first levels.
+                root.Collapse();
+                root.Expand();
                 treeView.EndUpdate();
                 toolStripTextBoxLookFor.AutoCompleteCustomSource = GetAutoComleteSource( "" );
 
