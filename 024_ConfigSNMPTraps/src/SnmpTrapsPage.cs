@@ -16,17 +16,23 @@ namespace ConfigSNMPTraps
     {
         private UserRightsPolicy userRights = null;
         private TaskPadItem taskPadItem = new TaskPadItem();
+        private TaskPadHeaderNoLine taskPadHeader = new TaskPadHeaderNoLine();
 
         public SnmpTrapsPage()
         {
             this.Caption = "SNMP Traps Config";
             this.taskPadItem.BackColor = System.Drawing.Color.White;
             this.taskPadItem.Dock = DockStyle.Fill;
-            this.taskPadItem.Title = "SNMP Traps Server Options";
+            this.taskPadItem.Title = "SNMP traps properties...";
             this.taskPadItem.Description = "Enable the SNMP traps server, set its UDP and TCP ports, edit the OID tree, import MIBs and name specific trap types.";
             this.taskPadItem.ImageMain = Properties.Resources.SNMPTraps;
             this.taskPadItem.Clicked += new TaskPadItem.ClickedDelegate(this.taskPadItem_Clicked);
             this.panelPageContent.Controls.Add(this.taskPadItem);
+            this.taskPadHeader.BackColor = System.Drawing.Color.White;
+            this.taskPadHeader.Dock = DockStyle.Top;
+            this.taskPadHeader.Size = new System.Drawing.Size(460, 50);
+            this.taskPadHeader.Title = "SNMP Traps Server Options";
+            this.panelPageContent.Controls.Add(this.taskPadHeader);
         }
 
         private void taskPadItem_Clicked()

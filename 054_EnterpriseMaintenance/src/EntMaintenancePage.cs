@@ -47,7 +47,6 @@ namespace EnterpriseMaintenance
             lvJobs.Columns.Add("Details", 330);
             lvJobs.Columns.Add("Enabled", 70);
             lvJobs.SetBounds(10, 30, 600, 200);
-            lvJobs.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             lvJobs.SelectedIndexChanged += delegate { UpdateState(); };
             lvJobs.DoubleClick += delegate { EditJob(); };
             btnNew = AddButton("&New job...", 10, delegate { NewJob(); });

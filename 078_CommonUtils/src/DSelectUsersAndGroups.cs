@@ -134,12 +134,12 @@ namespace CommonUtils
 			// columnName
 			// 
 			this.columnName.Text = "Name";
-			this.columnName.Width = 150;
+			this.columnName.Width = 190;
 			// 
 			// columnDescription
 			// 
 			this.columnDescription.Text = "Description";
-			this.columnDescription.Width = 200;
+			this.columnDescription.Width = 185;
 			// 
 			// btnOK
 			// 

@@ -127,7 +127,7 @@ namespace Nagware
                 lblCompScanned.Text = String.Format(Resources.EventSourceMessage, licenseData.TotalComputersScanned.ToString());
                 lblTotalEvAchived.Text = String.Format(Resources.EventsTotal, licenseData.TotalEvents.ToString());
                 lblCriticalSecurity.Text = String.Format(Resources.EventsTotalCritical, licenseData.TotalCriticalEvents.ToString());
-                lblNoiseEvents.Text = String.Format(Resources.EventsTotal, licenseData.TotalNoiseEvents.ToString());
+                lblNoiseEvents.Text = String.Format(Resources.EventsTotalNoise, licenseData.TotalNoiseEvents.ToString());
             }
             else if (licenseData.IsShortEvalExp)
             {
@@ -163,7 +163,7 @@ namespace Nagware
                 lblCompScanned.Text = String.Format(Resources.EventSourceMessage, licenseData.TotalComputersScanned.ToString());
                 lblTotalEvAchived.Text = String.Format(Resources.EventsTotal, licenseData.TotalEvents.ToString());
                 lblCriticalSecurity.Text = String.Format(Resources.EventsTotalCritical, licenseData.TotalCriticalEvents.ToString());
-                lblNoiseEvents.Text = String.Format(Resources.EventsTotal, licenseData.TotalNoiseEvents.ToString());
+                lblNoiseEvents.Text = String.Format(Resources.EventsTotalNoise, licenseData.TotalNoiseEvents.ToString());
             }
             else if (licenseData.IsEval)
             {
@@ -196,7 +196,7 @@ namespace Nagware
                 lblCompScanned.Text = String.Format(Resources.EventSourceMessage, licenseData.TotalComputersScanned.ToString());
                 lblTotalEvAchived.Text = String.Format(Resources.EventsTotal, licenseData.TotalEvents.ToString());
                 lblCriticalSecurity.Text = String.Format(Resources.EventsTotalCritical, licenseData.TotalCriticalEvents.ToString());
-                lblNoiseEvents.Text = String.Format(Resources.EventsTotal, licenseData.TotalNoiseEvents.ToString());
+                lblNoiseEvents.Text = String.Format(Resources.EventsTotalNoise, licenseData.TotalNoiseEvents.ToString());
             }
             else if (licenseData.IsEvalExp)
             {
@@ -230,7 +230,7 @@ namespace Nagware
                 lblCompScanned.Text = String.Format(Resources.EventSourceMessage, licenseData.TotalComputersScanned.ToString());
                 lblTotalEvAchived.Text = String.Format(Resources.EventsTotal, licenseData.TotalEvents.ToString());
                 lblCriticalSecurity.Text = String.Format(Resources.EventsTotalCritical, licenseData.TotalCriticalEvents.ToString());
-                lblNoiseEvents.Text = String.Format(Resources.EventsTotal, licenseData.TotalNoiseEvents.ToString());
+                lblNoiseEvents.Text = String.Format(Resources.EventsTotalNoise, licenseData.TotalNoiseEvents.ToString());
             }
             else if (licenseData.IsResell)
             {
@@ -264,7 +264,7 @@ namespace Nagware
                 lblCompScanned.Text = String.Format(Resources.EventSourceMessage, licenseData.TotalComputersScanned.ToString());
                 lblTotalEvAchived.Text = String.Format(Resources.EventsTotal, licenseData.TotalEvents.ToString());
                 lblCriticalSecurity.Text = String.Format(Resources.EventsTotalCritical, licenseData.TotalCriticalEvents.ToString());
-                lblNoiseEvents.Text = String.Format(Resources.EventsTotal, licenseData.TotalNoiseEvents.ToString());
+                lblNoiseEvents.Text = String.Format(Resources.EventsTotalNoise, licenseData.TotalNoiseEvents.ToString());
                 linkResselerLinkNotExpired.Visible = true;
                 // Brought to the front so it is not covered by the controls it overlaps.
                 linkResselerLinkNotExpired.BringToFront();
@@ -297,7 +297,7 @@ namespace Nagware
                 lblCompScanned.Text = String.Format(Resources.EventSourceMessage, licenseData.TotalComputersScanned.ToString());
                 lblTotalEvAchived.Text = String.Format(Resources.EventsTotal, licenseData.TotalEvents.ToString());
                 lblCriticalSecurity.Text = String.Format(Resources.EventsTotalCritical, licenseData.TotalCriticalEvents.ToString());
-                lblNoiseEvents.Text = String.Format(Resources.EventsTotal, licenseData.TotalNoiseEvents.ToString());
+                lblNoiseEvents.Text = String.Format(Resources.EventsTotalNoise, licenseData.TotalNoiseEvents.ToString());
                 linkResellExpired.Visible = true;
             }
             else if (licenseData.IsInvalid)
@@ -331,7 +331,7 @@ namespace Nagware
                 lblCompScanned.Text = String.Format(Resources.EventSourceMessage, licenseData.TotalComputersScanned.ToString());
                 lblTotalEvAchived.Text = String.Format(Resources.EventsTotal, licenseData.TotalEvents.ToString());
                 lblCriticalSecurity.Text = String.Format(Resources.EventsTotalCritical, licenseData.TotalCriticalEvents.ToString());
-                lblNoiseEvents.Text = String.Format(Resources.EventsTotal, licenseData.TotalNoiseEvents.ToString());
+                lblNoiseEvents.Text = String.Format(Resources.EventsTotalNoise, licenseData.TotalNoiseEvents.ToString());
             }
             else if (licenseData.IsLicensed)
             {

@@ -125,6 +125,15 @@ namespace Nagware.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Noise events: {0}.
+        /// </summary>
+        internal static string EventsTotalNoise {
+            get {
+                return ResourceManager.GetString("EventsTotalNoise", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Critical security events: {0}.
         /// </summary>
         internal static string EventsTotalCritical {
