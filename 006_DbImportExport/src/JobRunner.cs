@@ -102,6 +102,10 @@ namespace DbImportExport
                         case JobType.MoveToDatabase:
                             result = Move(job, now);
                             break;
+                        case JobType.Backup:
+                            job.DestinationLocType = LocationType.BackupDatabase;
+                            result = Move(job, now);
+                            break;
                         case JobType.ImportFromFolder:
                             result = Import(job);
                             break;

@@ -8,13 +8,15 @@ namespace selmcrmi.ImportExportSettings
 	public enum JobType
 	{
 		ExportToFolder = 0,
-		Backup = ExportToFolder, DbBackup = ExportToFolder, exportFromDbToFile = ExportToFolder,
+		DbBackup = ExportToFolder, exportFromDbToFile = ExportToFolder,
 		ExportToFileDatabase = ExportToFolder, Export = ExportToFolder,
 		DeleteData = 1,
 		Clear = DeleteData, DbPurge = DeleteData, deleteData = DeleteData, DeleteOldEvents = DeleteData, Deletion = DeleteData,
 		ImportFromFolder = 2,
 		IMPORT = ImportFromFolder, importFromFileToDb = ImportFromFolder, ImportEvents = ImportFromFolder, Import = ImportFromFolder,
 		MoveToDatabase = 3,
-		exportFromDbToDb = MoveToDatabase, EventsMove = MoveToDatabase, BackupLocalDatabase = MoveToDatabase
+		exportFromDbToDb = MoveToDatabase, EventsMove = MoveToDatabase, BackupLocalDatabase = MoveToDatabase,
+		/// <summary>012's browsers: the events of the main database moved to the backup database (the job names no place).</summary>
+		Backup = 4
 	}
 }

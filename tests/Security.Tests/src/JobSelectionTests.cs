@@ -36,6 +36,21 @@ namespace Security.Tests
 			return JobRunner.RunJob(stored, now);
 		}
 
+		/// <summary>The Windows browser's Backup events on its Security log: the job 012 makes, run as DRunJob runs it.</summary>
+		public bool RunBrowserBackup(string backupDatabase)
+		{
+			DbConnInfo backup = DbConnsMgr.BackupDatabaseConnection;
+			backup.Server = DbConnsMgr.MainDatabaseConnection.Server;
+			backup.DbName = backupDatabase;
+			backup.UseWinAuth = false;
+			backup.UserName = SqlStandIn.User;
+			backup.Password = SqlStandIn.Password;
+			DbConnsMgr.BackupDatabaseConnection = backup;
+			Guid security = DbStructureInfo.GetLogTablesInfo(LogType.WindowsEvents).Find(l => l.LogName == "Security").Id;
+			ImpExpJob job = EventBrowserUtils.Settings.ImportExportSettings.CreateBackupJob(DbConnsMgr.MainDatabaseConnection, 0, LogType.WindowsEvents, security, new List<selmcrmi.FiltersSettings.FilterLine>());
+			return JobRunner.RunJob(job, "browser");
+		}
+
 		/// <summary>First and last event time in the footer of the folder's one archive.</summary>
 		public DateTime[] ArchiveRange(string folder)
 		{
@@ -126,6 +141,22 @@ namespace Security.Tests
 				Assert.Equal(new DateTime(2024, 3, 14, 6, 1, 0), range[0]);
 				Assert.Equal(new DateTime(2024, 3, 14, 23, 0, 0), range[1]);
 			}
+		}
+
+		[Fact]
+		public void BrowserBackupMovesTheLogsEventsToTheBackupDatabase()
+		{
+			sql.CreateDatabase("BrowserBackupMain");
+			sql.CreateDatabase("BrowserBackupBkp");
+			Insert("BrowserBackupMain", 4625, new DateTime(2024, 3, 5, 8, 0, 0));
+			using (InstalledDomain installed = new InstalledDomain())
+			{
+				JobSelectionRunner runner = installed.Create<JobSelectionRunner>();
+				runner.Setup(sql.Server, SqlStandIn.User, SqlStandIn.Password, "BrowserBackupMain");
+				Assert.True(runner.RunBrowserBackup("BrowserBackupBkp"));
+			}
+			Assert.Empty(Remaining("BrowserBackupMain"));
+			Assert.Equal(new List<int> { 4625 }, Remaining("BrowserBackupBkp"));
 		}
 	}
 }
