@@ -24,10 +24,6 @@ namespace Computers
 			lstLogs.Location = new Point(12, 12);
 			lstLogs.Size = new Size(280, 230);
 			lstLogs.CheckOnClick = true;
-			lstLogs.DisplayMember = "DisplayString";
-			// A custom log has no display text of its own: it shows its log name.
-			lstLogs.FormattingEnabled = true;
-			lstLogs.Format += delegate(object s, ListControlConvertEventArgs e) { if (((LogTableInfo)e.ListItem).DisplayString.Length == 0) e.Value = ((LogTableInfo)e.ListItem).LogName; };
 			btnOK = new Button();
 			btnOK.Text = "OK";
 			btnOK.Location = new Point(136, 252);

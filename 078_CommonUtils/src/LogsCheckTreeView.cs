@@ -137,8 +137,7 @@ namespace CommonUtils
 				return;
 			foreach (KeyValuePair<string, LogTableInfo> log in logs)
 			{
-				string text = !string.IsNullOrEmpty(log.Value.DisplayString) ? log.Value.DisplayString : log.Value.LogName;
-				TreeNode node = nodes.Add(text);
+				TreeNode node = nodes.Add(log.Value.ToString());
 				node.Tag = log.Value;
 				AddNodes(node.Nodes, log.Value.Children);
 			}

@@ -105,7 +105,7 @@ namespace selmcrmi.DbStructure
 		public string GetLogDisplayNameFromId(Guid id)
 		{
 			LogTableInfo info = Find(id);
-			return info == null ? "" : !string.IsNullOrEmpty(info.DisplayString) ? info.DisplayString : info.LogName;
+			return info != null ? info.ToString() : "";
 		}
 
 		/// <summary>

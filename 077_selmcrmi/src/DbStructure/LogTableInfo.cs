@@ -23,9 +23,10 @@ namespace selmcrmi.DbStructure
 			Children = new Dictionary<string, LogTableInfo>();
 		}
 
+		/// <summary>The text the lists show: the display text, or the log name where there is none (custom logs).</summary>
 		public override string ToString()
 		{
-			return DisplayString;
+			return !string.IsNullOrEmpty(DisplayString) ? DisplayString : LogName;
 		}
 	}
 }
