@@ -584,6 +584,10 @@ namespace ConfigSNMPTraps
                 treeView.BeginUpdate();
                 treeView.Nodes.Clear();
                 treeView.Nodes.Add(viewOidTemplate.Nodes[0]);
+                // Under Mono, Expand on a node outside a tree raises no BeforeExpand, so the root
+                // shows its placeholder: expanding it again in the tree fills the first levels.
+                treeView.Nodes[0].Collapse();
+                treeView.Nodes[0].Expand();
                 treeView.EndUpdate();
                 //select node
                 if (!string.IsNullOrEmpty(selectedOid))

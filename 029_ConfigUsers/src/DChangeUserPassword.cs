@@ -32,14 +32,15 @@ namespace ConfigUsers
 			set { crmiUsers = value; }
 		}
 
-		/// <summary>The user whose password is set; the dialog starts empty for it.</summary>
+		/// <summary>The user whose password is set; the dialog starts empty for it. Opened as new,
+		/// so that OK checks the password even when nothing was typed.</summary>
 		public selmcrmi.UsersSettings.User User
 		{
 			get { return user; }
 			set
 			{
 				user = value;
-				Initialize(false, IsReadOnly, value);
+				Initialize(true, IsReadOnly, value);
 				DChangeUserPassword_Load(this, EventArgs.Empty);
 			}
 		}

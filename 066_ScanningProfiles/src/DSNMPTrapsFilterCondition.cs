@@ -441,6 +441,10 @@ namespace ScanningProfiles
                 // BuildTree adds exactly one node under a temporary root, and only that node is
                 // moved into the view. A failed build surfaces here and is logged.
                 treeView.Nodes.Add(root.Nodes[0]);
+                // Under Mono, Expand on a node outside a tree raises no BeforeExpand, so the root
+                // shows its placeholder: expanding it again in the tree fills the first levels.
+                treeView.Nodes[0].Collapse();
+                treeView.Nodes[0].Expand();
                 treeView.EndUpdate();
                 // Runs only after the tree is in place, so the stored OID can be found and
                 // selected.

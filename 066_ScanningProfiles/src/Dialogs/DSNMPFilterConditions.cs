@@ -803,6 +803,10 @@ namespace ScanningProfiles.Dialogs
                 treeView.BeginUpdate();
                 treeView.Nodes.Clear();
                 treeView.Nodes.Add(parent.Nodes[0]);
+                // Under Mono, Expand on a node outside a tree raises no BeforeExpand, so the root
+                // shows its placeholder: expanding it again in the tree fills the first levels.
+                treeView.Nodes[0].Collapse();
+                treeView.Nodes[0].Expand();
                 treeView.EndUpdate();
 
                 // Restores the saved operator and value only once the tree exists. Extended mode

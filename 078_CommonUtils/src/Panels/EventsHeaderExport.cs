@@ -54,7 +54,8 @@ namespace CommonUtils.Panels
 			this.linkExportToHtml.TabIndex = 0;
 			this.linkExportToHtml.TabStop = true;
 			this.linkExportToHtml.Text = "Export to HTML...";
-			this.linkExportToHtml.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+			// Left-aligned: Mono's LinkLabel draws only the last word of a right-aligned link.
+			this.linkExportToHtml.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			this.linkExportToHtml.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkExportToHtml_LinkClicked);
 			// 
 			// EventsHeaderExport

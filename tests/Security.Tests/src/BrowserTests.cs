@@ -118,6 +118,8 @@ namespace Security.Tests
 				Assert.Equal("3|4672,4634", runner.Query("WindowsEventsBrowser.WinEventsBrowserView, WindowsEventsBrowser", "EVENTS", "EVENTID", "DESC", "TYPE", 16, "EVENTID", conn));
 				Assert.Equal("Audit Failure", runner.Format("WindowsEventsBrowser.DataFormatter, WindowsEventsBrowser", LogType.WindowsLogs,
 					new[] { "TYPE", "EVENTID" }, new object[] { 16, 4625 }, "TYPE"));
+				Assert.Equal("Error", runner.Format("WindowsEventsBrowser.DataFormatter, WindowsEventsBrowser", LogType.WindowsLogs,
+					new[] { "TYPE", "EVENTID" }, new object[] { (int)System.Diagnostics.EventLogEntryType.Error, 1000 }, "TYPE"));
 			}
 		}
 
