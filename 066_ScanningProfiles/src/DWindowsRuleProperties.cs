@@ -27,7 +27,6 @@ namespace ScanningProfiles
     {
         #region Private Members
 
-        private const int extendedLogsType = 8;
         private List<WindowsFilterLine> extendedFilters;
         private bool customLogAdded;
 
@@ -490,25 +489,10 @@ namespace ScanningProfiles
         /// <param name="e"></param>
         void btnAddCustom_Click(object sender, EventArgs e)
         {
-            DNewCustomLog dlg = new DNewCustomLog();
-            if (dlg.ShowDialog() == DialogResult.OK)
+            // Adds the log to both trees.
+            LogTableInfo info = DNewCustomLog.AddLog();
+            if (info != null)
             {
-                LogTableInfo info = new LogTableInfo();
-                info.DisplayString = "";
-                info.LogName = dlg.LogName;
-                info.Type = LogType.custom;
-                info.TableName = "CUSTOM_LOGS";
-                // The new index is one more than the highest index in use by either custom logs or
-                // type extendedLogsType, so the two kinds share one index range. With maxima 4 and
-                // 7 the new log gets 8.
-                info.Index = Math.Max(
-                    DbStructureInfo.GetMaxIndexForType(info.Type), 
-                    DbStructureInfo.GetMaxIndexForType((LogType)extendedLogsType)) + 1;
-
-                // Add the log to both trees.
-                DbStructureInfo.AddLogTableInfo(info);
-                CustomLogsFilters.AddCustomLogFilter(info.LogName);
-                
                 // Refresh the logs selection helper class.
                 logsCheckTreeView.RefreshTree();
                 // The flag is reset on Load and set only here, so it is true only after a log was

@@ -7,7 +7,7 @@ using selmcrmi.DbStructure;
 namespace ConfigCustomLogs
 {
 	/// <summary>
-	/// Asks for the name of a custom event log (DWindowsRuleProperties adds it to the logs tree).
+	/// Asks for the name of a custom event log (AddLog adds it to the logs trees).
 	/// OK needs a name that no known log has.
 	/// </summary>
 	public class DNewCustomLog : Form
@@ -61,9 +61,8 @@ namespace ConfigCustomLogs
 		}
 
 		/// <summary>
-		/// Asks for a name and files the new custom log as DWindowsRuleProperties.btnAddCustom_Click
-		/// does: its index follows the highest of the custom logs and of log type 8, which share one
-		/// range. Null when the dialog is cancelled.
+		/// Asks for a name and files the new custom log in both trees (logs and filters). Null when
+		/// the dialog is cancelled.
 		/// </summary>
 		public static LogTableInfo AddLog()
 		{
@@ -75,6 +74,8 @@ namespace ConfigCustomLogs
 			info.LogName = dlg.LogName;
 			info.Type = LogType.custom;
 			info.TableName = "CUSTOM_LOGS";
+			// The new index is one more than the highest index in use by either custom logs or
+			// type 8, so the two kinds share one index range. With maxima 4 and 7 the new log gets 8.
 			info.Index = Math.Max(DbStructureInfo.GetMaxIndexForType(info.Type), DbStructureInfo.GetMaxIndexForType((LogType)8)) + 1;
 			DbStructureInfo.AddLogTableInfo(info);
 			CustomLogsFilters.AddCustomLogFilter(info.LogName);
