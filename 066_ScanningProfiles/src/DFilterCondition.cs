@@ -596,7 +596,7 @@ namespace ScanningProfiles
             this.listView.ShowItemToolTips = true;
             this.listView.SmallImageList = this.imageList;
             this.listView.UseCompatibleStateImageBehavior = false;
-            this.listView.View = View.List;
+            this.listView.View = View.Details;
             this.listView.VirtualMode = true;
             this.listView.SelectedIndexChanged += new EventHandler(this.listView_SelectedIndexChanged);
             this.listView.RetrieveVirtualItem += new RetrieveVirtualItemEventHandler(this.listView_RetrieveVirtualItem);

@@ -248,7 +248,8 @@ namespace ScanningProfiles.Dialogs
 
         private void UpdateMultipleControl()
         {
-            if (listView.SelectedIndices.Count == 1)
+            // Extended conditions keep the text box that radioButtonExtended_CheckedChanged sets.
+            if (radioButtonStandard.Checked && listView.SelectedIndices.Count == 1)
             {
                 if (logType == LogType.PL_SNMP_TRAPS_TABLE)
                 {
@@ -328,7 +329,10 @@ namespace ScanningProfiles.Dialogs
                 // item whose Not flag equals negateCondition.
                 negateCondition = filterLine.NotOperator;
                 Operator = filterLine.FieldOperator;
-                Value = filterLine.Value;
+                // An Extended value (an OID's text) does not fit the Standard list's date field
+                // that the list falls back to, so it is restored in Extended mode only.
+                if (filterLine.IsExtended == radioButtonExtended.Checked)
+                    Value = filterLine.Value;
             }
         }
 

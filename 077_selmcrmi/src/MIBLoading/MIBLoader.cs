@@ -27,6 +27,7 @@ namespace selmcrmi.MIBLoading
 			// name -> tree Oid, first from the tree itself
 			Dictionary<string, string> known = new Dictionary<string, string>();
 			AddKnown(root, known);
+			known["iso"] = "1";                                 // above the tree's top, iso.org (43)
 
 			// name, value components, file
 			List<string[]> pending = new List<string[]>();
@@ -117,11 +118,10 @@ namespace selmcrmi.MIBLoading
 			return oid != null && IsUnderRoot(oid) ? oid : null;
 		}
 
-		/// <summary>Only OIDs under iso (1.x, merged as 40+x) fit the tree.</summary>
+		/// <summary>Only OIDs under the tree's top, iso.org (1.3, merged as 43), fit the tree.</summary>
 		private static bool IsUnderRoot(string oid)
 		{
-			int first;
-			return oid == "1" || (int.TryParse(oid.Split('.')[0], out first) && first >= 40 && first < 80);
+			return oid == "43" || oid.StartsWith("43.", StringComparison.Ordinal);
 		}
 
 		/// <summary>Adds the node (and missing nodes above it, named by their number); false when it was there.</summary>
@@ -130,7 +130,7 @@ namespace selmcrmi.MIBLoading
 			if (root.LookupOid(oid) != null)
 				return false;
 			int dot = oid.LastIndexOf('.');
-			string parentOid = dot > 0 ? oid.Substring(0, dot) : "1";
+			string parentOid = oid.Substring(0, dot);
 			SnmpOid parent = root.LookupOid(parentOid);
 			if (parent == null)
 			{
