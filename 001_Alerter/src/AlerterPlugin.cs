@@ -253,11 +253,11 @@ namespace Alerter
                                         {
                                             if (item.Name == "name")
                                             {
-                                                name = item.FirstChild.Value;
+                                                name = item.InnerText;
                                             }
                                             if (item.Name == "value")
                                             {
-                                                value = item.FirstChild.Value;
+                                                value = item.InnerText;
                                             }
                                         }
 
@@ -364,9 +364,7 @@ namespace Alerter
                                         {
                                             if (item.Name == "name")
                                             {
-                                                // InnerText gives "" for an empty element, where
-                                                // FirstChild.Value in the general case would throw
-                                                // on an empty name or value.
+                                                // InnerText gives "" for an empty element.
                                                 name = item.InnerText;
                                             }
                                             if (item.Name == "value")
@@ -454,9 +452,8 @@ namespace Alerter
                         string dataProt = dataProtocol;
                         object protocolObject = inputObject;
                         dataProtocol = dataProt;
-                        // The object path discards the result of ProcessDataObj, so a send failure
-                        // here still returns 0.
-                        ProcessDataObj(protocolObject, dataProtocol);
+                        // The object path returns the result of ProcessDataObj.
+                        retval = ProcessDataObj(protocolObject, dataProtocol);
                     }
                 }
                 catch (Exception e)
