@@ -138,6 +138,13 @@ namespace Alerter
                                     LANDETROLog.LogWarning("Image {0} is outside the data folder and is not attached.", matches[i].Value);
                                     continue;
                                 }
+                                // A missing image (the digest's commented-out chart on a first
+                                // run) is skipped, so the rest of the message is still built.
+                                if (!System.IO.File.Exists(attachmentPath))
+                                {
+                                    LANDETROLog.LogWarning("Image {0} was not found and is not attached.", matches[i].Value);
+                                    continue;
+                                }
 
                                 Attachment currAttach = new Attachment(attachmentPath);
                                 currAttach.ContentId = matches[i].Value;
@@ -155,6 +162,11 @@ namespace Alerter
             catch (Exception e)
             {
                 LANDETROLog.LogException(e);
+                if (mailMessage != null)
+                {
+                    mailMessage.Dispose();
+                    mailMessage = null;
+                }
             }
             if (mailMessage == null)
             {
@@ -348,6 +360,10 @@ namespace Alerter
                     try
                     {
                         MailMessage msg = MessageToMailMessage(message);
+                        if (msg == null)
+                        {
+                            throw new InvalidOperationException("Mail message could not be built.");
+                        }
                         if (m_useInternalServer)
                         {
                             // MailSender reports a failed send by its result, not by throwing.
