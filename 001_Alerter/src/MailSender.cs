@@ -288,13 +288,13 @@ namespace Alerter
                     SendData(dataToSend, null, msg.SubjectEncoding);
                     dataToSend = "Mime-Version: 1.0;" + Environment.NewLine;
 
-                    // In Unicode mode the body is sent as base64 of UTF-8 bytes, even though the
-                    // header names a different charset.
+                    // In Unicode mode the body is sent as base64 of UTF-8 bytes, and the
+                    // header names the UTF-8 charset.
                     if (m_sendUnicode)
                     {
                         if (msg.IsBodyHtml)
-                            dataToSend += "Content-Type: text/html; charset=UNICODE-1-1;" + Environment.NewLine;
-                        else dataToSend += "Content-Type: text/plain; charset=UNICODE-1-1;" + Environment.NewLine;
+                            dataToSend += "Content-Type: text/html; charset=UTF-8;" + Environment.NewLine;
+                        else dataToSend += "Content-Type: text/plain; charset=UTF-8;" + Environment.NewLine;
                         dataToSend += "Content-Transfer-Encoding: base64;" + Environment.NewLine + Environment.NewLine;
                     }
                     else
@@ -311,7 +311,7 @@ namespace Alerter
                     if (m_sendUnicode)
                         SendBase64Data(dataToSend, null, System.Text.Encoding.UTF8);
                     else
-                        SendData(dataToSend, null, null);
+                        SendData((dataToSend.StartsWith(".") ? "." : "") + dataToSend.Replace("\n.", "\n.."), null, null);
 
                     // A line holding only a dot ends the DATA section, and the server confirms
                     // acceptance with 250.
