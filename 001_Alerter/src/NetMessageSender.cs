@@ -77,11 +77,17 @@ namespace Alerter
                     {
                         // The length is in bytes: UTF-16 takes two per character plus two for the
                         // terminator, so "Hi" gives 6.
-                        NetMessageBufferSend(null,
+                        int status = NetMessageBufferSend(null,
                             recipient.Address,
                             null,
                             message.MessageBody,
                             message.MessageBody.Length * 2 + 2);
+                        if (status != 0)
+                        {
+                            LANDETROLog.LogError("Failed to send network alert to computer {0}: error {1}",
+                                new object [] {recipient.Address, status});
+                            result = 0xFFFFFFFF;
+                        }
                     }
                 }
             }
