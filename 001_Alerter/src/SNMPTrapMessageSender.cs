@@ -135,9 +135,11 @@ namespace Alerter
         /// </returns>
         public ulong Send(AlerterMsg message)
         {
-            // Checked against the flags from the previous settings load, since LoadSettings runs
-            // only after this test. It returns 1, unlike the UInt32.MaxValue returned for other
-            // failures.
+            // Reloads settings on every call so that edits apply without recreating the sender.
+            LoadSettings();
+
+            // Checked against the flags from the settings just loaded. It returns 1, unlike the
+            // UInt32.MaxValue returned for other failures.
             if (m_sendTCP == false && m_sendUDP == false)
             {
                 LANDETROLog.LogWarning("SNMP altert will not be send because alerts are not enabled.");
@@ -149,8 +151,6 @@ namespace Alerter
             
             byte[] msg;
             
-            // Reloads settings on every call so that edits apply without recreating the sender.
-            LoadSettings();
             try
             {
                 // Check if mib is loaded
@@ -173,10 +173,9 @@ namespace Alerter
 
                             // get the localhost IPEndPoint
                             IPHostEntry iphe = Dns.GetHostEntry(Dns.GetHostName());
-                            // Only the address family of the first local address is used, to
-                            // choose between an IPv4 and an IPv6 socket. A destination of the
-                            // other family makes socket creation or sending throw, and that
-                            // exception is caught below.
+                            // The sockets below take their address family from the destination,
+                            // so an IPv4 or IPv6 manager is reached whatever the first local
+                            // address is.
                             IPEndPoint ipepMyEndPoint = new IPEndPoint(iphe.AddressList[0], 0);
 
                             // create the destination IPEndPoints
@@ -187,7 +186,7 @@ namespace Alerter
                                 LANDETROLog.LogInfo("Attempting to send message on UDP ...");
 
                                 // create the socket
-                                sck = new Socket(ipepMyEndPoint.Address.AddressFamily, SocketType.Dgram, ProtocolType.Udp);
+                                sck = new Socket(ipepDest.Address.AddressFamily, SocketType.Dgram, ProtocolType.Udp);
 
                                 // send the snmp trap
                                 sck.SendTo(msg, ipepDest);
@@ -209,7 +208,7 @@ namespace Alerter
                                 LANDETROLog.LogInfo("Attempting to send message on TCP ...");
 
                                 // create the socket
-                                sck = new Socket(ipepMyEndPoint.Address.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
+                                sck = new Socket(ipepDest.Address.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
 
                                 // connect
                                 sck.Connect(ipepDest);
