@@ -179,7 +179,7 @@ using System.Collections.Generic;
                 // Unlinks this group both ways: from each parent's member table, from each child
                 // group's parent table and from each user's parent table. The group stays in the
                 // global table and keeps its own tables.
-                IEnumerator    l_enum   = m_ParentGroups.Values.GetEnumerator();
+                IEnumerator    l_enum   = new ArrayList(m_ParentGroups.Values).GetEnumerator();
                 while (l_enum.MoveNext())  //Group parent loop
                 {
                     if (l_enum.Current != null)  //A parent exists
@@ -187,9 +187,8 @@ using System.Collections.Generic;
                         GroupInfo l_grp = (GroupInfo)l_enum.Current;
                         // AddRemoveGroup removes this group from the parent, then calls
                         // RemoveParent on the object found in the global table under this name.
-                        // That call can modify m_ParentGroups while this loop is enumerating it,
-                        // which makes MoveNext throw InvalidOperationException. The catch below
-                        // then returns false.
+                        // That call can modify m_ParentGroups, so this loop enumerates a copy of
+                        // its values.
                         l_grp.AddRemoveGroup(m_strGroupName, 0, false); //Remove this group from the parent's members
                     }
                 }
@@ -230,13 +229,20 @@ using System.Collections.Generic;
         /// <returns> bool TRUE the group is admin through one of its parent groups</returns> 
         public bool UpdateIsAdmin()
         {
+            return UpdateIsAdmin(new Hashtable());
+        }
+
+        private bool UpdateIsAdmin(Hashtable p_visited)
+        {
+            if (p_visited.ContainsKey(this))
+                return false;
+            p_visited.Add(this, null);
             // A group is admin if any parent, followed recursively up the tree, is admin. A group
-            // with no parents becomes non admin here, even if its RID set it admin at
-            // construction. The recursion has no guard, so a parent cycle never ends and overflows
-            // the stack.
-            bool l_bIsAdmin = false; //Indicates if groups is administrator.
+            // whose RID is an admin RID stays admin; any other group with no parents becomes non
+            // admin here. Groups already visited in this walk are skipped, so a parent cycle ends.
+            bool l_bIsAdmin = (m_dwGroupRid == 544 || m_dwGroupRid == 547 || m_dwGroupRid == 512); //Indicates if groups is administrator.
             IEnumerator l_GroupEnum = m_ParentGroups.Values.GetEnumerator();
-            if (l_GroupEnum.MoveNext())
+            if (!l_bIsAdmin && l_GroupEnum.MoveNext())
             {
                 do
                 {
@@ -247,7 +253,7 @@ using System.Collections.Generic;
                         // This recursion overwrites the cached flag of every ancestor it visits.
                         // The loop stops at the first admin parent, so parents after it are not
                         // updated.
-                        l_bIsAdmin = l_grp.UpdateIsAdmin();
+                        l_bIsAdmin = l_grp.UpdateIsAdmin(p_visited);
                         if (l_bIsAdmin)
                         {
                             LANDETROLog.LogInfo("Group {0} is admin due to its parent {1}", m_strGroupName, l_grp.m_strGroupName);
@@ -392,7 +398,10 @@ using System.Collections.Generic;
                 {
                     if (!p_bAdd)
                     {
+                        l_user = (UserInfo)m_UserMembers[p_strUser];
                         m_UserMembers.Remove(p_strUser);   //Remove children user
+                        l_user.RemoveParent(m_strGroupName);   //Remove this group from the user's parents
+                        l_user.UpdateIsAdmin();    //the user may have lost its only admin parent
                         LANDETROLog.LogInfo("Removed user {0} from group {1}", p_strUser, m_strGroupName);
                     }
                     l_bSuccess = true;
@@ -456,7 +465,7 @@ using System.Collections.Generic;
             if (!l_bRemove)
             {
                 // For a removal AddRemoveUser never reads the global user table, so null is
-                // passed. The user's parent link to this group is not cleared on this path.
+                // passed. AddRemoveUser also clears the user's parent link to this group.
                 l_bRemove = AddRemoveUser(p_memberName, false,null);
             }
             return l_bRemove;
@@ -478,8 +487,11 @@ using System.Collections.Generic;
                 // not escaped, so names containing them cannot be told apart when the record is
                 // read back.
                 l_strb.Append(String.Format("G@{0}@{1}@{2}@", m_strGroupName, m_bIsAdmin, m_dwGroupRid));
-                IEnumerator l_enum = m_ParentGroups.Keys.GetEnumerator();
+                IEnumerator l_enum = null;
                 String l_strUser = null;
+                lock (m_ParentGroups)
+                {
+                l_enum = m_ParentGroups.Keys.GetEnumerator();
                 while (l_enum.MoveNext())
                 {                
                     l_strUser = (String)l_enum.Current;
@@ -487,6 +499,7 @@ using System.Collections.Generic;
                     {
                         l_strb.AppendFormat("{0},", l_strUser);
                     }
+                }
                 }
                 l_strb.Append("@");
                 l_enum = m_GroupMembers.Keys.GetEnumerator();        
