@@ -317,7 +317,7 @@ public partial class TrusteeMgr
 
                 bool bIsGroupAdmin = grAdmin.IsGroupAdmin();
                 grAdmin.RemoveSelf();
-                Hashtable htGroups = (Hashtable)m_Groups[strMachine];
+                Hashtable htGroups = (Hashtable)m_Groups[strMachine.ToUpper(System.Globalization.CultureInfo.InvariantCulture)];
                 lock (htGroups)
                 {
                     htGroups.Remove(grAdmin.GetName());
@@ -359,7 +359,7 @@ public partial class TrusteeMgr
                 return false;
             }
             
-            string strMachine = new string(p_strMachine);
+            string strMachine = new string(p_strMachine).ToUpper(System.Globalization.CultureInfo.InvariantCulture);
             if (m_Groups.ContainsKey(strMachine) == false)
             {
                 LANDETROLog.LogWarning("WARNING no trustees to update for machine {0}", new object[] { strMachine });
@@ -504,6 +504,13 @@ public partial class TrusteeMgr
                         m_ListStatus[strMachineUpper] = 1;
                     }
                     bResult = true;
+                }
+                else
+                {
+                    lock (m_Groups)
+                    {
+                        m_Groups.Remove(strMachineUpper);
+                    }
                 }
             }
             else // load previously obtained data
