@@ -131,6 +131,8 @@ using System.Text;
             // only current if the groups were updated first. A user with no parents becomes non
             // admin.
             bool l_bIsAdmin = false;
+            lock (m_ParentGroups)
+            {
             IEnumerator l_GroupEnum = m_ParentGroups.Values.GetEnumerator();
             if (l_GroupEnum.MoveNext())
             {
@@ -147,6 +149,7 @@ using System.Text;
                         }
                     }
                 } while (l_GroupEnum.MoveNext());
+            }
             }
             if (!l_bIsAdmin)
             {
@@ -211,6 +214,8 @@ using System.Text;
                 // Record layout: U@name@admin@parents@, with each parent followed by a comma, for
                 // example U@bob@True@Ops,Admins,@. The separators are not escaped.
                 l_strb.Append(String.Format("U@{0}@{1}@", m_strUserName, m_bIsAdmin));
+                lock (m_ParentGroups)
+                {
                 IEnumerator l_enum = m_ParentGroups.Keys.GetEnumerator();
                 String l_strUser = null;
                 while (l_enum.MoveNext())
@@ -220,6 +225,7 @@ using System.Text;
                     {
                         l_strb.AppendFormat("{0},", l_strUser);
                     }
+                }
                 }
                 l_strb.Append("@");
                 // The shared stream is locked so each user line is written whole next to group
