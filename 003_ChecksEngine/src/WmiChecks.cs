@@ -304,7 +304,11 @@ namespace ChecksEngine
                 psi.WindowStyle = ProcessWindowStyle.Hidden;
                 p.StartInfo = psi;
 
+                outPut = new List<string>();
+                p.OutputDataReceived += (sender, e) => { if (e.Data != null) outPut.Add(e.Data); };
+
                 p.Start();
+                p.BeginOutputReadLine();
                 p.StandardInput.WriteLine(@"ipsec dynamic show all");
                 // The short pause lets the query start before the exit commands are queued. Two
                 // exits are sent so that both the sub-context and netsh itself are left.
@@ -321,9 +325,7 @@ namespace ChecksEngine
                     LANDETROLog.LogInfo("Terminated ipsec check on {0}", inputParameters[0]);
                 }
 
-                outPut = new List<string>();
-                while (!p.StandardOutput.EndOfStream)
-                    outPut.Add(p.StandardOutput.ReadLine());
+                p.WaitForExit();
 
                 p.Close();
                 sb = new StringBuilder();
