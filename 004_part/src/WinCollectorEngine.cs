@@ -1002,12 +1002,12 @@ public class WinCollectorEngine
 
 
 						//check last result for success
-						LANDETROLog.LogInfo("Returned result {0:X}", pData.ToInt32());
+						LANDETROLog.LogInfo("Returned result {0:X}", pData.ToInt64());
 							
 						// The critical code 0x8000FFFD comes back in place of a pointer, so it
 						// must be tested before pData is treated as a string; ThreadProc reacts to
 						// this result by shutting the extractor down.
-						if ((uint)pData.ToInt32() == 0x8000FFFD)
+						if ((uint)pData.ToInt64() == 0x8000FFFD)
 						{
 							LANDETROLog.LogError("Scan failed with critical error");
 							return 0x8000FFFDUL;
