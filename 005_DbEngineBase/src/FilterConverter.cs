@@ -201,9 +201,9 @@ namespace DbEngineBase
                             DateTime datMm=datM;
                             datMm-=new TimeSpan(datM.Day, 0, 0, 0);
                             datMm+=new TimeSpan(1, 0, 0, 0);
-                            string monthEnd=(datM.ToOADate()-2).ToString("N", num);
+                            string monthEnd=(datM.AddDays(1).ToOADate()-2).ToString("N", num);
                             string monthBegin=(datMm.ToOADate()-2).ToString("N", num);
-                            strCondition=String.Format(" ([{0}] <= cast( {1} as datetime)) AND ([{0}] >= cast( {2}  as datetime)) ", fieldName, monthEnd, monthBegin);
+                            strCondition=String.Format(" ([{0}] < cast( {1} as datetime)) AND ([{0}] >= cast( {2}  as datetime)) ", fieldName, monthEnd, monthBegin);
                             break;
                         default:
                             strCondition = "";
@@ -223,7 +223,7 @@ namespace DbEngineBase
 
                     if ( 0 == strValue.Length && fieldType != selmcrmi.FiltersSettings.FieldType.Any )
                     {
-                        strCondition = String.Format( " [{0}] {1} {2} ", fieldName, opCode, "null" );
+                        strCondition = String.Format( " [{0}] {1} {2} ", fieldName, opCode == "=" ? "IS" : opCode, "null" );
                         return strCondition;
                     }
 
@@ -331,9 +331,9 @@ namespace DbEngineBase
                             DateTime datMm=datM;
                             datMm-=new TimeSpan(datM.Day, 0, 0, 0);
                             datMm+=new TimeSpan(1, 0, 0, 0);
-                            string monthEnd=(datM.ToOADate()-2).ToString("N", num);
+                            string monthEnd=(datM.AddDays(1).ToOADate()-2).ToString("N", num);
 							string monthBegin=(datMm.ToOADate()-2).ToString("N", num);
-							strCondition=String.Format(" ([{0}] <= cast({1} as datetime)) AND ([{0}] >= cast({2} as datetime)) ", fieldName, monthEnd, monthBegin);
+							strCondition=String.Format(" ([{0}] < cast({1} as datetime)) AND ([{0}] >= cast({2} as datetime)) ", fieldName, monthEnd, monthBegin);
                             break;
                         default:
                             strCondition = "";
@@ -353,7 +353,7 @@ namespace DbEngineBase
 
                     if ( 0 == strValue.Length && fieldType != selmcrmi.FiltersSettings.FieldType.Any )
                     {
-                        strCondition = String.Format( " [{0}] {1} {2} ", fieldName, opCode, "null" );
+                        strCondition = String.Format( " [{0}] {1} {2} ", fieldName, opCode == "=" ? "IS" : opCode, "null" );
                         return strCondition;
                     }
 
