@@ -51,7 +51,7 @@ namespace DbImportExport
             {
                 if (!m_readOnly)
                 {
-                    m_data = m_stream.GetBuffer();
+                    m_data = m_stream.ToArray();
                 }
                 m_stream = null;
                 m_streamActive = false;
