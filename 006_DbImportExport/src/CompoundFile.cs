@@ -171,7 +171,7 @@ namespace DbImportExport
 	            } else {
 	                m_gzStream = new GZipStream(m_stream, compressionMode);
 	            }
-	            m_isOpened = true;
+	            m_isOpened = (null != m_footer);
             } catch( Exception e ) {
             	GarreNo.LANDETROLog.LogError( "Unexpected exception: {0}", e.Message );
 	            m_stream = null;
@@ -230,6 +230,7 @@ namespace DbImportExport
 	            m_stream.Write(dataLength, 0, dataLength.Length);
 	        } catch(Exception e) {
 	        	GarreNo.LANDETROLog.LogError( "Unexpected exception: {0}", e.Message );
+	        	throw;
 	        }
         }
 
