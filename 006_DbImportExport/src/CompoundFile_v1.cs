@@ -87,7 +87,13 @@ namespace DbImportExport
             CFDataBlock block = new CFDataBlock();
 
             block.Data = new byte[blockInfo.Length];
-            m_gzStream.Read(block.Data, 0, (int)blockInfo.Length);
+            int offset = 0;
+            while (offset < block.Data.Length)
+            {
+                int read = m_gzStream.Read(block.Data, offset, block.Data.Length - offset);
+                if (read <= 0) break;
+                offset += read;
+            }
             return block;
         }
 
@@ -126,7 +132,7 @@ namespace DbImportExport
                 }
                 else
                 {
-                    fileMode = FileMode.OpenOrCreate; fileAccess = FileAccess.Write; compressionMode = CompressionMode.Compress;
+                    fileMode = FileMode.Create; fileAccess = FileAccess.Write; compressionMode = CompressionMode.Compress;
                     LANDETROLog.LogInfo("Opening file in write mode");
                 }
 
@@ -137,6 +143,11 @@ namespace DbImportExport
                 {
                     m_isOpened = readFooter();
                     m_stream.Close();
+                    if (!m_isOpened)
+                    {
+                        m_stream = null;
+                        return;
+                    }
                     m_stream = new FileStream(m_fileName, fileMode, fileAccess);
                 }
 
@@ -214,6 +225,7 @@ namespace DbImportExport
             catch (Exception ex)
             {
                 LANDETROLog.LogError("Unexpected exception: {0}", ex.Message);
+                throw;
             }
         }
 
