@@ -138,7 +138,12 @@ namespace DbImportExport
                 {
                     m_isOpened = readFooter();
                     m_stream.Close();
+                    if (!m_isOpened) throw new InvalidDataException("Footer could not be read");
                     m_stream = new FileStream(m_fileName, fileMode, fileAccess);
+                }
+                else
+                {
+                    m_stream.SetLength((long)CFUtils.HEADER_LEN);
                 }
 
                 m_stream.Seek((long)CFUtils.HEADER_LEN, SeekOrigin.Begin);
@@ -160,6 +165,7 @@ namespace DbImportExport
             catch (Exception ex)
             {
                 LANDETROLog.LogError("Unexpected exception: {0}", ex.Message);
+                m_isOpened = false;
                 m_stream = null;
             }
 
@@ -216,6 +222,7 @@ namespace DbImportExport
             catch (Exception ex)
             {
                 LANDETROLog.LogError("Unexpected exception: {0}", ex.Message);
+                throw;
             }
         }
 
@@ -260,6 +267,7 @@ namespace DbImportExport
             catch (Exception ex)
             {
                 LANDETROLog.LogError("Unexpected exception: {0}", ex.Message);
+                throw;
             }
 
             return cryptoStream;
