@@ -54,7 +54,12 @@ internal partial class Module1
         MemoryStream memoryStream = new MemoryStream(cipherBytes);
         CryptoStream cryptoStream = new CryptoStream(memoryStream, decryptor, CryptoStreamMode.Read);
         byte[] plainBytes = new byte[cipherBytes.Length];
-        int bytesRead = cryptoStream.Read(plainBytes, 0, plainBytes.Length);
+        int bytesRead = 0;
+        int chunk;
+        while ((chunk = cryptoStream.Read(plainBytes, bytesRead, plainBytes.Length - bytesRead)) > 0)
+        {
+            bytesRead += chunk;
+        }
         memoryStream.Close();
         cryptoStream.Close();
         return Encoding.UTF8.GetString(plainBytes, 0, bytesRead);
@@ -103,7 +108,12 @@ internal partial class Module1
         MemoryStream memoryStream = new MemoryStream(cipherBytes);
         CryptoStream cryptoStream = new CryptoStream(memoryStream, decryptor, CryptoStreamMode.Read);
         byte[] plainBytes = new byte[cipherBytes.Length];
-        int bytesRead = cryptoStream.Read(plainBytes, 0, plainBytes.Length);
+        int bytesRead = 0;
+        int chunk;
+        while ((chunk = cryptoStream.Read(plainBytes, bytesRead, plainBytes.Length - bytesRead)) > 0)
+        {
+            bytesRead += chunk;
+        }
         memoryStream.Close();
         cryptoStream.Close();
         return Encoding.UTF8.GetString(plainBytes, 0, bytesRead);
