@@ -285,13 +285,19 @@ namespace SelmProcessor
 			this.resetEvent = InitEvent(ewhName);
 			// Both events start unsignaled, so a leftover signal does not trigger a reload at
 			// startup.
-			this.resetEvent.Reset();
+			if (null != this.resetEvent)
+			{
+				this.resetEvent.Reset();
+			}
 
 			/*
 			 * Init name event to inform ESM monitor it should reload monitor info
 			 */
 			this.monitorEvent = InitEvent(ewMonEvtName);
-			this.monitorEvent.Reset();
+			if (null != this.monitorEvent)
+			{
+				this.monitorEvent.Reset();
+			}
 			
 			// A null argument runs the endless 5 s loop rather than a one-shot pass.
 			t = new Thread( new ParameterizedThreadStart(TimerElapsed));
@@ -443,8 +449,11 @@ namespace SelmProcessor
 					while ((line = reader.ReadLine()) != null)
 					{
 						// The first character of each line is the action and the rest is the
-						// computer id. An empty line throws here, and the catch then skips the
-						// remaining lines and the truncation below.
+						// computer id. Empty lines are skipped.
+						if (line.Length == 0)
+						{
+							continue;
+						}
 						action = line[0];
 						line = line.Substring(1);
 

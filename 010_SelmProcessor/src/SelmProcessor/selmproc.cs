@@ -328,7 +328,7 @@ namespace SelmProcessor
 			{
 				// This thread starts before OnStart creates the manager, so manager may still be
 				// null on the first passes.
-				if (manager != null && manager.resetEvent.WaitOne(1000, true))
+				if (manager != null && manager.resetEvent != null && manager.resetEvent.WaitOne(1000, true))
 				{
 					LANDETROLog.LogInfo("Reset event detected");
 
