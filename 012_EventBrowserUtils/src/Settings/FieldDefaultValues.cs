@@ -152,8 +152,10 @@ namespace EventBrowserUtils.Settings
                     for (int i = 0; i < queryResult.Rows.Count; i++)
                     {
                         DataRow row = queryResult.Rows[i];
-                        // DISTINCT keeps Add from seeing duplicate keys. A NULL category fails the
-                        // string cast, and that exception is not caught here.
+                        // DISTINCT keeps Add from seeing duplicate keys. Rows with a NULL
+                        // category are skipped.
+                        if (row.IsNull("CATEGORY"))
+                            continue;
                         resultTable.Add((string)row["CATEGORY"], (string)row["CATEGORY"]);
                     }
                 }
