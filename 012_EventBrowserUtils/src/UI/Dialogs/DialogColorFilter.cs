@@ -121,26 +121,31 @@ namespace EventBrowserUtils.UI.Dialogs
 		{
 			if (applyHandler != null)
 			{
+				List<Filter> allFilters = new List<Filter>();
+				for (int i = 0; i < colorFilters.Count; i++)
+				{
+					allFilters.Add(FiltersUtils.CloneFilter(colorFilters[i]));
+				}
 				//NOTE: ricostruzione filtri eliminati
 				for (int i = 0; i < filtersRemoved.Count; i++)
 				{
 					// Index is 1-based, so Index 3 goes back to list position 2; an index past the
 					// end appends instead.
 					int index = filtersRemoved[i].Index - 1;
-					if (index >= colorFilters.Count)
+					if (index >= allFilters.Count)
 					{
-						colorFilters.Add(filtersRemoved[i]);
+						allFilters.Add(filtersRemoved[i]);
 					}
 					else
 					{
-						colorFilters.Insert(index, filtersRemoved[i]);
+						allFilters.Insert(index, filtersRemoved[i]);
 					}
 				}
 				// Renumbering after reinsertion keeps Index equal to list position plus one for
 				// the handler.
-				colorFilters = FiltersUtils.RedoFiltersIndexes(colorFilters);
+				allFilters = FiltersUtils.RedoFiltersIndexes(allFilters);
 
-				applyHandler(colorFilters);
+				applyHandler(allFilters);
 			}
 		}
 
