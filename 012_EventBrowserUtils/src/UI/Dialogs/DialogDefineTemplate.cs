@@ -284,8 +284,16 @@ namespace EventBrowserUtils.UI.Dialogs
                        // List.Sort is not stable, so definitions that share a column may change
                        // their relative order on save.
                        listDefintion.Sort(CompareFieldDefinition);
-                        SerializeDefinition(Config.DataFolder + "\\Templates\\TemplatesViews\\" + folderName + "\\" + textBoxTemplateName.Text.Trim() + "\\tableDefinition.xml");
-                        DialogResult = DialogResult.OK;
+                        if (SerializeDefinition(Config.DataFolder + "\\Templates\\TemplatesViews\\" + folderName + "\\" + textBoxTemplateName.Text.Trim() + "\\tableDefinition.xml"))
+                        {
+                            DialogResult = DialogResult.OK;
+                        }
+                        else
+                        {
+                            // The definition file could not be written
+                            DialogResult = DialogResult.Abort;
+                            MsgBox.Show("Couldn't save the template definition!", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        }
                         this.Close(); 
                     }
                     else
@@ -613,11 +621,11 @@ namespace EventBrowserUtils.UI.Dialogs
             if (dlg.ShowDialog() == DialogResult.OK)
             {
                 columns.Add(dlg.ColumnName);
+                SetColumns();
+                listViewColumns.SelectedIndices.Add(columns.Count - 1);
+                listViewColumns.EnsureVisible(columns.Count - 1);
            
             }
-            SetColumns();
-            listViewColumns.SelectedIndices.Add(columns.Count - 1);
-            listViewColumns.EnsureVisible(columns.Count - 1);
             UpdateDialog();
         }
 
