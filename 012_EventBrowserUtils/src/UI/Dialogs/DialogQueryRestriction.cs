@@ -1088,16 +1088,18 @@ namespace EventBrowserUtils.UI.Dialogs
 
         private void toolStripMenuItemOid_Click( object sender, EventArgs e )
         {
-            SnmpOid snmpoid = ( SnmpOid ) treeView.SelectedNode.Tag;
-            toolStripTextBoxLookFor.Text = snmpoid.Oid;
+            SnmpOid snmpoid = treeView.SelectedNode != null ? ( SnmpOid ) treeView.SelectedNode.Tag : null;
+            if ( snmpoid != null )
+                toolStripTextBoxLookFor.Text = snmpoid.Oid;
             toolStripDropDownButton.Text = toolStripMenuItemOid.Text;
         }
 
 
         private void toolStripMenuItemObject_Click( object sender, EventArgs e )
         {
-            SnmpOid snmpoid = ( SnmpOid ) treeView.SelectedNode.Tag;
-            toolStripTextBoxLookFor.Text = snmpoid.Name;
+            SnmpOid snmpoid = treeView.SelectedNode != null ? ( SnmpOid ) treeView.SelectedNode.Tag : null;
+            if ( snmpoid != null )
+                toolStripTextBoxLookFor.Text = snmpoid.Name;
             toolStripDropDownButton.Text = toolStripMenuItemObject.Text;
         }
         #endregion
