@@ -232,7 +232,12 @@ namespace EventBrowserUtils.UI.Dialogs
                             //stop running
                             if (!backgroundWorkerSaveData.CancellationPending)
                             {
-                                GetRecordsSaveToFile(i);
+                                if (!GetRecordsSaveToFile(i))
+                                {
+                                    deleteFile = true;
+                                    result = (int) DoWorkResult.ErrorExp;
+                                    break;
+                                }
                                 if (i != noPages - 1)
                                 {
                                     if (value != 0)
@@ -315,16 +320,17 @@ namespace EventBrowserUtils.UI.Dialogs
             command.CommandTimeout = 0;
 
 
-            string filter = filters.Replace("'", "''");
+            string filter = filters.Replace("'", "''").Replace("{", "{{").Replace("}", "}}");
+            string fields = fieldsList.Replace("{", "{{").Replace("}", "}}");
             if (String.Compare(tableName, allEventsTable, true) == 0)
             {
                 command.CommandText = string.Format("EXEC PAGING_ASC_DESC N'{0}', N'{1}', N'{2}', N'{3}', {4}, {5}, N'{6}', N'{7}'", tableName,
-                                                        "ID", "SELMID", sortColumn, "{0}", pagesize.ToString(), fieldsList, filter);
+                                                        "ID", "SELMID", sortColumn, "{0}", pagesize.ToString(), fields, filter);
             }
             else
             {
                 command.CommandText = string.Format("EXEC PAGING_CURSOR N'{0}', N'{1}', N'{2}', {3}, {4}, N'{5}', N'{6}'", TableName,
-                                                    "ID", SortColumn, "{0}", pagesize.ToString(), fieldsList, filter);
+                                                    "ID", SortColumn, "{0}", pagesize.ToString(), fields, filter);
             }
 
             command.Connection = connection;
@@ -519,7 +525,7 @@ namespace EventBrowserUtils.UI.Dialogs
 
         private void backgroundWorkerSaveData_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            int result = (int) e.Result;
+            int result = e.Error != null ? (int) DoWorkResult.ErrorExp : (int) e.Result;
             if (result == (int) DoWorkResult.Success)
             {
                 MsgBox.Show(Resources.MsgExpSucces, MessageBoxButtons.OK, MessageBoxIcon.Information);
