@@ -286,7 +286,11 @@ namespace EventBrowserUtils.UI.Dialogs
                             {
                                 if (!this.backgroundWorkerSaveData.CancellationPending)
                                 {
-                                    GetRecordsSaveToFile(pageNumber);
+                                    if (!GetRecordsSaveToFile(pageNumber))
+                                    {
+                                        returnValue = 2;
+                                        break;
+                                    }
                                     if (pageNumber != (pagesOf - 1))
                                     {
                                         if (procentage != 0)
@@ -302,8 +306,11 @@ namespace EventBrowserUtils.UI.Dialogs
                                 }
                             }
                         }
-                        CloseSqlCompFileStream();
                     }
+                    else if (recordsCount < 0)
+                        returnValue = 2;
+                    WriteData(footer, false);
+                    CloseSqlCompFileStream();
                     return returnValue;
                 }
                 else
@@ -364,7 +371,7 @@ namespace EventBrowserUtils.UI.Dialogs
             connection = new SqlConnection();
             connection.ConnectionString = connectionString;
             command.CommandTimeout = 0;
-            string filtersWithReplace = filters.Replace("'", "''");
+            string filtersWithReplace = filters.Replace("'", "''").Replace("{", "{{").Replace("}", "}}");
             if (string.Compare(tableName, allEventsTable, true) == 0)
             {
                 command.CommandText = string.Format("EXEC PAGING_ASC_DESC N'{0}', N'{1}', N'{2}', N'{3}', {4}, {5}, N'{6}', N'{7}'",
@@ -471,6 +478,11 @@ namespace EventBrowserUtils.UI.Dialogs
             {
                 LANDETROLog.LogError("Error on processing: " + exc.Message);
                 returnValue = false;
+            }
+            finally
+            {
+                if (dataReader != null && !dataReader.IsClosed)
+                    dataReader.Close();
             }
             return returnValue;
         }//end of GetRecords
@@ -654,7 +666,7 @@ namespace EventBrowserUtils.UI.Dialogs
 
         private void backgroundWorkerSaveData_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            int retVal = (int)e.Result;
+            int retVal = e.Error != null ? 2 : (int)e.Result;
             if (retVal == 0)
             {
                 MsgBox.Show(Resources.MsgExpSucces, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
