@@ -264,8 +264,8 @@ namespace EventBrowserUtils.UI.Dialogs
                     string connString = CreateConnectionString(selectedDbInfo);
 
                     // The selection is copied before it is stored, so later edits in this dialog
-                    // do not change the saved connection info. Any exception in these steps is
-                    // swallowed, which leaves the Apply button disabled and the host not notified.
+                    // do not change the saved connection info. An exception in these steps is
+                    // reported to the user, the page stays dirty and the dialog stays open.
                     ConnectionStringSettings.DbConnInfo = ConnectionStringSettings.CloneDbConnInfo(selectedDbInfo);
                     SaveDatabases();
                     ConnectionStringSettings.ConnectionString = connString;
@@ -276,8 +276,13 @@ namespace EventBrowserUtils.UI.Dialogs
                     OnRefreshConnection();
                 }
             }
-            catch
-            { }
+            catch (Exception ex)
+            {
+                IsDirty = true;
+                btnApply.Enabled = true;
+                canClose = false;
+                MsgBox.Show(this, ex.Message, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         /// <summary>
@@ -480,6 +485,12 @@ namespace EventBrowserUtils.UI.Dialogs
                 {
                     IsDirty = false;
                     SaveChanges();
+                    if (!canClose)
+                    {
+                        // No close follows, so the flag is set back as FormClosing would.
+                        canClose = true;
+                        return;
+                    }
                 }
             }
             DialogResult = DialogResult.OK;
