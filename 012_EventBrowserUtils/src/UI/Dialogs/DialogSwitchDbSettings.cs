@@ -144,9 +144,9 @@ namespace EventBrowserUtils.UI.Dialogs
             // Under Windows authentication the credentials are cleared rather than kept, so a
             // later switch back to SQL Server authentication starts empty.
             dbConn.UserName = (rbWindowsAuth.Checked) ? "" : edUsername.Text;
-            // This stores the box's text as it is. If the password was never edited, that text is
-            // dummyPassword, not the stored password.
-            dbConn.Password = (rbWindowsAuth.Checked) ? "" : edPassword.Text;
+            // This stores the box's text, except that dummyPassword means the password was never
+            // edited, so the stored password is kept.
+            dbConn.Password = (rbWindowsAuth.Checked) ? "" : ((edPassword.Text == dummyPassword) ? dbConn.Password : edPassword.Text);
         }
 
 
