@@ -733,7 +733,7 @@ namespace ExportRules
                     User user = usersManager.GetUserById(id);
                     // Group names are listed first, then user names, joined with commas. If
                     // nothing resolves, the result is an empty string rather than "Nobody".
-                    if (user.Name != null) usersAndGroupsNames.Add(user.Name);
+                    if (user != null && user.Name != null) usersAndGroupsNames.Add(user.Name);
                 }
 
                 string result = "";
@@ -946,9 +946,11 @@ namespace ExportRules
         /// <returns>A copy of str, that has been transformed so as to contain only valid characters for the Windows filesystem</returns>
         private static string SanitizeString(string str)
         {
-            // Only '/' is replaced. For example, "Web/IIS" becomes "Web-IIS". No other character
-            // is changed.
-            return str.Replace('/', '-');
+            // Every character that is not allowed in a Windows file name is replaced with '-'.
+            // For example, "Web/IIS" becomes "Web-IIS".
+            // The set is written out because Path.GetInvalidFileNameChars gives only '/' under Mono.
+            foreach (char c in "/\\:*?\"<>|") str = str.Replace(c, '-');
+            return str;
         }
 
         /// <summary>
