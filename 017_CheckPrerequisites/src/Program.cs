@@ -116,9 +116,8 @@ namespace CheckPrerequisites
         {
             try
             {
-                // Files that already exist at the destination make File.Copy throw; the catch then
-                // abandons the rest of this folder silently, so a repeated deployment copies
-                // nothing new.
+                // Files that already exist at the destination are overwritten; any other error
+                // makes the catch abandon the rest of this folder silently.
                 if (!Directory.Exists(destFolder))
                 {
                     Directory.CreateDirectory(destFolder);
@@ -128,7 +127,7 @@ namespace CheckPrerequisites
                 {
                     string name = Path.GetFileName(file);
                     string dest = Path.Combine(destFolder, name);
-                    File.Copy(file, dest);
+                    File.Copy(file, dest, true);
                 }
                 // Recurses into each subfolder, preserving the tree under the destination.
                 string[] folders = Directory.GetDirectories(sourceFolder);
@@ -205,8 +204,8 @@ namespace CheckPrerequisites
 
             if (Is64())
             {
-                // /s imports the .reg file without prompting. The exit code is not checked, so a
-                // failed import is not reported.
+                // /s imports the .reg file without prompting. The exit code is checked below, so a
+                // failed import is reported.
                 exeProcess = Process.Start(systemPath + "\\regedit.exe", "/s \"" + m_prePathMSSQL + "\\Microsoft SQL Server - x64.reg\"");
             }
             else
@@ -214,11 +213,13 @@ namespace CheckPrerequisites
                 exeProcess = Process.Start(systemPath + "\\regedt32.exe", "/s \"" + m_prePathMSSQL + "\\Microsoft SQL Server - x86.reg\"");
             }          
             exeProcess.WaitForExit();
+            if (exeProcess.ExitCode != 0)
+                return false;
 
             // install mssql assemblies to gac
             exeProcess = Process.Start(m_prePathMSSQL + "\\gacinstall.exe", "\"" + m_prePathMSSQL + "\\Microsoft.SqlServer.InstApi.dll\"");
             exeProcess.WaitForExit();
-            return true;
+            return exeProcess.ExitCode == 0;
         }
 
         /// <summary>
@@ -277,7 +278,11 @@ namespace CheckPrerequisites
             if (success)
             {
                 Console.WriteLine("Deploying SQL binaries");
-                DeployMSSqlBinaries();
+                if (!DeployMSSqlBinaries())
+                {
+                    Console.WriteLine("Error deploying SQL binaries!");
+                    return -1;
+                }
             }
             
             return 0;
