@@ -173,6 +173,10 @@ namespace ConfigSNMPTraps
 
         private void SaveTrapTypePage()
         {
+            if (listTrapTypes == null)
+            {
+                return;
+            }
             if (listDeltetedTrapTypes != null && listDeltetedTrapTypes.Count > 0)
             {
                 foreach (var item in listDeltetedTrapTypes)
@@ -422,6 +426,7 @@ namespace ConfigSNMPTraps
                 UpdateAdvancedPage();
 
 
+                SaveAdvancedPage();
                 DImportMibs dlg = new DImportMibs();
 
                 dlg.MibFolderPath = folderBrowserDialog.SelectedPath;
@@ -685,19 +690,21 @@ namespace ConfigSNMPTraps
         private void backgroundWorkerLoadSpecific_DoWork(object sender, DoWorkEventArgs e)
         {
             snmpTrapTypes = SnmpInfoMgr.LoadSnmpTrapTypes();
-            listTrapTypes = new List<SnmpTrapType>();
+            List<SnmpTrapType> loadedTrapTypes = new List<SnmpTrapType>();
             foreach (var item in snmpTrapTypes.TrapTypes.Keys)
             {
                 foreach (var subitem in snmpTrapTypes.TrapTypes[item].Keys)
                 {
-                    listTrapTypes.Add(snmpTrapTypes.TrapTypes[item][subitem]);
+                    loadedTrapTypes.Add(snmpTrapTypes.TrapTypes[item][subitem]);
                 }
             }
+            e.Result = loadedTrapTypes;
         }
 
         private void backgroundWorkerLoadSpecific_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
 
+            listTrapTypes = (List<SnmpTrapType>)e.Result;
             this.lvSpecificTypes.VirtualListSize = listTrapTypes.Count;
 
         }
