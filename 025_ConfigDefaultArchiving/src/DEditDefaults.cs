@@ -139,6 +139,8 @@ namespace ConfigDefaultArchiving
                         
             e.DrawBackground();
             e.DrawFocusRectangle();
+            if (e.Index < 0)
+                return;
             // The image list has five images for six items, so an item with no image still gets
             // its text drawn.
             if (imageList.Images.Count > e.Index )
