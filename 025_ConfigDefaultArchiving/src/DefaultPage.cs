@@ -187,7 +187,8 @@ namespace ConfigDefaultArchiving
             // file and topic.
             if (faqLink == null)
                 LoadHelpTopics();
-            System.Diagnostics.Process.Start(faqLink);
+            if (!string.IsNullOrEmpty(faqLink))
+                System.Diagnostics.Process.Start(faqLink);
         }
   
     }
