@@ -52,9 +52,10 @@ namespace digester
             // which reads it from the data folder.
             chart.LoadFromFile("toolcfg_digest_chartlayout.xml");
 
-            // This constructor fills connectionString, yet LoadSourceTable reads
-            // sqlConnectionBuilder, which is set only by the parameterless constructor.
+            // This constructor fills connectionString, and LoadSourceTable reads it through
+            // sqlConnectionBuilder.
             connectionString = string.Format(sqlConnectionStringConstIntegrated, server_name, database);
+            sqlConnectionBuilder = new SqlConnectionStringBuilder(connectionString);
 
             sourceTable = LoadSourceTable();
 
@@ -219,7 +220,7 @@ namespace digester
                     sqlConnection.Close();
                     sqlConnection = null;
                 }
-                // A null table makes SetChartDataToExport fail when it reads the rows.
+                // A null table leaves the chart without data.
                 return null;
             }
         }
@@ -245,7 +246,7 @@ namespace digester
             int yShift = 0;
 
             Font fontX = ((XYDiagram)chart.Diagram).AxisX.Title.Font;
-            for (int i = 0; i < sourceTable.Rows.Count; i++)
+            for (int i = 0; sourceTable != null && i < sourceTable.Rows.Count; i++)
             {
                 Size fontSize = TextRenderer.MeasureText(sourceTable.Rows[i]["sourceArg"].ToString(), fontX);
                 if (fontSize.Width > xShift)
@@ -255,7 +256,7 @@ namespace digester
             }
 
             Font fontY = ((XYDiagram)chart.Diagram).AxisY.Title.Font;
-            for (int i = 0; i < sourceTable.Rows.Count; i++)
+            for (int i = 0; sourceTable != null && i < sourceTable.Rows.Count; i++)
             {
                 Size fontSize = TextRenderer.MeasureText(sourceTable.Rows[i]["extraArg"].ToString(), fontY);
                 if (fontSize.Width > yShift)
