@@ -20,7 +20,7 @@ public class OracleAuditEngine
         protected const int EVT_UNCLASSIFIED = 0;
 
         protected const string SQL_ESM = "SELECT * FROM ORACLE_AUDIT";
-        protected const string SQL_AUDIT_TEMPLATE = "SELECT * FROM DBA_AUDIT_TRAIL WHERE TIMESTAMP > TO_DATE('{0}', 'YYYY-MM-DD HH24:MI:SS')";
+        protected const string SQL_AUDIT_TEMPLATE = "SELECT * FROM DBA_AUDIT_TRAIL WHERE TIMESTAMP >= TO_DATE('{0}', 'YYYY-MM-DD HH24:MI:SS')";
         protected const string SQL_MAINTENANCE_TEMPLATE = "DELETE FROM SYS.AUD$ WHERE TIMESTAMP# < TO_DATE('{0}', 'YYYY-MM-DD HH24:MI:SS')";
 
         protected OracleConnection connection = null;
@@ -389,6 +389,9 @@ public class OracleAuditEngine
         {
             object dataItem = null;
             Type tp = null;
+            var savedSessionID = serverSettings.lastSessionID;
+            var savedOperationID = serverSettings.lastOperationID;
+            var savedTimeStamp = serverSettings.lastTimeStamp;
 
             try
             {
@@ -521,12 +524,15 @@ public class OracleAuditEngine
             }
             catch (Exception ex)
             {
+                serverSettings.lastSessionID = savedSessionID;
+                serverSettings.lastOperationID = savedOperationID;
+                serverSettings.lastTimeStamp = savedTimeStamp;
                 LANDETROLog.LogException(ex);
             }
         }
 
         /// <summary>
-        /// Reads everything newer than the saved timestamp, then processes the rest that did not
+        /// Reads everything from the saved timestamp on, then processes the rest that did not
         /// fill a complete batch, and then purges old audit rows if maintenance is due.
         /// </summary>
         public void AuditServer()
@@ -546,6 +552,7 @@ public class OracleAuditEngine
                 try
                 {
                     OracleDataAdapter adapter = new OracleDataAdapter(sqlString, connection);
+                    foundTheLastAuditedRecord = false;
                     adapter.Fill(oracleAuditTable);
                     ProcessEvents();
                     oracleAuditTable.Rows.Clear();
