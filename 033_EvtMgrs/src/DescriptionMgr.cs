@@ -317,7 +317,7 @@ namespace EvtMgrs
                 }
 
                 // New descriptions are moved to lstDescriptions and the pending list is cleared
-                // before the database insert; if the insert fails they are not retried.
+                // only after the database insert succeeds; if it fails they stay pending.
                 lock (lstNewDescriptions)
                 {
                     DescriptionEntry entry;
@@ -341,7 +341,20 @@ namespace EvtMgrs
                         {
                             row.SetStringField(entry.template, "template");
                         }
+                    }
 
+                    // A false result from Insert is logged, the entries stay pending and the
+                    // method returns false.
+                    if (!recordSet.Insert(rowSet))
+                    {
+                        LANDETROLog.LogError("ERROR: cannot insert {0} new descriptions into DB", rowSet.RowCount());
+                        GC.KeepAlive(recordSet);
+                        return false;
+                    }
+
+                    foreach (DescriptionEntry descEntry in lstNewDescriptions.Values)
+                    {
+                        entry = descEntry;
                         entry.presentIntoDB = true;
                         entry.template = "";//clear template for later SaveDescriptionToFileStorage op
 
@@ -361,12 +374,8 @@ namespace EvtMgrs
                     lstNewDescriptions.Clear();
                 }
 
-                // A false result from Insert is not logged and the method still returns true.
-                if (recordSet.Insert(rowSet))
-                {
-                    LANDETROLog.LogInfo("Saved {0} new descriptions into DB, current cache count {1}, total desc len {2}",
-                                   rowSet.RowCount(), lstDescriptions.Count, descriptionSize);
-                }
+                LANDETROLog.LogInfo("Saved {0} new descriptions into DB, current cache count {1}, total desc len {2}",
+                               rowSet.RowCount(), lstDescriptions.Count, descriptionSize);
                 GC.KeepAlive(recordSet);//this is for the recordSet ref to not be freed from memory. 
 
                 //save descriptions in file storage as well
