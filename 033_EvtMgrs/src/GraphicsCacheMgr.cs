@@ -79,6 +79,7 @@ namespace EvtMgrs
             cacheObjects["cache_critical_events"] = new GraphicsCacheObject("cache_critical_events", connection);
             cacheObjects["cache_netfiltering"] = new GraphicsCacheObject("cache_netfiltering", connection);
             cacheObjects["cache_services"] = new GraphicsCacheObject("cache_services", connection);
+            cacheObjects["cache_checks"] = new GraphicsCacheObject("cache_checks", connection);
 
             LANDETROLog.LogInfo("Cache rowsets created");
 
@@ -654,7 +655,13 @@ namespace EvtMgrs
                     else
                     {
                         // Pending rows are flushed every 30 seconds between purge passes.
-                        SaveEventsIntoDB();
+                        lock (cacheObjects)
+                        {
+                            if (maintainCache)
+                            {
+                                SaveEventsIntoDB();
+                            }
+                        }
                         // After StopCache is called, the loop may still sleep up to 30 seconds
                         // before it notices.
                         Thread.Sleep(30 * 1000);
@@ -674,15 +681,21 @@ namespace EvtMgrs
         /// </summary>
         public void StopCache()
         {
-            // Disconnects first, then clears maintainCache so the loop ends on its next check.
+            // Clears maintainCache so the loop ends on its next check, then saves pending rows and
+            // disconnects.
+            maintainCache = false;
+            lock (cacheObjects)
+            {
             if (connection != null)
             {
                 if (connection.IsConnected())
                 {
+                    SaveEventsIntoDB();
                     connection.Disconnect();
 
                     LANDETROLog.LogInfo("Connection disconnected");
                 }
+            }
             }
             maintainCache = false;
         }
