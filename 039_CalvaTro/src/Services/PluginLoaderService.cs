@@ -18,10 +18,21 @@ namespace CalvaTro.Services
 			if (File.Exists(dllPath)) 
 			{
 				//Load The File into an Assembly Object
-				Assembly objModule = Assembly.LoadFrom(dllPath);
+				Assembly objModule;
+				Type[] types;
+				try
+				{
+					objModule = Assembly.LoadFrom(dllPath);
+					types = objModule.GetTypes();
+				}
+				catch (Exception ex)
+				{
+					LANDETROLog.LogEntry(LANDETROLogType.Error, "Failed to load the module " + dllPath + ": " + ex.Message);
+					return null;
+				}
                 
 				//Find the Class
-                foreach (Type t in objModule.GetTypes()) 
+                foreach (Type t in types) 
 				{
 					// The order of GetTypes decides the winner when a module holds several marked
 					// types. A page type is checked before a part type within the same class.
