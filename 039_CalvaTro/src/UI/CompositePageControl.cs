@@ -38,11 +38,21 @@ namespace CalvaTro.UI
             existingNavigationPanels.Clear();
             foreach (Control c in this.navigationControl.Controls)
             {
-                if (c is NavigationPanel)
+                if (c is NavigationPanel && !IsPartPanel(c))
                 {
                     this.existingNavigationPanels.Add(c);
                 }
             }
+        }
+
+        private bool IsPartPanel(Control c)
+        {
+            foreach (List<Control> list in navigationPanels.Values)
+            {
+                if (list.Contains(c))
+                    return true;
+            }
+            return false;
         }
 
         /// <summary>
@@ -132,9 +142,9 @@ namespace CalvaTro.UI
                     pagePart.panelPageContent.BringToFront();
                 }
 
-                // When the same part is loaded again it is left and hidden here, then selected
-                // again below, so its content panel ends up hidden.
-                if (this.activePagePart != null)
+                // The previous part is left and hidden here; when the same part is loaded again
+                // it stays shown and is only selected again below.
+                if (this.activePagePart != null && this.activePagePart != pagePart)
                 {
                     this.activePagePart.OnLeave();
                     this.activePagePart.panelPageContent.Hide();
