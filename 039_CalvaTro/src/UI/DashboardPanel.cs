@@ -196,12 +196,14 @@ namespace CalvaTro.UI
 
         private void Expand(bool expand)
         {
+            bool wasExpanded = expanded;
             expanded = expand;
             if (!expand)
             {
                 // The current height is kept before shrinking so that expanding restores it. When
                 // collapsed, only the tool strip is visible.
-                expandedHeight = Height;
+                if (wasExpanded)
+                    expandedHeight = Height;
                 Height = toolStrip.Height;
                 toolStripExpand.Image = Resources.expand16;
             }
