@@ -146,6 +146,7 @@ namespace CalvaTro.UI
         private void bottomNote_Close(object sender, EventArgs e)
         {
             bottomNote.Visible = false;
+            bottomNote.Type = BottomNoteType.Information;
         }
 
         private void bottomNote_Click(object sender, EventArgs e)
