@@ -282,11 +282,12 @@ namespace CalvaTro.UI
 			Color borderColor = Color.FromArgb(218, 242, 252);
 			Color startShadow = Color.FromArgb(249, 253, 255);
 			Color endShadow = Color.FromArgb(237, 249, 255);
-			LinearGradientBrush gb = new LinearGradientBrush(selectionRect, startShadow, endShadow, LinearGradientMode.Vertical);
+			using (LinearGradientBrush gb = new LinearGradientBrush(selectionRect, startShadow, endShadow, LinearGradientMode.Vertical))
 			using (GraphicsPath path = CreateRoundedRectanglePath(selectionRect, 2))
+			using (Pen borderPen = new Pen(borderColor))
 			{
 				g.FillPath(gb, path);
-				g.DrawPath(new Pen(borderColor), path);
+				g.DrawPath(borderPen, path);
 			}
 		}
 
@@ -311,9 +312,12 @@ namespace CalvaTro.UI
 
 		protected virtual void DrawDescription(Graphics g)
 		{
-			StringFormat sf = new StringFormat();
-			sf.Trimming = StringTrimming.EllipsisCharacter;
-			g.DrawString(description, descriptionFont, new SolidBrush(descriptionColor), descriptionRect, sf);
+			using (StringFormat sf = new StringFormat())
+			using (SolidBrush descriptionBrush = new SolidBrush(descriptionColor))
+			{
+				sf.Trimming = StringTrimming.EllipsisCharacter;
+				g.DrawString(description, descriptionFont, descriptionBrush, descriptionRect, sf);
+			}
 		}
 
 		#endregion
