@@ -48,8 +48,7 @@ namespace CalvaTro.UI.ToolStrips
         #endregion
         #region Static fields
 
-        [ThreadStatic]
-        private static IColorTable colorTable;
+        private static volatile IColorTable colorTable;
         #endregion
 
         #region Static methods
@@ -79,8 +78,7 @@ namespace CalvaTro.UI.ToolStrips
         /// </summary>
         public static IColorTable ColorTable
         {
-            // Returns the calling thread's copy, which stays null on a thread where SetScheme has
-            // never run.
+            // Returns the table shared by all threads, set by the most recent SetScheme call.
             get { return colorTable; }
         }
 
@@ -115,8 +113,7 @@ namespace CalvaTro.UI.ToolStrips
                 // First detect any overall color scheme: home stead / metallic / NormalColor
                 colorScheme = VisualStyleInformation.ColorScheme;
 
-                // When the user has turned styles off, colorTable keeps whatever value it held
-                // before and is not reset to the default.
+                // When the user has turned styles off, colorTable is reset to the default.
                 if (VisualStyleInformation.IsEnabledByUser)
                 {
                     // Display has a style defined and it is enabled.
@@ -186,7 +183,7 @@ namespace CalvaTro.UI.ToolStrips
                 else
                 {
                     // visual styles are disabled
-                    return;
+                    colorTable = new DefaultColorTable();
                 }
             }
             else
