@@ -23,7 +23,7 @@ namespace GarreNo
 		public int BufferSize
 		{
 			get { return buffer.Length; }
-			set { buffer = new string[value]; }
+			set { buffer = new string[value]; Initialize(); }
 		}
 
 		private void Initialize()
@@ -116,6 +116,7 @@ namespace GarreNo
 
 		private static int currentProcessId;
 		private static StringBuffer buffer;
+		private static readonly object listenerLock = new object();
 
 		private static int maxFileSize = 5242880; // 5 MB
 		private static int maxBackupFiles = 5;
@@ -339,7 +340,7 @@ namespace GarreNo
 				{
 					BackupLogFile();
 				}
-				lock ( listener )
+				lock ( listenerLock )
 				{
 					// Frame 2 skips LogEntryEx and the public method that called it, so the logged
 					// class and method are those of the code that called LogInfo, LogError and the
@@ -384,7 +385,7 @@ namespace GarreNo
 		{
 			try
 			{
-				lock ( listener )
+				lock ( listenerLock )
 				{
 					FileInfo ld = new FileInfo( LogFile );
 					// This is the second size check. Another thread may already have rotated the
@@ -395,16 +396,21 @@ namespace GarreNo
 						// compression and then deleted.
 						Uninitialize();
 
-						string nextFile = GetNextBackupFile();
-						if ( nextFile.Length > 0 )
+						try
 						{
-							// copy the log file to the a backup file with zip compression
-							ZipFile( LogFile, nextFile );
+							string nextFile = GetNextBackupFile();
+							if ( nextFile.Length > 0 )
+							{
+								// copy the log file to the a backup file with zip compression
+								ZipFile( LogFile, nextFile );
+							}
+							File.Delete( LogFile );
 						}
-						File.Delete( LogFile );
-
-						// This reopens a new, empty file, which gets the CSV header again.
-						InitializeLogFile();
+						finally
+						{
+							// This reopens a new, empty file, which gets the CSV header again.
+							InitializeLogFile();
+						}
 					}
 				}
 			}
@@ -575,7 +581,7 @@ namespace GarreNo
 					{
 						BackupLogFile();
 					}
-					lock ( listener )
+					lock ( listenerLock )
 					{
 						listener.WriteLine( b );
 					}
