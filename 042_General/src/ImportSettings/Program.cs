@@ -130,7 +130,7 @@ namespace ImportSettings
 				catch(Exception ex)
 				{
 					LANDETROLog.LogException(ex);
-					return 0;
+					return 3;
 				}
 
 			}
