@@ -351,8 +351,8 @@ namespace monitorop
 
 		/// <summary>
 		/// Deletes both the totals and the real-time rows for one machine. The literal "%" also
-		/// clears the pending queue and reloads the cache, which is otherwise left holding the
-		/// deleted machine.
+		/// clears the pending queue and reloads the cache; otherwise the deleted machine's
+		/// entries are removed from the cache.
 		/// </summary>
 		public void ResetMachineStats(string machine)
 		{
@@ -361,9 +361,10 @@ namespace monitorop
 				lock (typeof(DbWriter))
 				{
 					LANDETROLog.LogInfo("Clearing machine stats for '{0}''",machine);
-					string queryString = string.Format( "delete from LOG_STATS where machine='{0}'", EscapeSql(machine) );
+					string filter = "%" == machine ? "" : string.Format( " where machine='{0}'", EscapeSql(machine) );
+					string queryString = "delete from LOG_STATS" + filter;
 					m_dbAccess.ExecuteQuery( queryString );
-					queryString = string.Format( "delete from LOG_STATS_RT where machine='{0}'", EscapeSql(machine) );
+					queryString = "delete from LOG_STATS_RT" + filter;
 					m_dbAccess.ExecuteQuery( queryString );
 					// Deleted LOG_STATS rows are reloaded here, so the cache ends up empty when
 					// the delete succeeds.
@@ -372,6 +373,21 @@ namespace monitorop
 						m_messages.Clear();
 						m_logStats.Clear();
 						LoadInitialData();
+					}
+					else
+					{
+						ArrayList staleKeys = new ArrayList();
+						foreach (DictionaryEntry entry in m_logStats)
+						{
+							if (0 == string.Compare(((MachineStats)entry.Value).Machine, machine, true, CultureInfo.InvariantCulture))
+							{
+								staleKeys.Add(entry.Key);
+							}
+						}
+						foreach (object staleKey in staleKeys)
+						{
+							m_logStats.Remove(staleKey);
+						}
 					}
 
 				}
@@ -394,6 +410,7 @@ namespace monitorop
 				// Cuts off two days before now; the cast to int also truncates to midnight, so up
 				// to about three days are kept.
 				oaTime -= 2;		//take only 2 days for now
+				oaTime -= 2;		//database day numbers are OLE Automation day numbers minus 2
 
 				string queryString;
 				int time = (int)oaTime;
@@ -621,7 +638,10 @@ namespace monitorop
                             }
                             // Updates the running totals in LOG_STATS for each item as it is added
                             // to the LOG_STATS_RT batch.
-                            WriteMachineStats(stats);
+                            lock (typeof(DbWriter))
+                            {
+                                WriteMachineStats(stats);
+                            }
                         }
                         m_logStatsRTRS.Insert(rowSet);
                     }
