@@ -96,7 +96,7 @@ namespace monitorop
 			// Ping observers
 			MonitorDataObserverBase observer;
 			
-			foreach (string observerUrl in m_observers.Keys)
+			foreach (string observerUrl in new ArrayList(m_observers.Keys))
 			{
 				try
 				{
@@ -107,7 +107,6 @@ namespace monitorop
 				{
 					LANDETROLog.LogExceptionAsWarning(ex);
 					UnregObserver(observerUrl);
-					break;
 				}
 			}
 		}
@@ -120,7 +119,7 @@ namespace monitorop
 			// Ping observers
 			MonitorDataObserverBase observer;
 			
-			foreach (string observerUrl in m_observers.Keys)
+			foreach (string observerUrl in new ArrayList(m_observers.Keys))
 			{
 				try
 				{
@@ -131,7 +130,6 @@ namespace monitorop
 				{
 					LANDETROLog.LogExceptionAsWarning(ex);
 					UnregObserver(observerUrl);
-					break;
 				}
 			}
 			LANDETROLog.LogInfo("Sent one message : {0}, {1}", message.TimeStamp.ToString(),
@@ -144,7 +142,7 @@ namespace monitorop
 			// Ping observers
 			MonitorDataObserverBase observer;
 			
-			foreach (string observerUrl in m_observers.Keys)
+			foreach (string observerUrl in new ArrayList(m_observers.Keys))
 			{
 				try
 				{
@@ -155,7 +153,6 @@ namespace monitorop
 				{
 					LANDETROLog.LogExceptionAsWarning(ex);
 					UnregObserver(observerUrl);
-					break;
 				}
 			}
 		}
@@ -165,7 +162,7 @@ namespace monitorop
 			// Ping observers
 			MonitorDataObserverBase observer;
 			
-			foreach (string observerUrl in m_observers.Keys)
+			foreach (string observerUrl in new ArrayList(m_observers.Keys))
 			{
 				try
 				{
@@ -176,7 +173,6 @@ namespace monitorop
 				{
 					LANDETROLog.LogExceptionAsWarning(ex);
 					UnregObserver(observerUrl);
-					break;
 				}
 			}
 		}
@@ -186,7 +182,7 @@ namespace monitorop
 			// Ping observers
 			MonitorDataObserverBase observer;
 			
-			foreach (string observerUrl in m_observers.Keys)
+			foreach (string observerUrl in new ArrayList(m_observers.Keys))
 			{
 				try
 				{
@@ -198,7 +194,6 @@ namespace monitorop
 				{
 					LANDETROLog.LogExceptionAsWarning(ex);
 					UnregObserver(observerUrl);
-					break;
 				}
 			}
 		}
@@ -216,7 +211,7 @@ namespace monitorop
 				// Ping observers
 				MonitorDataObserverBase observer;
 			
-				foreach (string observerUrl in m_observers.Keys)
+				foreach (string observerUrl in new ArrayList(m_observers.Keys))
 				{
 					try
 					{
@@ -227,7 +222,6 @@ namespace monitorop
 					{
 						LANDETROLog.LogExceptionAsWarning(ex);
 						UnregObserver(observerUrl);
-						break;
 					}
 				}			
 			}
