@@ -33,6 +33,7 @@ namespace monitorop
         private List<MachineStats> m_logStatsRTRS = new List<MachineStats>();
         private Hashtable m_logStats;
         bool m_flushData;
+        private readonly object m_dataLock = new object();
         private string pathMessages = Config.DataFolder_Operational + @"\" + "stats_messages.xml.gz";
         private string pathLogStats = Config.DataFolder_Operational + @"\" + "stats_logStats.xml.gz";
         private string pathLogStatsRT = Config.DataFolder_Operational + @"\" + "stats_logStatsRT.xml.gz";
@@ -88,7 +89,14 @@ namespace monitorop
 
                 while (runThread)
                 {
-                    processMessages(ref runThread, messages, machineStats, ref timeSinceLastWrite);
+                    try
+                    {
+                        processMessages(ref runThread, messages, machineStats, ref timeSinceLastWrite);
+                    }
+                    catch (System.Exception ex)
+                    {
+                        LANDETROLog.LogException(ex);
+                    }
 
                     if (!runThread)
                         LANDETROLog.LogInfo("Stopping writting thread.");
@@ -168,53 +176,101 @@ namespace monitorop
             // existing file. The gzip stream is closed before the file stream so the compressed
             // trailer is written.
             mutexSync.WaitOne();
-            LANDETROLog.LogInfo("Serialize Machine Stats >> ");
-            FileStream myStream;
-            GZipStream myCompress;
-            XmlSerializer mySerializer = new XmlSerializer(typeof(List<MachineStats>));
-            LANDETROLog.LogInfo("Count objects - machine stats {0}", list.Count);
-            myStream = new FileStream(pathLogStats, FileMode.Create);
-            myCompress = new GZipStream(myStream, CompressionMode.Compress);
+            FileStream myStream = null;
+            GZipStream myCompress = null;
+            try
+            {
+                LANDETROLog.LogInfo("Serialize Machine Stats >> ");
+                XmlSerializer mySerializer = new XmlSerializer(typeof(List<MachineStats>));
+                LANDETROLog.LogInfo("Count objects - machine stats {0}", list.Count);
+                myStream = new FileStream(pathLogStats, FileMode.Create);
+                myCompress = new GZipStream(myStream, CompressionMode.Compress);
 
-            mySerializer.Serialize(myCompress, list);
-            myCompress.Close();
-            myStream.Close();
-            LANDETROLog.LogInfo(" << End");
-            mutexSync.Release();
+                mySerializer.Serialize(myCompress, list);
+                myCompress.Close();
+                myStream.Close();
+                LANDETROLog.LogInfo(" << End");
+            }
+            finally
+            {
+                try
+                {
+                    if (myCompress != null)
+                        myCompress.Close();
+                    if (myStream != null)
+                        myStream.Close();
+                }
+                finally
+                {
+                    mutexSync.Release();
+                }
+            }
         }
         public void SerializeLogStatsRT(List<MachineStats> list)
         {
             mutexSync.WaitOne();
-            LANDETROLog.LogInfo("Serialize Machine Stats >> ");
-            FileStream myStream;
-            GZipStream myCompress;
-            XmlSerializer mySerializer = new XmlSerializer(typeof(List<MachineStats>));
-            LANDETROLog.LogInfo("Count objects - machine stats {0}", list.Count);
-            myStream = new FileStream(pathLogStatsRT, FileMode.Create);
-            myCompress = new GZipStream(myStream, CompressionMode.Compress);
+            FileStream myStream = null;
+            GZipStream myCompress = null;
+            try
+            {
+                LANDETROLog.LogInfo("Serialize Machine Stats >> ");
+                XmlSerializer mySerializer = new XmlSerializer(typeof(List<MachineStats>));
+                LANDETROLog.LogInfo("Count objects - machine stats {0}", list.Count);
+                myStream = new FileStream(pathLogStatsRT, FileMode.Create);
+                myCompress = new GZipStream(myStream, CompressionMode.Compress);
 
-            mySerializer.Serialize(myCompress, list);
-            myCompress.Close();
-            myStream.Close();
-            LANDETROLog.LogInfo(" << End");
-            mutexSync.Release();
+                mySerializer.Serialize(myCompress, list);
+                myCompress.Close();
+                myStream.Close();
+                LANDETROLog.LogInfo(" << End");
+            }
+            finally
+            {
+                try
+                {
+                    if (myCompress != null)
+                        myCompress.Close();
+                    if (myStream != null)
+                        myStream.Close();
+                }
+                finally
+                {
+                    mutexSync.Release();
+                }
+            }
         }
         public void SerializeMessages(List<Message> list)
         {
             mutexSync.WaitOne();
-            LANDETROLog.LogInfo("Serialize Machine Stats >> ");
-            FileStream myStream;
-            GZipStream myCompress;
-            XmlSerializer mySerializer = new XmlSerializer(typeof(List<Message>));
-            LANDETROLog.LogInfo("Count objects - machine stats {0}", list.Count);
-            myStream = new FileStream(pathMessages, FileMode.Create);
-            myCompress = new GZipStream(myStream, CompressionMode.Compress);
-           
-            mySerializer.Serialize(myCompress, list);
-            myCompress.Close();
-            myStream.Close();
-            LANDETROLog.LogInfo(" << End");
-            mutexSync.Release();
+            FileStream myStream = null;
+            GZipStream myCompress = null;
+            try
+            {
+                LANDETROLog.LogInfo("Serialize Machine Stats >> ");
+                XmlSerializer mySerializer = new XmlSerializer(typeof(List<Message>));
+                LANDETROLog.LogInfo("Count objects - machine stats {0}", list.Count);
+                myStream = new FileStream(pathMessages, FileMode.Create);
+                myCompress = new GZipStream(myStream, CompressionMode.Compress);
+
+                mySerializer.Serialize(myCompress, list);
+                myCompress.Close();
+                myStream.Close();
+                LANDETROLog.LogInfo(" << End");
+            }
+            finally
+            {
+                try
+                {
+                    if (myCompress != null)
+                        myCompress.Close();
+                    if (myStream != null)
+                        myStream.Close();
+                }
+                finally
+                {
+                    mutexSync.Release();
+                }
+            }
         }
         public List<MachineStats> DeseralizeLogStats()
         {
@@ -225,16 +281,34 @@ namespace monitorop
                 {
                 // The mutex is taken only when the file exists.
                 mutexSync.WaitOne();
-                LANDETROLog.LogInfo("Deserialize MachineStats >> ");
-                XmlSerializer mySerializer = new XmlSerializer(typeof(List<MachineStats>));
-                FileStream myStream = new FileStream(pathLogStats, FileMode.OpenOrCreate);
-                GZipStream myCompress = new GZipStream(myStream, CompressionMode.Decompress);
-                LANDETROLog.LogInfo("Count objects - machine stats  {0}", l.Count);
-                l = (List<MachineStats>)mySerializer.Deserialize(myCompress);
-                myCompress.Close();
-                myStream.Close();
-                LANDETROLog.LogInfo(" << End");
-                mutexSync.Release();
+                FileStream myStream = null;
+                GZipStream myCompress = null;
+                try
+                {
+                    LANDETROLog.LogInfo("Deserialize MachineStats >> ");
+                    XmlSerializer mySerializer = new XmlSerializer(typeof(List<MachineStats>));
+                    myStream = new FileStream(pathLogStats, FileMode.OpenOrCreate);
+                    myCompress = new GZipStream(myStream, CompressionMode.Decompress);
+                    LANDETROLog.LogInfo("Count objects - machine stats  {0}", l.Count);
+                    l = (List<MachineStats>)mySerializer.Deserialize(myCompress);
+                    myCompress.Close();
+                    myStream.Close();
+                    LANDETROLog.LogInfo(" << End");
+                }
+                finally
+                {
+                    try
+                    {
+                        if (myCompress != null)
+                            myCompress.Close();
+                        if (myStream != null)
+                            myStream.Close();
+                    }
+                    finally
+                    {
+                        mutexSync.Release();
+                    }
+                }
                 }
             }
 
@@ -252,17 +326,35 @@ namespace monitorop
                 if (File.Exists(pathLogStatsRT))
                 {
                     mutexSync.WaitOne();
-                    LANDETROLog.LogInfo("Deserialize machine stats RT >> ");
-                    XmlSerializer mySerializer = new XmlSerializer(typeof(List<MachineStats>));
-                    FileStream myStream = new FileStream(pathLogStatsRT, FileMode.OpenOrCreate);
-                    GZipStream myCompress = new GZipStream(myStream, CompressionMode.Decompress);
-                    LANDETROLog.LogInfo("Count objects - machine stats rt  {0}", l.Count);
-                    l = (List<MachineStats>)mySerializer.Deserialize(myCompress);
+                    FileStream myStream = null;
+                    GZipStream myCompress = null;
+                    try
+                    {
+                        LANDETROLog.LogInfo("Deserialize machine stats RT >> ");
+                        XmlSerializer mySerializer = new XmlSerializer(typeof(List<MachineStats>));
+                        myStream = new FileStream(pathLogStatsRT, FileMode.OpenOrCreate);
+                        myCompress = new GZipStream(myStream, CompressionMode.Decompress);
+                        LANDETROLog.LogInfo("Count objects - machine stats rt  {0}", l.Count);
+                        l = (List<MachineStats>)mySerializer.Deserialize(myCompress);
 
-                    myCompress.Close();
-                    myStream.Close();
-                    LANDETROLog.LogInfo(" << End");
-                    mutexSync.Release();
+                        myCompress.Close();
+                        myStream.Close();
+                        LANDETROLog.LogInfo(" << End");
+                    }
+                    finally
+                    {
+                        try
+                        {
+                            if (myCompress != null)
+                                myCompress.Close();
+                            if (myStream != null)
+                                myStream.Close();
+                        }
+                        finally
+                        {
+                            mutexSync.Release();
+                        }
+                    }
 
                 }
             }
@@ -282,16 +374,34 @@ namespace monitorop
                 if(File.Exists(pathMessages))
                 {
                 mutexSync.WaitOne();
-                LANDETROLog.LogInfo("Deserialize Messages >> ");
-                XmlSerializer mySerializer = new XmlSerializer(typeof(List<Message>));
-                FileStream myStream = new FileStream(pathMessages, FileMode.OpenOrCreate);
-                GZipStream myCompress = new GZipStream(myStream, CompressionMode.Decompress);
-                LANDETROLog.LogInfo("Count objects - messsage  {0}",l.Count);
-                l = (List<Message>)mySerializer.Deserialize(myCompress);
-                myCompress.Close();
-                myStream.Close();
-                LANDETROLog.LogInfo(" << End");
-                mutexSync.Release();
+                FileStream myStream = null;
+                GZipStream myCompress = null;
+                try
+                {
+                    LANDETROLog.LogInfo("Deserialize Messages >> ");
+                    XmlSerializer mySerializer = new XmlSerializer(typeof(List<Message>));
+                    myStream = new FileStream(pathMessages, FileMode.OpenOrCreate);
+                    myCompress = new GZipStream(myStream, CompressionMode.Decompress);
+                    LANDETROLog.LogInfo("Count objects - messsage  {0}",l.Count);
+                    l = (List<Message>)mySerializer.Deserialize(myCompress);
+                    myCompress.Close();
+                    myStream.Close();
+                    LANDETROLog.LogInfo(" << End");
+                }
+                finally
+                {
+                    try
+                    {
+                        if (myCompress != null)
+                            myCompress.Close();
+                        if (myStream != null)
+                            myStream.Close();
+                    }
+                    finally
+                    {
+                        mutexSync.Release();
+                    }
+                }
                 }
             }
             catch (Exception e)
@@ -353,6 +463,8 @@ namespace monitorop
             if (!runThread)
                 LANDETROLog.LogInfo("Writting messages to database.");
 
+            lock (m_dataLock)
+            {
             if (m_messagesRS != null)
             {
                 if (messages.Count > 200 || timeSinceLastWrite >= 2000)
@@ -419,6 +531,7 @@ namespace monitorop
             }
             else
                 machineStats.Clear();
+            }
 
             if (!runThread)
                 LANDETROLog.LogInfo("Exiting process messages.");
@@ -520,6 +633,8 @@ namespace monitorop
             {
                 // State is reloaded from disk first so the removal works on the current file
                 // contents.
+                lock (m_dataLock)
+                {
                 LoadInitialData();
                 lock (typeof(XMLStatisticsWriter))
                 {
@@ -543,6 +658,7 @@ namespace monitorop
 
                     SerializeLogStats(m_logStatsRS);
                     SerializeLogStatsRT(m_logStatsRTRS);
+                }
                 }
             }
             catch (System.Exception ex)
