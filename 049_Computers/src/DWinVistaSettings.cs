@@ -29,7 +29,7 @@ namespace Computers
         #endregion
         #region Public Properties
         /// <summary>
-        /// Reads and writes only rbBySubscription. A false reading means rbByQuery is checked or
+        /// Reads rbBySubscription and writes both buttons. A false reading means rbByQuery is checked or
         /// neither button is.
         /// </summary>
         public bool RetrieveBySubscription
@@ -41,6 +41,7 @@ namespace Computers
             set
             {
                 rbBySubscription.Checked = value;
+                rbByQuery.Checked = !value;
             }
         }
         #endregion
