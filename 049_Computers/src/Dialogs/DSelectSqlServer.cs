@@ -7,8 +7,8 @@ namespace Computers.Dialogs
 		#region Private fields
         private List<String> sqlServerList;
         /// <summary>
-        /// Tick flags parallel to sqlServerList: 1 means ticked, 0 unticked. The array is created
-        /// only when the enumeration completes, so the list handlers assume it has finished.
+        /// Tick flags parallel to sqlServerList: 1 means ticked, 0 unticked. The array is empty
+        /// until the enumeration completes, when it is sized to the list.
         /// </summary>
         private int[] checkedItems;
 		#endregion
@@ -67,6 +67,7 @@ namespace Computers.Dialogs
             // Starts empty, so the completion handler still has a list if the enumeration result
             // is not a string array.
             sqlServerList = new List<String>();
+            checkedItems = new int[0];
 		}
         #endregion
 		#region Public Methods
@@ -192,7 +193,7 @@ namespace Computers.Dialogs
         /// </summary>
         private void backgroundFillSqlServers_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
-            string[] sqlServerArr = e.Result as string[];
+            string[] sqlServerArr = e.Error == null ? e.Result as string[] : null;
             if (sqlServerArr != null)
             {
                 sqlServerList = new List<string>(sqlServerArr);
