@@ -333,10 +333,10 @@ namespace Computers
             List<selmcrmi.ComputersSettings.ComputerInfo> listComputers=crmiComputersManager.GetAllComputers();
 
             // Names already monitored, keyed in lower case so the duplicate check ignores case.
-            // Add throws if the stored list already holds two names that differ only in case.
+            // Names in the stored list that differ only in case share one key.
             Dictionary<string,int> dictionaryComputers=new Dictionary<string,int>();
             foreach(selmcrmi.ComputersSettings.ComputerInfo computerInfo in listComputers)
-                dictionaryComputers.Add(computerInfo.Name.ToLower(),0);
+                dictionaryComputers[computerInfo.Name.ToLower()]=0;
 
             foreach (string computer in Computers)
             {
@@ -532,9 +532,9 @@ namespace Computers
             if (edComputer.Text.Trim().Length > 0)
             {
                 computerToFind = edComputer.Text.Trim();
-                // This lookup matches case exactly, unlike FindComputerPredicate. Typing "PC1"
-                // when "pc1" is already listed adds a second row.
-                int index=dictionaryComputers.ContainsKey(computerToFind) ? dictionaryComputers[computerToFind] : -1;
+                // This lookup uses FindComputerPredicate and ignores case. Typing "PC1"
+                // when "pc1" is already listed selects the existing row.
+                int index=computers.FindIndex(FindComputerPredicate);
                 if(index>-1)
                 {
                     lvComputers.SelectedIndices.Clear();
@@ -682,12 +682,12 @@ namespace Computers
                         // semicolons, so this split usually yields a single token. A line becomes
                         // exactly one name.
                         string[] tokens = line.Trim().Split(" ,/;".ToCharArray());
-                        // Blank lines are skipped. Duplicates are checked with exact case, the
+                        // Blank lines are skipped. Duplicates are checked ignoring case, the
                         // same as in btnAdd_Click.
                         if (line.Trim().Length > 0 && tokens.Length == 1)
                         {
                             computerToFind = line;
-                            if (!dictionaryComputers.ContainsKey(computerToFind))
+                            if (computers.FindIndex(FindComputerPredicate) < 0)
                             {
                                 computers.Add(line);
                                 dictionaryComputers.Add(line, computers.Count - 1);
@@ -758,8 +758,15 @@ namespace Computers
         {
             this.UseWaitCursor = false;
 
-            // This runs whether or not SaveData threw. e.Error is not checked, so a failed save
-            // still returns OK.
+            // A failed save is reported and the dialog returns Abort instead of OK.
+            if (e.Error != null)
+            {
+                LANDETROLog.LogError(e.Error.Message);
+                MsgBox.Show(e.Error.Message,MessageBoxButtons.OK,MessageBoxIcon.Error);
+                DialogResult = DialogResult.Abort;
+                this.Close();
+                return;
+            }
             DialogResult = DialogResult.OK;
             this.Close();
         }
@@ -767,7 +774,7 @@ namespace Computers
         private void NewComputerWizard_FormClosing(object sender, FormClosingEventArgs e)
         {
             // The dialog cannot close while the save is running. RunWorkerCompleted closes it with
-            // OK once the save finishes.
+            // OK once the save finishes, or with Abort if it failed.
             if (backgroundWorkerComputers.IsBusy)
                 e.Cancel=true;
             if (validationError)
