@@ -58,7 +58,7 @@ namespace Computers
         public NewSQLServerWizard()
         {
             InitializeComponent();
-            dictionaryServers = new Dictionary<string, int>();
+            dictionaryServers = new Dictionary<string, int>(StringComparer.CurrentCultureIgnoreCase);
             sqlServersList = new List<string>();
         }
 
@@ -150,7 +150,7 @@ namespace Computers
             // Runs on every load, so a list assigned through SqlServersList before the form is
             // shown is replaced by an empty one.
             sqlServersList = new List<string>();
-            dictionaryServers = new Dictionary<string, int>();
+            dictionaryServers = new Dictionary<string, int>(StringComparer.CurrentCultureIgnoreCase);
         }
 
         private void InitializeSQLServer(SQLServerInfo server)
@@ -213,13 +213,13 @@ namespace Computers
                     if (CheckIfComputerIsWks(server))
                     {
                         computersToAdd.Add(sqlServer);
+                        addedComputers = addedComputers + ", " + server;
                     }
 
                     // Runs on the worker thread. The first pass fills 0–30% of the progress bar,
                     // for example server 2 of 3 reports 2 * 30 / 3 = 20. Integer division means
                     // progress only reaches 30 on the last server.
                     backgroundWorkerSQLServers.ReportProgress(sqlServerIndex * 30 / sqlServersList.Count);
-                    addedComputers = addedComputers + ", " + server;
                 }
                 else
                 {
@@ -550,6 +550,7 @@ namespace Computers
                     // A server matching the main database connection is still added. The user only
                     // gets a warning.
                     sqlServersList.Add(server);
+                    dictionaryServers[server] = sqlServersList.Count - 1;
                 }
             }
 
@@ -661,9 +662,9 @@ namespace Computers
             {
                 
                 serverToFind = edSQLServer.Text.Trim();
-                // dictionaryServers maps a name to its row index with the default, case-sensitive
-                // comparer. An existing entry is selected and scrolled into view instead of being
-                // added again.
+                // dictionaryServers maps a name to its row index, ignoring case like
+                // FindComputerPredicate. An existing entry is selected and scrolled into view
+                // instead of being added again.
                 int index = dictionaryServers.ContainsKey(serverToFind) ? 
                     dictionaryServers[serverToFind] : -1;
                 if (index > -1)
@@ -704,6 +705,12 @@ namespace Computers
                 // indices still to be removed unshifted.
                 dictionaryServers.Remove(sqlServersList[lvSQLServers.SelectedIndices[index]]);
                 sqlServersList.RemoveAt(lvSQLServers.SelectedIndices[index]);
+            }
+
+            dictionaryServers.Clear();
+            for (int row = 0; row < sqlServersList.Count; row++)
+            {
+                dictionaryServers[sqlServersList[row]] = row;
             }
 
             try
@@ -765,6 +772,7 @@ namespace Computers
                                     serversMain = server;
                                 }
                                 sqlServersList.Add(server);
+                                dictionaryServers[server] = sqlServersList.Count - 1;
                             }
                        }
                     }
@@ -789,6 +797,16 @@ namespace Computers
         private void backgroundWorkerSQLServers_RunWorkerCompleted(object sender,
 		                                                            RunWorkerCompletedEventArgs e)
         {
+            // A failed save is reported and the dialog returns Abort instead of OK.
+            if (e.Error != null)
+            {
+                LANDETROLog.LogError(e.Error.Message);
+                MsgBox.Show(e.Error.Message, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                this.UseWaitCursor = false;
+                DialogResult = DialogResult.Abort;
+                Close();
+                return;
+            }
             //Audit
             Audit.LogInfoDB(LogInfoModule.Audit, String.Format(Properties.Resources.AuditAddComputer, e.Result as string));
             AuditOperation.LogInfo(
