@@ -92,7 +92,8 @@ namespace Computers
                 lstObject.Columns[e.Column].ImageIndex = _sortOrder;
 
                 MyObjectListSorter sorter = new MyObjectListSorter(e.Column, _sortOrder);
-                objs.Sort(sorter);
+                if (objs != null)
+                    objs.Sort(sorter);
                 lstObject.Refresh();
             }
         }
