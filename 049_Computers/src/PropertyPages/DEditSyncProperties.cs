@@ -472,8 +472,8 @@ namespace Computers.PropertyPages
             }
 
             lvSync.VirtualListSize = listSync.Count;
-            // Assumes at least one computer group exists; with no groups, setting index 0 throws.
-            cbGroup.SelectedIndex = 0;
+            // The first group is selected only when at least one computer group exists.
+            if (cbGroup.Items.Count > 0) cbGroup.SelectedIndex = 0;
             cbSyncWith.SelectedIndex = 0;
             IsSyncNowSet = false;
         }
@@ -616,6 +616,7 @@ namespace Computers.PropertyPages
         private void btnAddSync_Click(object sender, EventArgs e)
         {
             GroupDataType group = (GroupDataType)cbGroup.SelectedItem;
+            if (group == null) return;
 
             // The checks run in this order and stop at the first failure, so only one warning is
             // shown. The domain text may be typed in, not just picked from the list.
