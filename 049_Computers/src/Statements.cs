@@ -134,6 +134,14 @@ namespace Computers
 
         private void bwLoadStatements_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                lbState.Text = e.Error.Message;
+                LANDETROLog.LogWarning(e.Error.Message);
+                this.Cursor = Cursors.Arrow;
+                return;
+            }
+
             lbState.Visible = false;
 
             if (stmts != null)
