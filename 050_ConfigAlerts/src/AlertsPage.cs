@@ -249,7 +249,8 @@ namespace ConfigAlerts
             {
                 LoadHelpTopics();
             }
-            Process.Start(faqLink);
+            if (!String.IsNullOrEmpty(faqLink))
+                Process.Start(faqLink);
         }
 
         private void taskPadItemUsers_Clicked()
