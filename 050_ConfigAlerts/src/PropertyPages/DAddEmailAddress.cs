@@ -77,6 +77,7 @@ namespace ConfigAlerts.PropertyPages
             if (!isValid)
             {
                 e.Cancel = true;
+                isValid = true;
                 txtBoxEmail.Focus();
             }
         }
