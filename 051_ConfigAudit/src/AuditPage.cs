@@ -222,13 +222,16 @@ namespace ConfigAudit
 
 		private void actionLinkFAQ_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
 		{
-			// Same lazy load as help. If loading fails, faqLink stays null and Process.Start
-			// throws.
+			// Same lazy load as help. If loading fails, faqLink stays null or empty and nothing
+			// is started.
 			if (faqLink == null)
 			{
 				LoadHelpTopics();
 			}
-			Process.Start(faqLink);		
+			if (!string.IsNullOrEmpty(faqLink))
+			{
+				Process.Start(faqLink);
+			}
 		}
 		#endregion
 
