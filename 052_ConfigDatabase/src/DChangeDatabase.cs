@@ -18,6 +18,7 @@ namespace ConfigDatabase
 		private TreeNode tvnBackupDatabase;
 		private bool isValidation;
 		private SaveDbSettingsDelegate saveDbSettings;
+		private bool settingsSaveFailed;
 		private bool updateStructure;
 
 		private ServiceController serviceEngine;
@@ -114,11 +115,15 @@ namespace ConfigDatabase
 
 		private void backgroundWorkerChangeDatabase_DoWork(object sender, DoWorkEventArgs e)
 		{
-			StopService();
 			ServiceStopped = true;
+			StopService();
 			// Waits about 15 seconds for the worker process before killing it. If Kill throws,
 			// both database passes and StartService are skipped.
-			if (!WaitAndKillProcess())
+			if (!ServiceStopped)
+			{
+				e.Result = false;
+			}
+			else if (!WaitAndKillProcess())
 			{
 				backgroundWorkerChangeDatabase.ReportProgress(100, new StatusNotification(Properties.Resources.ServiceNotRestarted, StatusType.Error));
 				e.Result = false;
@@ -157,7 +162,9 @@ namespace ConfigDatabase
 				// service is restarted either way.
 				if ((bool)e.Result)
 				{
+					settingsSaveFailed = false;
 					SaveDbSettings();
+					e.Result = !settingsSaveFailed;
 				}
 
 				StartService();
@@ -191,6 +198,7 @@ namespace ConfigDatabase
 			catch (Exception ex)
 			{
 				LANDETROLog.LogError(ex.Message);
+				settingsSaveFailed = true;
 			}
 		}
 		private void SaveDbSettings()
@@ -566,9 +574,13 @@ namespace ConfigDatabase
 			}
 			catch (Exception ex)
 			{
-				// A missing or broken service only logs here, and "Service stopped." is still
-				// logged.
+				// A missing service only logs here; a running one that fails to stop clears
+				// ServiceStopped. "Service stopped." is still logged.
 				LANDETROLog.LogError("Exception ({0}). Possible cause the service is not installed properly.", ex.Message);
+				if (engineWasStartedSucessfully)
+				{
+					ServiceStopped = false;
+				}
 			}					
 
 			LANDETROLog.LogInfo("Service stopped.");
