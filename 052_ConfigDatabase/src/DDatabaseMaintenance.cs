@@ -455,7 +455,7 @@ namespace ConfigDatabase
 
 		private void backgroundWorkerSQLServers_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
 		{
-			string[] serverNames = e.Result as string[];
+			string[] serverNames = (e.Error == null && !e.Cancelled) ? e.Result as string[] : null;
 			// Nothing is added when enumeration returns no array.
 			if (serverNames != null)
 			{
