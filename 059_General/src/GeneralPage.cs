@@ -165,7 +165,9 @@ namespace General
 								// The option's position in betaOptions is used as the node index
 								// in treeSupport, so the order of this array must match the order
 								// of the support tree nodes.
-								treeSupport.SelectedNode = treeSupport.Nodes[Array.IndexOf(betaOptions, temp)] as TreeNode;
+								int nodeIndex = Array.IndexOf(betaOptions, temp);
+								if (nodeIndex < treeSupport.Nodes.Count)
+									treeSupport.SelectedNode = treeSupport.Nodes[nodeIndex] as TreeNode;
 								break;
 							}
 						}
