@@ -1403,8 +1403,10 @@ namespace General
         private void LicensingPage_Leave(object sender, EventArgs e)
         {                      
             pnlCompList.Visible = false;
-            // Dropping the list forces a rebuild the next time details are shown.
-            computersList = null;
+            // Dropping the list forces a rebuild the next time details are shown. A build that is
+            // still running keeps its list, since it is fresh when it completes.
+            if (!backgroundWorkerFillComputers.IsBusy)
+                computersList = null;
 
             lnkLabelShowDetailsEval.Text = Properties.Resources.ShowDetailsString;
             lnkLabelShowDetailsInvalid.Text = Properties.Resources.ShowDetailsString;
@@ -1496,7 +1498,7 @@ namespace General
                         comparison = String.Compare(x.SubItems[8].Text, y.SubItems[8].Text, true);
                         break;
                     case 9:
-                        comparison = String.Compare(x.SubItems[7].Text, y.SubItems[7].Text, true);
+                        comparison = String.Compare(x.SubItems.Count > 9 ? x.SubItems[9].Text : "", y.SubItems.Count > 9 ? y.SubItems[9].Text : "", true);
                         break;
                     
                 }
