@@ -291,7 +291,7 @@ namespace OracleEventsBrowser.Data
             if( column.IsExtended == false )
                 return this.FormatData( row, column.Id );
 
-            return FormatExtended( row[column.SqlFieldName] as string, column.Id, true );
+            return FormatExtended( row[column.SqlFieldName] as string ?? "", column.Id, true );
         }
 
         /// <summary>

@@ -122,6 +122,9 @@ namespace SQLServerEventsBrowser.Data
           case ("5"):
             prefix = string.Format(prefix, "greycolor");
             break;
+          default:
+            prefix = string.Format(prefix, "{0}");
+            break;
         }
         sb.AppendFormat("{0}", prefix);
       }
