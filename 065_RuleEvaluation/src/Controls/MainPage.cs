@@ -140,8 +140,7 @@ namespace RuleEvaluation.Controls
                 foreach (RuleInfo rule in rules)
                 {
                     // A rule whose profile or folder lookup throws stops the loop. Rows already
-                    // added stay, but EndUpdate and the width updates are skipped because the
-                    // catch only logs.
+                    // added stay, and the finally block still applies the widths and EndUpdate.
                     ProfilesManager profilesManager = new ProfilesManager();
                     Profile ruleSetParent = profilesManager.GetProfileById( rule.ProfileId );
                     ProfileFolder ruleSetFolderParent = profilesManager.GetFolderById( ruleSetParent.FolderId );
@@ -190,15 +189,18 @@ namespace RuleEvaluation.Controls
 
                     lvRules.Items.Add( item );
                 }
-                lvRules.Columns[0].Width = ruleColumnWidth;
-                lvRules.Columns[1].Width = ruleSetColumnWidth;
-                lvRules.Columns[2].Width = ruleActionColumnWidth;
-                lvRules.EndUpdate();
                 graphics.Dispose();
             }
             catch (Exception exception1)
             {
                 LANDETROLog.LogException( exception1 );
+            }
+            finally
+            {
+                lvRules.Columns[0].Width = ruleColumnWidth;
+                lvRules.Columns[1].Width = ruleSetColumnWidth;
+                lvRules.Columns[2].Width = ruleActionColumnWidth;
+                lvRules.EndUpdate();
             }
         }
 
