@@ -269,7 +269,7 @@ namespace ScanningProfiles
         /// </summary>
         private void cbFieldOperator_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (this.logType == selmcrmi.DbStructure.LogType.W3CLogFile || this.logType == selmcrmi.DbStructure.LogType.SQLServerLogFile)
+            if (this.logType == selmcrmi.DbStructure.LogType.W3CLogFile || this.logType == selmcrmi.DbStructure.LogType.SQLServerLogFile || this.logType == selmcrmi.DbStructure.LogType.OracleAuditTrail)
             {
                 this.UpdateMultipleControl();
             }
