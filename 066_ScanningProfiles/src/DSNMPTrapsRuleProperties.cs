@@ -95,9 +95,21 @@ namespace ScanningProfiles
             else
             {
                 // The existing filter's lines are cleared and then refilled from the local list,
-                // so lines taken out on load are not written back. This keeps the same Filter
+                // after the lines taken out on load are put back at the front. This keeps the same Filter
                 // object rather than replacing it.
+                List<FilterLine> keptLines = new List<FilterLine>();
+                int index = 0;
+                foreach (FilterLine line in filter.Lines.Lines)
+                {
+                    if (Rule.W3CFolders != null && Rule.W3CFolders.Count > index)
+                        keptLines.Add(line);
+                    index++;
+                }
                 filter.Lines.Lines.Clear();
+                foreach (FilterLine line in keptLines)
+                {
+                    filter.Lines.Add(line);
+                }
             }
 
             filter.IsRule = true;
