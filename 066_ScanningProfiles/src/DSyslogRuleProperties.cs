@@ -459,6 +459,7 @@ namespace ScanningProfiles
             // 
             resources.ApplyResources(this.edSourceComputer, "edSourceComputer");
             this.edSourceComputer.Name = "edSourceComputer";
+            this.edSourceComputer.TextChanged += new System.EventHandler(this.ValueChanged);
             // 
             // DSyslogRuleProperties
             // 
