@@ -85,7 +85,8 @@ namespace ScanningProfiles
 			// SaveLogsPage leaves each rule's folders as they are.
 			for (int i = 0; i < Rules.Count - 1; i++)
 			{
-				if (!CompareRulesFolders(Rules[i].W3CFolders, Rules[i + 1].W3CFolders))
+				if (!CompareRulesFolders(Rules[i].W3CFolders, Rules[i + 1].W3CFolders) ||
+					!CompareRulesFolders(Rules[i + 1].W3CFolders, Rules[i].W3CFolders))
 				{
 					return;
 				}
@@ -204,8 +205,53 @@ namespace ScanningProfiles
 
 		void DW3CRuleProperties_SaveData(bool isNew, PropertyPageBase sender)
 		{
-			SaveLogsPage();
-			SaveConditionsPage();
+			if (SingleRule)
+			{
+				SaveLogsPage();
+				SaveConditionsPage();
+			}
+			else if ((bool)lvFolders.Tag)
+			{
+				// Each rule keeps its own conditions; only its leading log lines are replaced.
+				List<List<FilterLine>> conditions = new List<List<FilterLine>>();
+				for (int i = 0; i < Rules.Count; i++)
+				{
+					List<FilterLine> lines = new List<FilterLine>();
+					if (Rules[i].Filter != null && Rules[i].Filter.Lines != null)
+					{
+						int n = 0;
+						foreach (FilterLine line in Rules[i].Filter.Lines.Lines)
+						{
+							if (Rules[i].W3CFolders == null || Rules[i].W3CFolders.Count <= n)
+							{
+								lines.Add(line);
+							}
+							n++;
+						}
+					}
+					conditions.Add(lines);
+				}
+				SaveLogsPage();
+				for (int i = 0; i < Rules.Count; i++)
+				{
+					Filter filter = Rules[i].Filter;
+					if (filter == null)
+					{
+						filter = new Filter();
+					}
+					else
+					{
+						filter.Lines.Lines.Clear();
+					}
+					filter.IsRule = true;
+					SaveLogsConditions(filter);
+					foreach (FilterLine line in conditions[i])
+					{
+						filter.Lines.Add(line);
+					}
+					Rules[i].Filter = filter;
+				}
+			}
 		}
 
 		/// <summary>
