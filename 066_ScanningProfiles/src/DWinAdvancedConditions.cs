@@ -343,6 +343,7 @@ namespace ScanningProfiles
         extendedFilters[index].LineOperator = LineLinkOperator.And;
       }
       lvRestrictions.Refresh();
+      IsDirty = true;
     }
 
     private void oRToolStripMenuItem_Click(object sender, EventArgs e)
@@ -352,6 +353,7 @@ namespace ScanningProfiles
         extendedFilters[index].LineOperator = LineLinkOperator.Or;
       }
       lvRestrictions.Refresh();
+      IsDirty = true;
     }
 
     private void contextMenuStrip_Opening(object sender, System.ComponentModel.CancelEventArgs e)
