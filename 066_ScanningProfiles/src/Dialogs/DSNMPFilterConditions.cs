@@ -988,17 +988,19 @@ namespace ScanningProfiles.Dialogs
 
         private void toolStripMenuItemOid_Click(object sender, EventArgs e)
         {
-            // Needs a selected tree node, because its OID replaces the search text when the mode
-            // is switched.
-            SnmpOid oid = (SnmpOid)treeView.SelectedNode.Tag;
-            toolStripTextBoxLookFor.Text = oid.Oid;
+            // When a tree node is selected, its OID replaces the search text when the mode is
+            // switched.
+            SnmpOid oid = treeView.SelectedNode != null ? (SnmpOid)treeView.SelectedNode.Tag : null;
+            if (oid != null)
+                toolStripTextBoxLookFor.Text = oid.Oid;
             toolStripDropDownButton.Text = toolStripMenuItemOid.Text;
         }
 
         private void toolStripMenuItemObjectName_Click(object sender, EventArgs e)
         {
-            SnmpOid oid = (SnmpOid)treeView.SelectedNode.Tag;
-            toolStripTextBoxLookFor.Text = oid.Name;
+            SnmpOid oid = treeView.SelectedNode != null ? (SnmpOid)treeView.SelectedNode.Tag : null;
+            if (oid != null)
+                toolStripTextBoxLookFor.Text = oid.Name;
             toolStripDropDownButton.Text = toolStripMenuItemObjectName.Text;
         }
 
