@@ -720,8 +720,10 @@ namespace ScanningProfiles.PropertyPages
 		private int ConvertIdxToImportance(int index)
 		{
 		    // This is the inverse of ConvertImportanceToIdx for positions 0..4, for example
-		    // position 0 gives 4 and position 4 gives 5. An index of -1 throws, so a single rule
-		    // saved with no classification selected fails here.
+		    // position 0 gives 4 and position 4 gives 5. An index of -1, no classification
+		    // selected, gives importance 0.
+		    if (index == -1)
+		        return 0;
 		    int[] map = new int[]{ 4, 3, 2, 1, 5 };
 		    return map[index];
 		}
@@ -942,6 +944,9 @@ namespace ScanningProfiles.PropertyPages
             }
 
             this.IsDirty = true;
+            // Only a change made while the box has focus counts as a user edit.
+            if (sender is Control && (sender as Control).Focused)
+                (sender as Control).Tag = true;
             // Not calling the PropertiesChanged function to prevent a loop
         }
 
