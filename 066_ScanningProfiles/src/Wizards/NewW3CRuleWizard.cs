@@ -59,6 +59,13 @@ namespace ScanningProfiles.Wizards
                 filter.Lines.Add(line);
             }
 
+            // The user's conditions are bracketed as one group, so the folder AND covers all of them.
+            if (lvFolders.Items.Count > 0 && filterLines.Count > 0)
+            {
+                filterLines[0].OpenBracketsCount++;
+                filterLines[filterLines.Count - 1].ClosedBracketsCount++;
+            }
+
             Rule.Filter = filter;
         }
 
