@@ -99,7 +99,7 @@ namespace SQLServerEventsBrowser.Data
       if (!string.IsNullOrEmpty(row["PC_ALERT_LEVEL"].ToString()))
       {
         //event description
-        prefix = "@{0}@" + FormatData(row, "PC_ALERT_LEVEL") + ": " + eventDescription + "~{0}~";
+        prefix = "@{0}@" + FormatData(row, "PC_ALERT_LEVEL") + ": " + eventDescription.Replace("{", "{{").Replace("}", "}}") + "~{0}~";
         
         color = row["PC_ALERT_LEVEL"].ToString();
         switch (color)
@@ -220,8 +220,8 @@ namespace SQLServerEventsBrowser.Data
       else
       {
         // The extended value comes from the SQL field holding the tag string. If that field is not
-        // a string (for example DBNull), the 'as' cast yields null and FormatExtended throws.
-        return FormatExtended(row[column.SqlFieldName] as string, column.Id, true);
+        // a string (for example DBNull), it is treated as an empty tag string.
+        return FormatExtended(row[column.SqlFieldName] as string ?? string.Empty, column.Id, true);
       }
     }
 
