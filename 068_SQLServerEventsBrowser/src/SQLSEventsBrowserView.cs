@@ -447,7 +447,7 @@ namespace SQLServerEventsBrowser
             navigationBar.EnableStopButton();
 
             LANDETROLog.LogInfo(">>");
-            if (!backgroundWorkerRefreshData.IsBusy)
+            if (!backgroundWorkerRefreshData.IsBusy && GetTableInfo() != null)
             {
                 DisableForLoading(true);
                 BuildCommand();
