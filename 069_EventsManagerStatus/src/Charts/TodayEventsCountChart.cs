@@ -39,7 +39,7 @@ namespace EventsManagerStatus.Charts
             chart.ChartAreas[0].AxisX.MinorGrid.Interval = 1;
             chart.ChartAreas[0].AxisX.MinorTickMark.Interval = 1;
             chart.ChartAreas[0].AxisX.Interval = 2;
-            chart.ChartAreas[0].AxisX.IntervalType = DateTimeIntervalType.Days;
+            chart.ChartAreas[0].AxisX.IntervalType = DateTimeIntervalType.Hours;
             chart.ChartAreas[0].AxisX.IntervalOffset = 0;
             chart.ChartAreas[0].AxisX.IntervalOffsetType = DateTimeIntervalType.Hours;
 
