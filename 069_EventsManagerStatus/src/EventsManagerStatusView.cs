@@ -82,6 +82,7 @@ namespace EventsManagerStatus
         /// each non-empty queue for a new list and passes the old batch to the panels.
         /// </summary>
         List<monitorop.MonitorData.MachineStats> machineStatsQueue = new List<monitorop.MonitorData.MachineStats>();
+        private readonly object machineStatsLock = new object();
         List<monitorop.MonitorData.Message> messagesQueue = new List<monitorop.MonitorData.Message>();
         List<monitorop.MonitorData.SyslogMessagesInfo> syslogMessagesQueue = new List<monitorop.MonitorData.SyslogMessagesInfo>();
         List<monitorop.MonitorData.JobInfo> jobInfosQueue = new List<monitorop.MonitorData.JobInfo>();        
@@ -158,6 +159,8 @@ namespace EventsManagerStatus
         {
             try
             {               
+                lock (this.machineStatsLock)
+                {
                 // The list is cleared before the connection check, so a disconnected database
                 // gives an empty list, not stale data.
                 this.machineStatsList.Clear();
@@ -233,6 +236,7 @@ namespace EventsManagerStatus
                     }
                     dr.Close();
                     this.databaseGateway.CloseConnection();
+                }
                 }
             }
             catch (Exception ex)
@@ -667,6 +671,13 @@ namespace EventsManagerStatus
                 }
                 this.mdProvider = null;
                 this.observerUrl = "";
+                Observer.StatusObserver.OnJobInfoReceived -= new Observer.StatusObserver.JobInfoReceived(StatusObserver_OnJobInfoReceived);
+                Observer.StatusObserver.OnMachineStatsReceive -= new Observer.StatusObserver.MachineStatsReceived(StatusObserver_OnMachineStatsReceive);
+                Observer.StatusObserver.OnMessageReceived -= new Observer.StatusObserver.MessageReceived(StatusObserver_OnMessageReceived);
+                Observer.StatusObserver.OnSyslogMessagesInfoReceived -= new Observer.StatusObserver.SyslogMessagesInfoReceived(StatusObserver_OnSyslogMessagesInfoReceived);
+                Observer.StatusObserver.OnMaintenanceJobInfoReceived -= new Observer.StatusObserver.MaintenanceJobInfoReceived(StatusObserver_OnMaintenanceJobInfoReceived);
+                Observer.StatusObserver.OnResetMonitorDataReceived -= new Observer.StatusObserver.ResetMonitorDataReceived(StatusObserver_OnResetMonitorDataReceived);
+                Observer.StatusObserver.OnStopMonitorReceived -= new Observer.StatusObserver.StopMonitorReceived(StatusObserver_OnStopMonitorReceived);
                 LANDETROLog.LogInfo("Observer unregistration completed succesfully.");
             }
             catch (Exception ex)
@@ -762,6 +773,8 @@ namespace EventsManagerStatus
         {            
             // Every update is queued for the panels and is also merged into machineStatsList, so
             // both views stay current.
+            lock (this.machineStatsLock)
+            {
             this.machineStatsQueue.Add(stats);
             //update machine stats document list
             int index = MachineStatsIndex(stats);
@@ -774,6 +787,7 @@ namespace EventsManagerStatus
                 return;
             }
             this.machineStatsList[index] = UpdateMachineStats(this.machineStatsList[index], stats);
+            }
         }
         
         private void StatusObserver_OnMessageReceived(monitorop.MonitorData.Message message)
@@ -1050,8 +1064,12 @@ namespace EventsManagerStatus
             {
                 if (this.machineStatsQueue.Count > 0)
                 {
-                    List<MachineStats> machineStatsQueueList = this.machineStatsQueue;
-                    this.machineStatsQueue = new List<MachineStats>();
+                    List<MachineStats> machineStatsQueueList;
+                    lock (this.machineStatsLock)
+                    {
+                        machineStatsQueueList = this.machineStatsQueue;
+                        this.machineStatsQueue = new List<MachineStats>();
+                    }
 
                     this.SendRequest(this.Name, "ScanningDetailedStatusMonitorPanel", "machineStatsReceived", machineStatsQueueList);
                     this.SendRequest(this.Name, "EventsCountByClassificationMonitorPanel", "machineStatsReceived", machineStatsQueueList);
@@ -1277,6 +1295,20 @@ namespace EventsManagerStatus
                 this.backgroundWorkerMaintenanceJobsQueue.CancelAsync();
             }
             this.UnRegisterObserver();
+            // The listening channel is released only here: RegisterObserver reuses it after a
+            // service stop, and UnRegisterObserver also runs on the channel's own thread.
+            try
+            {
+                if (this.tcpChannel != null)
+                {
+                    ChannelServices.UnregisterChannel(this.tcpChannel);
+                    this.tcpChannel = null;
+                }
+            }
+            catch (Exception ex)
+            {
+                LANDETROLog.LogError("Exception: {0}", ex.Message);
+            }
             this.CancelWorkers();
         }
         
