@@ -52,6 +52,10 @@ namespace EventsManagerStatus.MonitorPanels
         /// Running totals, one slot per xval label.
         /// </summary>
         private double[] yval = new double[6];
+        /// <summary>
+        /// Guards yval between the worker threads, the stats callback and the UI thread.
+        /// </summary>
+        private readonly object yvalLock = new object();
      
 
         #region Constructors
@@ -93,6 +97,8 @@ namespace EventsManagerStatus.MonitorPanels
             try
             {
                 //calculate new data
+                lock (yvalLock)
+                {
                 for (int i = 0; i < machineStats.Count; i++)
                 {
                     // An empty or null machineName means all computers. Names are compared
@@ -105,6 +111,7 @@ namespace EventsManagerStatus.MonitorPanels
                     {
                         AddMachineStats(machineStats[i]);
                     }
+                }
                 }
                 //update
                 if (eventsTypeByClassificationChart != null)
@@ -130,16 +137,25 @@ namespace EventsManagerStatus.MonitorPanels
             {
                 // Totals are zeroed before the request. If the request throws or returns null, the
                 // failure is logged and the chart later shows zeros.
+                lock (yvalLock)
+                {
                 for (int i = 0; i < yval.Length; i++)
                 {
                     yval[i] = 0;
                 }
+                }
                 List<MachineStats> machineStatsList = 
                     (List<MachineStats>)PanelsCreator.SendRequest(this.Name, "", "getAllMachineStats", new object[] { });
+                this.clearStatisticsToolStripMenuItem.Text = String.IsNullOrEmpty(this.machineName) ? Properties.Resources.clearAllStatistics : String.Format(Properties.Resources.clearAllStatisticsMachine, machineName);
                 //calculate new data
+                lock (yvalLock)
+                {
+                for (int i = 0; i < yval.Length; i++)
+                {
+                    yval[i] = 0;
+                }
                 if (String.IsNullOrEmpty(this.machineName))
                 {
-                    this.clearStatisticsToolStripMenuItem.Text = Properties.Resources.clearAllStatistics;
                     for (int i = 0; i < machineStatsList.Count; i++)
                     {
                         AddMachineStats(machineStatsList[i]);
@@ -147,7 +163,6 @@ namespace EventsManagerStatus.MonitorPanels
                 }
                 else
                 {
-                    this.clearStatisticsToolStripMenuItem.Text = String.Format(Properties.Resources.clearAllStatisticsMachine, machineName);
                     for (int i = 0; i < machineStatsList.Count; i++)
                     {
                         if (String.Compare(machineStatsList[i].Machine, machineName, true) == 0)
@@ -155,6 +170,7 @@ namespace EventsManagerStatus.MonitorPanels
                             AddMachineStats(machineStatsList[i]);
                         }
                     }
+                }
                 }
             }
             catch (Exception ex)
@@ -171,6 +187,8 @@ namespace EventsManagerStatus.MonitorPanels
         {
             try
             {
+                lock (yvalLock)
+                {
                 for (int i = 0; i < yval.Length; i++)
                 {
                     yval[i] = 0;
@@ -186,6 +204,7 @@ namespace EventsManagerStatus.MonitorPanels
                     {
                         AddMachineStats(machineStatsList[i]);
                     }
+                }
                 }
             }
             catch (Exception ex)
@@ -204,7 +223,10 @@ namespace EventsManagerStatus.MonitorPanels
             {
                 if (eventsTypeByClassificationChart != null)
                 {
+                    lock (yvalLock)
+                    {
                     this.eventsTypeByClassificationChart.Chart.Series[0].Points.DataBindXY(xval, new System.Collections.IEnumerable[] { yval });
+                    }
                 }
                 else
                 {
@@ -292,7 +314,10 @@ namespace EventsManagerStatus.MonitorPanels
             eventsTypeByClassificationChart = new EventsTypeByClassificationChart();
             eventsTypeByClassificationChart.Dock = DockStyle.Fill;
             eventsTypeByClassificationChart.Parent = panel;
+            lock (yvalLock)
+            {
             this.eventsTypeByClassificationChart.Chart.Series[0].Points.DataBindXY(xval, new System.Collections.IEnumerable[] { yval });                    
+            }
             panel.Show();
 
         }
