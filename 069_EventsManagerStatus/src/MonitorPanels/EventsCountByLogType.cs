@@ -82,24 +82,26 @@ namespace EventsManagerStatus.MonitorPanels
         {
             try
             {
+                clearStatisticsToolStripMenuItem.Text = String.IsNullOrEmpty(machineName) ? Resources.clearAllStatistics : String.Format(Resources.clearAllStatisticsMachine, machineName);
+                lock (yval)
+                {
                 // Zeroed before the request, so a failed request leaves zeros instead of the
                 // previous machine's totals.
                 for (int i = 0; i < yval.Length; i++)
                     yval[i] = 0;
 
+                if (winLogs == null)
+                    GetLogNames();
+
                 List<MachineStats> machineStats = (List<MachineStats>)PanelsCreator.SendRequest(Name, "", "getAllMachineStats");
 
                 if (String.IsNullOrEmpty(machineName))
                 {
-                    clearStatisticsToolStripMenuItem.Text = Resources.clearAllStatistics;
-
                     for (int i = 0; i < machineStats.Count; i++)
                         AddMachineStats(machineStats[i]);
                 }
                 else
                 {
-                    clearStatisticsToolStripMenuItem.Text = String.Format(Resources.clearAllStatisticsMachine, machineName);
-
                     for (int i = 0; i < machineStats.Count; i++)
                     {
                         // Machine names match case-insensitively, so "HOST1" and "host1" count as
@@ -109,6 +111,7 @@ namespace EventsManagerStatus.MonitorPanels
                             AddMachineStats(machineStats[i]);
                         }
                     }
+                }
                 }
             }
             catch (Exception ex)
@@ -141,6 +144,8 @@ namespace EventsManagerStatus.MonitorPanels
         {
             try
             {
+                lock (yval)
+                {
                 if (winLogs == null)
                     GetLogNames();
 
@@ -157,6 +162,7 @@ namespace EventsManagerStatus.MonitorPanels
                             AddMachineStats(machineStats[i]);
                         }
                     }
+                }
                 }
 
                 // Invoke runs SetNewData on the chart's UI thread. Until the chart exists, totals
@@ -178,6 +184,8 @@ namespace EventsManagerStatus.MonitorPanels
         {
             try
             {
+                lock (yval)
+                {
                 if (winLogs == null)
                     GetLogNames();
 
@@ -197,6 +205,7 @@ namespace EventsManagerStatus.MonitorPanels
                             AddMachineStats(machineStatsList[i]);
                         }
                     }
+                }
                 }
             }
             catch (Exception ex)
