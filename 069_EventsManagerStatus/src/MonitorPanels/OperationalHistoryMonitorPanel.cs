@@ -345,16 +345,19 @@ namespace EventsManagerStatus.MonitorPanels
             try
             {
                 List<monitorop.MonitorData.Message> destination = paused ? newMessages : messages;
-                for (int i=0; i<message.Count; i++)
+                lock (messages)
                 {
-                    // Inserting each item at index 0 reverses the batch. An incoming [a, b, c]
-                    // ends up on top as c, b, a, so batches are expected oldest first.
-                    destination.Insert(0, message[i]);
-                }
+                    for (int i=0; i<message.Count; i++)
+                    {
+                        // Inserting each item at index 0 reverses the batch. An incoming [a, b, c]
+                        // ends up on top as c, b, a, so batches are expected oldest first.
+                        destination.Insert(0, message[i]);
+                    }
 
-                // Only the displayed list is trimmed here. Messages held while paused are trimmed
-                // when the display resumes.
-                RemoveItems(messages);
+                    // Only the displayed list is trimmed here. Messages held while paused are trimmed
+                    // when the display resumes.
+                    RemoveItems(messages);
+                }
 
                 if (paused == false)
                 {
@@ -379,7 +382,10 @@ namespace EventsManagerStatus.MonitorPanels
             {
                 // The list is emptied before the connection check. When there is no connection,
                 // the panel shows the empty-list label.
-                messages.Clear();
+                lock (messages)
+                {
+                    messages.Clear();
+                }
                 if ((bool)PanelsCreator.SendRequest(this.Name,
                                                     "DatabaseBackendMonitorPanel",
                                                     "isConnected",
@@ -420,7 +426,10 @@ namespace EventsManagerStatus.MonitorPanels
                                 message.LogName = reader.GetString(6);
                             if (!reader.IsDBNull(7))
                                 message.JobId = reader.GetString(7);
-                            messages.Add(message);
+                            lock (messages)
+                            {
+                                messages.Add(message);
+                            }
                         }
                         catch (Exception ex)
                         {
