@@ -122,24 +122,27 @@ namespace EventsManagerStatus.MonitorPanels
     /// </summary>
     private void GetMachinesStatus(List<MachineStats> machineStatsList)
     {
-      machinesStatus.Clear();
-      try
+      lock (machinesStatus)
       {
-        for (int i = 0; i < machineStatsList.Count; i++)
+        machinesStatus.Clear();
+        try
         {
-          try
+          for (int i = 0; i < machineStatsList.Count; i++)
           {
-            AddMachineStats(machineStatsList[i]);
-          }
-          catch (Exception ex)
-          {
-            LANDETROLog.LogEntry(LANDETROLogType.Fatal, "Exception: {0}", ex.Message);
+            try
+            {
+              AddMachineStats(machineStatsList[i]);
+            }
+            catch (Exception ex)
+            {
+              LANDETROLog.LogEntry(LANDETROLogType.Fatal, "Exception: {0}", ex.Message);
+            }
           }
         }
-      }
-      catch (Exception ex)
-      {
-        LANDETROLog.LogEntry(LANDETROLogType.Fatal, "Exception: {0}", ex.Message);
+        catch (Exception ex)
+        {
+          LANDETROLog.LogEntry(LANDETROLogType.Fatal, "Exception: {0}", ex.Message);
+        }
       }
     }
     /// <summary>
@@ -230,9 +233,12 @@ namespace EventsManagerStatus.MonitorPanels
           GetLogNames();
         }
 
-        for (int i = 0; i < machineStats.Count; i++)
+        lock (machinesStatus)
         {
-          AddMachineStats(machineStats[i]);
+          for (int i = 0; i < machineStats.Count; i++)
+          {
+            AddMachineStats(machineStats[i]);
+          }
         }
 
         // Invoke runs the repaint synchronously on the UI thread that owns the grid.
@@ -371,9 +377,14 @@ namespace EventsManagerStatus.MonitorPanels
         if (e.RowIndex < computersList.Count)
         {
           string machineName = computersList[e.RowIndex];
-          if (machinesStatus.ContainsKey(machineName.ToLower()))
+          MachineStatus status;
+          bool found;
+          lock (machinesStatus)
           {
-            MachineStatus status = machinesStatus[machineName.ToLower()];
+            found = machinesStatus.TryGetValue(machineName.ToLower(), out status);
+          }
+          if (found)
+          {
             switch (e.ColumnIndex)
             {
               case 0:
@@ -556,7 +567,10 @@ namespace EventsManagerStatus.MonitorPanels
         // Replaces the list, prunes stats for machines that left it, then applies the new row
         // count on the UI thread.
         computersList = (List<string>)list[0];
-        RemoveMachines();
+        lock (machinesStatus)
+        {
+          RemoveMachines();
+        }
         dataGridView.Invoke(delegateSetNewData);
       }
       else if (string.Compare(method, "cancelWorker", true) == 0)
