@@ -3,6 +3,8 @@ using EventsManagerStatus.Properties;
 using CalvaTro;
 using GarreNo;
 using System.Diagnostics;
+using System.Runtime.InteropServices;
+using System.Text;
 using System.ServiceProcess;
 using System.ComponentModel;
 using System.Drawing;
@@ -41,6 +43,38 @@ namespace EventsManagerStatus.MonitorPanels
 		private System.Windows.Forms.Label lblPlaceHolder;
 		private System.Windows.Forms.Panel panel;
 
+		[DllImport("kernel32.dll", SetLastError = true)]
+		private static extern IntPtr OpenProcess(int dwDesiredAccess, bool bInheritHandle, int dwProcessId);
+
+		[DllImport("kernel32.dll", SetLastError = true, CharSet = CharSet.Unicode)]
+		private static extern bool QueryFullProcessImageName(IntPtr hProcess, int dwFlags, StringBuilder lpExeName, ref int lpdwSize);
+
+		[DllImport("kernel32.dll", SetLastError = true)]
+		private static extern bool CloseHandle(IntPtr hObject);
+
+		/// <summary>
+		/// Get the full executable path of a process using limited query access
+		/// </summary>
+		private static string GetProcessImagePath(Process process)
+		{
+			// 0x1000 is PROCESS_QUERY_LIMITED_INFORMATION
+			IntPtr handle = OpenProcess(0x1000, false, process.Id);
+			if(handle == IntPtr.Zero)
+			{
+				return null;
+			}
+			try
+			{
+				StringBuilder buffer = new StringBuilder(1024);
+				int size = buffer.Capacity;
+				return QueryFullProcessImageName(handle, 0, buffer, ref size) ? buffer.ToString() : null;
+			}
+			finally
+			{
+				CloseHandle(handle);
+			}
+		}
+
 		/// <summary>
 		/// Constructor
 		/// </summary>
@@ -75,6 +109,22 @@ namespace EventsManagerStatus.MonitorPanels
 						string servicePath = (string)ServiceRegKey.GetValue("ImagePath");
 						ServiceRegKey.Close();
 
+						// keep only the executable path: drop surrounding quotes and any arguments
+						servicePath = servicePath.Trim();
+						if(servicePath.StartsWith("\""))
+						{
+							int endQuote = servicePath.IndexOf('"', 1);
+							servicePath = endQuote > 0 ? servicePath.Substring(1, endQuote - 1) : servicePath.Substring(1);
+						}
+						else
+						{
+							int exeEnd = servicePath.IndexOf(".exe", StringComparison.OrdinalIgnoreCase);
+							if(exeEnd >= 0)
+							{
+								servicePath = servicePath.Substring(0, exeEnd + 4);
+							}
+						}
+
 						// get service executable name (remove the path)
 						string service = servicePath.Substring(servicePath.LastIndexOf("\\") + 1, servicePath.Length - servicePath.LastIndexOf("\\") - 1);
 						// Drop everything from the first dot, because GetProcessesByName expects
@@ -90,12 +140,13 @@ namespace EventsManagerStatus.MonitorPanels
 							// loop through the processes to find the right one
 							foreach(Process process in processes)
 							{
-								if(process.MainModule != null)
+								string imagePath = GetProcessImagePath(process);
+								if(imagePath != null)
 								{
 									// Several processes can share an executable name. Only the one
 									// whose full path matches ImagePath (ignoring case) is this
 									// service.
-									if(String.Compare(process.MainModule.FileName, servicePath, true) == 0)
+									if(String.Compare(imagePath, servicePath, true) == 0)
 									{
 										this.startedTime = process.StartTime.ToString();
 										found = true;
