@@ -54,6 +54,7 @@ namespace EventsManagerStatus.MonitorPanels
         /// Windows, W3C, syslog.
         /// </summary>
         private Dictionary<string, List<List<int>>> machineStatsTable = new Dictionary<string, List<List<int>>>();
+        private readonly object statsLock = new object();
         private DateTime chartMinValue;
         private bool initializeChart = false;
         private bool listChanged = false;
@@ -286,8 +287,11 @@ namespace EventsManagerStatus.MonitorPanels
         {
             try
             {
-                EmptyUiLists();
-                machineStatsTable.Clear();
+                lock (statsLock)
+                {
+                    EmptyUiLists();
+                    machineStatsTable.Clear();
+                }
                 if ((bool)PanelsCreator.SendRequest(Name, "DatabaseBackendMonitorPanel", "isConnected", null))
                 {
                     SqlDataReader sqlReader = databaseGateway.GetData();
@@ -323,30 +327,33 @@ namespace EventsManagerStatus.MonitorPanels
                             }
 
                             #region write in the dictionary
-                            List<List<int>> values;
-                            if (machineStatsTable.ContainsKey(machine.ToLower()))
+                            lock (statsLock)
                             {
-                                values = machineStatsTable[machine.ToLower()];
-                            }
-                            else
-                            {
-                                values = CreateEmptyList();
-                                machineStatsTable.Add(machine.ToLower(), values);
-                            }
+                                List<List<int>> values;
+                                if (machineStatsTable.ContainsKey(machine.ToLower()))
+                                {
+                                    values = machineStatsTable[machine.ToLower()];
+                                }
+                                else
+                                {
+                                    values = CreateEmptyList();
+                                    machineStatsTable.Add(machine.ToLower(), values);
+                                }
 
-                            if (winLogs.Contains(logName))
-                            {
-                                values[0][interval] = values[0][interval] + scanned;
+                                if (winLogs.Contains(logName))
+                                {
+                                    values[0][interval] = values[0][interval] + scanned;
+                                }
+                                else if (w3cLogs.Contains(logName))
+                                {
+                                    values[1][interval] = values[1][interval] + scanned;
+                                }
+                                else if (sysLogs.Contains(logName))
+                                {
+                                    values[2][interval] = values[2][interval] + scanned;
+                                }
+                                machineStatsTable[machine.ToLower()] = values;
                             }
-                            else if (w3cLogs.Contains(logName))
-                            {
-                                values[1][interval] = values[1][interval] + scanned;
-                            }
-                            else if (sysLogs.Contains(logName))
-                            {
-                                values[2][interval] = values[2][interval] + scanned;
-                            }
-                            machineStatsTable[machine.ToLower()] = values;
                             #endregion
                         }
                         catch (Exception exc)
@@ -391,7 +398,10 @@ namespace EventsManagerStatus.MonitorPanels
                 databaseGateway.CmdText = string.Format(query, beginOfDayOffset, oaInterval);
 
                 GetStats();
-                MachineChanged();
+                lock (statsLock)
+                {
+                    MachineChanged();
+                }
             }
             catch (Exception ex)
             {
@@ -407,9 +417,12 @@ namespace EventsManagerStatus.MonitorPanels
             {
                 if (todayEventsCountChart != null)
                 {
-                    AddPoints(winPoints, 0);
-                    AddPoints(w3cPoints, 1);
-                    AddPoints(syslogPoints, 2);
+                    lock (statsLock)
+                    {
+                        AddPoints(winPoints, 0);
+                        AddPoints(w3cPoints, 1);
+                        AddPoints(syslogPoints, 2);
+                    }
                     todayEventsCountChart.Chart.Invalidate();
                 }
                 else
@@ -505,7 +518,10 @@ namespace EventsManagerStatus.MonitorPanels
 
         private void backgroundWorkerChangeMachine_DoWork(object sender, DoWorkEventArgs e)
         {
-            MachineChanged();
+            lock (statsLock)
+            {
+                MachineChanged();
+            }
         }
 
         private void backgroundWorkerChangeMachine_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
@@ -540,8 +556,11 @@ namespace EventsManagerStatus.MonitorPanels
             if (chartMinValue < DateTime.Today)
             {
                 todayEventsCountChart.Initialize();
-                machineStatsTable.Clear();
-                EmptyUiLists();
+                lock (statsLock)
+                {
+                    machineStatsTable.Clear();
+                    EmptyUiLists();
+                }
                 chartMinValue = DateTime.Today;
             }
             else if (initializeChart)
@@ -611,7 +630,10 @@ namespace EventsManagerStatus.MonitorPanels
             }
             else if (string.Compare(method, "machineStatsReceived", true) == 0)
             {
-                ReceivedNewStats((List<MonitorData.MachineStats>)list[0]);
+                lock (statsLock)
+                {
+                    ReceivedNewStats((List<MonitorData.MachineStats>)list[0]);
+                }
             }
             else if (string.Compare(method, "machineChanged", true) == 0)
             {
