@@ -114,6 +114,9 @@ namespace EventsManagerStatus.MonitorPanels
                 //first let's clear the values:
                 for (int i = 0; i < yval.Length; i++)
                     yval[i] = 0;
+                //check if we already have the names of the windows event logs and custom logs
+                if (winLogs == null)
+                    GetLogNames();
                 //get the MachineStats of all the machines monitored by the agent
                 List<MonitorData.MachineStats> machineStatsList = (List<MonitorData.MachineStats>)PanelsCreator.SendRequest(base.Name, "", "getAllMachineStats");
 
