@@ -100,7 +100,7 @@ namespace SyslogEventsBrowser.Data
 			{
 				// The {0} placeholders become the colour name for alert levels "0" to "5". Any
 				// other level leaves them unfilled.
-				string text2 = "@{0}@" + FormatData(row, "PC_ALERT_LEVEL") + ": " + text + "~{0}~";
+				string text2 = "@{0}@" + (FormatData(row, "PC_ALERT_LEVEL") + ": " + text).Replace("{", "{{").Replace("}", "}}") + "~{0}~";
 				string text3 = row["PC_ALERT_LEVEL"].ToString();
 				string text4;
 				if ((text4 = text3) != null)
@@ -124,6 +124,9 @@ namespace SyslogEventsBrowser.Data
 						break;
 					case "5":
 						text2 = string.Format(text2, "greycolor");
+						break;
+					default:
+						text2 = string.Format(text2, "{0}");
 						break;
 					}
 				}
