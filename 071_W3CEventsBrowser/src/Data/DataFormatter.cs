@@ -142,7 +142,7 @@ namespace W3CEventsBrowser.Data
                 // The pattern gets the colour name twice, as "@colour@" before the level and rule
                 // name and "~colour~" after them, which is the same marker form the extra fields
                 // use.
-                String descriptionLink = "@{0}@" + FormatData(row, "PC_ALERT_LEVEL") + ": " + ruleName + "~{0}~";
+                String descriptionLink = "@{0}@" + (FormatData(row, "PC_ALERT_LEVEL") + ": " + ruleName).Replace("{", "{{").Replace("}", "}}") + "~{0}~";
                 String strColoredAlert = row["PC_ALERT_LEVEL"].ToString();
                 // Only levels "0" to "5" get a colour. Any other value leaves "{0}" unformatted in
                 // the text.
@@ -165,6 +165,9 @@ namespace W3CEventsBrowser.Data
                         break;
                     case "5":
                         descriptionLink = String.Format(descriptionLink, "greycolor");
+                        break;
+                    default:
+                        descriptionLink = String.Format(descriptionLink, "{0}");
                         break;
                 }
                 descrBuilder.AppendFormat("{0}", descriptionLink);
@@ -283,10 +286,10 @@ namespace W3CEventsBrowser.Data
                     startIndex = extraFields.IndexOf("@", endIndex);
                     endIndex = extraFields.IndexOf("@", startIndex + 1);
                     extraFieldId = extraFields.Substring(startIndex + 1, (endIndex - startIndex - 1));
-                    // The markers are searched again from the start of the whole string, so when
-                    // an id repeats, every pass returns its first occurrence.
-                    startIndex = extraFields.IndexOf("@" + extraFieldId + "@");
-                    endIndex = extraFields.IndexOf("~" + extraFieldId + "~");
+                    // The markers are searched again from the current group's opening '@', so a
+                    // repeated id resolves to the group being read.
+                    startIndex = extraFields.IndexOf("@" + extraFieldId + "@", startIndex);
+                    endIndex = extraFields.IndexOf("~" + extraFieldId + "~", startIndex);
                     extraFieldValue = extraFields.Substring(startIndex + extraFieldId.Length + 2, endIndex - startIndex - extraFieldId.Length - 2);
                     // No separator goes before the first appended value. Empty values are skipped
                     // in both branches, so they never produce a doubled comma.
@@ -337,8 +340,8 @@ namespace W3CEventsBrowser.Data
                     startIndex = extraFields.IndexOf("@", endIndex);
                     endIndex = extraFields.IndexOf("@", startIndex + 1);
                     extraFieldId = extraFields.Substring(startIndex + 1, (endIndex - startIndex - 1));
-                    startIndex = extraFields.IndexOf("@" + extraFieldId + "@");
-                    endIndex = extraFields.IndexOf("~" + extraFieldId + "~");
+                    startIndex = extraFields.IndexOf("@" + extraFieldId + "@", startIndex);
+                    endIndex = extraFields.IndexOf("~" + extraFieldId + "~", startIndex);
                     extraFieldValue = extraFields.Substring(startIndex + extraFieldId.Length + 2, endIndex - startIndex - extraFieldId.Length - 2);
                     // Only ids that have a label in extraFieldsList are shown. If extraFieldsList
                     // is null, the lookup throws, the catch swallows it, and the extra-fields
