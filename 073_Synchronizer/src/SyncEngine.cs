@@ -257,8 +257,8 @@ namespace Synchronizer{
                 StringBuilder curGroupResult = null;
                 bool bMatched = false;
                 string matchedGroup = null;
-                // Never reset per computer. A group chosen for one machine changes which rules
-                // apply to the next machine and to later domains.
+                // Reset for each computer, so a group chosen for one machine does not change
+                // which rules apply to the next machine or to later domains.
                 int prevMatchedFlags = 0;
                 while (domainEnum.MoveNext()) {
                     curDomain = (string)domainEnum.Current;
@@ -277,6 +277,7 @@ namespace Synchronizer{
                         if (curComputer == null) continue;
                         matchedGroup = null;
                         bMatched = false;
+                        prevMatchedFlags = 0;
                         for (int j = 0; j < curDomainGroups.Count; j++) {
                             curComputerGroup = curDomainGroups[j];
                             // Throws if the group is missing from the flags table. The outer catch
