@@ -128,8 +128,18 @@ namespace SyslogCollectorPlugin
                         // cleared only by the stop request.
                         if (null == m_thread)
                         {
+                            lock (this)
+                            {
+                                // A worker left behind by a stop request with sync false must
+                                // finish before a new one shares the collector and processor.
+                                while (m_isThreadRunning)
+                                {
+                                    Monitor.Wait(this);
+                                }
+                                m_isThreadRunning = true;
+                                m_runThread = true;
+                            }
                             SyslogServerPort = serverPort;
-                            m_runThread = true;
                             m_thread = new Thread(SyslogServerThread);
                             m_thread.Start();
                             retVal = 0;//succes              
@@ -218,6 +228,9 @@ namespace SyslogCollectorPlugin
                 m_isThreadRunning = true;
             }
 
+            try
+            {
+            m_syslogCollectorWr = null;
             /* create processor to be used */
             createLogicProcessor = new CreateLogicProcessor();
             createLogicProcessor.Type = ProcessorType.CORRELATION;
@@ -402,10 +415,24 @@ namespace SyslogCollectorPlugin
             releaseLogicProcessor.ProcessorId = m_processorId;
             m_lp.ProcessData(typeof(ReleaseLogicProcessor).Name, releaseLogicProcessor, false, ImplementorName, false);
                
-            /* reset thread flag */
-            lock (this)
+            }
+            catch (Exception e)
             {
-                m_isThreadRunning = false;
+                GarreNo.LANDETROLog.LogInfo("Unexpected exception in syslog server thread: {0}", e.Message);
+                if (null != m_syslogCollectorWr)
+                {
+                    m_syslogCollectorWr.StopListening();
+                    m_syslogCollectorWr.ShutDown();
+                }
+            }
+            finally
+            {
+                /* reset thread flag */
+                lock (this)
+                {
+                    m_isThreadRunning = false;
+                    Monitor.PulseAll(this);
+                }
             }
         }
 
