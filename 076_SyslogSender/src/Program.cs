@@ -41,17 +41,23 @@ namespace SyslogSender {
                         // Every message uses priority 133, i.e. facility 16 (local0) * 8 +
                         // severity 5 (notice).
                         string msg = "<133> ";
-                        string[] split = tempparts[1].Split(' ');
-                        // Type 1 date is slash-separated with month first: cutting at the last
-                        // slash drops the year, e.g. "3/7/2014" becomes "3 7".
-                        split[0] =  split[0].Substring(0, split[0].LastIndexOf("/")).Replace('/', ' ');
-                        int month = int.Parse(split[0].Substring(0, split[0].LastIndexOf(" ")));
-                        // MONTHS[0] is a placeholder so a parsed month 1..12 indexes its name
-                        // directly; "3 7" becomes "Mar 7".
-                        split[0] = MONTHS[month] + split[0].Substring(split[0].LastIndexOf(" "));
-                        msg += split[0] + " " + split[1] + " " + Environment.MachineName + " ";
-                        msg += tempparts[0].Trim() + " " + tempparts[2].Trim() + " " + tempparts[3].Trim() + " " + tempparts[4].Trim() + " " + tempparts[5].Trim();
-                        SendMessage(msg);
+                        try {
+                            string[] split = tempparts[1].Split(' ');
+                            // Type 1 date is slash-separated with month first: cutting at the last
+                            // slash drops the year, e.g. "3/7/2014" becomes "3 7".
+                            split[0] =  split[0].Substring(0, split[0].LastIndexOf("/")).Replace('/', ' ');
+                            int month = int.Parse(split[0].Substring(0, split[0].LastIndexOf(" ")));
+                            // MONTHS[0] is a placeholder so a parsed month 1..12 indexes its name
+                            // directly; "3 7" becomes "Mar 7".
+                            split[0] = MONTHS[month] + split[0].Substring(split[0].LastIndexOf(" "));
+                            msg += split[0] + " " + split[1] + " " + Environment.MachineName + " ";
+                            msg += tempparts[0].Trim() + " " + tempparts[2].Trim() + " " + tempparts[3].Trim() + " " + tempparts[4].Trim() + " " + tempparts[5].Trim();
+                        } catch (SystemException) {
+                            msg = null;
+                        }
+                        if (msg != null) {
+                            SendMessage(msg);
+                        }
                     }
                 }
                 if (i % 100 == 0) {
