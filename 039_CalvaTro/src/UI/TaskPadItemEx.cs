@@ -659,18 +659,21 @@ namespace CalvaTro.UI
             Color selectionColorT3 = Color.FromArgb(237, 249, 255);
             LinearGradientBrush selectionbrush =
                 new LinearGradientBrush(selectionRect, selectionColorT2, selectionColorT3, LinearGradientMode.Vertical);
+            Pen selectionPen = new Pen(selectionColorT1);
             
             GraphicsPath gp = CreateRoundedRectanglePath(selectionRect, 2);
             try
             {
                 g.FillPath(selectionbrush, gp);
 
-                g.DrawPath(new Pen(selectionColorT1), gp);
+                g.DrawPath(selectionPen, gp);
             }
             finally
             {
                 if (gp != null)
                     gp.Dispose();
+                selectionbrush.Dispose();
+                selectionPen.Dispose();
             }
         }
 
