@@ -245,6 +245,7 @@ namespace ScanningProfiles
 					}
 					filter.IsRule = true;
 					SaveLogsConditions(filter);
+					GroupConditions(conditions[i]);
 					foreach (FilterLine line in conditions[i])
 					{
 						filter.Lines.Add(line);
@@ -275,12 +276,32 @@ namespace ScanningProfiles
 
 			filter.IsRule = true;
 			SaveLogsConditions(filter);
+			GroupConditions(filterLines);
 
 			foreach (FilterLine filterLine in filterLines)
 			{
 				filter.Lines.Add(filterLine);
 			}
 			Rule.Filter = filter;
+		}
+
+		/// <summary>
+		/// The last log line joins the conditions with AND, which binds tighter than OR, so
+		/// conditions with an OR outside any bracket are wrapped in one pair of brackets.
+		/// </summary>
+		void GroupConditions(List<FilterLine> lines)
+		{
+			int depth = 0;
+			for (int i = 0; lvFolders.Items.Count > 0 && i < lines.Count - 1; i++)
+			{
+				depth += lines[i].OpenBracketsCount - lines[i].ClosedBracketsCount;
+				if (depth <= 0 && (lines[i].LineLinkOperator == LineLinkOperator.Or || lines[i].LineLinkOperator == LineLinkOperator.OrNot))
+				{
+					lines[0].OpenBracketsCount++;
+					lines[lines.Count - 1].ClosedBracketsCount++;
+					return;
+				}
+			}
 		}
 					
 		/// <summary>
