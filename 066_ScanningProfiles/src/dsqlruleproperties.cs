@@ -116,9 +116,11 @@ namespace ScanningProfiles
             }
             else
             {
-                // Clearing the saved filter's own list does not empty filterLines, because
-                // filterLines is a separate list. The lines it holds are added back below.
-                filter.Lines.Lines.Clear();
+                // Removing from the saved filter's own list does not empty filterLines, because
+                // filterLines is a separate list. The leading lines that load left out are kept;
+                // the lines filterLines holds are added back below.
+                int kept = Rule.W3CFolders == null ? 0 : Math.Min(Rule.W3CFolders.Count, filter.Lines.Lines.Count);
+                filter.Lines.Lines.RemoveRange(kept, filter.Lines.Lines.Count - kept);
             }
 
             filter.IsRule = true;

@@ -451,9 +451,10 @@ namespace ScanningProfiles.PropertyPages
             }
             else
             {
-                // Clears the lines already on the rule's filter before re-adding from filterLines,
-                // so saving twice does not duplicate conditions.
-                filter.Lines.Lines.Clear();
+                // Removes the lines after the leading ones that load left out before re-adding
+                // from filterLines, so saving twice does not duplicate conditions.
+                int kept = Rule.W3CFolders == null ? 0 : Math.Min(Rule.W3CFolders.Count, filter.Lines.Lines.Count);
+                filter.Lines.Lines.RemoveRange(kept, filter.Lines.Lines.Count - kept);
             }
 
             filter.IsRule = true;
