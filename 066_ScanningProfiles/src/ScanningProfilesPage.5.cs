@@ -859,7 +859,8 @@ namespace ScanningProfiles
             if (faqLink == null)
                 LoadHelpTopics();
 
-            System.Diagnostics.Process.Start(faqLink);
+            if (!string.IsNullOrEmpty(faqLink))
+                System.Diagnostics.Process.Start(faqLink);
         }
 
         /// <summary>

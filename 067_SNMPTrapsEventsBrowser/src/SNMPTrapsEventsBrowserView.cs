@@ -2151,7 +2151,8 @@ namespace SNMPTrapsEventsBrowser
             // becomes "".
             if (faqLink == null)
                 LoadHelpTopics();
-            Process.Start(faqLink);
+            if (!string.IsNullOrEmpty(faqLink))
+                Process.Start(faqLink);
         }
 
         private void navigationBar_StopQuery(object sender, EventArgs e)

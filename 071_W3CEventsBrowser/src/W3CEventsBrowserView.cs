@@ -2282,7 +2282,8 @@ namespace W3CEventsBrowser
             if (faqLink == null)
                 LoadHelpTopics();
 
-            Process.Start(faqLink);
+            if (!string.IsNullOrEmpty(faqLink))
+                Process.Start(faqLink);
         }
 
         #region Autorefresh
