@@ -117,7 +117,7 @@ namespace SNMPTrapsEventsBrowser.Data
                 // The "@{0}@ ... ~{0}~" pair wraps the alert line in a colour tag; both
                 // placeholders take the same colour name, so the opening and closing tags always
                 // match.
-                String msg = "@{0}@" + FormatData(row, "PC_ALERT_LEVEL") + ": " + rulename + "~{0}~";
+                String msg = "@{0}@" + (FormatData(row, "PC_ALERT_LEVEL") + ": " + rulename).Replace("{", "{{").Replace("}", "}}") + "~{0}~";
                 String level = row["PC_ALERT_LEVEL"].ToString();
                 switch (level)
                 {
@@ -142,6 +142,7 @@ namespace SNMPTrapsEventsBrowser.Data
                     // A level outside 0..5 leaves "{0}" unreplaced in the line, and that line is
                     // still appended.
                     default:
+                        msg = string.Format(msg, "{0}");
                         break;
                 }
                 // The alert line has no trailing newline, so the Date line follows it directly.

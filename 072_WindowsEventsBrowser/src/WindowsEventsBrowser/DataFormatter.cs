@@ -173,7 +173,7 @@ namespace WindowsEventsBrowser
             {
                 // "{0}" appears twice, so both the opening and closing markers get the colour
                 // name; an unknown level leaves a literal "{0}".
-                string s = "@{0}@" + FormatData(row, "PC_ALERT_LEVEL") + ": " + rule + "~{0}~";
+                string s = "@{0}@" + (FormatData(row, "PC_ALERT_LEVEL") + ": " + rule).Replace("{", "{{").Replace("}", "}}") + "~{0}~";
                 string level = row["PC_ALERT_LEVEL"].ToString();
 
                 switch (level)
@@ -197,6 +197,7 @@ namespace WindowsEventsBrowser
                         s = string.Format(s, "greycolor");
                         break;
                     default:
+                        s = string.Format(s, "{0}");
                         break;
                 }
 
