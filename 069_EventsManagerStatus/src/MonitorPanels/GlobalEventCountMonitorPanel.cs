@@ -137,6 +137,8 @@ namespace EventsManagerStatus.MonitorPanels
         {
             try
             {
+                lock (yval)
+                {
                 if (winLogs == null)
                     GetLogNames();
 
@@ -150,6 +152,7 @@ namespace EventsManagerStatus.MonitorPanels
                         yval[2] += machineStats[i].ScannedMessages;
                     else
                         LANDETROLog.LogInfo("Unknown log name: {0}", machineStats[i].LogName);
+                }
                 }
 
                 // Invoke marshals SetNewData to the UI thread. Before the chart exists, totals
@@ -167,6 +170,8 @@ namespace EventsManagerStatus.MonitorPanels
         {
             try
             {
+                lock (yval)
+                {
                 if (winLogs == null)
                     GetLogNames();
 
@@ -201,6 +206,7 @@ namespace EventsManagerStatus.MonitorPanels
                     }
                     reader.Close();
                     databaseGateway.CloseConnection();
+                }
                 }
             }
             catch (Exception ex)

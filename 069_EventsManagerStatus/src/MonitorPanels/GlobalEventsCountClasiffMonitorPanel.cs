@@ -101,8 +101,11 @@ namespace EventsManagerStatus.MonitorPanels
             {
                 // There is no machine or log filter here. Every stat in the packet is added on top
                 // of the totals last read from the database.
+                lock (this.yval)
+                {
                 for (int i = 0; i < machineStats.Count; i++)
                     this.AddMachineStats(machineStats[i]);
+                }
                 if (this.eventsTypeByClassificationChart != null)
                     this.eventsTypeByClassificationChart.Invoke(this.delegateSetNewData);
             }
@@ -119,6 +122,8 @@ namespace EventsManagerStatus.MonitorPanels
         {
 			try
 			{
+                lock (this.yval)
+                {
                 // The query returns full totals, so the bars start from zero. If the database is
                 // not connected they stay at zero and the chart shows empty bars.
                 for (int i = 0; i < this.yval.Length; i++)
@@ -166,6 +171,7 @@ namespace EventsManagerStatus.MonitorPanels
 					//close the connection
 					databaseGateway.CloseConnection();
 				}
+                }
 			}
 			catch (Exception exc)
 			{

@@ -111,6 +111,8 @@ namespace EventsManagerStatus.MonitorPanels
             // not rethrown.
             try
             {
+                lock (yval)
+                {
                 //first let's clear the values:
                 for (int i = 0; i < yval.Length; i++)
                     yval[i] = 0;
@@ -139,6 +141,7 @@ namespace EventsManagerStatus.MonitorPanels
                     for (int i = 0; i < machineStatsList.Count; i++)
                         if (string.Compare(machineStatsList[i].Machine, machineName, true) == 0)
                             AddMachineStats(machineStatsList[i]);
+                }
                 }
 
             }
@@ -191,6 +194,8 @@ namespace EventsManagerStatus.MonitorPanels
         {
             try
             {
+                lock (yval)
+                {
                 //check if we already have the names of the windows event logs and custom logs
                 if (winLogs == null)
                     GetLogNames();
@@ -215,6 +220,7 @@ namespace EventsManagerStatus.MonitorPanels
                             AddMachineStats(machineStats[i]);
                     }
                 }
+                }
                 // Invoke runs SetNewData on the chart's UI thread and waits for it. Before
                 // timer_Tick has built the chart, the sums stay in yval and are bound when it is
                 // built.
@@ -237,6 +243,8 @@ namespace EventsManagerStatus.MonitorPanels
             // bars are rebuilt from zero rather than added to.
             try
             {
+                lock (yval)
+                {
                 //check if we already have the names of the windows event logs and custom logs
                 if (winLogs == null)
                     GetLogNames();
@@ -252,6 +260,7 @@ namespace EventsManagerStatus.MonitorPanels
                     //or if only this machine
                     else if (string.Compare(machineStatsList[i].Machine, this.machineName, true) == 0)
                         AddMachineStats(machineStatsList[i]);
+                }
                 }
 
             }
