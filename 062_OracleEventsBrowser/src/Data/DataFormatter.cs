@@ -131,7 +131,7 @@ namespace OracleEventsBrowser.Data
                 // The same colour name fills both markers. For level "2" this gives
                 // "@yellowcolor@<display value>: <rule>~yellowcolor~". A level outside "0".."5"
                 // matches no case below, so the "{0}" markers stay in the text unformatted.
-                string lastMessage = "@{0}@" + FormatData(row, "PC_ALERT_LEVEL") + ": " + sRuleName +  "~{0}~";
+                string lastMessage = "@{0}@" + (FormatData(row, "PC_ALERT_LEVEL") + ": " + sRuleName).Replace("{", "{{").Replace("}", "}}") +  "~{0}~";
 
                 String sColor = row["PC_ALERT_LEVEL"].ToString();
                 switch (sColor)
@@ -153,6 +153,9 @@ namespace OracleEventsBrowser.Data
                         break;
                     case "5":
                         lastMessage = string.Format(lastMessage, "greycolor");
+                        break;
+                    default:
+                        lastMessage = string.Format(lastMessage, "{0}");
                         break;
                 }
                 
