@@ -370,11 +370,11 @@ namespace WindowsEventsBrowser
             {
                 if (!hasExtendedGroup)
                 {
-                    return FormatExtended(row["EXT_TAGS"] as string, column.Id);
+                    return FormatExtended(row["EXT_TAGS"] as string ?? "", column.Id);
                 }
                 else
                 {
-                    return FormatExtended(row["REL_EXT_TAGS"] as string, column.Id);
+                    return FormatExtended(row["REL_EXT_TAGS"] as string ?? "", column.Id);
                 }
             }
         }
