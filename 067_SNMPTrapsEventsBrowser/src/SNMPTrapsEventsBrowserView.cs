@@ -333,7 +333,7 @@ namespace SNMPTrapsEventsBrowser
             LANDETROLog.LogInfo(">>");
 
             // A refresh requested while one is running is dropped, not queued.
-            if (!backgroundWorkerRefreshData.IsBusy)
+            if (!backgroundWorkerRefreshData.IsBusy && GetTableInfo() != null)
             {
                 DisableForLoading(true);
                 BuildCommand();

@@ -448,7 +448,7 @@ namespace SyslogEventsBrowser
 			navigationBar.EnableStopButton();
 			// Only one refresh runs at a time; a request made while busy is dropped rather than
 			// queued.
-			if (!backgroundWorkerRefreshData.IsBusy)
+			if (!backgroundWorkerRefreshData.IsBusy && GetTableInfo() != null)
 			{
 				DisableForLoading(true);
 			

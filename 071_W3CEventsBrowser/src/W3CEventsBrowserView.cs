@@ -461,7 +461,7 @@ namespace W3CEventsBrowser
 
             navigationBar.EnableStopButton();
             LANDETROLog.LogInfo(">>");
-            if (!this.backgroundWorkerRefreshData.IsBusy)
+            if (!this.backgroundWorkerRefreshData.IsBusy && GetTableInfo() != null)
             {
                 DisableForLoading(true);
                 BuildCommand();
