@@ -241,6 +241,29 @@ namespace Security.Tests
 			Assert.Equal("Rule \"Syslog errors\" matched on host1.", mail.Body.TrimEnd());
 		}
 
+		[Fact]
+		public void GeneralAlertWithAnEmptyFieldValueIsStillMailed()
+		{
+			Guid user = Guid.NewGuid();
+			using (InstalledDomain installed = new InstalledDomain())
+			using (SmtpListener smtp = new SmtpListener())
+			{
+				AlerterRunner runner = installed.Create<AlerterRunner>();
+				runner.AddUser(user, "always", new string('1', 7 * 24));
+				runner.AddSmtpServer("127.0.0.1", smtp.Port);
+				runner.SendThroughHost(
+					"<alert type=\"general\"><users>" + user + "</users><groups></groups>" +
+					"<message_subject>ESM alert</message_subject>" +
+					"<body type=\"email\">Rule matched on host1.</body>" +
+					"<send_html_email>false</send_html_email>" +
+					"<fields><field><name>source_computer</name><value>host1</value></field>" +
+					"<field><name>message</name><value></value></field></fields>" +
+					"<logType>syslog</logType></alert>");
+				SmtpListener.Mail mail = Assert.Single(smtp.WaitFor(1, 5000));
+				Assert.Equal(new[] { "always@example.test" }, mail.To.ToArray());
+			}
+		}
+
 		private static byte[] Tlv(byte[] b, ref int pos, out int tag)
 		{
 			tag = b[pos++];

@@ -62,6 +62,16 @@ namespace Security.Tests
 			return formatter.FormatData(row, columnId);
 		}
 
+		/// <summary>The page's DataFormatter formats an extended column (one tag of the EXT_TAGS field) of a row.</summary>
+		public string FormatTag(string formatterType, object extTags, string tagId)
+		{
+			DataTable table = new DataTable();
+			table.Columns.Add("EXT_TAGS", typeof(string));
+			DataRow row = table.Rows.Add(extTags);
+			DefaultDataFormatter formatter = (DefaultDataFormatter)Activator.CreateInstance(Type.GetType(formatterType, true), 100);
+			return formatter.FormatData(row, new ColumnHeaderItem { Id = tagId, SqlFieldName = "EXT_TAGS", IsExtended = true });
+		}
+
 		/// <summary>The stored values that the find bar searches for a display value typed in one column of the page.</summary>
 		public string FindValues(LogType logType, string columnId, string displayValue)
 		{
@@ -151,6 +161,17 @@ namespace Security.Tests
 		}
 
 		[Fact]
+		public void SqlServerExtendedColumnOfAnEventWithoutTagsIsEmpty()
+		{
+			using (InstalledDomain installed = new InstalledDomain())
+			{
+				BrowserRunner runner = installed.Create<BrowserRunner>();
+				Assert.Equal("bob", runner.FormatTag("SQLServerEventsBrowser.Data.DataFormatter, SQLServerEventsBrowser", "%@USER@bob~USER~%", "USER"));
+				Assert.Null(runner.FormatTag("SQLServerEventsBrowser.Data.DataFormatter, SQLServerEventsBrowser", DBNull.Value, "USER"));
+			}
+		}
+
+		[Fact]
 		public void W3CPagePagesSortsFiltersAndFormatsEvents()
 		{
 			string conn = Database("BrowserW3C",
@@ -170,6 +191,15 @@ namespace Security.Tests
 		}
 
 		[Fact]
+		public void W3CExtendedFieldsWithARepeatedIdAreAllRead()
+		{
+			System.Threading.Tasks.Task<string> t = System.Threading.Tasks.Task.Run(() =>
+				W3CEventsBrowser.Data.DataFormatter.FormatExtended("@7@abc~7~@8@x~8~@7@def~7~"));
+			Assert.True(t.Wait(10000), "FormatExtended did not end");
+			Assert.Equal("abc, x, def", t.Result);
+		}
+
+		[Fact]
 		public void SyslogPagePagesSortsFiltersAndFormatsEvents()
 		{
 			string conn = Database("BrowserSyslog",
@@ -185,6 +215,17 @@ namespace Security.Tests
 				Assert.Equal("Emergency", runner.Format("SyslogEventsBrowser.Data.DataFormatter, SyslogEventsBrowser", LogType.SystemSyslog,
 					new[] { "SEVERITY" }, new object[] { 0 }, "SEVERITY"));
 			}
+		}
+
+		[Fact]
+		public void SyslogDescriptionShowsARuleNameWithBraces()
+		{
+			DataTable table = new DataTable();
+			foreach (string c in new[] { "RULE_NAME", "PC_ALERT_LEVEL", "RAW_MESSAGE", "MESSAGE", "DATE", "TIME", "SOURCE_COMPUTER",
+				"SOURCE_PID", "SOURCE_PROCESS", "FACILITY", "SEVERITY", "ESM_ID", "IN_WORK_HOURS" })
+				table.Columns.Add(c, typeof(string));
+			DataRow row = table.Rows.Add("Login {admin} failed", "4", "raw", "m", "", "", "h", "1", "p", "4", "3", "9", "1");
+			Assert.Contains("@redcolor@4: Login {admin} failed~redcolor~", new SyslogEventsBrowser.Data.DataFormatter(100).FormatDescription(row));
 		}
 
 		[Fact]

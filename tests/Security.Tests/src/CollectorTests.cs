@@ -202,5 +202,27 @@ namespace Security.Tests
 				run.Stop();
 			}
 		}
+
+		[Fact]
+		public void AdminGroupTreeKeepsItsRootAndUnlinksRemovedMembers()
+		{
+			// The collector's trustee tree: Administrators (RID 544) is admin by its RID, its member groups and users through it.
+			Hashtable groups = new Hashtable(), users = new Hashtable();
+			GroupInfo admins = new GroupInfo(groups, "Administrators", "PC1", "PC1", 544);
+			groups["Administrators"] = admins;
+			Assert.True(admins.AddRemoveGroup("Ops", 0, true));
+			GroupInfo ops = (GroupInfo)groups["Ops"];
+			Assert.True(ops.UpdateIsAdmin());
+			Assert.True(admins.IsGroupAdmin());
+
+			Assert.True(admins.AddRemoveUser("bob", true, users));
+			UserInfo bob = (UserInfo)users["bob"];
+			Assert.True(bob.IsUserAdmin());
+			Assert.True(admins.RemoveMember("bob"));
+			Assert.False(bob.IsUserAdmin());
+
+			Assert.True(ops.RemoveSelf());
+			Assert.False(ops.UpdateIsAdmin());
+		}
 	}
 }

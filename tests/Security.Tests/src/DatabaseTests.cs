@@ -148,5 +148,29 @@ namespace Security.Tests
 				Assert.Equal(3, rows(new[] { new FilterLine { SqlFieldName = "EVENT_DATE", FieldType = FieldType.Date, FieldOperator = FieldOperator.Equal, Value = DateTime.Today.ToString("d") } }));
 			}
 		}
+
+		[Fact]
+		public void LastMonthFilterKeepsTheEventsOfTheMonthsLastDay()
+		{
+			const string db = "LastMonthTest";
+			Run<CreateDatabaseReturn>(new CreateDatabase(), db);
+			DateTime monthStart = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+			using (SqlConnection c = new SqlConnection(sql.ConnectionString(db)))
+			{
+				c.Open();
+				SqlCommand ins = new SqlCommand("insert into events (EVENTID, TYPE, COMPUTER, EVENT_DATE, EVENT_TIME, SOURCE, USERNAME, EXT_TAGS) values (@e, 8, N'PC1', @d, @t, N'Security', N'alice', N'')", c);
+				ins.Parameters.AddWithValue("@e", 4624);
+				ins.Parameters.AddWithValue("@d", monthStart.AddDays(-1).AddHours(12));   // noon of last month's last day
+				ins.Parameters.AddWithValue("@t", new DateTime(1980, 1, 1, 12, 0, 0));
+				ins.ExecuteNonQuery();
+				ins.Parameters["@e"].Value = 4625;
+				ins.Parameters["@d"].Value = monthStart.AddHours(1);                     // this month
+				ins.ExecuteNonQuery();
+				FilterLineCollection col = new FilterLineCollection();
+				col.Add(new FilterLine { SqlFieldName = "EVENT_DATE", FieldType = FieldType.Date, FieldOperator = FieldOperator.OccuredDuring, Value = "Last month" });
+				string where = DbEngineBase.SqlHelper.ConvertFilterLines(col, '%');
+				Assert.Equal(1, Convert.ToInt32(new SqlCommand("SELECT COUNT(0) FROM events WHERE " + where, c).ExecuteScalar()));
+			}
+		}
 	}
 }

@@ -143,6 +143,22 @@ namespace Security.Tests
 			return (string[])SyslogRecorder.Received.ToArray(typeof(string));
 		}
 
+		/// <summary>Leaves a scan-now request file with an empty line, starts the manager and gives the file's length after.</summary>
+		public long ScanNowFileWithAnEmptyLine()
+		{
+			string reset = Path.Combine(Path.GetDirectoryName(typeof(ServiceRunner).Assembly.Location), "Data", "reset.dat");
+			File.WriteAllText(reset, "\nrWS01\n");
+			SelmProc srv = new SelmProc();
+			ServiceProvider sp = new ServiceProvider();
+			sp.Initialize(WriteDependencies("Security.Tests.dll, Security.Tests.RecordingPlugin"));
+			ScanOrderManager manager = new ScanOrderManager(srv, sp);
+			manager.stopProcessingOrders = true;
+			manager.maintenenceTimer.Enabled = false;
+			sp.UnInitialize(null);
+			MonitorDataManager.StopRemotingServer();
+			return new FileInfo(reset).Length;
+		}
+
 		public string[] ScanLoop()
 		{
 			ComputersManager cm = new ComputersManager();
@@ -227,6 +243,18 @@ namespace Security.Tests
 				run.UseDatabase(sql.Server, "ServiceTest");
 				string[] sent = run.SyslogFollowsTheSettings();
 				Assert.Equal(new[] { "SyslogStartServer", "SyslogStopServer" }, sent);
+			}
+		}
+
+		[Fact]
+		public void AnEmptyLineInTheScanNowFileDoesNotKeepTheFileFromBeingConsumed()
+		{
+			using (InstalledDomain installed = new InstalledDomain())
+			{
+				ServiceRunner run = installed.Create<ServiceRunner>();
+				// the service's monitor keeps its messages and statistics in the main database
+				run.UseDatabase(sql.Server, "ServiceTest");
+				Assert.Equal(0L, run.ScanNowFileWithAnEmptyLine());
 			}
 		}
 

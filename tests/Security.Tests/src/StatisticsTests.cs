@@ -28,6 +28,43 @@ namespace Security.Tests
 		}
 	}
 
+	/// <summary>In an installed copy's AppDomain: the service monitor's database writer (046 DbWriter, internal) on a stand-in database.</summary>
+	public class DbWriterRunner : MarshalByRefObject
+	{
+		/// <summary>SCANNED_MESSAGES of WS01's LOG_STATS rows after: stats written, the machine reset, new stats written.</summary>
+		public string TotalsAfterResetAndNewStats(string server, string database, string connection)
+		{
+			SqlStandIn.UseDatabase(server, database);
+			using (SqlConnection c = new SqlConnection(connection))
+			{
+				c.Open();
+				new SqlCommand("DELETE FROM LOG_STATS", c).ExecuteNonQuery();
+			}
+			Type type = typeof(monitorop.MonitorDataManager).Assembly.GetType("monitorop.DbWriter");
+			object writer = Activator.CreateInstance(type);
+			MethodInfo write = type.GetMethod("WriteMachineStats", BindingFlags.NonPublic | BindingFlags.Instance);
+			try
+			{
+				write.Invoke(writer, new object[] { new monitorop.MonitorData.MachineStats { Machine = "WS01", LogName = "Security", ScannedMessages = 5, TimeStamp = DateTime.Now, LastScanDate = DateTime.Now } });
+				type.GetMethod("ResetMachineStats").Invoke(writer, new object[] { "WS01" });
+				write.Invoke(writer, new object[] { new monitorop.MonitorData.MachineStats { Machine = "WS01", LogName = "Security", ScannedMessages = 7, TimeStamp = DateTime.Now, LastScanDate = DateTime.Now } });
+			}
+			finally
+			{
+				type.GetMethod("ShutDown").Invoke(writer, null);
+			}
+			List<string> totals = new List<string>();
+			using (SqlConnection c = new SqlConnection(connection))
+			{
+				c.Open();
+				using (SqlDataReader r = new SqlCommand("SELECT SCANNED_MESSAGES FROM LOG_STATS WHERE MACHINE = 'WS01'", c).ExecuteReader())
+					while (r.Read())
+						totals.Add(r.GetInt32(0).ToString());
+			}
+			return string.Join(",", totals.ToArray());
+		}
+	}
+
 	/// <summary>
 	/// The status page's (069) statistics: its own queries over LOG_STATS and LOG_STATS_RT, read from the
 	/// panels' constants (no control is made, so no display is needed), run against the stand-in database
@@ -144,6 +181,14 @@ namespace Security.Tests
 				// the bars in the order of the chart's labels: security, application, system, directory, DNS, file replication, others
 				Assert.Equal(new double[] { 3, 7, 30, 0, 0, 0, 0 },
 					installed.Create<WinLogChartRunner>().Bars(new[] { "Security", "System", "Application" }, new[] { 3, 30, 7 }));
+		}
+
+		[Fact]
+		public void MonitorWriterStartsNewTotalsForAMachineAfterItsReset()
+		{
+			using (InstalledDomain installed = new InstalledDomain())
+				// the reset drops the 5 scanned before it; the 7 after it are a new row
+				Assert.Equal("7", installed.Create<DbWriterRunner>().TotalsAfterResetAndNewStats(sql.Server, Db, sql.ConnectionString(Db)));
 		}
 
 		[Fact]

@@ -45,6 +45,22 @@ namespace Security.Tests
 			ConfigMgr.FlushSettings();
 		}
 
+		/// <summary>Rule 1 (shown in full in the evaluation form) mails an action profile user who has since been deleted.</summary>
+		public void MailRuleOneToADeletedUser()
+		{
+			ProfilesManager pm = new ProfilesManager();
+			ActionProfile mail = new ActionProfile { Name = "Mail the admin", Archive = true, SendEmailNotification = true };
+			mail.EmailNotificationUsers.Add(Guid.NewGuid());
+			pm.AddActionProfile(mail);
+			mail = pm.GetActionProfileByName("Mail the admin");
+			RulesManager rm = new RulesManager();
+			RuleInfo rule = rm.GetRulesForProfile(pm.GetProfileByName("Logon monitoring", ProfileType.WindowsRuleSet).Id).Find(r => r.Name == "Rule 1");
+			rule.ActionType = (int)RuleInfo.ActionTypes.UseProfileAction;
+			rule.ActionProfileId = mail.Id;
+			rm.UpdateRule(rule);
+			ConfigMgr.FlushSettings();
+		}
+
 		/// <summary>A group synchronized with the domain at 127.0.0.1 (workstations and servers); returns its sync file.</summary>
 		public string MakeSyncedGroup()
 		{
@@ -145,6 +161,27 @@ namespace Security.Tests
 				Assert.True(File.Exists(Path.Combine(reports, "LANDETRO_EventsManager_logo-70.gif")));
 				// The browser it opens at the end is absent here: its own error path, logged.
 				Assert.Contains("Unexpected exception", Text(d.Home, "DebugLogs", "logExportRules.csv"));
+			}
+		}
+
+		[Fact]
+		public void ExportRulesGoesOnPastARuleThatMailsADeletedUser()
+		{
+			using (InstalledDomain d = new InstalledDomain())
+			{
+				ToolsSettings settings = d.Create<ToolsSettings>();
+				settings.MakeComputersAndRules();
+				settings.MailRuleOneToADeletedUser();
+				string target = Path.Combine(d.Home, "reports");
+				Directory.CreateDirectory(Path.Combine(d.Home, "DebugLogs"));
+				int exit;
+				Programs.Run(d.Home, "ExportRules.exe", 120000, out exit, "/target:" + target);
+				string reports = Assert.Single(Directory.GetDirectories(target, "Reports *"));
+				// The deleted user drops out of the mail list; the rule set page is whole and the export goes on.
+				string ruleSet = Text(reports, "RuleSets", "Windows", "Lab rules", "Logon monitoring.html");
+				Assert.Contains("Rule 1", ruleSet);
+				Assert.Contains("</table>", ruleSet);
+				Assert.True(File.Exists(Path.Combine(reports, "computers.html")));
 			}
 		}
 
