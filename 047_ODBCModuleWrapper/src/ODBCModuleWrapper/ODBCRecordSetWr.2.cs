@@ -9,7 +9,7 @@ namespace ODBCModuleWrapper
 			get { return (RecordSet)NativeHandles.Get(this.m_pRecordSet); }
 		}
 
-		private unsafe void ez()
+		private unsafe void ReleaseRecordSet()
 		{
 			NativeHandles.Free(this.m_pRecordSet);
 			this.m_pRecordSet = null;

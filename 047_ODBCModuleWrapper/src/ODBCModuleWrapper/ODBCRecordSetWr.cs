@@ -12,7 +12,7 @@ namespace ODBCModuleWrapper
 
 		private void Destroy()
 		{
-			this.ez();
+			this.ReleaseRecordSet();
 		}
 
 		/// <summary>
@@ -26,7 +26,7 @@ namespace ODBCModuleWrapper
 				this.Destroy();
 				return;
 			}
-			this.ez();
+			this.ReleaseRecordSet();
 		}
 
 		public void Dispose()

@@ -14,15 +14,15 @@ namespace ODBCModuleWrapper
 			get { return (RowSet)NativeHandles.Get(this.m_pRowSet); }
 		}
 
-		private unsafe void ey()
+		private unsafe void ReleaseRowSet()
 		{
 			NativeHandles.Free(this.m_pRowSet);
 			this.m_pRowSet = null;
 		}
 
-		private void ex()
+		private void DestroyRowSet()
 		{
-			this.ey();
+			this.ReleaseRowSet();
 		}
 
 		public unsafe ODBCRowWr AddRow()

@@ -27,10 +27,10 @@ namespace ODBCModuleWrapper
 		{
 			if (disposing)
 			{
-				this.ey();
+				this.ReleaseRowSet();
 				return;
 			}
-			this.ex();
+			this.DestroyRowSet();
 		}
 
 		public void Dispose()

@@ -19,7 +19,7 @@ namespace ODBCModuleWrapper
 			get { return (Row)NativeHandles.Get(this.m_pRow); }
 		}
 
-		private unsafe void ev()
+		private unsafe void ReleaseRow()
 		{
 			NativeHandles.Free(this.m_pRow);
 			this.m_pRow = null;

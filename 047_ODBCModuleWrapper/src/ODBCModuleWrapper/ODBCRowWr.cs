@@ -7,7 +7,7 @@ namespace ODBCModuleWrapper
 	{
 		private void Destroy()
 		{
-			this.ev();
+			this.ReleaseRow();
 		}
 
 		public unsafe IODBCRow* GetRowInterface()
@@ -115,7 +115,7 @@ namespace ODBCModuleWrapper
 				this.Destroy();
 				return;
 			}
-			this.ev();
+			this.ReleaseRow();
 		}
 
 		public void Dispose()
