@@ -19,8 +19,7 @@ namespace ODBCModuleWrapper
 			if (!(null == this.m_pDbAccess))
 			{
 				NativeMethods.ReleaseDbAccess(this.m_pDbAccess);
-				IDBAccess* ptr = null;
-				this.m_pDbAccess = ptr;
+				this.m_pDbAccess = null;
 			}
 		}
 

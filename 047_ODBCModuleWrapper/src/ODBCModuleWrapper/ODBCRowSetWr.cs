@@ -16,8 +16,7 @@ namespace ODBCModuleWrapper
 
 		public unsafe IODBCRowSet* GetIRowSet()
 		{
-			IODBCRowSet* result = this.m_pRowSet;
-			return result;
+			return this.m_pRowSet;
 		}
 
 		/// <summary>

@@ -12,15 +12,12 @@ namespace ODBCModuleWrapper
 
 		public unsafe IODBCRow* GetRowInterface()
 		{
-			IODBCRow* result = this.m_pRow;
-			return result;
+			return this.m_pRow;
 		}
 
 		public object GetFieldObject(string name, FieldTypeWr type)
 		{
-			int colIndx = this.ColNameToIndex(name);
-			object result = this.GetFieldObject(colIndx, type);
-			return result;
+			return this.GetFieldObject(this.ColNameToIndex(name), type);
 		}
 
 		public void SetFieldObject(string name, FieldTypeWr type, object obj)
@@ -31,18 +28,12 @@ namespace ODBCModuleWrapper
 
 		public string GetSpecialField(int colIndex, string colIdx)
 		{
-			int start = 0;
-			string field = null;
-			string startTag = null;
-			string endTag = null;
-			field = this.GetStringField(colIndex);
-			startTag = string.Format("@{0}@", colIdx);
-			endTag = string.Format("~{0}~", colIdx);
-			start = field.IndexOf(startTag);
-			start = start + startTag.Length;
+			string field = this.GetStringField(colIndex);
+			string startTag = string.Format("@{0}@", colIdx);
+			string endTag = string.Format("~{0}~", colIdx);
+			int start = field.IndexOf(startTag) + startTag.Length;
 			int end = field.IndexOf(endTag);
-			string result = field.Substring(start, end - start);
-			return result;
+			return field.Substring(start, end - start);
 		}
 
 		/// <summary>
@@ -50,18 +41,12 @@ namespace ODBCModuleWrapper
 		/// </summary>
 		public string GetSpecialField(string colName, string colIdx)
 		{
-			int start = 0;
-			string field = null;
-			string startTag = null;
-			string endTag = null;
-			field = this.GetStringField(colName);
-			startTag = string.Format("@{0}@", colIdx);
-			endTag = string.Format("~{0}~", colIdx);
-			start = field.IndexOf(startTag);
-			start = start + startTag.Length;
+			string field = this.GetStringField(colName);
+			string startTag = string.Format("@{0}@", colIdx);
+			string endTag = string.Format("~{0}~", colIdx);
+			int start = field.IndexOf(startTag) + startTag.Length;
 			int end = field.IndexOf(endTag);
-			string result = field.Substring(start, end - start);
-			return result;
+			return field.Substring(start, end - start);
 		}
 
 		/// <summary>
