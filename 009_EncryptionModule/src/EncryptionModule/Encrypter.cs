@@ -10,7 +10,7 @@ namespace EncryptionModule
         {
         }      
 
-        // Key of the stored-password cipher (Module1).
+        // Key of the stored-password cipher (CipherModule).
         private static readonly byte[] StoreKey = System.Text.Encoding.ASCII.GetBytes("EncryptionModule.Encrypter");
 
         /// <summary>
@@ -25,10 +25,10 @@ namespace EncryptionModule
             CipherContext context;
             fixed (byte* key = StoreKey)
             {
-                Module1.InitCipherContext(&context, key, (uint)StoreKey.Length);
+                CipherModule.InitCipherContext(&context, key, (uint)StoreKey.Length);
             }
             for (int i = 0; i < data.Length; i++)
-                data[i] = Module1.TransformByteBack(&context, data[i]);
+                data[i] = CipherModule.TransformByteBack(&context, data[i]);
             return System.Convert.ToBase64String(data);
         }
 
@@ -44,10 +44,10 @@ namespace EncryptionModule
             CipherContext context;
             fixed (byte* key = StoreKey)
             {
-                Module1.InitCipherContext(&context, key, (uint)StoreKey.Length);
+                CipherModule.InitCipherContext(&context, key, (uint)StoreKey.Length);
             }
             for (int i = 0; i < data.Length; i++)
-                data[i] = Module1.TransformByte(&context, data[i]);
+                data[i] = CipherModule.TransformByte(&context, data[i]);
             return System.Text.Encoding.UTF8.GetString(data);
         }
     }

@@ -1,7 +1,7 @@
 using System.Runtime.InteropServices;
 
-// The native half of Module1 (its key-setup thunk and the cipher state types), written in C#.
-// The state is the 256-byte card deck followed by the five index bytes that Module1 addresses
+// The native half of CipherModule (its key-setup thunk and the cipher state types), written in C#.
+// The state is the 256-byte card deck followed by the five index bytes that CipherModule addresses
 // at RotorOffset .. LastCipherOffset.
 [StructLayout(LayoutKind.Sequential, Size = 261)]
 internal unsafe struct CipherState
@@ -15,14 +15,14 @@ internal unsafe struct CipherContext
     public CipherState State;
 }
 
-internal partial class Module1
+internal partial class CipherModule
 {
     internal const int DeckSize = 256;
 
     /// <summary>
     /// Key setup: shuffles the deck with the key-driven random bytes, then takes the indices from it.
     /// </summary>
-    internal unsafe static void ld(CipherState* state, byte* userKey, uint keyLength)
+    internal unsafe static void SetupKey(CipherState* state, byte* userKey, uint keyLength)
     {
         byte* cards = (byte*)state;
         for (int i = 0; i < DeckSize; i++)

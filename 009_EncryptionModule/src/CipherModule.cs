@@ -3,7 +3,7 @@ using System.IO;
 using System.Security.Cryptography;
 using System.Text;
 
-internal partial class Module1
+internal partial class CipherModule
 {
     private const int RotorOffset = 256;
     private const int RatchetOffset = 257;
@@ -167,7 +167,7 @@ internal partial class Module1
 
     internal unsafe static CipherContext* InitCipherContext(CipherContext* context, byte* userKey, uint keyLength)
     {
-        ld((CipherState*)context, userKey, keyLength);
+        SetupKey((CipherState*)context, userKey, keyLength);
         return context;
     }
 
