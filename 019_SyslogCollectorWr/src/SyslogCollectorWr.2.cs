@@ -7,7 +7,7 @@ namespace SyslogCollectorWr
     {
         private unsafe SyslogCollector Collector
         {
-            get { return Module1.Get(m_pSyslogCollector); }
+            get { return NativeHandles.Get(m_pSyslogCollector); }
         }
 
         /// <summary>The UDP port to listen on (TCP: NSSyslogSettings TCPEnabled / TCPPort).</summary>
@@ -50,14 +50,14 @@ namespace SyslogCollectorWr
             return (void*)batch;
         }
 
-        private unsafe void dk()
+        private unsafe void ReleaseCollector()
         {
             SyslogCollector collector = Collector;
             if (collector != null)
             {
                 collector.ShutDown();
             }
-            Module1.Release(m_pSyslogCollector);
+            NativeHandles.Release(m_pSyslogCollector);
             m_pSyslogCollector = null;
         }
     }

@@ -8,25 +8,25 @@ namespace SyslogCollectorWr
         public unsafe SyslogCollectorWr(string esmInstanceId)
         {
             
-            m_pSyslogCollector = Module1.CreateSyslogCollector();
-            Module1.Get(m_pSyslogCollector).EsmInstanceId = esmInstanceId;
+            m_pSyslogCollector = NativeHandles.CreateSyslogCollector();
+            NativeHandles.Get(m_pSyslogCollector).EsmInstanceId = esmInstanceId;
         }
         private void Destroy()
         {
-            dk();
+            ReleaseCollector();
         }
         /// <summary>
-        /// Both branches end in dk(); s only decides whether the call goes through Destroy.
+        /// Both branches end in ReleaseCollector(); disposing only decides whether the call goes through Destroy.
         /// </summary>
-        protected virtual void Dispose(bool s)
+        protected virtual void Dispose(bool disposing)
         {
-            if (s)
+            if (disposing)
             {
                 Destroy();
             }
             else
             {
-                dk();
+                ReleaseCollector();
             }
         }
         public void Dispose()
