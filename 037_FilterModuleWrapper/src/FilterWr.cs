@@ -21,19 +21,19 @@ namespace FilterModuleWrapper
 		/// <summary>
 		/// remove created object
 		/// </summary>
-		private unsafe void destroy()
+		private unsafe void ReleaseFilter()
 		{
 			// The flag makes any later call do nothing, so the native filter is released at most
 			// once.
 			if (m_isCreated)
 			{
-				Module1.DestroyFilter(m_pIFilter);
+				NativeHandles.DestroyFilter(m_pIFilter);
 				m_isCreated = false;
 			}
 		}
-		private void dtor() 
+		private void Destroy() 
 		{
-			destroy();
+			ReleaseFilter();
 		}
 
 
@@ -43,8 +43,8 @@ namespace FilterModuleWrapper
 		public unsafe void CreateNewFilter()
 		{
 			//Create filter and get pointer on it
-			m_pIFilter = Module1.CreateFilter();
-			// Set only after CreateFilter returns, so a throwing create leaves nothing for destroy
+			m_pIFilter = NativeHandles.CreateFilter();
+			// Set only after CreateFilter returns, so a throwing create leaves nothing for ReleaseFilter
 			// to release.
 			m_isCreated = true;
 		}
@@ -57,7 +57,7 @@ namespace FilterModuleWrapper
 		{
 			m_filterLines.Clear();
 			m_filterLines.AddRange(filter.Lines.Lines);
-			Module1.Get(m_pIFilter).SetLines(filter.Lines.Lines);
+			NativeHandles.Get(m_pIFilter).SetLines(filter.Lines.Lines);
 		}
 
 		/// <summary>
@@ -65,7 +65,7 @@ namespace FilterModuleWrapper
 		/// </summary>
 		public unsafe bool IsMatch(ODBCModuleWrapper.ODBCRowWr row)
 		{
-			return Module1.Get(m_pIFilter).IsMatch(row);
+			return NativeHandles.Get(m_pIFilter).IsMatch(row);
 		}
 
 		/// <summary>
@@ -89,19 +89,19 @@ namespace FilterModuleWrapper
 		/// </summary>
 		protected virtual void Dispose(bool disposing)
 		{
-			// Both branches end in destroy; disposing only says whether the call came through
+			// Both branches end in ReleaseFilter; disposing only says whether the call came through
 			// Dispose().
 			if (disposing==true)
 			{
 				// Release the managed resources you added in
 				// this derived class here.
-				dtor();
+				Destroy();
 			}
 			else 
 			{
 				//Release the native unmanaged resources you added in
 				// this derived class here.
-				destroy();
+				ReleaseFilter();
 			}
 		}
 		#endregion //protected

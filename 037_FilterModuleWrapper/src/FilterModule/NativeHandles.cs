@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 namespace FilterModuleWrapper
 {
 	/// <summary>The missing native module's create/destroy calls, over the C# FilterEngine.</summary>
-	internal static unsafe class Module1
+	internal static unsafe class NativeHandles
 	{
 		public static IFilter* CreateFilter()
 		{
