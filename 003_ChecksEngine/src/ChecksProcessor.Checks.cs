@@ -17,7 +17,7 @@ public partial class GetInactiveUsers
         try
         {
             string user = "", pass = "";
-            bool userFound = Module1.GetESMCredentials(inputParameters[0], ref user, ref pass);
+            bool userFound = CredentialLookup.GetESMCredentials(inputParameters[0], ref user, ref pass);
             DateTime limit = DateTime.Now.AddDays(-int.Parse(inputParameters[1]));
             using (DirectoryEntry machine = userFound ? new DirectoryEntry("WinNT://" + inputParameters[0] + ",computer", user, pass)
                                                       : new DirectoryEntry("WinNT://" + inputParameters[0] + ",computer"))
@@ -61,7 +61,7 @@ public partial class GetInactiveComputers
         try
         {
             string user = "", pass = "";
-            bool userFound = Module1.GetESMCredentials(inputParameters[0], ref user, ref pass);
+            bool userFound = CredentialLookup.GetESMCredentials(inputParameters[0], ref user, ref pass);
             int days = inputParameters.Count > 1 ? int.Parse(inputParameters[1]) : 30;
             long limit = DateTime.Now.AddDays(-days).ToFileTime();
             using (DirectoryEntry root = userFound ? new DirectoryEntry("LDAP://" + inputParameters[0], user, pass)
@@ -106,7 +106,7 @@ public partial class AuditPolicyNotEnabled
         {
             string user = "", pass = "";
             ConnectionOptions options = new ConnectionOptions();
-            if (Module1.GetESMCredentials(inputParameters[0], ref user, ref pass))
+            if (CredentialLookup.GetESMCredentials(inputParameters[0], ref user, ref pass))
             {
                 options.Username = user;
                 options.Password = pass;

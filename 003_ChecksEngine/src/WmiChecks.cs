@@ -59,7 +59,7 @@ namespace ChecksEngine
                 string esmUserName = "";
                 string esmUserPass = "";
                 bool userFound = false;
-                if (Module1.GetESMCredentials(inputParameters[0], ref esmUserName, ref esmUserPass) &&
+                if (CredentialLookup.GetESMCredentials(inputParameters[0], ref esmUserName, ref esmUserPass) &&
                     esmUserName.Length > 0)
                     userFound = true;
 
@@ -286,7 +286,7 @@ namespace ChecksEngine
                 }
 
                 esmUser = esmUserPass = "";
-                Module1.GetESMCredentials(inputParameters[0], ref esmUser, ref esmUserPass);
+                CredentialLookup.GetESMCredentials(inputParameters[0], ref esmUser, ref esmUserPass);
                 p = new Process();
                 psi = new ProcessStartInfo("netsh");
 
@@ -432,7 +432,7 @@ namespace ChecksEngine
                 string esmUserName = "";
                 string esmUserPass = "";
                 bool userFound = false;
-                if (Module1.GetESMCredentials(inputParameters[0], ref esmUserName, ref esmUserPass) &&
+                if (CredentialLookup.GetESMCredentials(inputParameters[0], ref esmUserName, ref esmUserPass) &&
                     esmUserName.Length > 0)
                     userFound = true;
 

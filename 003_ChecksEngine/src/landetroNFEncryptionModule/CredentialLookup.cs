@@ -5,7 +5,7 @@ namespace landetroNFEncryptionModule
 	/// <summary>
 	/// The product's credential lookup (its C++/CLI module has no source; written in C#, §2).
 	/// </summary>
-	public class Module1
+	public class CredentialLookup
 	{
 		/// <summary>
 		/// The account stored for the computer: its own when it does not inherit credentials, else
