@@ -24,18 +24,18 @@ namespace esmhelper
         /// different service name. It waits for Stopped and Running with no time limit and polls
         /// for the process for a fixed 60 seconds.
         /// </summary>
-        private static void Main1(string[] args)
+        private static void RestartAgentService(string[] args)
         {
             LANDETROLog.LogInfo("Esmhelper invoked");
             ServiceController serviceController = (ServiceController)null;
-            bool flag = true;
-            int int32 = -1;
+            bool processAlive = true;
+            int processId = -1;
             Process process = (Process)null;
             if (args.Length > 0 && args[0].IndexOf("00") == 0)
             {
                 try
                 {
-                    int32 = int.Parse(args[0]);
+                    processId = int.Parse(args[0]);
                 }
                 catch (Exception ex)
                 {
@@ -76,22 +76,22 @@ namespace esmhelper
                 }
                 // Polls once per second for up to 60 seconds. Leaving early means the process
                 // could no longer be found.
-                int num = 60;
-                while (num-- > 0)
+                int pollsLeft = 60;
+                while (pollsLeft-- > 0)
                 {
                     Thread.Sleep(1000);
                     try
                     {
-                        process = Process.GetProcessById(int32);
+                        process = Process.GetProcessById(processId);
                     }
                     catch (Exception ex)
                     {
-                        LANDETROLog.LogWarning("Cannot get process by id {0}, {1}", (object)int32, (object)ex.Message);
-                        flag = false;
+                        LANDETROLog.LogWarning("Cannot get process by id {0}, {1}", (object)processId, (object)ex.Message);
+                        processAlive = false;
                         break;
                     }
                 }
-                if (flag)
+                if (processAlive)
                 {
                     try
                     {
@@ -122,7 +122,7 @@ namespace esmhelper
 
         private static void Main(string[] args)
         {
-            int int32 = 0;
+            int processId = 0;
             // The argument must begin with "00". int.Parse accepts the leading zeros, so "001234"
             // becomes process id 1234. Any other argument, or none, is logged and the program
             // exits without touching the service.
@@ -130,7 +130,7 @@ namespace esmhelper
             {
                 try
                 {
-                    int32 = int.Parse(args[0]);
+                    processId = int.Parse(args[0]);
                 }
                 catch (Exception ex)
                 {
@@ -143,7 +143,7 @@ namespace esmhelper
                 LANDETROLog.LogError("Wrong parameters {0}", (object)(args.Length > 0 ? args[0] : "no args"));
                 return;
             }
-            LANDETROLog.LogInfo("Stopping service with id {0}", (object)int32);
+            LANDETROLog.LogInfo("Stopping service with id {0}", (object)processId);
             try
             {
                 ServiceController serviceController = new ServiceController("LANDETRO EventsManager");
@@ -160,28 +160,28 @@ namespace esmhelper
                     Thread.Sleep(Program.SLEEP_TIME * 1000);
                     serviceController.Refresh();
                 }
-                int num = Program.TIMEOUT;
+                int pollsLeft = Program.TIMEOUT;
                 Process process = (Process)null;
-                bool flag = true;
+                bool processAlive = true;
                 // Polls for up to TIMEOUT (120) one-second steps for the old process to exit. When
-                // GetProcessById throws, the process is gone, so flag is cleared and the kill is
+                // GetProcessById throws, the process is gone, so processAlive is cleared and the kill is
                 // skipped. If all 120 lookups succeed, the process is still alive after about two
                 // minutes and gets killed.
-                while (num-- > 0)
+                while (pollsLeft-- > 0)
                 {
                     Thread.Sleep(1000);
                     try
                     {
-                        process = Process.GetProcessById(int32);
+                        process = Process.GetProcessById(processId);
                     }
                     catch (Exception ex)
                     {
-                        LANDETROLog.LogWarning("Cannot get process by id {0}, {1}", (object)int32, (object)ex.Message);
-                        flag = false;
+                        LANDETROLog.LogWarning("Cannot get process by id {0}, {1}", (object)processId, (object)ex.Message);
+                        processAlive = false;
                         break;
                     }
                 }
-                if (flag)
+                if (processAlive)
                 {
                     try
                     {
@@ -219,7 +219,7 @@ namespace esmhelper
             {
                 // Covers failures outside the inner handlers, such as constructing or stopping the
                 // controller. The inner exception's message is logged when there is one.
-                LANDETROLog.LogError("EXCEPTION stopping service with id {0}, e: {1}, inner {2}", (object)int32, (object)ex.Message, (object)(ex.InnerException != null ? ex.InnerException.Message : ""));
+                LANDETROLog.LogError("EXCEPTION stopping service with id {0}, e: {1}, inner {2}", (object)processId, (object)ex.Message, (object)(ex.InnerException != null ? ex.InnerException.Message : ""));
             }
         }
     }
