@@ -27,10 +27,10 @@ namespace esmhelper
         private static void RestartAgentService(string[] args)
         {
             LANDETROLog.LogInfo("Esmhelper invoked");
-            ServiceController serviceController = (ServiceController)null;
+            ServiceController serviceController = null;
             bool processAlive = true;
             int processId = -1;
-            Process process = (Process)null;
+            Process process = null;
             if (args.Length > 0 && args[0].IndexOf("00") == 0)
             {
                 try
@@ -39,13 +39,13 @@ namespace esmhelper
                 }
                 catch (Exception ex)
                 {
-                    LANDETROLog.LogError("Wrong parameters {0}, {1}", (object)args[0], (object)ex.Message);
+                    LANDETROLog.LogError("Wrong parameters {0}, {1}", args[0], ex.Message);
                     return;
                 }
             }
             else
             {
-                LANDETROLog.LogError("Wrong parameters {0}", (object)(args.Length > 0 ? args[0] : "no args"));
+                LANDETROLog.LogError("Wrong parameters {0}", args.Length > 0 ? args[0] : "no args");
                 return;
             }
             try
@@ -54,7 +54,7 @@ namespace esmhelper
             }
             catch (Exception ex)
             {
-                LANDETROLog.LogError("Exception opening ESM service {0}", (object)ex.Message);
+                LANDETROLog.LogError("Exception opening ESM service {0}", ex.Message);
                 return;
             }
             if (serviceController == null)
@@ -72,7 +72,7 @@ namespace esmhelper
                 }
                 catch (Exception ex)
                 {
-                    LANDETROLog.LogError("Exception stopping ESM service {0}", (object)ex.Message);
+                    LANDETROLog.LogError("Exception stopping ESM service {0}", ex.Message);
                 }
                 // Polls once per second for up to 60 seconds. Leaving early means the process
                 // could no longer be found.
@@ -86,7 +86,7 @@ namespace esmhelper
                     }
                     catch (Exception ex)
                     {
-                        LANDETROLog.LogWarning("Cannot get process by id {0}, {1}", (object)processId, (object)ex.Message);
+                        LANDETROLog.LogWarning("Cannot get process by id {0}, {1}", processId, ex.Message);
                         processAlive = false;
                         break;
                     }
@@ -99,7 +99,7 @@ namespace esmhelper
                     }
                     catch (Exception ex)
                     {
-                        LANDETROLog.LogError("Exception killing ESM service {0}, {1}", (object)ex.Message, (object)ex.StackTrace);
+                        LANDETROLog.LogError("Exception killing ESM service {0}, {1}", ex.Message, ex.StackTrace);
                         serviceController.Close();
                         return;
                     }
@@ -114,7 +114,7 @@ namespace esmhelper
                 }
                 catch (Exception ex)
                 {
-                    LANDETROLog.LogError("Exception starting ESM service {0}, {1}", (object)ex.Message, (object)ex.StackTrace);
+                    LANDETROLog.LogError("Exception starting ESM service {0}, {1}", ex.Message, ex.StackTrace);
                 }
                 serviceController.Close();
             }
@@ -134,16 +134,16 @@ namespace esmhelper
                 }
                 catch (Exception ex)
                 {
-                    LANDETROLog.LogError("Wrong parameters {0}, {1}", (object)args[0], (object)ex.Message);
+                    LANDETROLog.LogError("Wrong parameters {0}, {1}", args[0], ex.Message);
                     return;
                 }
             }
             else
             {
-                LANDETROLog.LogError("Wrong parameters {0}", (object)(args.Length > 0 ? args[0] : "no args"));
+                LANDETROLog.LogError("Wrong parameters {0}", args.Length > 0 ? args[0] : "no args");
                 return;
             }
-            LANDETROLog.LogInfo("Stopping service with id {0}", (object)processId);
+            LANDETROLog.LogInfo("Stopping service with id {0}", processId);
             try
             {
                 ServiceController serviceController = new ServiceController("LANDETRO EventsManager");
@@ -154,14 +154,14 @@ namespace esmhelper
                 // from the Stop request. It checks every SLEEP_TIME seconds, and the first check
                 // comes only after one full sleep. Refresh is needed because ServiceController
                 // caches Status between reads.
-                while ((DateTime.Now - now).TotalSeconds < (double)Program.TIMEOUT && serviceController.Status != ServiceControllerStatus.Stopped)
+                while ((DateTime.Now - now).TotalSeconds < Program.TIMEOUT && serviceController.Status != ServiceControllerStatus.Stopped)
                 {
-                    LANDETROLog.LogInfo("Status {0}", (object)serviceController.Status);
+                    LANDETROLog.LogInfo("Status {0}", serviceController.Status);
                     Thread.Sleep(Program.SLEEP_TIME * 1000);
                     serviceController.Refresh();
                 }
                 int pollsLeft = Program.TIMEOUT;
-                Process process = (Process)null;
+                Process process = null;
                 bool processAlive = true;
                 // Polls for up to TIMEOUT (120) one-second steps for the old process to exit. When
                 // GetProcessById throws, the process is gone, so processAlive is cleared and the kill is
@@ -176,7 +176,7 @@ namespace esmhelper
                     }
                     catch (Exception ex)
                     {
-                        LANDETROLog.LogWarning("Cannot get process by id {0}, {1}", (object)processId, (object)ex.Message);
+                        LANDETROLog.LogWarning("Cannot get process by id {0}, {1}", processId, ex.Message);
                         processAlive = false;
                         break;
                     }
@@ -190,7 +190,7 @@ namespace esmhelper
                     }
                     catch (Exception ex)
                     {
-                        LANDETROLog.LogError("Exception killing ESM service {0}, {1}", (object)ex.Message, (object)ex.StackTrace);
+                        LANDETROLog.LogError("Exception killing ESM service {0}, {1}", ex.Message, ex.StackTrace);
                         // When the kill fails, the service is left stopped and no start is
                         // attempted.
                         serviceController.Close();
@@ -211,7 +211,7 @@ namespace esmhelper
                 }
                 catch (Exception ex)
                 {
-                    LANDETROLog.LogError("Exception starting ESM service {0}, {1}", (object)ex.Message, (object)ex.StackTrace);
+                    LANDETROLog.LogError("Exception starting ESM service {0}, {1}", ex.Message, ex.StackTrace);
                 }
                 serviceController.Close();
             }
@@ -219,7 +219,7 @@ namespace esmhelper
             {
                 // Covers failures outside the inner handlers, such as constructing or stopping the
                 // controller. The inner exception's message is logged when there is one.
-                LANDETROLog.LogError("EXCEPTION stopping service with id {0}, e: {1}, inner {2}", (object)processId, (object)ex.Message, (object)(ex.InnerException != null ? ex.InnerException.Message : ""));
+                LANDETROLog.LogError("EXCEPTION stopping service with id {0}, e: {1}, inner {2}", processId, ex.Message, ex.InnerException != null ? ex.InnerException.Message : "");
             }
         }
     }
