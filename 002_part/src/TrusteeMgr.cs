@@ -368,13 +368,13 @@ public partial class TrusteeMgr
 
             Hashtable htGroups = (Hashtable)m_Groups[strMachine];
             IEnumerator enumerator = htGroups.Values.GetEnumerator();
-            GroupInfo usrAdmin = null;
+            GroupInfo group = null;
             while (enumerator.MoveNext())
             {
-                usrAdmin = (GroupInfo)enumerator.Current;
-                if (usrAdmin != null)
+                group = (GroupInfo)enumerator.Current;
+                if (group != null)
                 {
-                    usrAdmin.UpdateIsAdmin();
+                    group.UpdateIsAdmin();
                 }
             }
             bResult = true;
@@ -387,13 +387,13 @@ public partial class TrusteeMgr
 
             Hashtable htUsers = (Hashtable)m_Users[strMachine];
             enumerator = htUsers.Values.GetEnumerator();
-            UserInfo grAdmin = null;
+            UserInfo user = null;
             while (enumerator.MoveNext())
             {
-                grAdmin = (UserInfo)enumerator.Current;
-                if (grAdmin != null)
+                user = (UserInfo)enumerator.Current;
+                if (user != null)
                 {
-                    grAdmin.UpdateIsAdmin();
+                    user.UpdateIsAdmin();
                 }
             }
         }
