@@ -87,51 +87,51 @@ namespace SyslogEventsBrowser.Data
 		public override string FormatDescription(DataRow row)
 		{
 			StringBuilder stringBuilder = new StringBuilder();
-			string text = "";
+			string ruleName = "";
 			if (string.IsNullOrEmpty(row["RULE_NAME"].ToString()))
 			{
-				text = Resources.NA;
+				ruleName = Resources.NA;
 			}
 			else
 			{
-				text = row["RULE_NAME"].ToString();
+				ruleName = row["RULE_NAME"].ToString();
 			}
 			if (!string.IsNullOrEmpty(row["PC_ALERT_LEVEL"].ToString()))
 			{
 				// The {0} placeholders become the colour name for alert levels "0" to "5". Any
 				// other level leaves them unfilled.
-				string text2 = "@{0}@" + (FormatData(row, "PC_ALERT_LEVEL") + ": " + text).Replace("{", "{{").Replace("}", "}}") + "~{0}~";
-				string text3 = row["PC_ALERT_LEVEL"].ToString();
+				string alertLine = "@{0}@" + (FormatData(row, "PC_ALERT_LEVEL") + ": " + ruleName).Replace("{", "{{").Replace("}", "}}") + "~{0}~";
+				string level = row["PC_ALERT_LEVEL"].ToString();
 				string text4;
-				if ((text4 = text3) != null)
+				if ((text4 = level) != null)
 				{
 					switch (text4)
 					{
 					case "0":
-						text2 = string.Format(text2, "whitecolor");
+						alertLine = string.Format(alertLine, "whitecolor");
 						break;
 					case "1":
-						text2 = string.Format(text2, "greencolor");
+						alertLine = string.Format(alertLine, "greencolor");
 						break;
 					case "2":
-						text2 = string.Format(text2, "yellowcolor");
+						alertLine = string.Format(alertLine, "yellowcolor");
 						break;
 					case "3":
-						text2 = string.Format(text2, "orangecolor");
+						alertLine = string.Format(alertLine, "orangecolor");
 						break;
 					case "4":
-						text2 = string.Format(text2, "redcolor");
+						alertLine = string.Format(alertLine, "redcolor");
 						break;
 					case "5":
-						text2 = string.Format(text2, "greycolor");
+						alertLine = string.Format(alertLine, "greycolor");
 						break;
 					default:
-						text2 = string.Format(text2, "{0}");
+						alertLine = string.Format(alertLine, "{0}");
 						break;
 					}
 				}
-				// text2 is passed as an argument, so braces left in it are not parsed again.
-				stringBuilder.AppendFormat("{0}", text2);
+				// alertLine is passed as an argument, so braces left in it are not parsed again.
+				stringBuilder.AppendFormat("{0}", alertLine);
 			}
 			stringBuilder.AppendFormat("{0} {1}\n\n", Resources.RawMessage, FormatData(row, "RAW_MESSAGE"));
 			stringBuilder.AppendFormat("{0}\n\t", Resources.MessageOriginDetails);
@@ -264,7 +264,7 @@ namespace SyslogEventsBrowser.Data
 			bool result;
 			try
 			{
-				bool flag = false;
+				bool lineMatches = false;
 				for (int i = 0; i < filter.Lines.Count; i++)
 				{
 					FilterLine filterLine = filter.Lines.Lines[i];
@@ -272,29 +272,29 @@ namespace SyslogEventsBrowser.Data
 					switch (filterLine.FieldType)
 					{
 					case FieldType.INTEGER:
-						flag = IsNumericMatch(obj, filterLine.Value, filterLine.FieldOperator, filterLine.NotOperator);
+						lineMatches = IsNumericMatch(obj, filterLine.Value, filterLine.FieldOperator, filterLine.NotOperator);
 						break;
 					case FieldType.TEXT:
-						flag = IsStringMatch(obj, filterLine.Value, filterLine.FieldOperator, filterLine.NotOperator);
+						lineMatches = IsStringMatch(obj, filterLine.Value, filterLine.FieldOperator, filterLine.NotOperator);
 						break;
 					case FieldType.DATE:
-						flag = IsDateMatch(obj, filterLine.Value, filterLine.FieldOperator, filterLine.NotOperator);
+						lineMatches = IsDateMatch(obj, filterLine.Value, filterLine.FieldOperator, filterLine.NotOperator);
 						break;
 					case FieldType.TIME:
-						flag = IsTimeMatch(obj, filterLine.Value, filterLine.FieldOperator, filterLine.NotOperator);
+						lineMatches = IsTimeMatch(obj, filterLine.Value, filterLine.FieldOperator, filterLine.NotOperator);
 						break;
 					case FieldType.DATETIME:
-						flag = IsDateTimeMatch(obj, filterLine.Value, filterLine.FieldOperator, filterLine.NotOperator);
+						lineMatches = IsDateTimeMatch(obj, filterLine.Value, filterLine.FieldOperator, filterLine.NotOperator);
 						break;
 					}
-					// A field type outside the five handled leaves flag false, so such a line
+					// A field type outside the five handled leaves lineMatches false, so such a line
 					// never matches.
-					if (flag)
+					if (lineMatches)
 					{
 						break;
 					}
 				}
-				result = flag;
+				result = lineMatches;
 			}
 			catch
 			{
