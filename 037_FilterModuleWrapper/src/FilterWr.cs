@@ -75,8 +75,7 @@ namespace FilterModuleWrapper
 		{
 			get
 			{
-				object tag=m_tag;
-				return tag;
+				return m_tag;
 			}
 			set	{m_tag = value;}
 		}

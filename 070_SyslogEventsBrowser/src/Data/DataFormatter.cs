@@ -102,10 +102,9 @@ namespace SyslogEventsBrowser.Data
 				// other level leaves them unfilled.
 				string alertLine = "@{0}@" + (FormatData(row, "PC_ALERT_LEVEL") + ": " + ruleName).Replace("{", "{{").Replace("}", "}}") + "~{0}~";
 				string level = row["PC_ALERT_LEVEL"].ToString();
-				string text4;
-				if ((text4 = level) != null)
+				if (level != null)
 				{
-					switch (text4)
+					switch (level)
 					{
 					case "0":
 						alertLine = string.Format(alertLine, "whitecolor");
