@@ -6,7 +6,7 @@ using CommonUtils.PropertyPage;
 using NSESMSettings;
 using foldersMgmtHelper;
 using System.ComponentModel;
-using s = ConfigSNMPTraps.Properties.Resources;
+using Res = ConfigSNMPTraps.Properties.Resources;
 using EventsManagerAudit;
 using ConfigSNMPTraps.Dialogs;
 using selmcrmi.MIBLoading;
@@ -140,7 +140,7 @@ namespace ConfigSNMPTraps
 
         private TreeNode AddNode(SnmpOid snmpOid, TreeNode parentNode)
         {
-            TreeNode snmpOidNode = new TreeNode(string.Format(s.SNMPTrapsString, snmpOid.Name, snmpOid.Oid));
+            TreeNode snmpOidNode = new TreeNode(string.Format(Res.SNMPTrapsString, snmpOid.Name, snmpOid.Oid));
             snmpOidNode.Name = snmpOid.Oid;
             snmpOidNode.Tag = snmpOid;
             snmpOidNode.Nodes.Add(dummyTreeNodeString);
@@ -216,8 +216,8 @@ namespace ConfigSNMPTraps
             //1 enabled , 0 disbaled
             NSAdvancedSettings.NSSnmpTrapsSettings.O_SnmpTrapsSettings.Enabled = (chkEnableUdp.Checked) ? "1" : "0";
             NSAdvancedSettings.NSSnmpTrapsSettings.O_SnmpTrapsSettings.Port = edPortUdp.Text;
-            Audit.LogInfo(s.AuditUpdateSnmpTraps);
-            Audit.LogInfoDB(5, s.AuditUpdateSnmpTraps);
+            Audit.LogInfo(Res.AuditUpdateSnmpTraps);
+            Audit.LogInfoDB(5, Res.AuditUpdateSnmpTraps);
         }
 
         private void SaveAdvancedPage()
@@ -237,7 +237,7 @@ namespace ConfigSNMPTraps
                 //did the user input anything?
                 if (edPortTcp.Text.Length == 0)
                 {
-                    MsgBox.Show(s.InvalidPort, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MsgBox.Show(Res.InvalidPort, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     edPortTcp.Focus();
                     return false;
                 }
@@ -253,7 +253,7 @@ namespace ConfigSNMPTraps
                 }
                 catch
                 {
-                    MsgBox.Show(s.InvalidPort, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MsgBox.Show(Res.InvalidPort, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     edPortTcp.Focus();
                     return false;
                 }
@@ -264,7 +264,7 @@ namespace ConfigSNMPTraps
                 //did the user input anything?
                 if (edPortUdp.Text.Length == 0)
                 {
-                    MsgBox.Show(s.InvalidPort, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MsgBox.Show(Res.InvalidPort, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     edPortUdp.Focus();
                     return false;
                 }
@@ -280,7 +280,7 @@ namespace ConfigSNMPTraps
                 }
                 catch
                 {
-                    MsgBox.Show(s.InvalidPort, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MsgBox.Show(Res.InvalidPort, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     edPortUdp.Focus();
                     return false;
                 }
@@ -771,7 +771,7 @@ namespace ConfigSNMPTraps
             {
                 return;
             }
-            if (MessageBox.Show(s.DeleteTrapTypeMessage, s.DeleteTrapTypeTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+            if (MessageBox.Show(Res.DeleteTrapTypeMessage, Res.DeleteTrapTypeTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
                 if (listDeltetedTrapTypes == null)
                 {
