@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 using System.Security.Principal;
 
 /// <summary>
-/// The missing half of TrusteeMgr (PARTS 002): domain, PDC and local groups of a machine through
+/// The missing half of TrusteeMgr: domain, PDC and local groups of a machine through
 /// the Windows network API (netapi32). Off Windows the calls throw and the callers' catch runs.
 /// </summary>
 public partial class TrusteeMgr

@@ -14,7 +14,7 @@ using selmcrmi;
 using selmcrmi.DbStructure;
 
 /// <summary>
-/// EvtExtractor.dll, the product's event-log extractor (its native module is missing; DESIGN §2),
+/// EvtExtractor.dll, the product's event-log extractor (its native module is missing),
 /// with the functions WinCollectorEngine calls. A scan (InitScanMachine) reads one event log of a
 /// computer through System.Diagnostics.EventLog after the resume point the collector passes; each
 /// GetScannedEvents call turns the next events into rows of the log's table, classifies and

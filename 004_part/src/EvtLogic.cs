@@ -2,7 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 
 /// <summary>
-/// EvtLogic.dll, the product's logic module (native module missing; DESIGN §2): the collector frees
+/// EvtLogic.dll, the product's logic module (native module missing): the collector frees
 /// the alert text that EvtExtractor.GetScannedEvents hands out with its LMLocalLogicFree.
 /// </summary>
 public static class EvtLogic

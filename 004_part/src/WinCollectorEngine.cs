@@ -91,7 +91,7 @@ public class WinCollectorEngine
 	#region EvtExtractor.dll
 
 	// EvtExtractor.dll and EvtLogic.dll are the product's own modules, written in C# (EvtExtractor.cs,
-	// EvtLogic.cs; DESIGN §2): these lines call them in place of the native imports.
+	// EvtLogic.cs): these lines call them in place of the native imports.
 
 	//[DllImport("EvtExtractor.dll", CharSet = CharSet.Unicode, SetLastError = true)]
 	private static int GetStringValues(ref IntPtr p_strValueName, [MarshalAs(UnmanagedType.LPWStr)]  string p_strValue) { return EvtExtractor.GetStringValues(ref p_strValueName, p_strValue); }

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace SyslogCollectorWr
 {
-    /// <summary>The native module's entry points, in C# (its native half is missing, PARTS 0.7).</summary>
+    /// <summary>The native module's entry points, in C# (its native half is missing).</summary>
     internal static unsafe class NativeHandles
     {
         public static ISyslogCollector* CreateSyslogCollector()

@@ -14,7 +14,7 @@ using ODBCModuleWrapper;
 namespace SyslogCollectorWr
 {
     /// <summary>
-    /// The syslog listener behind SyslogCollectorWr (its native half is missing, PARTS 0.7): receives
+    /// The syslog listener behind SyslogCollectorWr (its native half is missing): receives
     /// RFC 3164 messages on UDP (and on TCP, one message per line, when the syslog settings enable
     /// it), parses them and hands them out in batches as rows of syslog_messages of the main database.
     /// </summary>

@@ -2,7 +2,7 @@ using System;
 
 namespace SyslogCollectorWr
 {
-    /// <summary>The collector's API (PARTS 0.7), over the managed listener SyslogCollector.</summary>
+    /// <summary>The collector's API, over the managed listener SyslogCollector.</summary>
     public partial class SyslogCollectorWr
     {
         private unsafe SyslogCollector Collector

@@ -7,7 +7,7 @@ using System.Threading;
 using selmcrmi;
 
 /// <summary>
-/// The service's plug-in host (DESIGN §2, PARTS 0.6). Initialize reads the dependency file (one
+/// The service's plug-in host. Initialize reads the dependency file (one
 /// line per plug-in: assembly file, class), creates each plug-in and hands it its own
 /// ConfigurationObject; the protocol names a plug-in adds to DataProtocols route ProcessData to it.
 /// Calls with sync == false (and no results wanted) go to one worker thread, in order.

@@ -8,7 +8,7 @@ using System.Security;
 /// </summary>
 internal class NativeMethods
 {
-	// The native module is missing (PARTS 0.7): these point at its C# version (ODBCModule.DbAccess, the logger).
+	// The native module is missing: these point at its C# version (ODBCModule.DbAccess, the logger).
 	public static void StopDataPreserve() => ODBCModule.DbAccess.StopDataPreserve();
 
 	public static unsafe void ReleaseDbAccess(IDBAccess* p0) => ODBCModule.DbAccess.Release(p0);

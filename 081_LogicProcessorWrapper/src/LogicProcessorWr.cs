@@ -6,7 +6,7 @@ using ODBCModuleWrapper;
 namespace LogicProcessorWrapper
 {
 	/// <summary>
-	/// The logic processor (its native half is missing, PARTS 0.7; this is its C# version): each
+	/// The logic processor (its native half is missing; this is its C# version): each
 	/// processor classifies the events of one log type against the enabled rules of that type's
 	/// rule sets (folders, rule sets and rules in priority order; the first rule that matches
 	/// wins), sets PC_ALERT_LEVEL and RULE_NAME, archives the events its actions keep through the

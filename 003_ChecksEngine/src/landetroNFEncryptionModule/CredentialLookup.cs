@@ -3,7 +3,7 @@ using selmcrmi.ComputersSettings;
 namespace landetroNFEncryptionModule
 {
 	/// <summary>
-	/// The product's credential lookup (its C++/CLI module has no source; written in C#, §2).
+	/// The product's credential lookup (its C++/CLI module has no source; written in C#).
 	/// </summary>
 	public class CredentialLookup
 	{

@@ -8,7 +8,7 @@ using selmcrmi.FiltersSettings;
 namespace FilterModuleWrapper
 {
 	/// <summary>
-	/// C# version of the missing native filter (PARTS 0.7): evaluates filter lines against a row the
+	/// C# version of the missing native filter: evaluates filter lines against a row the
 	/// way 005's FilterConverter turns them into SQL. Each line is
 	/// [OpenBracketsCount × "("] [NOT] field operator value [ClosedBracketsCount × ")"], joined to
 	/// the next line by its LineLinkOperator (And, Or, AndNot, OrNot; None reads as And); NOT binds

@@ -64,7 +64,7 @@ namespace monitorop.MonitorData
         OracleAuditCollector,
         SqlServerAuditCollector,
         SNMPTrapsServer,
-        // names other parts use (PARTS 0.12); stored as ints, so new members stay at the end
+        // names other parts use; stored as ints, so new members stay at the end
         Other,
         Engine,
         Oracle,

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 
-// The native module's interface types. Its native half is missing (PARTS 0.7): each one is a
+// The native module's interface types. Its native half is missing: each one is a
 // struct that holds a GCHandle to the managed object that does the work (ODBCModule.*).
 
 public struct IDBAccess { public IntPtr Handle; }

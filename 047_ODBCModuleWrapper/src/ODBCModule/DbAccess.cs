@@ -7,7 +7,7 @@ using selmcrmi.DbConnections;
 namespace ODBCModule
 {
 	/// <summary>
-	/// C# version of the missing native ODBC module's database access object (PARTS 0.7): one
+	/// C# version of the missing native ODBC module's database access object: one
 	/// SqlClient connection to DbConnsMgr.MainDatabaseConnection. Callers share one object between
 	/// threads (031's scans), so each use of the connection holds the object's lock.
 	/// </summary>

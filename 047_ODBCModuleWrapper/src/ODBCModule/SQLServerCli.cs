@@ -1,7 +1,7 @@
 namespace ODBCModule
 {
 	/// <summary>
-	/// Module-level calls of the ODBC module (PARTS 0.7). The C# module writes every row at once, so
+	/// Module-level calls of the ODBC module. The C# module writes every row at once, so
 	/// there is no data-preserving thread to start or to drain.
 	/// </summary>
 	public static class SQLServerCli

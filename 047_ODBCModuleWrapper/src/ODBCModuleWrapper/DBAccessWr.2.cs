@@ -2,7 +2,7 @@ using ODBCModule;
 
 namespace ODBCModuleWrapper
 {
-	/// <summary>The working members over the C# module (PARTS 0.7).</summary>
+	/// <summary>The working members over the C# module.</summary>
 	public partial class DBAccessWr
 	{
 		private unsafe DbAccess Access

@@ -1,7 +1,7 @@
 namespace selmcrmi.ImportExportSettings
 {
 	/// <summary>
-	/// Every name the callers use (PARTS 0.12); aliases share the value of the same job. 054's three
+	/// Every name the callers use; aliases share the value of the same job. 054's three
 	/// sets (DRunJob, DNewJobWizard, DJobProperties) name the same four jobs: its wizard's
 	/// BackupLocalDatabase is the export to a database (ExportToDatabaseControl).
 	/// </summary>

@@ -1,7 +1,7 @@
 namespace selmcrmi.ImportExportSettings
 {
 	/// <summary>
-	/// Every name the callers use (PARTS 0.12); aliases share the value of the same place. 054's
+	/// Every name the callers use; aliases share the value of the same place. 054's
 	/// wizard names the backup database Local and the main one Central (UseBackupDb ? Local : Central).
 	/// </summary>
 	public enum LocationType
