@@ -560,22 +560,22 @@ namespace ScanningProfiles
                 case ProfileType.Windows:
                     // Folder and rule-set creation need rights bits 1 and 2 both set: a policy of
                     // 3 or 7 passes, 1 or 2 does not. Types without a case are always refused.
-                    canCreateFolder = (((int)userRights.GetRightPolicy("ProcessingRules.Windows") & 3) == 3);
+                    canCreateFolder = ((userRights.GetRightPolicy("ProcessingRules.Windows") & 3) == 3);
                     break;
                 case ProfileType.SQLServer:
-                    canCreateFolder = (((int)userRights.GetRightPolicy("ProcessingRules.SQLServer") & 3) == 3);
+                    canCreateFolder = ((userRights.GetRightPolicy("ProcessingRules.SQLServer") & 3) == 3);
                     break;
                 case ProfileType.W3C:
-                    canCreateFolder = (((int)userRights.GetRightPolicy("ProcessingRules.W3C") & 3) == 3);
+                    canCreateFolder = ((userRights.GetRightPolicy("ProcessingRules.W3C") & 3) == 3);
                     break;
                 case ProfileType.Syslog:
-                    canCreateFolder = (((int)userRights.GetRightPolicy("ProcessingRules.Syslog") & 3) == 3);
+                    canCreateFolder = ((userRights.GetRightPolicy("ProcessingRules.Syslog") & 3) == 3);
                     break;
                 case ProfileType.SNMP:
-                    canCreateFolder = (((int)userRights.GetRightPolicy("ProcessingRules.SNMP") & 3) == 3);
+                    canCreateFolder = ((userRights.GetRightPolicy("ProcessingRules.SNMP") & 3) == 3);
                     break;
                 case ProfileType.ORACLE:
-                    canCreateFolder = (((int)userRights.GetRightPolicy("ProcessingRules.ORACLE") & 3) == 3);
+                    canCreateFolder = ((userRights.GetRightPolicy("ProcessingRules.ORACLE") & 3) == 3);
                     break;
             }
 
@@ -595,22 +595,22 @@ namespace ScanningProfiles
                 case ProfileType.Windows:
                     // Deleting needs bits 1, 2 and 4 all set, so only a policy with the low three
                     // bits set (7) passes. A policy of 3 can create but not delete.
-                    canDeleteFolder = (((int)userRights.GetRightPolicy("ProcessingRules.Windows") & 7) == 7);
+                    canDeleteFolder = ((userRights.GetRightPolicy("ProcessingRules.Windows") & 7) == 7);
                     break;
                 case ProfileType.SQLServer:
-                    canDeleteFolder = (((int)userRights.GetRightPolicy("ProcessingRules.SQLServer") & 7) == 7);
+                    canDeleteFolder = ((userRights.GetRightPolicy("ProcessingRules.SQLServer") & 7) == 7);
                     break;
                 case ProfileType.W3C:
-                    canDeleteFolder = (((int)userRights.GetRightPolicy("ProcessingRules.W3C") & 7) == 7);
+                    canDeleteFolder = ((userRights.GetRightPolicy("ProcessingRules.W3C") & 7) == 7);
                     break;
                 case ProfileType.Syslog:
-                    canDeleteFolder = (((int)userRights.GetRightPolicy("ProcessingRules.Syslog") & 7) == 7);
+                    canDeleteFolder = ((userRights.GetRightPolicy("ProcessingRules.Syslog") & 7) == 7);
                     break;
                 case ProfileType.SNMP:
-                    canDeleteFolder = (((int)userRights.GetRightPolicy("ProcessingRules.SNMP") & 7) == 7);
+                    canDeleteFolder = ((userRights.GetRightPolicy("ProcessingRules.SNMP") & 7) == 7);
                     break;
                 case ProfileType.ORACLE:
-                    canDeleteFolder = (((int)userRights.GetRightPolicy("ProcessingRules.ORACLE") & 7) == 7);
+                    canDeleteFolder = ((userRights.GetRightPolicy("ProcessingRules.ORACLE") & 7) == 7);
                     break;
             }
 
@@ -636,22 +636,22 @@ namespace ScanningProfiles
             switch (SelectedType)
             {
                 case ProfileType.Windows:
-                    canCreateProfile = (((int)userRights.GetRightPolicy("ProcessingRules.Windows") & 3) == 3);
+                    canCreateProfile = ((userRights.GetRightPolicy("ProcessingRules.Windows") & 3) == 3);
                     break;
                 case ProfileType.SQLServer:
-                    canCreateProfile = (((int)userRights.GetRightPolicy("ProcessingRules.SQLServer") & 3) == 3);
+                    canCreateProfile = ((userRights.GetRightPolicy("ProcessingRules.SQLServer") & 3) == 3);
                     break;
                 case ProfileType.W3C:
-                    canCreateProfile = (((int)userRights.GetRightPolicy("ProcessingRules.W3C") & 3) == 3);
+                    canCreateProfile = ((userRights.GetRightPolicy("ProcessingRules.W3C") & 3) == 3);
                     break;
                 case ProfileType.Syslog:
-                    canCreateProfile = (((int)userRights.GetRightPolicy("ProcessingRules.Syslog") & 3) == 3);
+                    canCreateProfile = ((userRights.GetRightPolicy("ProcessingRules.Syslog") & 3) == 3);
                     break;
                 case ProfileType.SNMP:
-                    canCreateProfile = (((int)userRights.GetRightPolicy("ProcessingRules.SNMP") & 3) == 3);
+                    canCreateProfile = ((userRights.GetRightPolicy("ProcessingRules.SNMP") & 3) == 3);
                     break;
                 case ProfileType.ORACLE:
-                    canCreateProfile = (((int)userRights.GetRightPolicy("ProcessingRules.ORACLE") & 3) == 3);
+                    canCreateProfile = ((userRights.GetRightPolicy("ProcessingRules.ORACLE") & 3) == 3);
                     break;
             }
 
@@ -673,22 +673,22 @@ namespace ScanningProfiles
             switch (SelectedType)
             {
                 case ProfileType.Windows:
-                    canDeleteProfile = (((int)userRights.GetRightPolicy("ProcessingRules.Windows") & 7) == 7);
+                    canDeleteProfile = ((userRights.GetRightPolicy("ProcessingRules.Windows") & 7) == 7);
                     break;
                 case ProfileType.SQLServer:
-                    canDeleteProfile = (((int)userRights.GetRightPolicy("ProcessingRules.SQLServer") & 7) == 7);
+                    canDeleteProfile = ((userRights.GetRightPolicy("ProcessingRules.SQLServer") & 7) == 7);
                     break;
                 case ProfileType.W3C:
-                    canDeleteProfile = (((int)userRights.GetRightPolicy("ProcessingRules.W3C") & 7) == 7);
+                    canDeleteProfile = ((userRights.GetRightPolicy("ProcessingRules.W3C") & 7) == 7);
                     break;
                 case ProfileType.Syslog:
-                    canDeleteProfile = (((int)userRights.GetRightPolicy("ProcessingRules.Syslog") & 7) == 7);
+                    canDeleteProfile = ((userRights.GetRightPolicy("ProcessingRules.Syslog") & 7) == 7);
                     break;
                 case ProfileType.SNMP:
-                    canDeleteProfile = (((int)userRights.GetRightPolicy("ProcessingRules.SNMP") & 7) == 7);
+                    canDeleteProfile = ((userRights.GetRightPolicy("ProcessingRules.SNMP") & 7) == 7);
                     break;
                 case ProfileType.ORACLE:
-                    canDeleteProfile = (((int)userRights.GetRightPolicy("ProcessingRules.ORACLE") & 7) == 7);
+                    canDeleteProfile = ((userRights.GetRightPolicy("ProcessingRules.ORACLE") & 7) == 7);
                     break;
             }
 
@@ -711,22 +711,22 @@ namespace ScanningProfiles
             switch (SelectedType)
             {
                 case ProfileType.Windows:
-                    canCreateRule = (((int)userRights.GetRightPolicy("ProcessingRules.Windows") & 3) == 3);
+                    canCreateRule = ((userRights.GetRightPolicy("ProcessingRules.Windows") & 3) == 3);
                     break;
                 case ProfileType.SQLServer:
-                    canCreateRule = (((int)userRights.GetRightPolicy("ProcessingRules.SQLServer") & 3) == 3);
+                    canCreateRule = ((userRights.GetRightPolicy("ProcessingRules.SQLServer") & 3) == 3);
                     break;
                 case ProfileType.W3C:
-                    canCreateRule = (((int)userRights.GetRightPolicy("ProcessingRules.W3C") & 3) == 3);
+                    canCreateRule = ((userRights.GetRightPolicy("ProcessingRules.W3C") & 3) == 3);
                     break;
                 case ProfileType.Syslog:
-                    canCreateRule = (((int)userRights.GetRightPolicy("ProcessingRules.Syslog") & 3) == 3);
+                    canCreateRule = ((userRights.GetRightPolicy("ProcessingRules.Syslog") & 3) == 3);
                     break;
                 case ProfileType.SNMP:
-                    canCreateRule = (((int)userRights.GetRightPolicy("ProcessingRules.SNMP") & 3) == 3);
+                    canCreateRule = ((userRights.GetRightPolicy("ProcessingRules.SNMP") & 3) == 3);
                     break;
                 case ProfileType.ORACLE:
-                    canCreateRule = (((int)userRights.GetRightPolicy("ProcessingRules.ORACLE") & 3) == 3);
+                    canCreateRule = ((userRights.GetRightPolicy("ProcessingRules.ORACLE") & 3) == 3);
                     break;
             }
 
@@ -748,22 +748,22 @@ namespace ScanningProfiles
             switch (SelectedType)
             {
                 case ProfileType.Windows:
-                    canDeleteRule = (((int)userRights.GetRightPolicy("ProcessingRules.Windows") & 7) == 7);
+                    canDeleteRule = ((userRights.GetRightPolicy("ProcessingRules.Windows") & 7) == 7);
                     break;
                 case ProfileType.SQLServer:
-                    canDeleteRule = (((int)userRights.GetRightPolicy("ProcessingRules.SQLServer") & 7) == 7);
+                    canDeleteRule = ((userRights.GetRightPolicy("ProcessingRules.SQLServer") & 7) == 7);
                     break;
                 case ProfileType.W3C:
-                    canDeleteRule = (((int)userRights.GetRightPolicy("ProcessingRules.W3C") & 7) == 7);
+                    canDeleteRule = ((userRights.GetRightPolicy("ProcessingRules.W3C") & 7) == 7);
                     break;
                 case ProfileType.Syslog:
-                    canDeleteRule = (((int)userRights.GetRightPolicy("ProcessingRules.Syslog") & 7) == 7);
+                    canDeleteRule = ((userRights.GetRightPolicy("ProcessingRules.Syslog") & 7) == 7);
                     break;
                 case ProfileType.SNMP:
-                    canDeleteRule = (((int)userRights.GetRightPolicy("ProcessingRules.SNMP") & 7) == 7);
+                    canDeleteRule = ((userRights.GetRightPolicy("ProcessingRules.SNMP") & 7) == 7);
                     break;
                 case ProfileType.ORACLE:
-                    canDeleteRule = (((int)userRights.GetRightPolicy("ProcessingRules.ORACLE") & 7) == 7);
+                    canDeleteRule = ((userRights.GetRightPolicy("ProcessingRules.ORACLE") & 7) == 7);
                     break;
             }
 

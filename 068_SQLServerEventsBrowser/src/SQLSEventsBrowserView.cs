@@ -1365,7 +1365,7 @@ namespace SQLServerEventsBrowser
 
                 // All three of the low permission bits must be set for the policy to allow
                 // clearing or backup. Otherwise the dialog opens read-only, and OK does nothing.
-                dlgClearEvents.IsReadOnly = !(((int)userRights.GetRightPolicy("EventsBrowser.SQLServer") & 7) == 7);
+                dlgClearEvents.IsReadOnly = !((userRights.GetRightPolicy("EventsBrowser.SQLServer") & 7) == 7);
 
                 if (dlgClearEvents.ShowDialog() == DialogResult.OK && !dlgClearEvents.IsReadOnly)
                 {
@@ -1428,7 +1428,7 @@ namespace SQLServerEventsBrowser
         {
             DialogBackupEvents dlgBackupEvents = new DialogBackupEvents();
 
-            dlgBackupEvents.IsReadOnly = !(((int)userRights.GetRightPolicy("EventsBrowser.SQLServer") & 7) == 7);
+            dlgBackupEvents.IsReadOnly = !((userRights.GetRightPolicy("EventsBrowser.SQLServer") & 7) == 7);
 
             if (dlgBackupEvents.ShowDialog() == DialogResult.OK && !dlgBackupEvents.IsReadOnly)
             {
@@ -1737,7 +1737,7 @@ namespace SQLServerEventsBrowser
 
         private bool CanClearEvents()
         {
-            if (((int)userRights.GetRightPolicy("EventsBrowser.SQLServer") & 7) != 7)
+            if ((userRights.GetRightPolicy("EventsBrowser.SQLServer") & 7) != 7)
             {
                 MsgBox.Show(Resources.NotEnoughRights, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return false;

@@ -1306,7 +1306,7 @@ namespace SyslogEventsBrowser
                 DialogClearEvents dlg = new DialogClearEvents();
                 // Write access needs the lowest three rights bits all set; with any of them
                 // missing the dialog is read-only and its result is ignored.
-                dlg.IsReadOnly = ((int)userRights.GetRightPolicy("EventsBrowser.Syslog") & 7) != 7;
+                dlg.IsReadOnly = (userRights.GetRightPolicy("EventsBrowser.Syslog") & 7) != 7;
 
                 if (dlg.ShowDialog() == DialogResult.OK && !dlg.IsReadOnly)
                 {
@@ -1367,7 +1367,7 @@ namespace SyslogEventsBrowser
         private void BackupEvents()
         {
             DialogBackupEvents dlg = new DialogBackupEvents();
-            dlg.IsReadOnly = ((int)userRights.GetRightPolicy("EventsBrowser.Syslog") & 7) != 7;
+            dlg.IsReadOnly = (userRights.GetRightPolicy("EventsBrowser.Syslog") & 7) != 7;
             if (dlg.ShowDialog() == DialogResult.OK && !dlg.IsReadOnly)
             {
                 AuditOperation.LogInfo("Syslog Browser : Backup events");
@@ -1689,7 +1689,7 @@ namespace SyslogEventsBrowser
 		private bool CanClearEvents()
 		{
 			// Same three-bit rights check as in the dialogs; a warning is shown when it fails.
-			if (((int)userRights.GetRightPolicy("EventsBrowser.Syslog") & 7) != 7)
+			if ((userRights.GetRightPolicy("EventsBrowser.Syslog") & 7) != 7)
 			{
 				MsgBox.Show(Properties.Resources.NotEnoughRights, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				return false;

@@ -1371,7 +1371,7 @@ namespace W3CEventsBrowser
             {
                 DialogClearEvents dlg = new DialogClearEvents();
                 // Full rights means all three low bits are set in the W3C policy.
-                dlg.IsReadOnly = (((int)this.userRights.GetRightPolicy("EventsBrowser.W3C") & 7) != 7);
+                dlg.IsReadOnly = ((this.userRights.GetRightPolicy("EventsBrowser.W3C") & 7) != 7);
                 if (dlg.ShowDialog() == DialogResult.OK && !dlg.IsReadOnly)
                 {
                     if (dlg.Result == DialogClearEvents.Action.ClearEvents)
@@ -1431,7 +1431,7 @@ namespace W3CEventsBrowser
         private void BackupEvents()
         {
             DialogBackupEvents dlg = new DialogBackupEvents();
-            dlg.IsReadOnly = (((int)this.userRights.GetRightPolicy("EventsBrowser.W3C") & 7) != 7);
+            dlg.IsReadOnly = ((this.userRights.GetRightPolicy("EventsBrowser.W3C") & 7) != 7);
             if (dlg.ShowDialog() == DialogResult.OK && !dlg.IsReadOnly)
             {
                 AuditOperation.LogInfo("W3C Browser : Backup events");
@@ -1731,7 +1731,7 @@ namespace W3CEventsBrowser
         /// </summary>
         private bool CanClearEvents()
         {
-            if (((int)this.userRights.GetRightPolicy("EventsBrowser.W3C") & 7) != 7)
+            if ((this.userRights.GetRightPolicy("EventsBrowser.W3C") & 7) != 7)
             {
                 CommonUtils.MsgBox.Show(global::W3CEventsBrowser.Properties.Resources.NotEnoughRights, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;

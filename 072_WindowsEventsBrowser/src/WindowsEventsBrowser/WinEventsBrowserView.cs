@@ -1812,7 +1812,7 @@ namespace WindowsEventsBrowser
             {
                 DialogClearEvents dialog = new DialogClearEvents();
                 // The dialog is read-only unless all three of the low right bits are set.
-                dialog.IsReadOnly = (((int)userRights.GetRightPolicy("EventsBrowser.Windows") & 7) != 7);
+                dialog.IsReadOnly = ((userRights.GetRightPolicy("EventsBrowser.Windows") & 7) != 7);
                 if (dialog.ShowDialog() == DialogResult.OK && !dialog.IsReadOnly)
                 {
                     if (dialog.Result == DialogClearEvents.Action.Clear)
@@ -1871,7 +1871,7 @@ namespace WindowsEventsBrowser
         {
 
             DialogBackupEvents dialog = new DialogBackupEvents();
-            dialog.IsReadOnly = (((int)userRights.GetRightPolicy("EventsBrowser.Windows") & 7) != 7);
+            dialog.IsReadOnly = ((userRights.GetRightPolicy("EventsBrowser.Windows") & 7) != 7);
             if (dialog.ShowDialog() == DialogResult.OK && !dialog.IsReadOnly)
             {
                 AuditOperation.LogInfo("Windows Browser: Backup events");
@@ -2215,7 +2215,7 @@ namespace WindowsEventsBrowser
         private bool CanClearEvents()
         {
             // Clearing requires all three of the low right bits.
-            if (((int)userRights.GetRightPolicy("EventsBrowser.Windows") & 7) != 7)
+            if ((userRights.GetRightPolicy("EventsBrowser.Windows") & 7) != 7)
             {
                 MsgBox.Show(Resources.NotEnoughRights, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return false;
