@@ -132,20 +132,20 @@ namespace General
 				{
 					UserRights = (UserRightsPolicy)Framework.GetSharedObject("loginUserRightsPolicy");
 					// Selects the version information
-					treeGeneral.SelectedNode = treeGeneral.Nodes[0] as TreeNode;
+					treeGeneral.SelectedNode = treeGeneral.Nodes[0];
 				}
 				else if (string.Compare(command, "updateLic", true) == 0)
 				{
 					UserRights = (UserRightsPolicy)Framework.GetSharedObject("loginUserRightsPolicy");
 					// Selects the licensing
-					treeGeneral.SelectedNode = treeGeneral.Nodes[1] as TreeNode;
+					treeGeneral.SelectedNode = treeGeneral.Nodes[1];
 					licensingPage.EditLicense();
 				}
 				else if (string.Compare(command, "versionInfo", true) == 0)
 				{
 					UserRights = (UserRightsPolicy)Framework.GetSharedObject("loginUserRightsPolicy");
 					// Selects the version information
-					treeGeneral.SelectedNode = treeGeneral.Nodes[0] as TreeNode;
+					treeGeneral.SelectedNode = treeGeneral.Nodes[0];
 				}
                 else if (string.Compare(command, "showInvalidLicenseLink", true) == 0)
                 {
@@ -167,7 +167,7 @@ namespace General
 								// of the support tree nodes.
 								int nodeIndex = Array.IndexOf(betaOptions, temp);
 								if (nodeIndex < treeSupport.Nodes.Count)
-									treeSupport.SelectedNode = treeSupport.Nodes[nodeIndex] as TreeNode;
+									treeSupport.SelectedNode = treeSupport.Nodes[nodeIndex];
 								break;
 							}
 						}
@@ -234,21 +234,21 @@ namespace General
 				case 1:  
 					// lastNodeSelected can belong to another tree if selectedTree was not updated,
 					// so it is reused only as saved by OnLeave.
-					treeGeneral.SelectedNode = lastNodeSelected == null ? treeGeneral.Nodes[0] as TreeNode : lastNodeSelected;
+					treeGeneral.SelectedNode = lastNodeSelected == null ? treeGeneral.Nodes[0] : lastNodeSelected;
 					// The licensing data is refreshed only when returning to the licensing node,
 					// not on the first selection.
-					if (lastNodeSelected == treeGeneral.Nodes[1] as TreeNode) // the licensing node
+					if (lastNodeSelected == treeGeneral.Nodes[1]) // the licensing node
 					{
 						licensingPage.RefreshData();
 					}
 					treeGeneral.Focus();
 					break;
 				case 2:  
-					treeLinks.SelectedNode = lastNodeSelected == null ? treeLinks.Nodes[0] as TreeNode : lastNodeSelected;
+					treeLinks.SelectedNode = lastNodeSelected == null ? treeLinks.Nodes[0] : lastNodeSelected;
 					treeLinks.Focus();
 					break;
 				case 3: 
-                    treeSupport.SelectedNode = lastNodeSelected == null ? treeSupport.Nodes[0] as TreeNode : lastNodeSelected;
+                    treeSupport.SelectedNode = lastNodeSelected == null ? treeSupport.Nodes[0] : lastNodeSelected;
 					treeSupport.Focus();
 					break;
 			}
@@ -315,13 +315,13 @@ namespace General
 
 			// Nodes 0 and 1 are the version and licensing nodes; the context menu changes with the
 			// selection so each menu acts on the visible page.
-			if (treeGeneral.SelectedNode == treeGeneral.Nodes[0] as TreeNode)
+			if (treeGeneral.SelectedNode == treeGeneral.Nodes[0])
 			{
 				versionInfoPage.BringToFront();
 				// Set the treenode context menu for the version information node
 				treeGeneral.TreeContextMenu = this.menuVersionInformation;
 			}
-			else if (treeGeneral.SelectedNode == treeGeneral.Nodes[1] as TreeNode)
+			else if (treeGeneral.SelectedNode == treeGeneral.Nodes[1])
 			{
 				licensingPage.BringToFront();
 				// Set the treenode context menu for the licensing node
