@@ -691,7 +691,7 @@ public class WinCollectorEngine
 		{
 			totalSizeOfSentAlerts += strResults.Length;
 			LANDETROLog.LogWarning("SENDING NOTIFICATIONS. TOTAL SIZE OF ALERTS SENT SO FAR: {0}", totalSizeOfSentAlerts);
-			sp.ProcessData("TextSendAlert", (Object)strResults,false,ImplementorName, false);
+			sp.ProcessData("TextSendAlert", strResults,false,ImplementorName, false);
 		
 		}
 		catch(Exception e)

@@ -30,7 +30,7 @@ namespace EventBrowserUtils
            cloneFilter.Lines.Lines.Clear();
            for (int i = 0; i < filter.Lines.Lines.Count; i++)
            {
-               FilterLine filterLine = (FilterLine)filter.Lines.Lines[i];
+               FilterLine filterLine = filter.Lines.Lines[i];
                cloneFilter.Lines.Lines.Add(CloneFilterLine(filterLine));
            }
             return cloneFilter;

@@ -549,7 +549,7 @@ namespace ConfigUsers
 			// Control characters below 32, such as backspace, are let through so editing keys
 			// still work.
 			if(e.KeyChar > 31 &&
-				(e.KeyChar < (char)('0')  || e.KeyChar > (char)('9')) &&
+				(e.KeyChar < '0'  || e.KeyChar > '9') &&
 				("()+*".IndexOf(e.KeyChar) == -1))
 			{
 				e.Handled = true ;

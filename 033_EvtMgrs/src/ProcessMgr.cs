@@ -206,7 +206,7 @@ namespace EvtMgrs
             lock (processes)
             {
                 // A reused pid replaces the older entry for that pid.
-                processes[_process.ProcessID] = (ProcessInstance)_process;
+                processes[_process.ProcessID] = _process;
 
                 // Now look for the parent process among the known processes of the machine
                 if (processes.ContainsKey(_process.ParentProcessID))

@@ -14,7 +14,7 @@ namespace ImportData
         private static void OnMessage(monitorop.MonitorData.Message message)
         {
             // Each message is formatted once, so the console and the log file show the same text.
-            string text = string.Format("{0} - {1}", (object)message.TimeStamp, (object)message.MessageText);
+            string text = string.Format("{0} - {1}", message.TimeStamp, message.MessageText);
             Console.WriteLine(text);
             LANDETROLog.LogInfo(text);
         }

@@ -294,7 +294,7 @@ namespace ScanningProfiles
                         DbStructure.LogTableInfo logsTree = DbStructure.DbStructureInfo.GetLogsTree();
                         IEnumerator<string> enumLogs = logsTree.Children.Keys.GetEnumerator();
                         enumLogs.MoveNext();
-                        string logName = (string)enumLogs.Current;
+                        string logName = enumLogs.Current;
                         rule.EventsLogsIds = new List<Guid>();
                         foreach ( string tableName in logsTree.Children[logName].Children.Keys )
                         {

@@ -148,13 +148,13 @@ namespace EventsManagerStatus.Charts
                 double total = 0;
                 for (int i = 0; i < this.chart.Series[0].Points.Count; i++)
                 {
-                    total += (double)this.chart.Series[0].Points[i].YValues[0];
+                    total += this.chart.Series[0].Points[i].YValues[0];
                 }
                 for (int i = 0; i < this.chart.Series[0].Points.Count; i++)
                 {
                     // Truncates toward zero: 9.9 of 100 gives 9, so that label is hidden; 10 of
                     // 100 gives 10 and stays shown.
-                    int percent = (int)(((double)this.chart.Series[0].Points[i].YValues[0] * 100) / total);
+                    int percent = (int)((this.chart.Series[0].Points[i].YValues[0] * 100) / total);
                     if (percent < 10)
                         this.chart.Series[0].Points[i]["PieLabelStyle"] = "Disabled";
                 }

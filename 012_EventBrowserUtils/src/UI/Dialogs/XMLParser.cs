@@ -17,7 +17,7 @@ namespace EventBrowserUtils.UI.Dialogs
                 pathFile = path;
                 doc = new XmlDocument();
                 doc.Load(pathFile);
-                nodeMain = (XmlNode)doc.SelectSingleNode("Templates/Template[@ID=\"Basic\"]");
+                nodeMain = doc.SelectSingleNode("Templates/Template[@ID=\"Basic\"]");
             }
             catch (Exception exception)
             {
