@@ -84,7 +84,7 @@ namespace ScanningProfiles
                     lvRules.Refresh();
 
                     //audit
-                    EventsManagerAudit.Audit.LogInfoDB(5,
+                    EventsManagerAudit.Audit.LogInfoDB(EventsManagerAudit.ActionType.Update,
                         string.Format(Resources.AuditChangeRulePriority, selectedRule.Name, oldPriority, selectedRule.Priority, GetTypeString()));
                 }
             }
@@ -1011,7 +1011,7 @@ namespace ScanningProfiles
                 newFolderNode.BeginEdit();
 
                 //audit
-                EventsManagerAudit.Audit.LogInfoDB(3, 
+                EventsManagerAudit.Audit.LogInfoDB(EventsManagerAudit.ActionType.Create, 
                     string.Format(Resources.AuditCreateFolder, newFolder.Name, GetTypeString()));
                 EventsManagerAudit.AuditOperation.LogInfo(@"Scanning Profiles : Create folder",
                    "Log : " + GetTypeString() + ";" + newFolder.Name);

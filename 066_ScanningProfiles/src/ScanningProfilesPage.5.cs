@@ -432,7 +432,7 @@ namespace ScanningProfiles
                 srcRuleNames += ", " + rule.Name;
             }
 
-            EventsManagerAudit.Audit.LogInfoDB(5,
+            EventsManagerAudit.Audit.LogInfoDB(EventsManagerAudit.ActionType.Update,
                 String.Format(Resources.AuditCopyRule, srcRuleNames.Trim(",".ToCharArray()).Trim(), srcProfileName, profile.Name, GetTypeString()));
         }
 
@@ -457,7 +457,7 @@ namespace ScanningProfiles
                 srcRuleNames += ", " + rule.Name;
             }
 
-            EventsManagerAudit.Audit.LogInfoDB(5,
+            EventsManagerAudit.Audit.LogInfoDB(EventsManagerAudit.ActionType.Update,
                 String.Format(Resources.AuditMoveRule, srcRuleNames.Trim(",".ToCharArray()).Trim(), srcProfileName, profile.Name, GetTypeString()));
         }
 
@@ -508,7 +508,7 @@ namespace ScanningProfiles
                 srcProfileNames += ", " + profile.Name;
             }
 
-            EventsManagerAudit.Audit.LogInfoDB(5,
+            EventsManagerAudit.Audit.LogInfoDB(EventsManagerAudit.ActionType.Update,
                 String.Format(Resources.AuditCopyRuleSet, srcProfileNames.Trim(",".ToCharArray()).Trim(), srcFolderName, profileFolder.Name, GetTypeString()));
         }
 
@@ -536,7 +536,7 @@ namespace ScanningProfiles
                 srcProfileNames += ", " + profile.Name;
             }
 
-            EventsManagerAudit.Audit.LogInfoDB(5,
+            EventsManagerAudit.Audit.LogInfoDB(EventsManagerAudit.ActionType.Update,
                 String.Format(Resources.AuditMoveRule, srcProfileNames.Trim(",".ToCharArray()).Trim(), srcFolderName, profileFolder.Name, GetTypeString()));
         }
 

@@ -723,7 +723,7 @@ namespace ScanningProfiles
 
         // The audit entry records the folder name, the old and new priority and the log type. It
         // is written only when a swap really took place.
-        EventsManagerAudit.Audit.LogInfoDB(5, string.Format(Properties.Resources.AuditChangeFolderPriority, selectedFolder.Name, oldPriority, selectedFolder.Priority, GetTypeString()));
+        EventsManagerAudit.Audit.LogInfoDB(EventsManagerAudit.ActionType.Update, string.Format(Properties.Resources.AuditChangeFolderPriority, selectedFolder.Name, oldPriority, selectedFolder.Priority, GetTypeString()));
       }
     }
     #endregion
@@ -866,7 +866,7 @@ namespace ScanningProfiles
 
         // The rule set audit uses the same fields as the folder audit, after both records have
         // been saved.
-        EventsManagerAudit.Audit.LogInfoDB(5, string.Format(Properties.Resources.AuditChangeRuleSetPriority, selectedProfile.Name, oldPriority, selectedProfile.Priority, GetTypeString()));
+        EventsManagerAudit.Audit.LogInfoDB(EventsManagerAudit.ActionType.Update, string.Format(Properties.Resources.AuditChangeRuleSetPriority, selectedProfile.Name, oldPriority, selectedProfile.Priority, GetTypeString()));
       }
     }
     #endregion
