@@ -113,7 +113,7 @@ namespace ConfigGroups
                 actionDeleteGroup.Enabled = lvGroups.SelectedIndices.Count > 0;
                 actionEditGroup.Enabled = lvGroups.SelectedIndices.Count > 0;
                 EventsManagerAudit.Audit.LogInfo(Properties.Resources.AuditDeleteGroup, deletedNames.Trim(",".ToCharArray()).Trim());
-                EventsManagerAudit.Audit.LogInfoDB(4, string.Format(Properties.Resources.AuditDeleteGroup, deletedNames.Trim(",".ToCharArray()).Trim()));
+                EventsManagerAudit.Audit.LogInfoDB(EventsManagerAudit.ActionType.Delete, string.Format(Properties.Resources.AuditDeleteGroup, deletedNames.Trim(",".ToCharArray()).Trim()));
                 EventsManagerAudit.AuditOperation.LogInfo("Groups : Delete Group - ", deletedNames.Replace(",", ";"));
             }
         }
@@ -134,14 +134,14 @@ namespace ConfigGroups
                 groups.Add(group);
                 lvGroups.VirtualListSize = groups.Count;
                 EventsManagerAudit.Audit.LogInfo(Properties.Resources.AuditCreateGroup, group.Name);
-                EventsManagerAudit.Audit.LogInfoDB(3, string.Format(Properties.Resources.AuditCreateGroup, group.Name));
+                EventsManagerAudit.Audit.LogInfoDB(EventsManagerAudit.ActionType.Create, string.Format(Properties.Resources.AuditCreateGroup, group.Name));
                 EventsManagerAudit.AuditOperation.LogInfo("Groups : Create group", group.Name);
             }
             else
             {
                 EventsManagerAudit.AuditOperation.LogInfo("Groups : Edit group", group.Name);
                 EventsManagerAudit.Audit.LogInfo(Properties.Resources.AuditUpdateGroup, group.Name);
-                EventsManagerAudit.Audit.LogInfoDB(5, string.Format(Properties.Resources.AuditUpdateGroup, group.Name));
+                EventsManagerAudit.Audit.LogInfoDB(EventsManagerAudit.ActionType.Update, string.Format(Properties.Resources.AuditUpdateGroup, group.Name));
             }
             lvGroups.Refresh();
         }

@@ -217,7 +217,7 @@ namespace ConfigSNMPTraps
             NSAdvancedSettings.NSSnmpTrapsSettings.O_SnmpTrapsSettings.Enabled = (chkEnableUdp.Checked) ? "1" : "0";
             NSAdvancedSettings.NSSnmpTrapsSettings.O_SnmpTrapsSettings.Port = edPortUdp.Text;
             Audit.LogInfo(Res.AuditUpdateSnmpTraps);
-            Audit.LogInfoDB(5, Res.AuditUpdateSnmpTraps);
+            Audit.LogInfoDB(EventsManagerAudit.ActionType.Update, Res.AuditUpdateSnmpTraps);
         }
 
         private void SaveAdvancedPage()

@@ -130,7 +130,7 @@ namespace ConfigDefaultArchiving
             foreach (ActionProfile profile in profiles)
                 crmiProfiles.UpdateActionProfile(profile);
             EventsManagerAudit.Audit.LogInfo(Properties.Resources.AuditUpdateActions);
-            EventsManagerAudit.Audit.LogInfoDB(5, Properties.Resources.AuditUpdateActions);
+            EventsManagerAudit.Audit.LogInfoDB(EventsManagerAudit.ActionType.Update, Properties.Resources.AuditUpdateActions);
             EventsManagerAudit.AuditOperation.LogInfo("Default classification: changed settings");
         }
 

@@ -313,7 +313,7 @@ namespace ConfigDatabase
 				// The SQL connection is reset between the file-log entry and the database entry so
 				// that the database entry goes to the newly saved backend.
 				EventsManagerAudit.Audit.ResetSqlConnection();				
-				EventsManagerAudit.Audit.LogInfoDB(5, 
+				EventsManagerAudit.Audit.LogInfoDB(EventsManagerAudit.ActionType.Update, 
 					Resources.AuditUpdateDatabaseBackend);
 
 				EventsManagerAudit.AuditOperation.LogInfo("Database backend : change database", "");

@@ -224,7 +224,7 @@ namespace ConfigSecurityOptions
 			EventsManagerAudit.Audit.LogInfo(Properties.Resources.AuditLoginOptionsChanged, AuthenticationSettings.AuthenticationEnabled ? Properties.Resources.Enabled : Properties.Resources.Disabled);
 			// The same message is written to the plain audit log and, with category 5, to the
 			// database audit.
-			EventsManagerAudit.Audit.LogInfoDB(5, String.Format(Properties.Resources.AuditLoginOptionsChanged, AuthenticationSettings.AuthenticationEnabled ? Properties.Resources.Enabled : Properties.Resources.Disabled));
+			EventsManagerAudit.Audit.LogInfoDB(EventsManagerAudit.ActionType.Update, String.Format(Properties.Resources.AuditLoginOptionsChanged, AuthenticationSettings.AuthenticationEnabled ? Properties.Resources.Enabled : Properties.Resources.Disabled));
 		}
 
 		private void taskPadItem1_Clicked()

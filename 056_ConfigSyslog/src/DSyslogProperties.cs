@@ -134,7 +134,7 @@ namespace ConfigSyslog
                 // an empty string.
                 NSESMSettings.NSAdvancedSettings.NSSyslogSettings.O_SyslogSettings.Port = edPortUdp.Text;
                 Audit.LogInfo(Resources.AuditUpdateSyslogServer);
-                Audit.LogInfoDB(5, Resources.AuditUpdateSyslogServer);
+                Audit.LogInfoDB(EventsManagerAudit.ActionType.Update, Resources.AuditUpdateSyslogServer);
                 // The audit detail records only the enabled states, not the port values.
                 AuditOperation.LogInfo("Syslog : Edit properties", string.Format("Tcp : {0}- Udp : {1}", chkEnableTcp.Checked ? "Enabled" : "Disabled", chkEnableUdp.Checked ? "Enabled" : "Disabled"));
             }

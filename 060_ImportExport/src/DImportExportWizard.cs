@@ -987,7 +987,7 @@ namespace ImportExport {
                     backgroundWorker.ReportProgress(100, new StatusNotification(Properties.Resources.ConfigurationsImported));
                     ret = true;
                     EventsManagerAudit.Audit.LogInfo(Properties.Resources.AuditImportFromFile, BuildConfigurationString(configurations));
-                    EventsManagerAudit.Audit.LogInfoDB(5, string.Format(Properties.Resources.AuditImportFromFile, BuildConfigurationString(configurations)));
+                    EventsManagerAudit.Audit.LogInfoDB(EventsManagerAudit.ActionType.Update, string.Format(Properties.Resources.AuditImportFromFile, BuildConfigurationString(configurations)));
                 }
                 else {
                     backgroundWorker.ReportProgress(100, new StatusNotification(Properties.Resources.ErrorImport));
@@ -1136,7 +1136,7 @@ namespace ImportExport {
                     backgroundWorker.ReportProgress(100, new StatusNotification(Properties.Resources.ConfigurationsExported));
                     ret = true;
                     EventsManagerAudit.Audit.LogInfo(Properties.Resources.AuditExportToFile, BuildConfigurationString(dictConfigurations));
-                    EventsManagerAudit.Audit.LogInfoDB(5, string.Format(Properties.Resources.AuditExportToFile, BuildConfigurationString(dictConfigurations)));
+                    EventsManagerAudit.Audit.LogInfoDB(EventsManagerAudit.ActionType.Update, string.Format(Properties.Resources.AuditExportToFile, BuildConfigurationString(dictConfigurations)));
                 }
                 else {
                     backgroundWorker.ReportProgress(100, new StatusNotification(Properties.Resources.ErrorExport));

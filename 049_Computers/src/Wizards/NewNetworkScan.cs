@@ -1051,7 +1051,7 @@ namespace Computers.Wizards
             }
 
             // The audit entry lists the names that were added, each preceded by a space.
-            EventsManagerAudit.Audit.LogInfoDB(3, String.Format(Properties.Resources.ActionAddCompScanLocalDomain, add));
+            EventsManagerAudit.Audit.LogInfoDB(EventsManagerAudit.ActionType.Create, String.Format(Properties.Resources.ActionAddCompScanLocalDomain, add));
         }
 
         private bool ValidateLicense()
