@@ -79,14 +79,14 @@ namespace ConfigGroups
             {
                 // Dialog opens read-only unless both bits of mask 3 are set in the
                 // "Options.Groups" policy.
-                GroupProperties.Initialize(false, !((userRights.GetRightPolicy("Options.Groups") & 3) == 3), groups[lvGroups.SelectedIndices[0]]);
+                GroupProperties.Initialize(false, !((userRights.GetRightPolicy("Options.Groups") & CalvaTro.RightOptions.Write) == CalvaTro.RightOptions.Write), groups[lvGroups.SelectedIndices[0]]);
                 GroupProperties.ShowDialog();
             }
         }
 
         private void CreateGroup()
         {
-            GroupProperties.Initialize(true, !((userRights.GetRightPolicy("Options.Groups") & 3) == 3), null);
+            GroupProperties.Initialize(true, !((userRights.GetRightPolicy("Options.Groups") & CalvaTro.RightOptions.Write) == CalvaTro.RightOptions.Write), null);
             GroupProperties.ShowDialog();
         }
 

@@ -38,7 +38,7 @@ namespace ConfigSNMPTraps
         private void taskPadItem_Clicked()
         {
             DSNMPTrapsProperties dialog = new DSNMPTrapsProperties();
-            dialog.IsReadOnly = !((userRights.GetRightPolicy("Options.SNMP") & 3) == 3);
+            dialog.IsReadOnly = !((userRights.GetRightPolicy("Options.SNMP") & CalvaTro.RightOptions.Write) == CalvaTro.RightOptions.Write);
             dialog.ShowDialog();
         }
 

@@ -100,7 +100,7 @@ namespace ConfigAudit
 			// Edit access needs both low bits of the "Options.Audit" right set; for example 1 or 2
 			// gives a read-only dialog and 3 or 7 gives an editable one. A null userRights throws
 			// here.
-			dlgProp.IsReadOnly = !((userRights.GetRightPolicy("Options.Audit") & 3) == 3);
+			dlgProp.IsReadOnly = !((userRights.GetRightPolicy("Options.Audit") & CalvaTro.RightOptions.Write) == CalvaTro.RightOptions.Write);
 			dlgProp.ShowDialog();
 		}
 		#endregion

@@ -66,7 +66,7 @@ namespace ConfigAutoDiscoveryCredentials
             // Editing is allowed only when both low bits of the "Options.Audit" right are set, so
             // 3 or 7 allow it and 1 or 2 open the dialog read-only. userRights must already be
             // loaded by OnSelect or OnRequest, or this throws.
-            f.IsReadOnly = ((userRights.GetRightPolicy("Options.Audit") & 3) != 3);
+            f.IsReadOnly = ((userRights.GetRightPolicy("Options.Audit") & CalvaTro.RightOptions.Write) != CalvaTro.RightOptions.Write);
             f.ShowDialog();
         }
         #endregion

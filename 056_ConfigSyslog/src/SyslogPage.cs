@@ -50,7 +50,7 @@ namespace ConfigSyslog
             DSyslogProperties dialog = new DSyslogProperties();
             // Read-only unless both low bits of the "Options.Syslog" right are set; a policy value
             // of 1 or 2 alone still opens the dialog read-only, while 3 or 7 allows editing.
-            dialog.IsReadOnly = !((userRights.GetRightPolicy("Options.Syslog") & 3) == 3);
+            dialog.IsReadOnly = !((userRights.GetRightPolicy("Options.Syslog") & CalvaTro.RightOptions.Write) == CalvaTro.RightOptions.Write);
             dialog.IsSyslogsEnable = (bool)Framework.GetSharedObject("licHasSyslog");
             dialog.ShowDialog();
             

@@ -560,22 +560,22 @@ namespace ScanningProfiles
                 case ProfileType.Windows:
                     // Folder and rule-set creation need rights bits 1 and 2 both set: a policy of
                     // 3 or 7 passes, 1 or 2 does not. Types without a case are always refused.
-                    canCreateFolder = ((userRights.GetRightPolicy("ProcessingRules.Windows") & 3) == 3);
+                    canCreateFolder = ((userRights.GetRightPolicy("ProcessingRules.Windows") & CalvaTro.RightOptions.Write) == CalvaTro.RightOptions.Write);
                     break;
                 case ProfileType.SQLServer:
-                    canCreateFolder = ((userRights.GetRightPolicy("ProcessingRules.SQLServer") & 3) == 3);
+                    canCreateFolder = ((userRights.GetRightPolicy("ProcessingRules.SQLServer") & CalvaTro.RightOptions.Write) == CalvaTro.RightOptions.Write);
                     break;
                 case ProfileType.W3C:
-                    canCreateFolder = ((userRights.GetRightPolicy("ProcessingRules.W3C") & 3) == 3);
+                    canCreateFolder = ((userRights.GetRightPolicy("ProcessingRules.W3C") & CalvaTro.RightOptions.Write) == CalvaTro.RightOptions.Write);
                     break;
                 case ProfileType.Syslog:
-                    canCreateFolder = ((userRights.GetRightPolicy("ProcessingRules.Syslog") & 3) == 3);
+                    canCreateFolder = ((userRights.GetRightPolicy("ProcessingRules.Syslog") & CalvaTro.RightOptions.Write) == CalvaTro.RightOptions.Write);
                     break;
                 case ProfileType.SNMP:
-                    canCreateFolder = ((userRights.GetRightPolicy("ProcessingRules.SNMP") & 3) == 3);
+                    canCreateFolder = ((userRights.GetRightPolicy("ProcessingRules.SNMP") & CalvaTro.RightOptions.Write) == CalvaTro.RightOptions.Write);
                     break;
                 case ProfileType.ORACLE:
-                    canCreateFolder = ((userRights.GetRightPolicy("ProcessingRules.ORACLE") & 3) == 3);
+                    canCreateFolder = ((userRights.GetRightPolicy("ProcessingRules.ORACLE") & CalvaTro.RightOptions.Write) == CalvaTro.RightOptions.Write);
                     break;
             }
 
@@ -636,22 +636,22 @@ namespace ScanningProfiles
             switch (SelectedType)
             {
                 case ProfileType.Windows:
-                    canCreateProfile = ((userRights.GetRightPolicy("ProcessingRules.Windows") & 3) == 3);
+                    canCreateProfile = ((userRights.GetRightPolicy("ProcessingRules.Windows") & CalvaTro.RightOptions.Write) == CalvaTro.RightOptions.Write);
                     break;
                 case ProfileType.SQLServer:
-                    canCreateProfile = ((userRights.GetRightPolicy("ProcessingRules.SQLServer") & 3) == 3);
+                    canCreateProfile = ((userRights.GetRightPolicy("ProcessingRules.SQLServer") & CalvaTro.RightOptions.Write) == CalvaTro.RightOptions.Write);
                     break;
                 case ProfileType.W3C:
-                    canCreateProfile = ((userRights.GetRightPolicy("ProcessingRules.W3C") & 3) == 3);
+                    canCreateProfile = ((userRights.GetRightPolicy("ProcessingRules.W3C") & CalvaTro.RightOptions.Write) == CalvaTro.RightOptions.Write);
                     break;
                 case ProfileType.Syslog:
-                    canCreateProfile = ((userRights.GetRightPolicy("ProcessingRules.Syslog") & 3) == 3);
+                    canCreateProfile = ((userRights.GetRightPolicy("ProcessingRules.Syslog") & CalvaTro.RightOptions.Write) == CalvaTro.RightOptions.Write);
                     break;
                 case ProfileType.SNMP:
-                    canCreateProfile = ((userRights.GetRightPolicy("ProcessingRules.SNMP") & 3) == 3);
+                    canCreateProfile = ((userRights.GetRightPolicy("ProcessingRules.SNMP") & CalvaTro.RightOptions.Write) == CalvaTro.RightOptions.Write);
                     break;
                 case ProfileType.ORACLE:
-                    canCreateProfile = ((userRights.GetRightPolicy("ProcessingRules.ORACLE") & 3) == 3);
+                    canCreateProfile = ((userRights.GetRightPolicy("ProcessingRules.ORACLE") & CalvaTro.RightOptions.Write) == CalvaTro.RightOptions.Write);
                     break;
             }
 
@@ -711,22 +711,22 @@ namespace ScanningProfiles
             switch (SelectedType)
             {
                 case ProfileType.Windows:
-                    canCreateRule = ((userRights.GetRightPolicy("ProcessingRules.Windows") & 3) == 3);
+                    canCreateRule = ((userRights.GetRightPolicy("ProcessingRules.Windows") & CalvaTro.RightOptions.Write) == CalvaTro.RightOptions.Write);
                     break;
                 case ProfileType.SQLServer:
-                    canCreateRule = ((userRights.GetRightPolicy("ProcessingRules.SQLServer") & 3) == 3);
+                    canCreateRule = ((userRights.GetRightPolicy("ProcessingRules.SQLServer") & CalvaTro.RightOptions.Write) == CalvaTro.RightOptions.Write);
                     break;
                 case ProfileType.W3C:
-                    canCreateRule = ((userRights.GetRightPolicy("ProcessingRules.W3C") & 3) == 3);
+                    canCreateRule = ((userRights.GetRightPolicy("ProcessingRules.W3C") & CalvaTro.RightOptions.Write) == CalvaTro.RightOptions.Write);
                     break;
                 case ProfileType.Syslog:
-                    canCreateRule = ((userRights.GetRightPolicy("ProcessingRules.Syslog") & 3) == 3);
+                    canCreateRule = ((userRights.GetRightPolicy("ProcessingRules.Syslog") & CalvaTro.RightOptions.Write) == CalvaTro.RightOptions.Write);
                     break;
                 case ProfileType.SNMP:
-                    canCreateRule = ((userRights.GetRightPolicy("ProcessingRules.SNMP") & 3) == 3);
+                    canCreateRule = ((userRights.GetRightPolicy("ProcessingRules.SNMP") & CalvaTro.RightOptions.Write) == CalvaTro.RightOptions.Write);
                     break;
                 case ProfileType.ORACLE:
-                    canCreateRule = ((userRights.GetRightPolicy("ProcessingRules.ORACLE") & 3) == 3);
+                    canCreateRule = ((userRights.GetRightPolicy("ProcessingRules.ORACLE") & CalvaTro.RightOptions.Write) == CalvaTro.RightOptions.Write);
                     break;
             }
 

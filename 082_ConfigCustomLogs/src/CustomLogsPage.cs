@@ -80,7 +80,7 @@ namespace ConfigCustomLogs
             Framework.SetStatusBar("", -1, false);
             AuditOperation.LogInfo("Custom Event Logs : module selected");
             userRights = (UserRightsPolicy)this.Framework.GetSharedObject("loginUserRightsPolicy");
-            actionNewLog.Enabled = (userRights.GetRightPolicy("Options.CustomEventLogs") & 3) == 3;
+            actionNewLog.Enabled = (userRights.GetRightPolicy("Options.CustomEventLogs") & CalvaTro.RightOptions.Write) == CalvaTro.RightOptions.Write;
             navCommonTasks.RefreshList();
             LoadLogs();
             base.OnSelect();
