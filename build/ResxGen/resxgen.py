@@ -2,7 +2,7 @@
 """resxgen: writes the .resx files that the code looks up and that were not shipped.
 
 Run from anywhere:  python3 build/ResxGen/resxgen.py [part folder ...]
-(no argument = every NNN_* part). Only missing .resx files are written; --force rewrites
+(no argument = every part folder). Only missing .resx files are written; --force rewrites
 the ones this tool wrote before (they carry the marker comment below), keeping the entries
 written there by hand (<comment>by hand</comment>).
 
@@ -521,7 +521,7 @@ def tree_sources():
     global TREE_SOURCES
     if TREE_SOURCES is None:
         TREE_SOURCES = []
-        for f in glob.glob(os.path.join(ROOT, '[0-9][0-9][0-9]_*', 'src', '**', '*.cs'), recursive=True):
+        for f in glob.glob(os.path.join(ROOT, '*', 'src', '**', '*.cs'), recursive=True):
             try:
                 TREE_SOURCES.append((f, open(f, encoding='utf-8-sig', errors='replace').read()))
             except OSError:
@@ -1512,7 +1512,7 @@ def item_text(project, key):
 def assembly_of(full):
     """Assembly (AssemblyName of the part) that declares type full, for BinaryFormatter names."""
     ns, _, name = full.rpartition('.')
-    for folder in sorted(glob.glob(os.path.join(ROOT, '[0-9][0-9][0-9]_*'))):
+    for folder in sorted(os.path.dirname(p) for p in glob.glob(os.path.join(ROOT, '*', '*.csproj'))):
         for f in glob.glob(os.path.join(folder, 'src', '**', '*.cs'), recursive=True):
             t = open(f, encoding='utf-8-sig', errors='replace').read()
             if re.search(r'\b(class|enum|struct)\s+' + re.escape(name) + r'\b', t) and re.search(r'namespace\s+' + re.escape(ns) + r'\b', t):
@@ -1666,7 +1666,7 @@ def run_project(folder, force):
 def main(argv):
     force = '--force' in argv
     args = [a for a in argv if not a.startswith('--')]
-    folders = [os.path.join(ROOT, a.rstrip('/')) for a in args] or sorted(glob.glob(os.path.join(ROOT, '[0-9][0-9][0-9]_*')))
+    folders = [os.path.join(ROOT, a.rstrip('/')) for a in args] or sorted(os.path.dirname(p) for p in glob.glob(os.path.join(ROOT, '*', '*.csproj')))
     total = 0
     for folder in folders:
         if not os.path.isdir(os.path.join(folder, 'src')):

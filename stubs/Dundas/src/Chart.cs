@@ -1,5 +1,5 @@
 // Stand-in for Dundas.Charting.WinControl.Chart (Dundas Chart for Windows Forms 5.x, third-party
-// charting that no registry serves): the members 069_EventsManagerStatus calls. It draws the two
+// charting that no registry serves): the members EventsManagerStatus calls. It draws the two
 // chart types 069 uses, "Pie" (one series, slices with percentage labels and a legend of the
 // slices) and "Line" (several series over a numeric or date/time x axis, with grid, axis labels,
 // axis titles and a legend of the series), with System.Drawing: Mono 6.8's

@@ -1,5 +1,5 @@
 // Stand-in for Dundas.Charting.WinControl (third-party charting): the settings objects that the
-// designers of 069_EventsManagerStatus fill. Chart reads the ones that shape the drawing (axis
+// designers of EventsManagerStatus fill. Chart reads the ones that shape the drawing (axis
 // range, interval and label format, axis titles, grid colour, area colours); the others are kept.
 using System.Drawing;
 

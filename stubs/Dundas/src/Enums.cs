@@ -1,5 +1,5 @@
 // Stand-in for Dundas.Charting.WinControl (Dundas Chart for Windows Forms 5.x, third-party): the
-// enum members that 069_EventsManagerStatus names.
+// enum members that EventsManagerStatus names.
 namespace Dundas.Charting.WinControl
 {
     public enum ChartDashStyle { NotSet, Solid }

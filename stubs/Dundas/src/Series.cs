@@ -1,5 +1,5 @@
 // Stand-in for Dundas.Charting.WinControl series and points (third-party charting): the members
-// that 069_EventsManagerStatus sets and reads. ChartType is the 5.x string form ("Pie", "Line").
+// that EventsManagerStatus sets and reads. ChartType is the 5.x string form ("Pie", "Line").
 using System;
 using System.Collections;
 using System.Collections.Generic;
