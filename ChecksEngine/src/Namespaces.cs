@@ -1,3 +1,3 @@
-// Namespaces that 003 names only in using lines.
+// Namespaces that ChecksEngine names only in using lines.
 namespace Selm.Common.SelmCrmi { }
 namespace Alerter { }

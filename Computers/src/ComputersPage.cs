@@ -19,7 +19,7 @@ namespace Computers
 	/// on the right; opens NewComputerWizard, NewNetworkScan, DComputerProperties and the quick
 	/// start window (request "initWizard"). Other requests: "closealertingnotification" (hide the
 	/// alerting notice once a mail server is set), "startJobsTimer"/"stopJobsTimer" (the periodic
-	/// refresh of the list, stopped while 060 imports settings), "refreshRightview".
+	/// refresh of the list, stopped while ImportExport imports settings), "refreshRightview".
 	/// </summary>
 	[Page]
 	public class ComputersPage : PageControl

@@ -10,8 +10,8 @@ using monitorop.MonitorData;
 namespace DbImportExport
 {
     /// <summary>
-    /// Runs one import/export job at a time (callers: 010's maintenance timer, 013 ExportData,
-    /// 041 ImportData, 054 DRunJob):
+    /// Runs one import/export job at a time (callers: SelmProcessor's maintenance timer, ExportData,
+    /// ImportData, EnterpriseMaintenance DRunJob):
     /// - ExportToFolder: events older than BackupEventsOlderThanHours go to one .exp archive in
     ///   the destination folder (CFUtils, optional password); PurgeSource deletes them afterwards.
     /// - DeleteData: deletes those events; with a destination database name it moves them there first.
@@ -40,7 +40,7 @@ namespace DbImportExport
         private static MaintenanceJobInfo currentInfo;
         private static Dictionary<string, TableDefinition> schemaTables;
 
-        /// <summary>Set to true (054's run dialog) to stop the running job at its next step.</summary>
+        /// <summary>Set to true (EnterpriseMaintenance's run dialog) to stop the running job at its next step.</summary>
         public static bool StopJob
         {
             get { return stopJob; }
@@ -52,7 +52,7 @@ namespace DbImportExport
             get { return isRunning; }
         }
 
-        /// <summary>Scheduled run (010): the age limit counts back from dt.</summary>
+        /// <summary>Scheduled run (SelmProcessor): the age limit counts back from dt.</summary>
         public static bool RunJob(ImpExpJob job, DateTime dt)
         {
             return Run(job, job.Id.GetHashCode().ToString("X"), dt);
@@ -672,7 +672,7 @@ namespace DbImportExport
             message.Type = type;
             if (type == MessageType.Error) LANDETROLog.LogError(text);
             else LANDETROLog.LogInfo(text);
-            // The service's monitor (069) shows the job's messages; elsewhere this only logs.
+            // The service's monitor (EventsManagerStatus) shows the job's messages; elsewhere this only logs.
             monitorop.MonitorDataManager.AddNotificationObject(message);
             OnMessageEvent handler = OnMessage;
             if (handler != null) handler(message);

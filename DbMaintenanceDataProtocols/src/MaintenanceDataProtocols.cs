@@ -258,7 +258,7 @@ namespace DbMaintenanceDataProtocols
 		CannotDetachDatabase = 8,
 		SourceDatabaseArleadyExists = 9,
 		SqlAuthLoginFailed = 10,
-		// Names the plug-in (007) and the console (012, 052) use for the same errors.
+		// Names the plug-in (DbMaintenancePlugin) and the console (EventBrowserUtils, ConfigDatabase) use for the same errors.
 		Connection = CannotConnectToServer,
 		ErrorConnection = CannotConnectToServer,
 		unableToConnect = CannotConnectToServer,
@@ -275,7 +275,7 @@ namespace DbMaintenanceDataProtocols
 		None = 0,
 		SQLServer = 1,
 		Windows = 2,
-		// Names the plug-in (007), 042, 052 and 060 use for the same two kinds.
+		// Names the plug-in (DbMaintenancePlugin), ImportSettings, ConfigDatabase and ImportExport use for the same two kinds.
 		SqlServer = SQLServer,
 		SqlServerAuthentication = SQLServer,
 		SQLAuthentication = SQLServer,

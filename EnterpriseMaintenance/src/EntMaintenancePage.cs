@@ -13,7 +13,7 @@ namespace EnterpriseMaintenance
     /// <summary>
     /// Database Operations (Configurations tree, idConfigEntMaintenace): the maintenance jobs
     /// (ImpExpSettingsMgr) with New (DNewJobWizard), Properties (DJobProperties), Run (DRunJob)
-    /// and Delete, and the schedule that the service's maintenance timer (010) runs the enabled
+    /// and Delete, and the schedule that the service's maintenance timer (SelmProcessor) runs the enabled
     /// jobs on: start, interval in hours and the hours of the week (time frame).
     /// </summary>
     [PagePart]

@@ -1,2 +1,2 @@
-// Named only in `using` lines (DNewJobWizard); garreno comes from 040.
+// Named only in `using` lines (DNewJobWizard); garreno comes from GarreNo.
 namespace calvatro { }

@@ -2,7 +2,7 @@
 // DialogQueryBuilder.cs:
 namespace plaudit { }
 namespace plaudit.Plaudit { }
-// 071 W3CEventsBrowserView.cs (another assembly, so each needs a type to be seen there):
+// W3CEventsBrowser W3CEventsBrowserView.cs (another assembly, so each needs a type to be seen there):
 namespace EventBrowserUtils.Forms { internal class NamespaceMarker { } }
 namespace EventBrowserUtils.Forms.Action { internal class NamespaceMarker { } }
 namespace EventBrowserUtils.Helpers { internal class NamespaceMarker { } }

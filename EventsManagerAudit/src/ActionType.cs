@@ -1,6 +1,6 @@
 namespace EventsManagerAudit
 {
-	/// <summary>Audit entry types as the rule pages (066) name them; values of DBHelper.EventType.</summary>
+	/// <summary>Audit entry types as the rule pages (ScanningProfiles) name them; values of DBHelper.EventType.</summary>
 	public enum ActionType
 	{
 		Create = 3,

@@ -1,6 +1,6 @@
 namespace EventsManagerAudit
 {
-	/// <summary>Audit entry types of the W3C browser (071); values of DBHelper.EventType.</summary>
+	/// <summary>Audit entry types of the W3C browser (W3CEventsBrowser); values of DBHelper.EventType.</summary>
 	public enum AuditAction
 	{
 		QUERY_CREATED = 3,

@@ -1,6 +1,6 @@
 namespace EventsManagerAudit
 {
-	/// <summary>Audit entry types for action profiles (066); values of DBHelper.EventType.</summary>
+	/// <summary>Audit entry types for action profiles (ScanningProfiles); values of DBHelper.EventType.</summary>
 	public enum AuditActions
 	{
 		ActionProfileCreated = 3,

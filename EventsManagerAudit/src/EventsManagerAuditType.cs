@@ -1,6 +1,6 @@
 namespace EventsManagerAudit
 {
-	/// <summary>Audit entry types of the event browsers (067); values of DBHelper.EventType.</summary>
+	/// <summary>Audit entry types of the event browsers (SNMPTrapsEventsBrowser); values of DBHelper.EventType.</summary>
 	public enum EventsManagerAuditType
 	{
 		QueryCreated = 3,

@@ -1,6 +1,6 @@
 namespace EventsManagerAudit
 {
-	/// <summary>Audit entry types by module (049: a computer added); values of DBHelper.EventType.</summary>
+	/// <summary>Audit entry types by module (Computers: a computer added); values of DBHelper.EventType.</summary>
 	public enum LogInfoModule
 	{
 		Audit = 3

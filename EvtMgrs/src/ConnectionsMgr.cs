@@ -25,7 +25,7 @@ namespace EvtMgrs
         public static int ERROR_SESSION_CREDENTIAL_CONFLICT = 1219;
         public static int E_FAIL = -1;
 
-        /// <summary>OpenConnection's result codes as 003's checks name them.</summary>
+        /// <summary>OpenConnection's result codes as ChecksEngine's checks name them.</summary>
         public static class ErrorCodes
         {
             public const int eccSuccess = 0;

@@ -11,6 +11,6 @@ namespace LANDETRO.IAM.API.Logger { internal class NamespaceMarker {} }
 
 namespace LANDETRO.Common.Log
 {
-	/// <summary>The logger under the name 066 calls it by.</summary>
+	/// <summary>The logger under the name ScanningProfiles calls it by.</summary>
 	public class LANDETROLog : GarreNo.LANDETROLog {}
 }

@@ -168,7 +168,7 @@ namespace General
 							  + brandInfo.GetProperty("ProductMajorVer")
 							  + "." + brandInfo.GetProperty("ProductMinorVer");
 
-			// The option the console reads at start-up (011 GetCheckForNewerBuilds).
+			// The option the console reads at start-up (LogMonitor GetCheckForNewerBuilds).
 			loading = true;
 			chkCheckForNewerBuilds.Checked = NSESMSettings.NSAdvancedSettings.NSInitializer.O_Initializer.CheckVersionAtStartup;
 			loading = false;

@@ -17,7 +17,7 @@ namespace LogicProcessorDP
         MSSqlServer = 3,
         SNMPTraps = 5,
         Oracle = 6,
-        /// <summary>The syslog collector's processor (075); it runs the syslog rules.</summary>
+        /// <summary>The syslog collector's processor (SyslogCollectorPlugin); it runs the syslog rules.</summary>
         CORRELATION = 7
     }
 }

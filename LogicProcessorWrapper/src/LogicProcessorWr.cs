@@ -56,7 +56,7 @@ namespace LogicProcessorWrapper
 		}
 
 		/// <summary>
-		/// A batch of events in the form the syslog collector (019 SyslogCollectorWr.GetReceivedEvents)
+		/// A batch of events in the form the syslog collector (SyslogCollectorWr.GetReceivedEvents)
 		/// hands over: data is GCHandle.ToIntPtr(GCHandle.Alloc(rowSet)) of an ODBCRowSetWr whose rows
 		/// came from a record set of the log's table (DBAccessWr.CreateRecordSet("SELECT * FROM ...")
 		/// .CreateRowSet()). The events are processed as by ProcessEvents(id, rowSet) and the handle is

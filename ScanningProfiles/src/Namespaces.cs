@@ -1,4 +1,4 @@
-// Namespaces that 066's files name only in `using` lines and that exist nowhere else.
+// Namespaces that ScanningProfiles' files name only in `using` lines and that exist nowhere else.
 namespace selmukPLEsmUi.Common { }
 namespace plconfigcustomlogs { }
 namespace plaudit { }

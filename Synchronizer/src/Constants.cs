@@ -1,7 +1,7 @@
 namespace Synchronizer
 {
     /// <summary>
-    /// Bits of ComputerSyncInfo.type, matched against a group's DomainSyncFlags (049 stores them:
+    /// Bits of ComputerSyncInfo.type, matched against a group's DomainSyncFlags (Computers stores them:
     /// 1 workstations, 2 servers, 4 Exchange, 8 ISA, 16 domain controllers).
     /// </summary>
     public static class Constants

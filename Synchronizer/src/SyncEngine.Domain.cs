@@ -87,7 +87,7 @@ namespace Synchronizer{
                 } else {
                     _info.isServer = true;
                     _info.type = (_info.type & ~Constants.MACHINE_FLAG_WORKSTATION_OS) | Constants.MACHINE_FLAG_SERVER_OS;
-                    // 16: domain controller (049's "Domain Controllers" sync type)
+                    // 16: domain controller (Computers' "Domain Controllers" sync type)
                     if (string.Equals(productType, "LanmanNT", StringComparison.OrdinalIgnoreCase)) _info.type |= 16;
                 }
             } catch (Exception ex) {

@@ -1382,7 +1382,7 @@ def designer_resx(d, resx, resx_dir, cls):
             or derives_from(cls, 'PropertyPageBase')):
         resx.typed('$this.AutoScaleDimensions', 'SizeF', '6, 13')
     inherited = [m.group(1) for m in re.finditer(r'Controls\.SetChildIndex\(\s*(?:this\.)?(\w+)', d.body) if m.group(1) not in d.types]
-    # 069's MonitorPanel base draws a header strip at the top: its panels' controls go below it too.
+    # EventsManagerStatus' MonitorPanel base draws a header strip at the top: its panels' controls go below it too.
     lay.inherited_offset = (not form) and (bool(inherited) or simple(base) == 'MonitorPanel') and simple(base) not in ('UserControl', 'Control', 'Panel', 'Form', 'ContainerControl')
     # texts
     visual = {}

@@ -27,7 +27,7 @@ namespace monitorop
 		/// <summary>
 		/// This is the ipc channel on which we are broadcasting event info
 		/// </summary>
-		private static TcpChannel m_channel = null; // TCP: the console (069) connects tcp://localhost:port and takes callbacks on TCP
+		private static TcpChannel m_channel = null; // TCP: the console (EventsManagerStatus) connects tcp://localhost:port and takes callbacks on TCP
 
 		/// <summary>
 		/// Messages to be processed
@@ -216,7 +216,7 @@ namespace monitorop
 		private static void DataProcessingThread()
 		{
 			XMLStatisticsWriter xmlWriter = new XMLStatisticsWriter(true);
-			DbWriter dbWriter = new DbWriter(); // the console (069) reads MESSAGES, LOG_STATS and LOG_STATS_RT, which DbWriter keeps
+			DbWriter dbWriter = new DbWriter(); // the console (EventsManagerStatus) reads MESSAGES, LOG_STATS and LOG_STATS_RT, which DbWriter keeps
 			MessageSender sender;
 			bool continueWork = true;
 			sender = new MessageSender(m_sp);

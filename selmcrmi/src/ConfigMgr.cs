@@ -220,7 +220,7 @@ namespace selmcrmi
 					if (ESMSettings.ESMSettingsManager.HasAncestorIn(p.Key, objs))
 						continue;
 					DObj target = LocObj(p.Key);
-					// 060's import asks what to do with an object that exists here already.
+					// ImportExport's import asks what to do with an object that exists here already.
 					ESMSettings.ActionType action = target.Vals.Count > 0 || target.Objs.Count > 0
 						? ESMSettings.ESMSettingsManager.Confirm(p.Key) : ESMSettings.ActionType.Merge;
 					if (action == ESMSettings.ActionType.Ignore)
@@ -253,7 +253,7 @@ namespace selmcrmi
 		}
 
 		/// <summary>
-		/// 060, after factory settings: the SNMP OID tree is read again from its data file
+		/// ImportExport, after factory settings: the SNMP OID tree is read again from its data file
 		/// (Data\snmpinfo.xml, SnmpInfoMgr), so the cached OIDs are those of the restored install.
 		/// </summary>
 		public static void RestoreSNMPOids()

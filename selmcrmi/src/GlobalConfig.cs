@@ -23,7 +23,7 @@ namespace selmcrmi
 			get { return Config.ReadIniValue("LanguageId") ?? "1033"; }
 		}
 
-		/// <summary>"0x8020" turns on 048's audit trace file.</summary>
+		/// <summary>"0x8020" turns on EventsManagerAudit's audit trace file.</summary>
 		public string Flags
 		{
 			get { return Config.ReadIniValue("Flags") ?? "0x0"; }

@@ -4,7 +4,7 @@ namespace selmcrmi
 {
 	/// <summary>
 	/// The licence key, kept in "General Settings.Licensing" (DataFolder\toolcfg_licensing.xml, the
-	/// file that the service watches). An empty key is "EVALUATION", as 059 saves it.
+	/// file that the service watches). An empty key is "EVALUATION", as General saves it.
 	/// </summary>
 	public class Licensing
 	{

@@ -1,5 +1,5 @@
 #!/bin/sh
-# Stand-in for a Windows domain controller's LDAP directory (Active Directory), for 073 SyncEngine
+# Stand-in for a Windows domain controller's LDAP directory (Active Directory), for Synchronizer SyncEngine
 # (System.DirectoryServices, "LDAP://<group DomainName>"): Debian's slapd on loopback holding the
 # computer entries of computers.ldif under the schema of computer-schema.ldif. Anonymous read;
 # searches with an empty base DN (what "LDAP://127.0.0.1" sends) go to dc=lab,dc=local.

@@ -1,6 +1,6 @@
 namespace EventBrowserUtils.Settings
 {
-    /// <summary>Ids shared by the browser pages (071 names the area in its PageAttribute).</summary>
+    /// <summary>Ids shared by the browser pages (W3CEventsBrowser names the area in its PageAttribute).</summary>
     public static class GuidValues
     {
         /// <summary>Area of the console that holds the events browsers.</summary>

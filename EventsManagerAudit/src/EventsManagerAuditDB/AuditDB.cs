@@ -1,6 +1,6 @@
 namespace EventsManagerAuditDB
 {
-	/// <summary>Audit entry ids of the Users page (029); values of EventsManagerAudit's DBHelper.EventType.</summary>
+	/// <summary>Audit entry ids of the Users page (ConfigUsers); values of EventsManagerAudit's DBHelper.EventType.</summary>
 	public class AuditDB
 	{
 		public enum ENUM_AUDITID

@@ -9,11 +9,11 @@ namespace FilterModuleWrapper
 {
 	/// <summary>
 	/// C# version of the missing native filter: evaluates filter lines against a row the
-	/// way 005's FilterConverter turns them into SQL. Each line is
+	/// way DbEngineBase's FilterConverter turns them into SQL. Each line is
 	/// [OpenBracketsCount × "("] [NOT] field operator value [ClosedBracketsCount × ")"], joined to
 	/// the next line by its LineLinkOperator (And, Or, AndNot, OrNot; None reads as And); NOT binds
 	/// tighter than AND, AND tighter than OR. A field whose column the row has but left unset
-	/// (NULL) is not known, so its line holds (065's partial match leaves the fields it does not
+	/// (NULL) is not known, so its line holds (RuleEvaluation's partial match leaves the fields it does not
 	/// know unset); a column the row does not have fails the line. An extended field reads the
 	/// "@tag@value~tag~" part of its column. A filter without lines matches every row.
 	/// </summary>
@@ -262,7 +262,7 @@ namespace FilterModuleWrapper
 				|| DateTime.TryParse(s, CultureInfo.InvariantCulture, DateTimeStyles.None, out d);
 		}
 
-		/// <summary>The periods of 005's "OCCURED DURING".</summary>
+		/// <summary>The periods of DbEngineBase's "OCCURED DURING".</summary>
 		private static bool Occurred(DateTime? date, string period)
 		{
 			if (!date.HasValue)

@@ -9,7 +9,7 @@ namespace ODBCModule
 	/// <summary>
 	/// C# version of the missing native ODBC module's database access object: one
 	/// SqlClient connection to DbConnsMgr.MainDatabaseConnection. Callers share one object between
-	/// threads (031's scans), so each use of the connection holds the object's lock.
+	/// threads (OracleCollector's scans), so each use of the connection holds the object's lock.
 	/// </summary>
 	internal class DbAccess
 	{

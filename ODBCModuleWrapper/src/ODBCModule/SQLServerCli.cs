@@ -6,7 +6,7 @@ namespace ODBCModule
 	/// </summary>
 	public static class SQLServerCli
 	{
-		/// <summary>Called after the database settings change (052): later connections read them anew.</summary>
+		/// <summary>Called after the database settings change (ConfigDatabase): later connections read them anew.</summary>
 		public static void Init()
 		{
 			LANDETROLog.LogInfo("SQL client initialized for {0}", selmcrmi.DbConnections.DbConnsMgr.MainDatabaseConnection.Server);

@@ -15,7 +15,7 @@ namespace ODBCModuleWrapper
 			return this.Access.Connect();
 		}
 
-		/// <summary>False once released (a finalizer, e.g. 033 GraphicsCacheMgr's, may ask after this one's ran).</summary>
+		/// <summary>False once released (a finalizer, e.g. EvtMgrs GraphicsCacheMgr's, may ask after this one's ran).</summary>
 		public bool IsConnected()
 		{
 			return this.Access != null && this.Access.IsConnected();

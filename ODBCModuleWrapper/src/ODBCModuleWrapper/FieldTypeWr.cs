@@ -23,7 +23,7 @@ namespace ODBCModuleWrapper
 
         ftInt64,
 
-        // Names 046's DbWriter uses; same values as their ft* members.
+        // Names monitorop's DbWriter uses; same values as their ft* members.
         Integer = ftInteger,
 
         String = ftString,

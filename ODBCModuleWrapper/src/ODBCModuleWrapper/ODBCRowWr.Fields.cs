@@ -64,7 +64,7 @@ namespace ODBCModuleWrapper
 			}
 			else
 			{
-				// A date is kept at noon, where its readers look for it (005's date filters, 028's digest).
+				// A date is kept at noon, where its readers look for it (DbEngineBase's date filters, digester's digest).
 				ts.hour = 12;
 			}
 			this.FixTimestamp(&ts);

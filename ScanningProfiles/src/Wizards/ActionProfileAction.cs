@@ -1,6 +1,6 @@
 namespace ScanningProfiles.Wizards
 {
-	/// <summary>Audit event types NewRuleWizardBase logs for action profiles (as 048's AuditActions).</summary>
+	/// <summary>Audit event types NewRuleWizardBase logs for action profiles (as EventsManagerAudit's AuditActions).</summary>
 	public enum ActionProfileAction
 	{
 		aaAdd = EventsManagerAudit.AuditActions.ActionProfileCreated,

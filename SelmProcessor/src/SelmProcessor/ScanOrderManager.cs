@@ -270,7 +270,7 @@ namespace SelmProcessor
 				LANDETROLog.LogInfo("null sp", serviceProvider);
 			}
 
-			// Windows scan orders go as "ScanOrder": 004 (WinCollectorProxy), the only Windows collector, registers that name.
+			// Windows scan orders go as "ScanOrder": WinCollectorProxy, the only Windows collector, registers that name.
 			this.currentMachineIsVista = false;
 
 			Thread t;

@@ -14,7 +14,7 @@ namespace selmcrmi.ChangeTracking
 			return StateValues.GetDate(StateValues.Obj("Change Tracking"), name + "." + type);
 		}
 
-		/// <summary>When the settings store was last changed (075 rebuilds its rules when this moves on).</summary>
+		/// <summary>When the settings store was last changed (SyslogCollectorPlugin rebuilds its rules when this moves on).</summary>
 		public static DateTime GetDbTimeStamp()
 		{
 			return ConfigMgr.LastUIActivity;

@@ -2,7 +2,7 @@ using selmcrmi.FiltersSettings;
 
 namespace selmcrmi.DbStructure
 {
-	/// <summary>One column of the schema. StringTypeCode is the database type 007 sets before it builds SQL.</summary>
+	/// <summary>One column of the schema. StringTypeCode is the database type DbMaintenancePlugin sets before it builds SQL.</summary>
 	public class ColumnDefinition
 	{
 		public string Name { get; set; }

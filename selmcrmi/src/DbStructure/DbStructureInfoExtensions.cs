@@ -3,7 +3,7 @@ using System.Collections;
 namespace selmcrmi.DbStructure
 {
 	/// <summary>
-	/// The instance form of GetLogTablesInfo that 049, 054, 066 and 069 call (an ArrayList of
+	/// The instance form of GetLogTablesInfo that Computers, EnterpriseMaintenance, ScanningProfiles and EventsManagerStatus call (an ArrayList of
 	/// LogTableInfo); the static List form is on DbStructureInfo.
 	/// </summary>
 	public static class DbStructureInfoExtensions

@@ -30,7 +30,7 @@ namespace selmcrmi.DbStructure
 		/// <summary>W3C extended log files (w3celf_entries).</summary>
 		W3C = 1,
 		VIRTUAL_TEXT_LOG = W3C,
-		/// <summary>066's condition dialog: the W3C fields (its W3C callers pass W3C).</summary>
+		/// <summary>ScanningProfiles' condition dialog: the W3C fields (its W3C callers pass W3C).</summary>
 		W3CLogFile = W3C,
 
 		/// <summary>Syslog messages (syslog_messages).</summary>
@@ -74,13 +74,13 @@ namespace selmcrmi.DbStructure
 		sqlserver_erroros = 11,
 		sqlserver_erroros_el = 12,
 
-		/// <summary>066 tells it apart from W3C in one switch, so it keeps its own value.</summary>
+		/// <summary>ScanningProfiles tells it apart from W3C in one switch, so it keeps its own value.</summary>
 		W3CEvents = 14,
 
 		ltUnknown = -1,
 		Unknown = ltUnknown,
 
-		// The export (013), import (041) and maintenance (054) jobs name the kinds of logs in
+		// The export (ExportData), import (ImportData) and maintenance (EnterpriseMaintenance) jobs name the kinds of logs in
 		// their own words, in the order WindowsEvents, W3C, Syslog, SQLServer, SnmpTrap,
 		// OracleAudit, CustomLogs.
 		Acs = WindowsEvents,

@@ -1,6 +1,6 @@
 namespace selmcrmi.ESMSettings
 {
-	/// <summary>What an import does with a settings object that exists here already (060's confirmation).</summary>
+	/// <summary>What an import does with a settings object that exists here already (ImportExport's confirmation).</summary>
 	public enum ActionType
 	{
 		Ignore,

@@ -143,7 +143,7 @@ namespace selmcrmi.ESMSettings
 			AddTree(obj, objs);
 		}
 
-		#region Import/export wizard (060)
+		#region Import/export wizard (ImportExport)
 
 		private static ConfirmationCallback confirmationCallback;
 

@@ -27,7 +27,7 @@ namespace selmcrmi.FiltersSettings
 		DATE = Date,
 		datetime = Date,
 		FieldTypeDate = Date,
-		/// <summary>066's SNMP conditions: a date (date picker, "occurred" periods).</summary>
+		/// <summary>ScanningProfiles' SNMP conditions: a date (date picker, "occurred" periods).</summary>
 		Custom = Date,
 
 		Time = 3,
@@ -35,7 +35,7 @@ namespace selmcrmi.FiltersSettings
 		time = Time,
 		FieldTypeTime = Time,
 		TimeOfDay = Time,
-		/// <summary>066's SNMP conditions: a time of day (time picker).</summary>
+		/// <summary>ScanningProfiles' SNMP conditions: a time of day (time picker).</summary>
 		DBTime = Time,
 
 		DateTime = 4,
@@ -44,7 +44,7 @@ namespace selmcrmi.FiltersSettings
 		FIELD_TYPE_DATETIME = DateTime,
 		FieldTypeTimeStamp = DateTime,
 
-		/// <summary>64-bit number (012 lists it beside FIELD_TYPE_INT).</summary>
+		/// <summary>64-bit number (EventBrowserUtils lists it beside FIELD_TYPE_INT).</summary>
 		FIELD_TYPE_LONG = 5,
 		FIELD_TYPE_DATETIME_REGISTRY = 6,
 		DateTimeBin = 7,

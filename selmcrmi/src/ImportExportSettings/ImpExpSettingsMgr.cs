@@ -90,14 +90,14 @@ namespace selmcrmi.ImportExportSettings
 			return jobs;
 		}
 
-		/// <summary>Adds the job or replaces the stored one of the same Id (054's page).</summary>
+		/// <summary>Adds the job or replaces the stored one of the same Id (EnterpriseMaintenance's page).</summary>
 		public static void SaveJob(ImpExpJob job)
 		{
 			job.Save(ConfigMgr.LocObj(RootPath + ".Jobs." + job.Id.ToString()));
 			ConfigMgr.FlushSettings();
 		}
 
-		/// <summary>Removes the job of that Id (054's page).</summary>
+		/// <summary>Removes the job of that Id (EnterpriseMaintenance's page).</summary>
 		public static void DeleteJob(Guid id)
 		{
 			ConfigMgr.LocObj(RootPath + ".Jobs").RemoveObj(id.ToString());

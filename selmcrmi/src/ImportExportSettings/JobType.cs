@@ -1,7 +1,7 @@
 namespace selmcrmi.ImportExportSettings
 {
 	/// <summary>
-	/// Every name the callers use; aliases share the value of the same job. 054's three
+	/// Every name the callers use; aliases share the value of the same job. EnterpriseMaintenance's three
 	/// sets (DRunJob, DNewJobWizard, DJobProperties) name the same four jobs: its wizard's
 	/// BackupLocalDatabase is the export to a database (ExportToDatabaseControl).
 	/// </summary>
@@ -16,7 +16,7 @@ namespace selmcrmi.ImportExportSettings
 		IMPORT = ImportFromFolder, importFromFileToDb = ImportFromFolder, ImportEvents = ImportFromFolder, Import = ImportFromFolder,
 		MoveToDatabase = 3,
 		exportFromDbToDb = MoveToDatabase, EventsMove = MoveToDatabase, BackupLocalDatabase = MoveToDatabase,
-		/// <summary>012's browsers: the events of the main database moved to the backup database (the job names no place).</summary>
+		/// <summary>EventBrowserUtils' browsers: the events of the main database moved to the backup database (the job names no place).</summary>
 		Backup = 4
 	}
 }

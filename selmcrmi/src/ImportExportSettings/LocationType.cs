@@ -1,7 +1,7 @@
 namespace selmcrmi.ImportExportSettings
 {
 	/// <summary>
-	/// Every name the callers use; aliases share the value of the same place. 054's
+	/// Every name the callers use; aliases share the value of the same place. EnterpriseMaintenance's
 	/// wizard names the backup database Local and the main one Central (UseBackupDb ? Local : Central).
 	/// </summary>
 	public enum LocationType
@@ -10,9 +10,9 @@ namespace selmcrmi.ImportExportSettings
 		Live = MainDatabase, Central = MainDatabase,
 		BackupDatabase = 1,
 		Backup = BackupDatabase, Local = BackupDatabase,
-		/// <summary>A place named by the job's location (054's DJobProperties: a database other than the backup one).</summary>
+		/// <summary>A place named by the job's location (EnterpriseMaintenance's DJobProperties: a database other than the backup one).</summary>
 		Folder = 2,
-		/// <summary>A database named by the job's location (013/041 DATABASE, 012's Console location).</summary>
+		/// <summary>A database named by the job's location (ExportData/ImportData DATABASE, EventBrowserUtils' Console location).</summary>
 		ExternalDatabase = 3,
 		DATABASE = ExternalDatabase, Console = ExternalDatabase
 	}

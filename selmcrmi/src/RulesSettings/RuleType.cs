@@ -46,7 +46,7 @@ namespace selmcrmi.RulesSettings
 		OracleAuditTrail = Oracle,
 
 		FileMon = 6,
-		/// <summary>The Windows extended tags (072's columns list).</summary>
+		/// <summary>The Windows extended tags (WindowsEventsBrowser's columns list).</summary>
 		ExtTag = 7
 	}
 }

@@ -65,7 +65,7 @@ namespace selmcrmi.SQLServerAudit
 			return settings;
 		}
 
-		/// <summary>Writes the groups and their servers as given (049's SQL Server wizard and properties).</summary>
+		/// <summary>Writes the groups and their servers as given (Computers' SQL Server wizard and properties).</summary>
 		public static void SaveSettings(SQLServerAuditSettings settings)
 		{
 			DObj groups = ConfigMgr.LocObj(GroupsPath);

@@ -18,7 +18,7 @@ namespace selmcrmi.SQLServerAudit
 		public bool InheritProcessing;
 		public bool AutoArchive;
 		public bool ArchiveAll;
-		// 049 DSQLServerProperties / NewSQLServerWizard
+		// Computers DSQLServerProperties / NewSQLServerWizard
 		public bool InheritSettings = true;
 		public bool ProcessAllEvents = true;
 		public bool ProcessSecurityEventsOnly;

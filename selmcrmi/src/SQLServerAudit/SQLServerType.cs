@@ -4,7 +4,7 @@ namespace selmcrmi.SQLServerAudit
 	public enum SQLServerType
 	{
 		MSSQL = 0,
-		// names 049 uses
+		// names Computers uses
 		MSSQLServer = MSSQL,
 		msSql = MSSQL,
 		Oracle = 1

@@ -3,7 +3,7 @@ using System.Globalization;
 
 namespace selmcrmi.ServiceState
 {
-	/// <summary>When the licence reminder mail was last sent and for which licence state (010's ALERT_KEY_* values).</summary>
+	/// <summary>When the licence reminder mail was last sent and for which licence state (SelmProcessor's ALERT_KEY_* values).</summary>
 	public static class NagwareStateVars
 	{
 		public static DateTime LastNagwareEmailDate

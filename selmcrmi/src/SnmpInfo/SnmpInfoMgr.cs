@@ -24,7 +24,7 @@ namespace selmcrmi.SnmpInfo
 			}
 		}
 
-		/// <summary>024: writes the tree back to Data\snmpinfo.xml.</summary>
+		/// <summary>ConfigSNMPTraps: writes the tree back to Data\snmpinfo.xml.</summary>
 		public static void SaveSnmpInfo(SnmpOid root)
 		{
 			string file = ConfigMgr.LocalPath(Config.DataFolder + "\\snmpinfo.xml");
@@ -79,7 +79,7 @@ namespace selmcrmi.SnmpInfo
 			return types;
 		}
 
-		/// <summary>024: replaces the stored trap types with these ones and writes the settings.</summary>
+		/// <summary>ConfigSNMPTraps: replaces the stored trap types with these ones and writes the settings.</summary>
 		public static void SaveSnmpTrapTypes(SnmpTrapTypes types)
 		{
 			DObj store = ConfigMgr.LocObj("ESM Settings.SNMP Info.Trap Types");

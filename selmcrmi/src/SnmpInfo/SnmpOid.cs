@@ -30,7 +30,7 @@ namespace selmcrmi.SnmpInfo
 		[XmlIgnore]
 		public SnmpOid ParentObj { get; set; }
 
-		/// <summary>024: the parent's dotted number (this Oid without its last arc; "" at the top).</summary>
+		/// <summary>ConfigSNMPTraps: the parent's dotted number (this Oid without its last arc; "" at the top).</summary>
 		[XmlIgnore]
 		public string ParentOid
 		{

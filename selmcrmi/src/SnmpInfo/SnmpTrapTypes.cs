@@ -33,7 +33,7 @@ namespace selmcrmi.SnmpInfo
 			return null;
 		}
 
-		/// <summary>024: removes the type of that OID and number, if any.</summary>
+		/// <summary>ConfigSNMPTraps: removes the type of that OID and number, if any.</summary>
 		public void RemoveTrapType(SnmpTrapType trapType)
 		{
 			Dictionary<int, SnmpTrapType> byValue;

@@ -1,5 +1,5 @@
 // Stand-in for DevExpress.XtraCharts axes (third-party charting): range, labels, title and grid
-// settings that DevXChart (028) sets and reads; an automatic range is worked out from the series.
+// settings that DevXChart (digester) sets and reads; an automatic range is worked out from the series.
 using System.Drawing;
 
 namespace DevExpress.XtraCharts

@@ -1,5 +1,5 @@
 // Stand-in for DevExpress.XtraCharts.ChartControl (third-party charting): holds the diagram and
-// series that DevXChart (028) sets up, reads the plain layout file, and draws and exports with
+// series that DevXChart (digester) sets up, reads the plain layout file, and draws and exports with
 // System.Drawing (Mono's System.Windows.Forms.DataVisualization.Charting cannot draw: see ExportToImage).
 using System;
 using System.Collections.Generic;

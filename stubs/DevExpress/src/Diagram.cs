@@ -1,5 +1,5 @@
 // Stand-in for DevExpress.XtraCharts diagrams (third-party charting): the XY diagram and its pane,
-// as DevXChart (028) reaches them.
+// as DevXChart (digester) reaches them.
 using System.Drawing;
 
 namespace DevExpress.XtraCharts

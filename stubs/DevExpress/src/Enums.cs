@@ -1,4 +1,4 @@
-// Stand-in for DevExpress.XtraCharts (third-party charting): the enums DevXChart (028) uses.
+// Stand-in for DevExpress.XtraCharts (third-party charting): the enums DevXChart (digester) uses.
 namespace DevExpress.XtraCharts
 {
     public enum ViewType { Point }

@@ -1,5 +1,5 @@
 // Stand-in for DevExpress.XtraCharts series (third-party charting): a point series bound to a
-// DataTable by column names, as DevXChart (028) sets it up.
+// DataTable by column names, as DevXChart (digester) sets it up.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,6 +1,6 @@
 // Stand-in for Dundas.Charting.WinControl.Chart (Dundas Chart for Windows Forms 5.x, third-party
 // charting that no registry serves): the members EventsManagerStatus calls. It draws the two
-// chart types 069 uses, "Pie" (one series, slices with percentage labels and a legend of the
+// chart types EventsManagerStatus uses, "Pie" (one series, slices with percentage labels and a legend of the
 // slices) and "Line" (several series over a numeric or date/time x axis, with grid, axis labels,
 // axis titles and a legend of the series), with System.Drawing: Mono 6.8's
 // System.Windows.Forms.DataVisualization.Charting cannot draw (adding a ChartArea or a Series
@@ -47,7 +47,7 @@ namespace Dundas.Charting.WinControl
         public Color[] PaletteCustomColors { get; set; }
         public bool SoftShadows { get; set; }
 
-        /// <summary>Raised before each drawing (069 hides small slices' labels there).</summary>
+        /// <summary>Raised before each drawing (EventsManagerStatus hides small slices' labels there).</summary>
         public event PaintEventHandler PrePaint;
 
         public void BeginInit()

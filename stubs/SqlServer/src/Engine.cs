@@ -289,7 +289,7 @@ namespace SqlServerStandIn
 
         void Count(long n) { rowCount = n; if (!nocount) sink.SendCount(n); }
 
-        /// <summary>SQL Server converts a number assigned to a datetime column to a date (days from 1900-01-01), e.g. 046's
+        /// <summary>SQL Server converts a number assigned to a datetime column to a date (days from 1900-01-01), e.g. monitorop's
         /// "UPDATE LOG_STATS SET ... TIME_STAMP = 46367.58": such a literal goes to tsql_dt, so the column keeps a date.</summary>
         void NumbersToDates(List<Token> t, int a, int b)
         {

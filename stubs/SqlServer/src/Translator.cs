@@ -197,7 +197,7 @@ namespace SqlServerStandIn
                          && (i - 2 < a || !t[i - 2].IsOp(".")) && Stringy(t, i + 1, b))
                 {
                     // column + string: date arithmetic when the column holds a datetime (SQL Server's type
-                    // precedence), else concatenation; decided per value (028: [event_date] + convert(varchar, event_time, 8))
+                    // precedence), else concatenation; decided per value (digester: [event_date] + convert(varchar, event_time, 8))
                     int end = t[i + 1].IsOp("(") ? Match(t, i + 1) + 1 : t[i + 1].Kind == TK.Word && i + 2 < b && t[i + 2].IsOp("(") ? Match(t, i + 2) + 1 : i + 2;
                     o[o.Count - 1] = "tsql_plus(" + o[o.Count - 1] + ", " + Tr(t, i + 1, end) + ")";
                     i = end - 1; lastStr = true; dateSum = true;
@@ -205,7 +205,7 @@ namespace SqlServerStandIn
                 }
                 else if (x.IsOp("-") && dateSum && i + 1 < b && t[i + 1].Kind == TK.Str)
                 {
-                    // datetime - 'hh:mm:ss' (028: ... - '12:00:00')
+                    // datetime - 'hh:mm:ss' (digester: ... - '12:00:00')
                     o[o.Count - 1] = "tsql_minus(" + o[o.Count - 1] + ", " + Q(t[i + 1].Text) + ")";
                     i++; lastStr = false; dateSum = false;
                     continue;
@@ -234,7 +234,7 @@ namespace SqlServerStandIn
                     {
                         int end = FindTop(t, i + 3, b, y => y.IsOp(",") || y.Is("FROM"));
                         o.Add(Tr(t, i + 3, end) + " AS " + QI(t[i + 1].Text));
-                        // the list's further "alias = expr" items (028 DevXChart: sourceArg=..., extraArg=..., totals = ...)
+                        // the list's further "alias = expr" items (digester DevXChart: sourceArg=..., extraArg=..., totals = ...)
                         while (end + 3 < b && t[end].IsOp(",") && (t[end + 1].Kind == TK.Word || t[end + 1].Kind == TK.Ident) && t[end + 2].IsOp("="))
                         {
                             int next = FindTop(t, end + 3, b, y => y.IsOp(",") || y.Is("FROM"));

@@ -16,7 +16,7 @@ namespace Security.Tests
 	/// Runs in an installed copy of the program folder: the pages' formatters read the display values
 	/// of coded fields from its Data\toolcfg_defaultValues.xml. The pages themselves are WinForms
 	/// controls (they need a display), so only their non-visual parts are used here: the page's own
-	/// sort string and table, 012's filter conversion and DataLayer (the page's ISQLProvider is
+	/// sort string and table, EventBrowserUtils' filter conversion and DataLayer (the page's ISQLProvider is
 	/// the object that DataLayer reads CommandText/CountCommand from), and the page's DataFormatter.
 	/// </summary>
 	public class BrowserRunner : MarshalByRefObject, ISQLProvider

@@ -29,7 +29,7 @@ namespace Security.Tests
 		}
 	}
 
-	/// <summary>Runs in the installed copy's AppDomain: settings, event log, host and 004's collector.</summary>
+	/// <summary>Runs in the installed copy's AppDomain: settings, event log, host and WinCollectorProxy's collector.</summary>
 	public class CollectorRunner : MarshalByRefObject
 	{
 		private const string Source = "CollTest";
@@ -90,7 +90,7 @@ namespace Security.Tests
 			EventLog.WriteEntry(Source, "Event " + id, EventLogEntryType.Information, id);
 		}
 
-		/// <summary>Sends this machine's order as 010 builds it and waits for the scan's resume point to move.</summary>
+		/// <summary>Sends this machine's order as SelmProcessor builds it and waits for the scan's resume point to move.</summary>
 		public bool Scan()
 		{
 			string before = ResumePoint();

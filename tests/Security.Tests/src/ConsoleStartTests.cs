@@ -9,7 +9,7 @@ namespace Security.Tests
 	/// <summary>Runs in an installed copy of the program folder (its own settings).</summary>
 	public class ConsoleStartRunner : MarshalByRefObject
 	{
-		/// <summary>Wrong password refused, right one accepted with the user's rights and id (011 DUserLogin).</summary>
+		/// <summary>Wrong password refused, right one accepted with the user's rights and id (LogMonitor DUserLogin).</summary>
 		public string Login()
 		{
 			selmcrmi.UsersSettings.UsersManager users = new selmcrmi.UsersSettings.UsersManager();
@@ -25,7 +25,7 @@ namespace Security.Tests
 				selmcrmi.Authentication.AuthenticationSettings.Rights, selmcrmi.Authentication.AuthenticationSettings.UserId == u.Id);
 		}
 
-		/// <summary>Without plmodlop.dll every key reads invalid (061 StaticFunctions).</summary>
+		/// <summary>Without plmodlop.dll every key reads invalid (Nagware StaticFunctions).</summary>
 		public string Licence()
 		{
 			Nagware.LicenseData data = Nagware.StaticFunctions.GetLicenseData();
@@ -68,13 +68,13 @@ namespace Security.Tests
 			CommonUtils.UserRightsPolicy policy = new CommonUtils.UserRightsPolicy();
 			policy.SetRightPolicy("Licensing", selmcrmi.Authentication.Rights.View);
 			policy.SetRightPolicy("CheckForUpdates", selmcrmi.Authentication.Rights.All);
-			// 059 GeneralPage: read-only unless (rights & 3) == 3.
+			// General GeneralPage: read-only unless (rights & 3) == 3.
 			Assert.NotEqual(3, policy.GetRightPolicy("Licensing") & 3);
 			Assert.Equal(3, policy.GetRightPolicy("CheckForUpdates") & 3);
 			Assert.Equal(0, policy.GetRightPolicy("Options.Users"));
 		}
 
-		/// <summary>The shipped console layout loads with the framework's own schema (039 Settings).</summary>
+		/// <summary>The shipped console layout loads with the framework's own schema (CalvaTro Settings).</summary>
 		[Fact]
 		public void FrameworkConfigurationNamesThePages()
 		{
@@ -97,7 +97,7 @@ namespace Security.Tests
 				parts++;
 			}
 			Assert.True(parts >= 8);
-			// A menu item's parent comes before it (039 BuildMainMenu finds only items already added).
+			// A menu item's parent comes before it (CalvaTro BuildMainMenu finds only items already added).
 			System.Collections.Generic.List<string> seen = new System.Collections.Generic.List<string>();
 			foreach (dynamic mi in settings.Configuration.MenuItems)
 			{

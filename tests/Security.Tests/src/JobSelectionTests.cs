@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Security.Tests
 {
-	/// <summary>Runs in the installed copy's AppDomain: a backup job saved in the settings, read back and run as 010's timer runs it.</summary>
+	/// <summary>Runs in the installed copy's AppDomain: a backup job saved in the settings, read back and run as SelmProcessor's timer runs it.</summary>
 	public class JobSelectionRunner : MarshalByRefObject
 	{
 		public void Setup(string server, string user, string password, string database)
@@ -18,7 +18,7 @@ namespace Security.Tests
 			SqlStandIn.UseDatabase(server, database);
 		}
 
-		/// <summary>Saves a backup job (export to folder, purge the source) as 054's page does, then runs the stored copy at now.</summary>
+		/// <summary>Saves a backup job (export to folder, purge the source) as EnterpriseMaintenance's page does, then runs the stored copy at now.</summary>
 		public bool RunBackup(int olderThanHours, string folder, DateTime now)
 		{
 			ImpExpJob job = new ImpExpJob();
@@ -36,7 +36,7 @@ namespace Security.Tests
 			return JobRunner.RunJob(stored, now);
 		}
 
-		/// <summary>The Windows browser's Backup events on its Security log: the job 012 makes, run as DRunJob runs it.</summary>
+		/// <summary>The Windows browser's Backup events on its Security log: the job EventBrowserUtils makes, run as DRunJob runs it.</summary>
 		public bool RunBrowserBackup(string backupDatabase)
 		{
 			DbConnInfo backup = DbConnsMgr.BackupDatabaseConnection;

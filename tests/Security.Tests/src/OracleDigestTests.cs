@@ -18,7 +18,7 @@ using Xunit;
 
 namespace Security.Tests
 {
-	/// <summary>Runs in the installed copy's AppDomain: an Oracle server (the stand-in in the program folder) audited by 031 through the host.</summary>
+	/// <summary>Runs in the installed copy's AppDomain: an Oracle server (the stand-in in the program folder) audited by OracleCollector through the host.</summary>
 	public class OracleRunner : MarshalByRefObject
 	{
 		private static readonly Guid Dba = Guid.NewGuid();
@@ -171,7 +171,7 @@ namespace Security.Tests
 		public void Handled(Guid user, DateTime slot) { digestLastTimePerUser[user] = slot; }
 	}
 
-	/// <summary>Runs in the installed copy's AppDomain: users and 028's digest; with no critical events the chart is not drawn (no display needed).</summary>
+	/// <summary>Runs in the installed copy's AppDomain: users and digester's digest; with no critical events the chart is not drawn (no display needed).</summary>
 	public class DigestRunner : MarshalByRefObject
 	{
 		// fixed: the test's AppDomain and the installed copy's must see the same ids

@@ -10,7 +10,7 @@ using Xunit;
 namespace Security.Tests
 {
 	/// <summary>
-	/// 066's rule conditions: the Filter lines that WindowsEventsParser and SyslogEventsParser build
+	/// ScanningProfiles' rule conditions: the Filter lines that WindowsEventsParser and SyslogEventsParser build
 	/// from the dialog's texts (what the engine runs), and the condition kept in RuleInfo.Tag.
 	/// </summary>
 	public class RuleConditionTests

@@ -40,7 +40,7 @@ namespace Security.Tests
 			return f;
 		}
 
-		/// <summary>A row shaped by the events table, as 065 builds it through the ODBC module.</summary>
+		/// <summary>A row shaped by the events table, as RuleEvaluation builds it through the ODBC module.</summary>
 		private static ODBCRowWr EventRow(out ODBCRowSetWr rowSet)
 		{
 			DBAccessWr db = new DBAccessWr();

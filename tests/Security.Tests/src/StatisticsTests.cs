@@ -28,7 +28,7 @@ namespace Security.Tests
 		}
 	}
 
-	/// <summary>In an installed copy's AppDomain: the service monitor's database writer (046 DbWriter, internal) on a stand-in database.</summary>
+	/// <summary>In an installed copy's AppDomain: the service monitor's database writer (monitorop DbWriter, internal) on a stand-in database.</summary>
 	public class DbWriterRunner : MarshalByRefObject
 	{
 		/// <summary>SCANNED_MESSAGES of WS01's LOG_STATS rows after: stats written, the machine reset, new stats written.</summary>
@@ -66,7 +66,7 @@ namespace Security.Tests
 	}
 
 	/// <summary>
-	/// The status page's (069) statistics: its own queries over LOG_STATS and LOG_STATS_RT, read from the
+	/// The status page's (EventsManagerStatus) statistics: its own queries over LOG_STATS and LOG_STATS_RT, read from the
 	/// panels' constants (no control is made, so no display is needed), run against the stand-in database
 	/// with the arguments the panels give them.
 	/// </summary>

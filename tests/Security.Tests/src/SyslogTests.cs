@@ -21,7 +21,7 @@ using Xunit;
 
 namespace Security.Tests
 {
-	/// <summary>Runs inside the installed copy's AppDomain: the syslog listener alone, or the host with 075 and the Alerter.</summary>
+	/// <summary>Runs inside the installed copy's AppDomain: the syslog listener alone, or the host with SyslogCollectorPlugin and the Alerter.</summary>
 	public class SyslogRunner : MarshalByRefObject
 	{
 		private SyslogCollectorWr.SyslogCollectorWr collector;
@@ -192,7 +192,7 @@ namespace Security.Tests
 					"<38>Dec 13 10:00:02 vm sshd[413]: Failed password for bob",
 					"<78>Dec 13 10:00:03 vm cron[99]: job backup finished");
 
-				// 075 hands the batch over after its timeOut (5 s); the logic processor archives and alerts.
+				// SyslogCollectorPlugin hands the batch over after its timeOut (5 s); the logic processor archives and alerts.
 				List<string> rows = new List<string>();
 				using (SqlConnection c = new SqlConnection(sql.ConnectionString("SyslogHost")))
 				{

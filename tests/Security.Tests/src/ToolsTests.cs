@@ -87,7 +87,7 @@ namespace Security.Tests
 				.Select(c => c.Name + ";" + (c.IsServer ? 1 : 0)).OrderBy(s => s).ToArray();
 		}
 
-		/// <summary>073's engine, as the service runs it, until it has written the sync file (or the time is up).</summary>
+		/// <summary>Synchronizer's engine, as the service runs it, until it has written the sync file (or the time is up).</summary>
 		public void RunSyncEngine(string syncFile, int seconds)
 		{
 			Synchronizer.SyncEngine engine = new Synchronizer.SyncEngine(null);
@@ -234,7 +234,7 @@ namespace Security.Tests
 				ToolsSettings settings = d.Create<ToolsSettings>();
 				string syncFile = settings.MakeSyncedGroup();
 				settings.Exclude("WS03");
-				// As 073 writes it: "name;isServer" lines.
+				// As Synchronizer writes it: "name;isServer" lines.
 				File.WriteAllText(syncFile, "WS01;0\nSRV01;1\nWS03;0\n");
 				int exit;
 				Programs.Run(d.Home, "SyncComputers.exe", 60000, out exit);

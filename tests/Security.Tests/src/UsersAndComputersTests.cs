@@ -8,8 +8,8 @@ using Xunit;
 namespace Security.Tests
 {
 	/// <summary>
-	/// Users, groups and computers as the console's pages keep them (015 DGroupProperties, 029 DUserProperties
-	/// and UsersPage, 049 DComputerProperties, 059 LicensingPage), each run in its own installed copy.
+	/// Users, groups and computers as the console's pages keep them (ConfigGroups DGroupProperties, ConfigUsers DUserProperties
+	/// and UsersPage, Computers DComputerProperties, General LicensingPage), each run in its own installed copy.
 	/// </summary>
 	public class UsersAndComputersRunner : MarshalByRefObject
 	{
@@ -23,7 +23,7 @@ namespace Security.Tests
 			return u;
 		}
 
-		/// <summary>029/015 ValidateData: a name taken by another user or group is refused, one's own name (its id excluded) is not; case does not count.</summary>
+		/// <summary>ConfigUsers/ConfigGroups ValidateData: a name taken by another user or group is refused, one's own name (its id excluded) is not; case does not count.</summary>
 		public string DuplicateNames()
 		{
 			UsersManager users = new UsersManager();
@@ -39,8 +39,8 @@ namespace Security.Tests
 		}
 
 		/// <summary>
-		/// A user put in a group from the group's side (015 DGroupProperties_SaveData) is seen from the user's
-		/// side (029 DUserProperties reads GroupsIds) and the reverse, after the settings are read back from disk;
+		/// A user put in a group from the group's side (ConfigGroups DGroupProperties_SaveData) is seen from the user's
+		/// side (ConfigUsers DUserProperties reads GroupsIds) and the reverse, after the settings are read back from disk;
 		/// taking the user out from the group's side leaves no membership on either side.
 		/// </summary>
 		public string MembershipBothWays()
@@ -49,7 +49,7 @@ namespace Security.Tests
 			User bob = NewUser(users, "bob", 1);
 			User carol = NewUser(users, "carol", 1);
 
-			// 015: new group, reloaded by name, member added to the user's GroupsIds, group saved.
+			// ConfigGroups: new group, reloaded by name, member added to the user's GroupsIds, group saved.
 			Group g = new Group();
 			g.Name = "Night shift";
 			users.AddGroup(g);
@@ -60,7 +60,7 @@ namespace Security.Tests
 			g.Rights = 7;
 			users.UpdateGroup(g);
 
-			// 029: the group picked on the user's Groups tab.
+			// ConfigUsers: the group picked on the user's Groups tab.
 			User c = users.GetUserById(carol.Id);
 			c.GroupsIds.Clear();
 			c.GroupsIds.Add(g.Id);
@@ -73,7 +73,7 @@ namespace Security.Tests
 			string seen = string.Join(",", members.ToArray()) + " " + users.GetUserById(bob.Id).GroupsIds.Contains(g.Id)
 				+ " " + users.GetGroupById(g.Id).Rights;
 
-			// 015: bob left out of the edited member list.
+			// ConfigGroups: bob left out of the edited member list.
 			foreach (User u in users.GetUsersByGroup(g.Id))
 			{
 				if (u.Id == bob.Id)
@@ -87,7 +87,7 @@ namespace Security.Tests
 			return seen + " " + users.GetUsersByGroup(g.Id).Count + " " + users.GetUserById(bob.Id).GroupsIds.Count;
 		}
 
-		/// <summary>015 GroupsPage DeleteGroup: the group goes and no user keeps it in its GroupsIds.</summary>
+		/// <summary>ConfigGroups GroupsPage DeleteGroup: the group goes and no user keeps it in its GroupsIds.</summary>
 		public string DeletingGroupClearsMembership()
 		{
 			UsersManager users = new UsersManager();
@@ -112,7 +112,7 @@ namespace Security.Tests
 		}
 
 		/// <summary>
-		/// 029 UsersPage GetUserRights / the login: a user's rights are its own bits and its groups'; a read-only
+		/// ConfigUsers UsersPage GetUserRights / the login: a user's rights are its own bits and its groups'; a read-only
 		/// user is an administrator (7) through an admin group and read-only again when the group is deleted.
 		/// The login keeps the user's id (UsersPage.CanRemoveUser warns before deleting that user).
 		/// </summary>
@@ -135,7 +135,7 @@ namespace Security.Tests
 			return string.Format("{0} {1} {2} {3}", first, withGroup, sameId, selmcrmi.Authentication.AuthenticationSettings.Rights);
 		}
 
-		/// <summary>029 UsersPage RemoveUser: the deleted user is gone after a reload; renaming (DUserProperties) keeps one entry under the new name.</summary>
+		/// <summary>ConfigUsers UsersPage RemoveUser: the deleted user is gone after a reload; renaming (DUserProperties) keeps one entry under the new name.</summary>
 		public string RenameAndDelete()
 		{
 			UsersManager users = new UsersManager();
@@ -173,8 +173,8 @@ namespace Security.Tests
 		}
 
 		/// <summary>
-		/// 059/010 licence counts: a computer is a server by its group's flag while it inherits, by its own when
-		/// it does not; changing the group's flag (049 group properties) moves its inheriting computers.
+		/// General/SelmProcessor licence counts: a computer is a server by its group's flag while it inherits, by its own when
+		/// it does not; changing the group's flag (Computers group properties) moves its inheriting computers.
 		/// </summary>
 		public string ServerFlagInheritance()
 		{
@@ -202,7 +202,7 @@ namespace Security.Tests
 		}
 
 		/// <summary>
-		/// 049 DComputerProperties: edits of a computer are kept under its id, and a computer moved to another
+		/// Computers DComputerProperties: edits of a computer are kept under its id, and a computer moved to another
 		/// group is in that group only; a renamed group keeps its computers.
 		/// </summary>
 		public string EditMoveAndRename()
@@ -234,7 +234,7 @@ namespace Security.Tests
 		}
 
 		/// <summary>
-		/// 059 LicensingPage / 010: the machines the service disabled (value "1" under the machine's id in the
+		/// General LicensingPage / SelmProcessor: the machines the service disabled (value "1" under the machine's id in the
 		/// service state) are counted and shown as not licensed; the others are not.
 		/// </summary>
 		public string DisabledCount()
@@ -256,7 +256,7 @@ namespace Security.Tests
 				ComputerTypes.ServersCount - selmcrmi.ServiceState.ComputersInfo.DisabledMachinesCount);
 		}
 
-		/// <summary>049 NewComputerWizard without a valid key: the licensed count its limit message shows is 0, not the validator's -2.</summary>
+		/// <summary>Computers NewComputerWizard without a valid key: the licensed count its limit message shows is 0, not the validator's -2.</summary>
 		public string LicensedComputersWithoutKey()
 		{
 			Type wizard = Type.GetType("Computers.NewComputerWizard, Computers", true);

@@ -61,7 +61,7 @@ namespace VelnoBex.SELMCRM.SqlServerUtilities
 		SUCCESS,
 		FAILURE,
 		BOTH,
-		// names 049 uses for the same values
+		// names Computers uses for the same values
 		onSuccess = SUCCESS,
 		onFailure = FAILURE,
 		onAll = BOTH

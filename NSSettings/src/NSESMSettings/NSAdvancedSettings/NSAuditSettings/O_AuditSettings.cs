@@ -21,7 +21,7 @@ namespace NSESMSettings.NSAdvancedSettings.NSAuditSettings
 
 		public static string Path
 		{
-			get { return SettingsValue.GetString(_DObj, "Path", Config.DataFolder + "\\esm_audit.csv"); } // unset: the CSV trail in the data folder (048 Audit writes it)
+			get { return SettingsValue.GetString(_DObj, "Path", Config.DataFolder + "\\esm_audit.csv"); } // unset: the CSV trail in the data folder (EventsManagerAudit Audit writes it)
 			set { SettingsValue.SetString(_DObj, "Path", value); }
 		}
 
