@@ -648,6 +648,9 @@ namespace EvtMgrs
                         sql = SQL_MAINTENANCE;
                         sql = String.Format(sql, "cache_services", String.Format("{0}-{1}-{2} {3}:{4}:{5}", maintenanceEventsBefore.Year, maintenanceEventsBefore.Month, maintenanceEventsBefore.Day, maintenanceEventsBefore.Hour, maintenanceEventsBefore.Minute, maintenanceEventsBefore.Second));
                         connection.ExecuteQuery(sql);
+
+                        sql = SQL_MAINTENANCE;
+                        sql = String.Format(sql, "cache_checks", String.Format("{0}-{1}-{2} {3}:{4}:{5}", maintenanceEventsBefore.Year, maintenanceEventsBefore.Month, maintenanceEventsBefore.Day, maintenanceEventsBefore.Hour, maintenanceEventsBefore.Minute, maintenanceEventsBefore.Second));
                         connection.ExecuteQuery(sql);
 
                         LANDETROLog.LogInfo("Performing maintenance - done with checks");
