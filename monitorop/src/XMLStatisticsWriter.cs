@@ -193,17 +193,7 @@ namespace monitorop
             }
             finally
             {
-                try
-                {
-                    if (myCompress != null)
-                        myCompress.Close();
-                    if (myStream != null)
-                        myStream.Close();
-                }
-                finally
-                {
-                    mutexSync.Release();
-                }
+                CloseAndRelease(myCompress, myStream);
             }
         }
         public void SerializeLogStatsRT(List<MachineStats> list)
@@ -226,17 +216,7 @@ namespace monitorop
             }
             finally
             {
-                try
-                {
-                    if (myCompress != null)
-                        myCompress.Close();
-                    if (myStream != null)
-                        myStream.Close();
-                }
-                finally
-                {
-                    mutexSync.Release();
-                }
+                CloseAndRelease(myCompress, myStream);
             }
         }
         public void SerializeMessages(List<Message> list)
@@ -259,17 +239,25 @@ namespace monitorop
             }
             finally
             {
-                try
-                {
-                    if (myCompress != null)
-                        myCompress.Close();
-                    if (myStream != null)
-                        myStream.Close();
-                }
-                finally
-                {
-                    mutexSync.Release();
-                }
+                CloseAndRelease(myCompress, myStream);
+            }
+        }
+        /// <summary>
+        /// Closes the streams that were opened (gzip before file) and always releases the
+        /// statistics mutex, also when closing throws.
+        /// </summary>
+        private void CloseAndRelease(GZipStream compress, FileStream stream)
+        {
+            try
+            {
+                if (compress != null)
+                    compress.Close();
+                if (stream != null)
+                    stream.Close();
+            }
+            finally
+            {
+                mutexSync.Release();
             }
         }
         public List<MachineStats> DeseralizeLogStats()
@@ -297,17 +285,7 @@ namespace monitorop
                 }
                 finally
                 {
-                    try
-                    {
-                        if (myCompress != null)
-                            myCompress.Close();
-                        if (myStream != null)
-                            myStream.Close();
-                    }
-                    finally
-                    {
-                        mutexSync.Release();
-                    }
+                    CloseAndRelease(myCompress, myStream);
                 }
                 }
             }
@@ -343,17 +321,7 @@ namespace monitorop
                     }
                     finally
                     {
-                        try
-                        {
-                            if (myCompress != null)
-                                myCompress.Close();
-                            if (myStream != null)
-                                myStream.Close();
-                        }
-                        finally
-                        {
-                            mutexSync.Release();
-                        }
+                        CloseAndRelease(myCompress, myStream);
                     }
 
                 }
@@ -390,17 +358,7 @@ namespace monitorop
                 }
                 finally
                 {
-                    try
-                    {
-                        if (myCompress != null)
-                            myCompress.Close();
-                        if (myStream != null)
-                            myStream.Close();
-                    }
-                    finally
-                    {
-                        mutexSync.Release();
-                    }
+                    CloseAndRelease(myCompress, myStream);
                 }
                 }
             }
