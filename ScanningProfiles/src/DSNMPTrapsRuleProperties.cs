@@ -94,22 +94,10 @@ namespace ScanningProfiles
             }
             else
             {
-                // The existing filter's lines are cleared and then refilled from the local list,
-                // after the lines taken out on load are put back at the front. This keeps the same Filter
-                // object rather than replacing it.
-                List<FilterLine> keptLines = new List<FilterLine>();
-                int index = 0;
-                foreach (FilterLine line in filter.Lines.Lines)
-                {
-                    if (Rule.W3CFolders != null && Rule.W3CFolders.Count > index)
-                        keptLines.Add(line);
-                    index++;
-                }
-                filter.Lines.Lines.Clear();
-                foreach (FilterLine line in keptLines)
-                {
-                    filter.Lines.Add(line);
-                }
+                // Removes the lines after the leading ones that load left out before re-adding
+                // from the local list. This keeps the same Filter object rather than replacing it.
+                int kept = Rule.W3CFolders == null ? 0 : Math.Min(Rule.W3CFolders.Count, filter.Lines.Lines.Count);
+                filter.Lines.Lines.RemoveRange(kept, filter.Lines.Lines.Count - kept);
             }
 
             filter.IsRule = true;
