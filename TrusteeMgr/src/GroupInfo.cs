@@ -34,6 +34,15 @@ using System.Collections.Generic;
         /// </summary>
         protected bool m_bIsAdmin;
         /// <summary>
+        /// True for the RIDs of the built-in Administrators (544), Power Users (547) and
+        /// Domain Admins (512) groups.
+        /// </summary>
+        private static bool IsAdminRid(int p_dwRid)
+        {
+            return p_dwRid == 544 || p_dwRid == 547 || p_dwRid == 512;
+        }
+
+        /// <summary>
         /// Builds a group whose admin flag comes only from its RID. p_strParent is used only in the
         /// log line.
         /// </summary>
@@ -45,17 +54,7 @@ using System.Collections.Generic;
             m_GlobalGroups = p_globalGroups;
             // Only these three RIDs start a group as admin. Any other RID, including the 0 passed
             // on removals, starts as non admin until UpdateIsAdmin or UpdateGroup changes it.
-            switch (p_dwRid)
-            {
-                case 544:
-                case 547:
-                case 512:
-                    m_bIsAdmin = true;
-                    break;
-                default:
-                    m_bIsAdmin = false;
-                    break;
-            }
+            m_bIsAdmin = IsAdminRid(p_dwRid);
             // The member and parent tables are synchronized wrappers, so single Add and Remove
             // calls are thread safe. Enumeration over them still needs an outer lock to be safe.
             m_GroupMembers  = Hashtable.Synchronized(new Hashtable());
@@ -240,7 +239,7 @@ using System.Collections.Generic;
             // A group is admin if any parent, followed recursively up the tree, is admin. A group
             // whose RID is an admin RID stays admin; any other group with no parents becomes non
             // admin here. Groups already visited in this walk are skipped, so a parent cycle ends.
-            bool l_bIsAdmin = (m_dwGroupRid == 544 || m_dwGroupRid == 547 || m_dwGroupRid == 512); //Indicates if groups is administrator.
+            bool l_bIsAdmin = IsAdminRid(m_dwGroupRid); //Indicates if groups is administrator.
             IEnumerator l_GroupEnum = m_ParentGroups.Values.GetEnumerator();
             if (!l_bIsAdmin && l_GroupEnum.MoveNext())
             {
