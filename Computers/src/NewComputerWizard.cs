@@ -34,7 +34,6 @@ namespace Computers
         private System.ComponentModel.BackgroundWorker backgroundWorkerComputers;
 
         private List<string> computers;
-        private Dictionary<string,int> dictionaryComputers;
         private Domains domains;
         private System.Windows.Forms.ImageList imageList;
 
@@ -51,7 +50,6 @@ namespace Computers
             InitializeComponent();
 
             computers = new List<string>();
-            dictionaryComputers = new Dictionary<string,int>();
 
             selmcrmi.GlobalConfig globalConfig = new selmcrmi.GlobalConfig();
             string domainsFile=globalConfig.DataFolder + @"\toolcfg_computers.xml";
@@ -279,7 +277,6 @@ namespace Computers
         private void LoadComputersPage()
         {
             computers.Clear();
-            dictionaryComputers.Clear();
             lvComputers.VirtualListSize=0;
             edComputer.Clear();
             UpdateComputersPage();
@@ -544,9 +541,6 @@ namespace Computers
                 else
                 {
                     computers.Add(computerToFind);
-                    // The dictionary maps each name to its row index in computers. Every removal
-                    // must rebuild it, because shifting rows changes the indexes.
-                    dictionaryComputers.Add(computerToFind, computers.Count-1);
                     lvComputers.VirtualListSize = computers.Count;
                 }
                 edComputer.SelectAll();
@@ -626,7 +620,6 @@ namespace Computers
                     if (index < 0)
                     {
                         computers.Add(computer);
-                        dictionaryComputers[computer] = computers.Count - 1;
                     }
                 }
                 lvComputers.VirtualListSize = computers.Count;
@@ -644,14 +637,8 @@ namespace Computers
             // indexes still to be removed unchanged.
             for (int i = lvComputers.SelectedIndices.Count-1; i >= 0; i--)
             {
-                dictionaryComputers.Remove(computers[lvComputers.SelectedIndices[i]]);
                 computers.RemoveAt(lvComputers.SelectedIndices[i]);
             }
-            // Rows after a removed one shift down, so the stored indexes are rebuilt from the list
-            // rather than patched.
-            dictionaryComputers.Clear();
-            for (int i = 0; i < computers.Count; i++)
-                dictionaryComputers[computers[i]] = i;
             try
             {
                 lvComputers.VirtualListSize = computers.Count;
@@ -690,7 +677,6 @@ namespace Computers
                             if (computers.FindIndex(FindComputerPredicate) < 0)
                             {
                                 computers.Add(line);
-                                dictionaryComputers.Add(line, computers.Count - 1);
                             }
                         }
                     }
