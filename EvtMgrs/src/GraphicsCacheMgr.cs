@@ -700,7 +700,6 @@ namespace EvtMgrs
                 }
             }
             }
-            maintainCache = false;
         }
 
         /// <summary>
