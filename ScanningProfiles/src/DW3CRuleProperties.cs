@@ -291,8 +291,10 @@ namespace ScanningProfiles
 		/// </summary>
 		void GroupConditions(List<FilterLine> lines)
 		{
+			if (lvFolders.Items.Count == 0)
+				return;
 			int depth = 0;
-			for (int i = 0; lvFolders.Items.Count > 0 && i < lines.Count - 1; i++)
+			for (int i = 0; i < lines.Count - 1; i++)
 			{
 				depth += lines[i].OpenBracketsCount - lines[i].ClosedBracketsCount;
 				if (depth <= 0 && (lines[i].LineLinkOperator == LineLinkOperator.Or || lines[i].LineLinkOperator == LineLinkOperator.OrNot))
