@@ -199,6 +199,7 @@ namespace DbImportExport
 		            LANDETROLog.LogInfo( "Data reader, parsing" );
 
 		            BinaryFormatter bf = new BinaryFormatter();
+		            bf.Binder = new FooterBinder();
 		            MemoryStream ms = new MemoryStream(data);
 		            m_footer = (CompoundFileFooter)bf.Deserialize(ms);
 		        } catch(Exception e) {

@@ -192,6 +192,7 @@ namespace DbImportExport
                     LANDETROLog.LogInfo("Data reader, parsing");
 
                     BinaryFormatter formatter = new BinaryFormatter();
+                    formatter.Binder = new FooterBinder();
                     MemoryStream buffStream = new MemoryStream(footerRaw);
                     m_footer = (CompoundFileFooter)formatter.Deserialize(buffStream);
 
