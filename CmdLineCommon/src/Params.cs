@@ -37,8 +37,7 @@ namespace CmdLineCommon
       return false;
     }
     /// <summary>
-    /// Matches by prefix, like HasSimpleParam. With no match, the loop still runs to the end and
-    /// returns the last position. It returns -1 only when the list is empty.
+    /// Matches by prefix, like HasSimpleParam. Returns -1 when no argument matches.
     /// </summary>
     public int SimpleParamIndex(string name)
     {
@@ -49,10 +48,10 @@ namespace CmdLineCommon
         index++;
         if (item.IndexOf(name, StringComparison.InvariantCultureIgnoreCase) == 0)
         {
-          break;
+          return index;
         }
       }
-      return index;
+      return -1;
     }
 
     public string FetchParamValue(string name)

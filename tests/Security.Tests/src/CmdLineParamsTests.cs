@@ -34,6 +34,7 @@ namespace Security.Tests
 			Assert.True(p.HasSimpleParam("folder"));
 			Assert.False(p.HasSimpleParam("delete"));
 			Assert.Equal(1, p.SimpleParamIndex("verbose"));
+			Assert.Equal(-1, p.SimpleParamIndex("delete"));
 		}
 	}
 }
