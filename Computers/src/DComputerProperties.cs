@@ -984,8 +984,14 @@ namespace Computers
 				ComputerInfo.WindowsPurgeEvents = chkDeleteWin.Checked;
 				ComputerInfo.WindowsArchiveAllEvents = rbArchiveAllWin.Checked;
                 // Profiles is cleared here and then filled from the Windows tree. SaveW3CPage and
-                // SaveSyslogPage only append to it, so this method must run before them.
-                ComputerInfo.Profiles.Clear();
+                // SaveSyslogPage only append to it, so this method must run before them. Only the
+                // profiles of a disabled feature stay, since its page is not saved.
+                ProfilesManager profilesManager = new ProfilesManager();
+                ComputerInfo.Profiles.RemoveAll(delegate(Guid id)
+                {
+                    Profile profile = profilesManager.GetProfileById(id);
+                    return profile == null || (profile.Type != ProfileType.W3CLog || IsW3CEnabled) && (profile.Type != ProfileType.SyslogProfile || IsSyslogsEnable);
+                });
                 ComputerInfo.Profiles.AddRange(profilesTreeWin.ProfilesList);
 			}
             catch (Exception ex)
