@@ -146,9 +146,6 @@ namespace EnterpriseMaintenance
 		
 		private void DSyslogFilterProperties_SaveData(bool isNew, CommonUtils.PropertyPage.PropertyPageBase sender)
 		{
-			// Clearing the data object makes the getter build a fresh filter. Logs and filter text
-			// from the earlier object are not carried over.
-			JobFilter = null;
 			SaveConditionsPage();
 		}//DSyslogFilterProperties_SaveData
 

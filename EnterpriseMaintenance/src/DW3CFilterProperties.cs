@@ -370,10 +370,6 @@ namespace EnterpriseMaintenance
 
         private void DW3CFilterProperties_SaveData(bool isNew, PropertyPageBase sender)
         {
-            // Clearing the property makes the next JobFilter read build a fresh JobFilter through
-            // the getter, which also adds the first W3C log table. SaveConditionsPage then writes
-            // the lines into that new object rather than into the one that was loaded.
-            JobFilter = null;
             SaveConditionsPage();
         }
 
