@@ -412,21 +412,11 @@ namespace ScanningProfiles
             for (int i = 0; i < list.Count; i++)
             {
                 RuleInfo rule = rulesList[list[i]];
-                // DuplicateRule writes the copy under the source profile's name via BuildRuleName;
-                // the same in-memory rule object is then retargeted at the drop profile and
-                // updated, so the source list entry itself is rewritten to the target.
+                // DuplicateRule adds the copy, under the name BuildRuleName gives, after everything
+                // already in the drop profile, including earlier rules from this same drop; the
+                // source rule stays as it is.
                 crmiRulesManager.DuplicateRule(profile.Id, rule, BuildRuleName(rule.Name));
 
-                rule.ProfileId = profile.Id;
-                // Priority is read after the duplicate is written, so each copied rule lands after
-                // everything already in the target profile, including earlier rules from this same
-                // drop.
-                rule.Priority = crmiRulesManager.GetMaxPriorityForProfile(profile.Id) + 1;
-                // BuildRuleName runs a second time on a name it may already have produced, so the
-                // stored name and the one written by DuplicateRule can differ.
-                rule.Name = BuildRuleName(rule.Name);
-
-                crmiRulesManager.UpdateRule(rule);
                 // Names are joined with a leading ", " on every item; the Trim calls on the log
                 // line strip the first separator, so "A" and "B" become "A, B".
                 srcRuleNames += ", " + rule.Name;
