@@ -177,9 +177,13 @@ internal static class XMLComposer
                 if (!isClassicLogFormat)
                 {
                     sb.AppendFormat("<Correlation");
-                    if (((string)tfList["UserSID"]).Length != 0)
+                    if (((string)tfList["ActivityID"]).Length != 0)
                     {
-                        sb.AppendFormat(" UserSID=\"{0}\"", (string)tfList["UserSID"]);
+                        sb.AppendFormat(" ActivityID=\"{0}\"", (string)tfList["ActivityID"]);
+                    }
+                    if (((string)tfList["RelatedActivityID"]).Length != 0)
+                    {
+                        sb.AppendFormat(" RelatedActivityID=\"{0}\"", (string)tfList["RelatedActivityID"]);
                     }
                     sb.AppendFormat("/>");
                 }
@@ -201,13 +205,9 @@ internal static class XMLComposer
                 sb.AppendFormat("<Channel>{0}</Channel>", (string)tfList["Channel"]);
                 sb.AppendFormat("<Computer>{0}</Computer>", (string)tfList["Computer"]);
                 sb.AppendFormat("<Security");
-                if (((string)tfList["ActivityID"]).Length != 0)
+                if (((string)tfList["UserSID"]).Length != 0)
                 {
-                    sb.AppendFormat(" ActivityID=\"{0}\"", (string)tfList["ActivityID"]);
-                }
-                if (((string)tfList["RelatedActivityID"]).Length != 0)
-                {
-                    sb.AppendFormat(" RelatedActivityID=\"{0}\"", (string)tfList["RelatedActivityID"]);
+                    sb.AppendFormat(" UserSID=\"{0}\"", (string)tfList["UserSID"]);
                 }
                 sb.AppendFormat("/>");
                  

@@ -380,7 +380,8 @@ namespace WindowsEventsBrowser
         }
 
         /// <summary>
-        /// TYPE values are event type flags; 0 and 4 both show the error icon.
+        /// TYPE values are the event type flags that the collector stores (1 error, 2 warning,
+        /// 4 information, 8 and 16 audits); 0 shows the error icon too.
         /// </summary>
         public override int GetImage(DataRow row)
         {
@@ -392,13 +393,13 @@ namespace WindowsEventsBrowser
                     return (int)Image.Error;
 
                 case 1:
-                    return (int)Image.Information;
+                    return (int)Image.Error;
 
                 case 2:
                     return (int)Image.Warning;
 
                 case 4:
-                    return (int)Image.Error;
+                    return (int)Image.Information;
 
                 case 8:
                     return (int)Image.AuditSuccess;

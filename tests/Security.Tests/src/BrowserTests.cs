@@ -62,6 +62,21 @@ namespace Security.Tests
 			return formatter.FormatData(row, columnId);
 		}
 
+		/// <summary>The icon (Image: 0 error, 2 information) that the page's DataFormatter shows for a row of that TYPE.</summary>
+		public int Image(string formatterType, int type)
+		{
+			DataTable table = new DataTable();
+			table.Columns.Add("TYPE", typeof(int));
+			DataRow row = table.Rows.Add(type);
+			return ((DefaultDataFormatter)Activator.CreateInstance(Type.GetType(formatterType, true), 100)).GetImage(row);
+		}
+
+		/// <summary>The event XML that the Windows page rebuilds from an event's SYS_TAGS value.</summary>
+		public string EventXml(string sysTags)
+		{
+			return (string)Type.GetType("XMLComposer, WindowsEventsBrowser", true).GetMethod("GetXML").Invoke(null, new object[] { sysTags, "", "", "" });
+		}
+
 		/// <summary>The page's DataFormatter formats an extended column (one tag of the EXT_TAGS field) of a row.</summary>
 		public string FormatTag(string formatterType, object extTags, string tagId)
 		{
@@ -130,6 +145,24 @@ namespace Security.Tests
 					new[] { "TYPE", "EVENTID" }, new object[] { 16, 4625 }, "TYPE"));
 				Assert.Equal("Error", runner.Format("WindowsEventsBrowser.DataFormatter, WindowsEventsBrowser", LogType.WindowsLogs,
 					new[] { "TYPE", "EVENTID" }, new object[] { (int)System.Diagnostics.EventLogEntryType.Error, 1000 }, "TYPE"));
+				Assert.Equal(new[] { 0, 2 }, new[] { runner.Image("WindowsEventsBrowser.DataFormatter, WindowsEventsBrowser", 1),
+					runner.Image("WindowsEventsBrowser.DataFormatter, WindowsEventsBrowser", 4) });
+			}
+		}
+
+		[Fact]
+		public void WindowsEventXmlPutsActivityInCorrelationAndUserInSecurity()
+		{
+			string[] values = { "Provider", "5a1b", "", "4624", "", "0", "12544", "0", "0x8020", "2014-03-07T10:11:12Z", "77",
+				"A1B2", "", "", "", "Security", "WKS1", "S-1-5-18", "2" };
+			string sysTags = "";
+			foreach (string value in values)
+				sysTags += "%@t@" + value + "~";
+			using (InstalledDomain installed = new InstalledDomain())
+			{
+				string xml = installed.Create<BrowserRunner>().EventXml(sysTags);
+				Assert.Contains("<Correlation ActivityID=\"A1B2\"/>", xml);
+				Assert.Contains("<Security UserSID=\"S-1-5-18\"/>", xml);
 			}
 		}
 
