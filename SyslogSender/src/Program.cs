@@ -17,9 +17,10 @@ namespace SyslogSender {
 
         private static void InitSender() {
             m_sock     = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
-            // Port 514 is the standard syslog UDP port. A destination that is not an IP literal
-            // throws here, outside the try block in Main.
-            m_endPoint = new IPEndPoint(IPAddress.Parse(m_destination), 514);
+            // Port 514 is the standard syslog UDP port. A host name is resolved to its first IPv4
+            // address, the family of the socket, or else to its first address.
+            IPAddress[] addresses = Dns.GetHostAddresses(m_destination);
+            m_endPoint = new IPEndPoint(Array.Find(addresses, a => a.AddressFamily == AddressFamily.InterNetwork) ?? addresses[0], 514);
             m_enc      = new ASCIIEncoding();
         }
 

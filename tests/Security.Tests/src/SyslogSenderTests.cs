@@ -12,12 +12,17 @@ namespace Security.Tests
 	{
 		private static List<string> SendAndReceive(string type, params string[] fileLines)
 		{
+			return SendAndReceiveAt("127.0.0.1", type, fileLines);
+		}
+
+		private static List<string> SendAndReceiveAt(string destination, string type, params string[] fileLines)
+		{
 			string file = Path.GetTempFileName();
 			File.WriteAllLines(file, fileLines);
 			List<string> received = new List<string>();
 			using (UdpClient listener = new UdpClient(new IPEndPoint(IPAddress.Loopback, 514)))
 			{
-				string output = Programs.Run("SyslogSender.exe", 30000, "/destination:127.0.0.1", "/file:" + file, "/type:" + type);
+				string output = Programs.Run("SyslogSender.exe", 30000, "/destination:" + destination, "/file:" + file, "/type:" + type);
 				Assert.Contains("File processing completed.", output);
 				listener.Client.ReceiveTimeout = 2000;
 				try
@@ -47,6 +52,12 @@ namespace Security.Tests
 			Assert.Equal("<133> Mar 7 10:11:12 " + Environment.MachineName + " app1 a b c first", got[0]);
 			Assert.StartsWith("<133> Dec 25 01:02:03 ", got[1]);
 			Assert.EndsWith("app2 d e f second", got[1]);
+		}
+
+		[Fact]
+		public void HostNameDestinationIsResolved()
+		{
+			Assert.Single(SendAndReceiveAt("localhost", "1", "app1|3/7/2014 10:11:12|a|b|c|first"));
 		}
 
 		[Fact]
