@@ -294,6 +294,15 @@ namespace EventBrowserUtils.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to The value must be a whole number from -2147483648 to 2147483647..
+        /// </summary>
+        internal static string InvalidNumber {
+            get {
+                return ResourceManager.GetString("InvalidNumber", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Invalid path..
         /// </summary>
         internal static string InvalidPath {

@@ -311,13 +311,17 @@ namespace EventBrowserUtils.UI.Dialogs
             else if ( filterLine.FieldType == FieldType.FIELD_TYPE_LONG )
             {
                 // A LONG field's text must parse as Int32. If it doesn't, including numbers
-                // outside Int32 range, Value keeps whatever it held before.
+                // outside Int32 range, the dialog says so and stays open.
                 try
                 {
                     int.Parse( filterLine.DisplayValue );
                     filterLine.Value = filterLine.DisplayValue;
                 }
-                catch { }
+                catch
+                {
+                    canClose = false;
+                    CommonUtils.MsgBox.Show( Resources.InvalidNumber, MessageBoxButtons.OK, MessageBoxIcon.Warning );
+                }
             }
             else
                 filterLine.Value = filterLine.DisplayValue;
