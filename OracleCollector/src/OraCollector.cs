@@ -331,6 +331,9 @@ public class OracleCollector : IPluginInterface
                                     // checked again on every pass until its current scan ends.
                                     continue;
                                 }
+                                // Registered before its thread starts, so the scans started in
+                                // this pass count against THREADS_NO at once.
+                                serversUnderScan.Add(servOrder.order.oracleServer, null);
 
                             }
 
@@ -377,9 +380,9 @@ public class OracleCollector : IPluginInterface
 
     }
     /// <summary>
-    /// Runs one audit scan on its own thread. The entry in serversUnderScan, keyed by server name,
-    /// is what the main loop counts against THREADS_NO and checks to skip servers that are already
-    /// being scanned.
+    /// Runs one audit scan on its own thread. The entry in serversUnderScan, keyed by server name
+    /// and added by the main loop, is what it counts against THREADS_NO and checks to skip servers
+    /// that are already being scanned; here it gets the scan's engine and is removed at the end.
     /// </summary>
     protected void ThreadProc(object param)
     {
@@ -409,7 +412,7 @@ public class OracleCollector : IPluginInterface
 
            lock ( serversUnderScan )
            {
-               serversUnderScan.Add(currentServerName, auditEngine);
+               serversUnderScan[currentServerName] = auditEngine;
            }
            auditEngine.AuditServer();
            auditEngine.UninitEngine();
