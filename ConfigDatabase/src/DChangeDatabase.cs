@@ -562,15 +562,9 @@ namespace ConfigDatabase
 				//update status
 				serviceEngine.Refresh();
 
-				// Polls every 500 ms while the service is StopPending, with no upper bound.
-				while (serviceEngine.Status == ServiceControllerStatus.StopPending)
-				{
-					//wait for stop pending
-					System.Threading.Thread.Sleep(500);
-
-					//update status
-					serviceEngine.Refresh();
-				}
+				// A service still StopPending after a minute counts as failing to stop.
+				if (serviceEngine.Status == ServiceControllerStatus.StopPending)
+					serviceEngine.WaitForStatus(ServiceControllerStatus.Stopped, TimeSpan.FromSeconds(60));
 			}
 			catch (Exception ex)
 			{

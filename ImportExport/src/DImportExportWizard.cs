@@ -1159,9 +1159,9 @@ namespace ImportExport {
         #region 4.4 Service
         /// <summary>
         /// Remembers whether the service was running or starting, so StartService only restarts a
-        /// service this wizard stopped. It then waits in 500 ms steps for as long as the status
-        /// stays StopPending. If the service is missing or the call fails, the error is only logged
-        /// and the import goes on.
+        /// service this wizard stopped. It then waits up to a minute while the status stays
+        /// StopPending. If the service is missing, the call fails or the wait runs out, the error is
+        /// only logged and the import goes on.
         /// </summary>
         public void StopService() {
             LANDETROLog.LogInfo("Stopping service (if started)...");
@@ -1178,11 +1178,8 @@ namespace ImportExport {
                     serviceEngine.Stop();
                 }
                 serviceEngine.Refresh();
-                while (serviceEngine.Status == ServiceControllerStatus.StopPending)
-                {
-                    Thread.Sleep(500);
-                    serviceEngine.Refresh();
-                }
+                if (serviceEngine.Status == ServiceControllerStatus.StopPending)
+                    serviceEngine.WaitForStatus(ServiceControllerStatus.Stopped, TimeSpan.FromSeconds(60));
                 backgroundWorker.ReportProgress(10, new StatusNotification(Properties.Resources.ServiceStopped));            
             }
             catch (System.Exception ex)
