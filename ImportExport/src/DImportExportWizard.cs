@@ -7,7 +7,6 @@ namespace ImportExport {
     using System.ServiceProcess;
     using System.Text;
     using System.Text.RegularExpressions;
-    using System.Threading;
     using System.Windows.Forms;
 
     using CommonUtils;
