@@ -22,6 +22,7 @@ namespace DbImportExport
         private CompoundFileFooter m_footer = null;
         private string m_password;
         private bool m_useEncryption;
+        private long m_dataLength;
 
         /// <summary>
         /// constructor
@@ -155,7 +156,15 @@ namespace DbImportExport
 
                 if (m_useEncryption)
                 {
-                    m_cryptoStream = createCryptoStream(m_stream);
+                    Stream source = m_stream;
+                    if (m_mode == CFUtils.CFAccessMode.Read)
+                    {
+                        // the footer after the data is not encrypted, so the decryptor reads the data alone
+                        byte[] data = new byte[m_dataLength];
+                        m_stream.Read(data, 0, data.Length);
+                        source = new MemoryStream(data);
+                    }
+                    m_cryptoStream = createCryptoStream(source);
                     m_gzStream = new GZipStream(m_cryptoStream, compressionMode);
                 }
                 else
@@ -188,7 +197,8 @@ namespace DbImportExport
                     LANDETROLog.LogInfo("Size readed, reading data");
                     long size = (long)BitConverter.ToInt32(sizeRaw, 0);
                     byte[] footerRaw = new byte[size];
-                    m_stream.Seek(m_stream.Length - size - 4, SeekOrigin.Begin);
+                    m_dataLength = m_stream.Length - size - 4;
+                    m_stream.Seek(m_dataLength, SeekOrigin.Begin);
                     m_stream.Read(footerRaw, 0, footerRaw.Length);
 
                     LANDETROLog.LogInfo("Data reader, parsing");
@@ -230,7 +240,7 @@ namespace DbImportExport
             }
         }
 
-        private CryptoStream createCryptoStream(FileStream stream)
+        private CryptoStream createCryptoStream(Stream stream)
         {
             CryptoStream cryptoStream = null;
             try

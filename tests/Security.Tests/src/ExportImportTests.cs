@@ -88,5 +88,20 @@ namespace Security.Tests
 			Assert.Equal(5, Count(backup, "events"));
 			Directory.Delete(home, true);
 		}
+
+		[Fact]
+		public void ArchiveOfTheFirstFormatWithAPasswordReadsBack()
+		{
+			// the first format has no header and an unencrypted footer after the encrypted data
+			string file = Path.GetTempFileName();
+			byte[] events = System.Text.Encoding.ASCII.GetBytes("events of an archive written before the header was added");
+			DbImportExport.CompoundFile_v1 old = new DbImportExport.CompoundFile_v1(file, DbImportExport.CFUtils.CFAccessMode.Write, "p");
+			old.AddDataBlock(new DbImportExport.CFDataBlock { Data = events }, new DbImportExport.CFDataBlockInfo());
+			Assert.True(old.WriteAndCloseFile());
+			DbImportExport.ICompoundFile archive = DbImportExport.CFUtils.OpenFile(file, DbImportExport.CFUtils.CFAccessMode.Read, "p");
+			Assert.Equal(events, archive.ReadDataBlock(0).Data);
+			archive.CloseFile();
+			File.Delete(file);
+		}
 	}
 }
