@@ -779,11 +779,14 @@ namespace EventsManagerStatus
             //update machine stats document list
             int index = MachineStatsIndex(stats);
 
-            // The first update for a machine and log pair is stored as it is; later updates add to
-            // it.
+            // The first update for a machine and log pair is stored as a copy, apart from the queued
+            // one; later updates add to it.
             if (index == -1)
             {
-                this.machineStatsList.Add(stats);
+                MachineStats first = new MachineStats();
+                first.Machine = stats.Machine;
+                first.LogName = stats.LogName;
+                this.machineStatsList.Add(UpdateMachineStats(first, stats));
                 return;
             }
             this.machineStatsList[index] = UpdateMachineStats(this.machineStatsList[index], stats);

@@ -175,6 +175,23 @@ namespace Security.Tests
 		}
 
 		[Fact]
+		public void TwoUpdatesForANewLogWithinOneTickAreQueuedAsTheyCameAndSummedInTheList()
+		{
+			// the page's StatusObserver handler, on an object made without its constructor, which needs a display
+			Type view = typeof(EventsManagerStatus.EventsManagerStatusView);
+			object page = FormatterServices.GetUninitializedObject(view);
+			List<monitorop.MonitorData.MachineStats> queue = new List<monitorop.MonitorData.MachineStats>(), list = new List<monitorop.MonitorData.MachineStats>();
+			view.GetField("machineStatsLock", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(page, new object());
+			view.GetField("machineStatsQueue", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(page, queue);
+			view.GetField("machineStatsList", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(page, list);
+			MethodInfo receive = view.GetMethod("StatusObserver_OnMachineStatsReceive", BindingFlags.NonPublic | BindingFlags.Instance);
+			receive.Invoke(page, new object[] { new monitorop.MonitorData.MachineStats { Machine = "WS01", LogName = "Security", ScannedMessages = 5 } });
+			receive.Invoke(page, new object[] { new monitorop.MonitorData.MachineStats { Machine = "WS01", LogName = "Security", ScannedMessages = 7 } });
+			Assert.Equal(new[] { 5, 7 }, queue.ConvertAll(s => s.ScannedMessages).ToArray());
+			Assert.Equal(12, Assert.Single(list).ScannedMessages);
+		}
+
+		[Fact]
 		public void WindowsEventsByLogChartPutsEachLogsCountOnItsOwnBar()
 		{
 			using (InstalledDomain installed = new InstalledDomain())
