@@ -427,6 +427,8 @@ namespace ConfigSNMPTraps
 
 
                 SaveAdvancedPage();
+                // the trap types are read back from storage after the import, so pending ones are saved first
+                SaveTrapTypePage();
                 DImportMibs dlg = new DImportMibs();
 
                 dlg.MibFolderPath = folderBrowserDialog.SelectedPath;
