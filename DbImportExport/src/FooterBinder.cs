@@ -19,9 +19,10 @@ namespace DbImportExport
 
         public override Type BindToType(string assemblyName, string typeName)
         {
+            string name = WithoutAssemblies(typeName);
             foreach (Type type in footerTypes)
             {
-                if (WithoutAssemblies(type.FullName) == WithoutAssemblies(typeName))
+                if (WithoutAssemblies(type.FullName) == name)
                     return type;
             }
             throw new SerializationException("The file footer holds an unexpected type: " + typeName);
